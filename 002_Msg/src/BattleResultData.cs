@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BattleResultData
+{
+	/// <summary>
+	/// Plain result flags, with no behaviour of their own.
+	/// </summary>
+	public bool IsBattleWin;
+
+	public bool IsDoubleResult;
+}

@@ -1,0 +1,1121 @@
+public class DraIkuseiEnums
+{
+    // Enums
+    #region Enums
+    public enum EnemyRole {
+        IKUSEI_ENEMY_ROLE_SHIMA_1_ZAKO = 0,
+        IKUSEI_ENEMY_ROLE_SHIMA_1_STRONG_ZAKO = 1,
+        IKUSEI_ENEMY_ROLE_SHIMA_1_BOSS = 2,
+        IKUSEI_ENEMY_ROLE_SHIMA_1_MONOKEMONO = 3,
+        IKUSEI_ENEMY_ROLE_SHIMA_2_ZAKO = 4,
+        IKUSEI_ENEMY_ROLE_SHIMA_2_STRONG_ZAKO = 5,
+        IKUSEI_ENEMY_ROLE_SHIMA_2_BOSS = 6,
+        IKUSEI_ENEMY_ROLE_SHIMA_2_MONOKEMONO = 7,
+        IKUSEI_ENEMY_ROLE_SHIMA_3_ZAKO = 8,
+        IKUSEI_ENEMY_ROLE_SHIMA_3_STRONG_ZAKO = 9,
+        IKUSEI_ENEMY_ROLE_SHIMA_3_BOSS = 10,
+        IKUSEI_ENEMY_ROLE_SHIMA_3_MONOKEMONO = 11,
+        IKUSEI_ENEMY_ROLE_SHIMA_4_ZAKO = 12,
+        IKUSEI_ENEMY_ROLE_SHIMA_4_STRONG_ZAKO = 13,
+        IKUSEI_ENEMY_ROLE_SHIMA_4_BOSS = 14,
+        IKUSEI_ENEMY_ROLE_SHIMA_4_MONOKEMONO = 15,
+        IKUSEI_ENEMY_ROLE_SHIMA_LAST_ZAKO = 16,
+        IKUSEI_ENEMY_ROLE_SHIMA_LAST_STRONG_ZAKO = 17,
+        IKUSEI_ENEMY_ROLE_SHIMA_LAST_BOSS = 18,
+        IKUSEI_ENEMY_ROLE_SHIMA_LAST_MONOKEMONO = 19,
+        IKUSEI_ENEMY_ROLE_HIDDEN_BOSS = 20,
+        IKUSEI_ENEMY_ROLE_CHALLENGE_SPORT = 21,
+        IKUSEI_ENEMY_ROLE_CHALLENGE_INT = 22,
+        IKUSEI_ENEMY_ROLE_CHALLENGE_VARIETY = 23,
+        IKUSEI_ENEMY_ROLE_MONOKIDO_EVENT = 24,
+        IKUSEI_ENEMY_ROLE_MONOSUKE_EVENT = 25,
+        IKUSEI_ENEMY_ROLE_MONODAMU_EVENT = 26,
+        IKUSEI_ENEMY_ROLE_MONOTARO_EVENT = 27,
+        IKUSEI_ENEMY_ROLE_STORY_EVENT = 28,
+        IKUSEI_ENEMY_ROLE_UNKNOWN = 29
+    }
+
+    /// <summary>
+    /// The values 0 to 5 match SellCardLocation one to one, so casting between the two enums keeps
+    /// the island number.
+    /// </summary>
+    public enum MainIslands {
+        SHIMA_0 = 0,
+        SHIMA_1 = 1,
+        SHIMA_2 = 2,
+        SHIMA_3 = 3,
+        SHIMA_4 = 4,
+        SHIMA_5 = 5
+    }
+
+    /// <summary>
+    /// NONE is 0, so a default-initialised value means no AI attribute.
+    /// </summary>
+    public enum SkillAIAttribute
+    {
+        SKILL_AI_ATTRIBUTE_NONE = 0,
+        SKILL_AI_ATTRIBUTE_ATTACK = 1,
+        SKILL_AI_ATTRIBUTE_MIGAWARI = 2,
+        SKILL_AI_ATTRIBUTE_GUARD = 3,
+        SKILL_AI_ATTRIBUTE_UCHIKESHI = 4,
+        SKILL_AI_ATTRIBUTE_KYUSHU = 5,
+        SKILL_AI_ATTRIBUTE_BADSTATUS = 6,
+        SKILL_AI_ATTRIBUTE_HEAL = 7,
+        SKILL_AI_ATTRIBUTE_REVIVE = 8,
+        SKILL_AI_ATTRIBUTE_RECOVERY = 9,
+        SKILL_AI_ATTRIBUTE_ATTACK_ENCHANT = 10,
+        SKILL_AI_ATTRIBUTE_DEFENSE_WALL = 11,
+        SKILL_AI_ATTRIBUTE_GUARD_ENCHANT = 12,
+        SKILL_AI_ATTRIBUTE_JIBAKU = 13
+    }
+
+    /// <summary>
+    /// NONE is 0, so a default-initialised value means no attribute.
+    /// </summary>
+    public enum SkillAttribute
+    {
+        SKILL_ATTRIBUTE_NONE = 0,
+        SKILL_ATTRIBUTE_PHYSIC = 1,
+        SKILL_ATTRIBUTE_ICE = 2,
+        SKILL_ATTRIBUTE_THUNDER = 3,
+        SKILL_ATTRIBUTE_WIND = 4,
+        SKILL_ATTRIBUTE_BAD_STATUS = 5,
+        SKILL_ATTRIBUTE_STATUS_CHANGE = 6,
+        SKILL_ATTRIBUTE_INSTANT_KILL = 7,
+        SKILL_ATTRIBUTE_HEAL = 8,
+        SKILL_ATTRIBUTE_RECOVERY = 9,
+        SKILL_ATTRIBUTE_REVIVE = 10
+    }
+
+    /// <summary>
+    /// NONE is 0. The values are explicit and contiguous up to 30.
+    /// </summary>
+    public enum SkillBehaviorType
+    {
+        SKILL_BEHAVIOR_NONE = 0,
+        SKILL_BEHAVIOR_NORMAL_ATK = 1,
+        SKILL_BEHAVIOR_MOROHA_ATK = 2,
+        SKILL_BEHAVIOR_INSTANT_KILL = 3,
+        SKILL_BEHAVIOR_MULTI_ATK = 4,
+        SKILL_BEHAVIOR_MUJINGIRI = 5,
+        SKILL_BEHAVIOR_SIPPUKEN = 6,
+        SKILL_BEHAVIOR_NETSUITAME = 7,
+        SKILL_BEHAVIOR_MIGAWARI = 8,
+        SKILL_BEHAVIOR_CHOBOUGYO = 9,
+        SKILL_BEHAVIOR_ELEMENTAL_ATK = 10,
+        SKILL_BEHAVIOR_JOTAIUCHIKESHI = 11,
+        SKILL_BEHAVIOR_SHUCHUKYUSHU = 12,
+        SKILL_BEHAVIOR_GRANT_BAD_STATUS = 13,
+        SKILL_BEHAVIOR_GRANT_GOOD_STATUS = 14,
+        SKILL_BEHAVIOR_HEAL = 15,
+        SKILL_BEHAVIOR_REVIVE = 16,
+        SKILL_BEHAVIOR_RECOVERY = 17,
+        SKILL_BEHAVIOR_ELEMENTAL_GUARD = 18,
+        SKILL_BEHAVIOR_NO_ENCOUNT = 19,
+        SKILL_BEHAVIOR_NORMAL_ATK_PARAM_UP = 20,
+        SKILL_BEHAVIOR_CRITICAL_ATK_PARAM_UP = 21,
+        SKILL_BEHAVIOR_SKILL_ATK_PARAM_UP = 22,
+        SKILL_BEHAVIOR_ELEMENTAL_ATK_PARAM_UP = 23,
+        SKILL_BEHAVIOR_ISEI_UP = 24,
+        SKILL_BEHAVIOR_BOGYO_UP = 25,
+        SKILL_BEHAVIOR_IJOTAISEI_UP = 26,
+        SKILL_BEHAVIOR_KAKUSEI_UP = 27,
+        SKILL_BEHAVIOR_DROP_UP = 28,
+        SKILL_BEHAVIOR_G_GET_UP = 29,
+        SKILL_BEHAVIOR_MIGAWARARE = 30
+    }
+
+    /// <summary>
+    /// Each skill takes a block of ten ids, one per level, so the id is the block start plus the
+    /// level minus one. For example, CHOBOUGYO starts at 91, so LV7 is 91 + 6 = 97. Going from an
+    /// id to its level, (id - 1) % 10 + 1 gives 7 for 97. This holds because every block starts on
+    /// a value ending in 1.
+    /// </summary>
+    public enum SkillId
+    {
+        SKILL_ID_NONE = 0,
+        SKILL_ID_SEIKENDUKI_LV1 = 1,
+        SKILL_ID_SEIKENDUKI_LV2 = 2,
+        SKILL_ID_SEIKENDUKI_LV3 = 3,
+        SKILL_ID_SEIKENDUKI_LV4 = 4,
+        SKILL_ID_SEIKENDUKI_LV5 = 5,
+        SKILL_ID_SEIKENDUKI_LV6 = 6,
+        SKILL_ID_SEIKENDUKI_LV7 = 7,
+        SKILL_ID_SEIKENDUKI_LV8 = 8,
+        SKILL_ID_SEIKENDUKI_LV9 = 9,
+        SKILL_ID_SEIKENDUKI_LV10 = 10,
+        SKILL_ID_SAMIDAREKEN_LV1 = 11,
+        SKILL_ID_SAMIDAREKEN_LV2 = 12,
+        SKILL_ID_SAMIDAREKEN_LV3 = 13,
+        SKILL_ID_SAMIDAREKEN_LV4 = 14,
+        SKILL_ID_SAMIDAREKEN_LV5 = 15,
+        SKILL_ID_SAMIDAREKEN_LV6 = 16,
+        SKILL_ID_SAMIDAREKEN_LV7 = 17,
+        SKILL_ID_SAMIDAREKEN_LV8 = 18,
+        SKILL_ID_SAMIDAREKEN_LV9 = 19,
+        SKILL_ID_SAMIDAREKEN_LV10 = 20,
+        SKILL_ID_MOROHAZASHI_LV1 = 21,
+        SKILL_ID_MOROHAZASHI_LV2 = 22,
+        SKILL_ID_MOROHAZASHI_LV3 = 23,
+        SKILL_ID_MOROHAZASHI_LV4 = 24,
+        SKILL_ID_MOROHAZASHI_LV5 = 25,
+        SKILL_ID_MOROHAZASHI_LV6 = 26,
+        SKILL_ID_MOROHAZASHI_LV7 = 27,
+        SKILL_ID_MOROHAZASHI_LV8 = 28,
+        SKILL_ID_MOROHAZASHI_LV9 = 29,
+        SKILL_ID_MOROHAZASHI_LV10 = 30,
+        SKILL_ID_ANSATSU_LV1 = 31,
+        SKILL_ID_ANSATSU_LV2 = 32,
+        SKILL_ID_ANSATSU_LV3 = 33,
+        SKILL_ID_ANSATSU_LV4 = 34,
+        SKILL_ID_ANSATSU_LV5 = 35,
+        SKILL_ID_ANSATSU_LV6 = 36,
+        SKILL_ID_ANSATSU_LV7 = 37,
+        SKILL_ID_ANSATSU_LV8 = 38,
+        SKILL_ID_ANSATSU_LV9 = 39,
+        SKILL_ID_ANSATSU_LV10 = 40,
+        SKILL_ID_HAYABUSAGERI_LV1 = 41,
+        SKILL_ID_HAYABUSAGERI_LV2 = 42,
+        SKILL_ID_HAYABUSAGERI_LV3 = 43,
+        SKILL_ID_HAYABUSAGERI_LV4 = 44,
+        SKILL_ID_HAYABUSAGERI_LV5 = 45,
+        SKILL_ID_HAYABUSAGERI_LV6 = 46,
+        SKILL_ID_HAYABUSAGERI_LV7 = 47,
+        SKILL_ID_HAYABUSAGERI_LV8 = 48,
+        SKILL_ID_HAYABUSAGERI_LV9 = 49,
+        SKILL_ID_HAYABUSAGERI_LV10 = 50,
+        SKILL_ID_MUJINGIRI_LV1 = 51,
+        SKILL_ID_MUJINGIRI_LV2 = 52,
+        SKILL_ID_MUJINGIRI_LV3 = 53,
+        SKILL_ID_MUJINGIRI_LV4 = 54,
+        SKILL_ID_MUJINGIRI_LV5 = 55,
+        SKILL_ID_MUJINGIRI_LV6 = 56,
+        SKILL_ID_MUJINGIRI_LV7 = 57,
+        SKILL_ID_MUJINGIRI_LV8 = 58,
+        SKILL_ID_MUJINGIRI_LV9 = 59,
+        SKILL_ID_MUJINGIRI_LV10 = 60,
+        SKILL_ID_SIPPUKEN_LV1 = 61,
+        SKILL_ID_SIPPUKEN_LV2 = 62,
+        SKILL_ID_SIPPUKEN_LV3 = 63,
+        SKILL_ID_SIPPUKEN_LV4 = 64,
+        SKILL_ID_SIPPUKEN_LV5 = 65,
+        SKILL_ID_SIPPUKEN_LV6 = 66,
+        SKILL_ID_SIPPUKEN_LV7 = 67,
+        SKILL_ID_SIPPUKEN_LV8 = 68,
+        SKILL_ID_SIPPUKEN_LV9 = 69,
+        SKILL_ID_SIPPUKEN_LV10 = 70,
+        SKILL_ID_NETSUITAME_LV1 = 71,
+        SKILL_ID_NETSUITAME_LV2 = 72,
+        SKILL_ID_NETSUITAME_LV3 = 73,
+        SKILL_ID_NETSUITAME_LV4 = 74,
+        SKILL_ID_NETSUITAME_LV5 = 75,
+        SKILL_ID_NETSUITAME_LV6 = 76,
+        SKILL_ID_NETSUITAME_LV7 = 77,
+        SKILL_ID_NETSUITAME_LV8 = 78,
+        SKILL_ID_NETSUITAME_LV9 = 79,
+        SKILL_ID_NETSUITAME_LV10 = 80,
+        SKILL_ID_MIGAWARI_LV1 = 81,
+        SKILL_ID_MIGAWARI_LV2 = 82,
+        SKILL_ID_MIGAWARI_LV3 = 83,
+        SKILL_ID_MIGAWARI_LV4 = 84,
+        SKILL_ID_MIGAWARI_LV5 = 85,
+        SKILL_ID_MIGAWARI_LV6 = 86,
+        SKILL_ID_MIGAWARI_LV7 = 87,
+        SKILL_ID_MIGAWARI_LV8 = 88,
+        SKILL_ID_MIGAWARI_LV9 = 89,
+        SKILL_ID_MIGAWARI_LV10 = 90,
+        SKILL_ID_CHOBOUGYO_LV1 = 91,
+        SKILL_ID_CHOBOUGYO_LV2 = 92,
+        SKILL_ID_CHOBOUGYO_LV3 = 93,
+        SKILL_ID_CHOBOUGYO_LV4 = 94,
+        SKILL_ID_CHOBOUGYO_LV5 = 95,
+        SKILL_ID_CHOBOUGYO_LV6 = 96,
+        SKILL_ID_CHOBOUGYO_LV7 = 97,
+        SKILL_ID_CHOBOUGYO_LV8 = 98,
+        SKILL_ID_CHOBOUGYO_LV9 = 99,
+        SKILL_ID_CHOBOUGYO_LV10 = 100,
+        SKILL_ID_JIBAKU_LV1 = 101,
+        SKILL_ID_JIBAKU_LV2 = 102,
+        SKILL_ID_JIBAKU_LV3 = 103,
+        SKILL_ID_JIBAKU_LV4 = 104,
+        SKILL_ID_JIBAKU_LV5 = 105,
+        SKILL_ID_JIBAKU_LV6 = 106,
+        SKILL_ID_JIBAKU_LV7 = 107,
+        SKILL_ID_JIBAKU_LV8 = 108,
+        SKILL_ID_JIBAKU_LV9 = 109,
+        SKILL_ID_JIBAKU_LV10 = 110,
+        /// <summary>
+        /// The values 111 to 120 belong to no member, so the block after JIBAKU starts at 121. Code
+        /// that walks every value up to SKILL_ID_MAX will hit undefined ids in this gap.
+        /// </summary>
+        SKILL_ID_HYOSUITOUKETU_LV1 = 121,
+        SKILL_ID_HYOSUITOUKETU_LV2 = 122,
+        SKILL_ID_HYOSUITOUKETU_LV3 = 123,
+        SKILL_ID_HYOSUITOUKETU_LV4 = 124,
+        SKILL_ID_HYOSUITOUKETU_LV5 = 125,
+        SKILL_ID_HYOSUITOUKETU_LV6 = 126,
+        SKILL_ID_HYOSUITOUKETU_LV7 = 127,
+        SKILL_ID_HYOSUITOUKETU_LV8 = 128,
+        SKILL_ID_HYOSUITOUKETU_LV9 = 129,
+        SKILL_ID_HYOSUITOUKETU_LV10 = 130,
+        SKILL_ID_HYOSUITOUKETU_ZEN_LV1 = 131,
+        SKILL_ID_HYOSUITOUKETU_ZEN_LV2 = 132,
+        SKILL_ID_HYOSUITOUKETU_ZEN_LV3 = 133,
+        SKILL_ID_HYOSUITOUKETU_ZEN_LV4 = 134,
+        SKILL_ID_HYOSUITOUKETU_ZEN_LV5 = 135,
+        SKILL_ID_HYOSUITOUKETU_ZEN_LV6 = 136,
+        SKILL_ID_HYOSUITOUKETU_ZEN_LV7 = 137,
+        SKILL_ID_HYOSUITOUKETU_ZEN_LV8 = 138,
+        SKILL_ID_HYOSUITOUKETU_ZEN_LV9 = 139,
+        SKILL_ID_HYOSUITOUKETU_ZEN_LV10 = 140,
+        SKILL_ID_SODENMAHI_LV1 = 141,
+        SKILL_ID_SODENMAHI_LV2 = 142,
+        SKILL_ID_SODENMAHI_LV3 = 143,
+        SKILL_ID_SODENMAHI_LV4 = 144,
+        SKILL_ID_SODENMAHI_LV5 = 145,
+        SKILL_ID_SODENMAHI_LV6 = 146,
+        SKILL_ID_SODENMAHI_LV7 = 147,
+        SKILL_ID_SODENMAHI_LV8 = 148,
+        SKILL_ID_SODENMAHI_LV9 = 149,
+        SKILL_ID_SODENMAHI_LV10 = 150,
+        SKILL_ID_SODENMAHI_ZEN_LV1 = 151,
+        SKILL_ID_SODENMAHI_ZEN_LV2 = 152,
+        SKILL_ID_SODENMAHI_ZEN_LV3 = 153,
+        SKILL_ID_SODENMAHI_ZEN_LV4 = 154,
+        SKILL_ID_SODENMAHI_ZEN_LV5 = 155,
+        SKILL_ID_SODENMAHI_ZEN_LV6 = 156,
+        SKILL_ID_SODENMAHI_ZEN_LV7 = 157,
+        SKILL_ID_SODENMAHI_ZEN_LV8 = 158,
+        SKILL_ID_SODENMAHI_ZEN_LV9 = 159,
+        SKILL_ID_SODENMAHI_ZEN_LV10 = 160,
+        SKILL_ID_GYAKURYUHUNSHA_LV1 = 161,
+        SKILL_ID_GYAKURYUHUNSHA_LV2 = 162,
+        SKILL_ID_GYAKURYUHUNSHA_LV3 = 163,
+        SKILL_ID_GYAKURYUHUNSHA_LV4 = 164,
+        SKILL_ID_GYAKURYUHUNSHA_LV5 = 165,
+        SKILL_ID_GYAKURYUHUNSHA_LV6 = 166,
+        SKILL_ID_GYAKURYUHUNSHA_LV7 = 167,
+        SKILL_ID_GYAKURYUHUNSHA_LV8 = 168,
+        SKILL_ID_GYAKURYUHUNSHA_LV9 = 169,
+        SKILL_ID_GYAKURYUHUNSHA_LV10 = 170,
+        SKILL_ID_GYAKURYUHUNSHA_ZEN_LV1 = 171,
+        SKILL_ID_GYAKURYUHUNSHA_ZEN_LV2 = 172,
+        SKILL_ID_GYAKURYUHUNSHA_ZEN_LV3 = 173,
+        SKILL_ID_GYAKURYUHUNSHA_ZEN_LV4 = 174,
+        SKILL_ID_GYAKURYUHUNSHA_ZEN_LV5 = 175,
+        SKILL_ID_GYAKURYUHUNSHA_ZEN_LV6 = 176,
+        SKILL_ID_GYAKURYUHUNSHA_ZEN_LV7 = 177,
+        SKILL_ID_GYAKURYUHUNSHA_ZEN_LV8 = 178,
+        SKILL_ID_GYAKURYUHUNSHA_ZEN_LV9 = 179,
+        SKILL_ID_GYAKURYUHUNSHA_ZEN_LV10 = 180,
+        SKILL_ID_JOTAIUCHIKESHI_LV1 = 181,
+        SKILL_ID_JOTAIUCHIKESHI_LV2 = 182,
+        SKILL_ID_JOTAIUCHIKESHI_LV3 = 183,
+        SKILL_ID_JOTAIUCHIKESHI_LV4 = 184,
+        SKILL_ID_JOTAIUCHIKESHI_LV5 = 185,
+        SKILL_ID_JOTAIUCHIKESHI_LV6 = 186,
+        SKILL_ID_JOTAIUCHIKESHI_LV7 = 187,
+        SKILL_ID_JOTAIUCHIKESHI_LV8 = 188,
+        SKILL_ID_JOTAIUCHIKESHI_LV9 = 189,
+        SKILL_ID_JOTAIUCHIKESHI_LV10 = 190,
+        SKILL_ID_SHUCHUKYUSHU_LV1 = 191,
+        SKILL_ID_SHUCHUKYUSHU_LV2 = 192,
+        SKILL_ID_SHUCHUKYUSHU_LV3 = 193,
+        SKILL_ID_SHUCHUKYUSHU_LV4 = 194,
+        SKILL_ID_SHUCHUKYUSHU_LV5 = 195,
+        SKILL_ID_SHUCHUKYUSHU_LV6 = 196,
+        SKILL_ID_SHUCHUKYUSHU_LV7 = 197,
+        SKILL_ID_SHUCHUKYUSHU_LV8 = 198,
+        SKILL_ID_SHUCHUKYUSHU_LV9 = 199,
+        SKILL_ID_SHUCHUKYUSHU_LV10 = 200,
+        SKILL_ID_KYOSEIZETSUBOU_LV1 = 201,
+        SKILL_ID_KYOSEIZETSUBOU_LV2 = 202,
+        SKILL_ID_KYOSEIZETSUBOU_LV3 = 203,
+        SKILL_ID_KYOSEIZETSUBOU_LV4 = 204,
+        SKILL_ID_KYOSEIZETSUBOU_LV5 = 205,
+        SKILL_ID_KYOSEIZETSUBOU_LV6 = 206,
+        SKILL_ID_KYOSEIZETSUBOU_LV7 = 207,
+        SKILL_ID_KYOSEIZETSUBOU_LV8 = 208,
+        SKILL_ID_KYOSEIZETSUBOU_LV9 = 209,
+        SKILL_ID_KYOSEIZETSUBOU_LV10 = 210,
+        SKILL_ID_KYOSEIMOUDOKU_LV1 = 211,
+        SKILL_ID_KYOSEIMOUDOKU_LV2 = 212,
+        SKILL_ID_KYOSEIMOUDOKU_LV3 = 213,
+        SKILL_ID_KYOSEIMOUDOKU_LV4 = 214,
+        SKILL_ID_KYOSEIMOUDOKU_LV5 = 215,
+        SKILL_ID_KYOSEIMOUDOKU_LV6 = 216,
+        SKILL_ID_KYOSEIMOUDOKU_LV7 = 217,
+        SKILL_ID_KYOSEIMOUDOKU_LV8 = 218,
+        SKILL_ID_KYOSEIMOUDOKU_LV9 = 219,
+        SKILL_ID_KYOSEIMOUDOKU_LV10 = 220,
+        SKILL_ID_KYOSEIKYOMU_LV1 = 221,
+        SKILL_ID_KYOSEIKYOMU_LV2 = 222,
+        SKILL_ID_KYOSEIKYOMU_LV3 = 223,
+        SKILL_ID_KYOSEIKYOMU_LV4 = 224,
+        SKILL_ID_KYOSEIKYOMU_LV5 = 225,
+        SKILL_ID_KYOSEIKYOMU_LV6 = 226,
+        SKILL_ID_KYOSEIKYOMU_LV7 = 227,
+        SKILL_ID_KYOSEIKYOMU_LV8 = 228,
+        SKILL_ID_KYOSEIKYOMU_LV9 = 229,
+        SKILL_ID_KYOSEIKYOMU_LV10 = 230,
+        SKILL_ID_KYOSEIMETSUBUSHI_LV1 = 231,
+        SKILL_ID_KYOSEIMETSUBUSHI_LV2 = 232,
+        SKILL_ID_KYOSEIMETSUBUSHI_LV3 = 233,
+        SKILL_ID_KYOSEIMETSUBUSHI_LV4 = 234,
+        SKILL_ID_KYOSEIMETSUBUSHI_LV5 = 235,
+        SKILL_ID_KYOSEIMETSUBUSHI_LV6 = 236,
+        SKILL_ID_KYOSEIMETSUBUSHI_LV7 = 237,
+        SKILL_ID_KYOSEIMETSUBUSHI_LV8 = 238,
+        SKILL_ID_KYOSEIMETSUBUSHI_LV9 = 239,
+        SKILL_ID_KYOSEIMETSUBUSHI_LV10 = 240,
+        SKILL_ID_KYOSEIKONRAN_LV1 = 241,
+        SKILL_ID_KYOSEIKONRAN_LV2 = 242,
+        SKILL_ID_KYOSEIKONRAN_LV3 = 243,
+        SKILL_ID_KYOSEIKONRAN_LV4 = 244,
+        SKILL_ID_KYOSEIKONRAN_LV5 = 245,
+        SKILL_ID_KYOSEIKONRAN_LV6 = 246,
+        SKILL_ID_KYOSEIKONRAN_LV7 = 247,
+        SKILL_ID_KYOSEIKONRAN_LV8 = 248,
+        SKILL_ID_KYOSEIKONRAN_LV9 = 249,
+        SKILL_ID_KYOSEIKONRAN_LV10 = 250,
+        SKILL_ID_KYOSEIENJU_LV1 = 251,
+        SKILL_ID_KYOSEIENJU_LV2 = 252,
+        SKILL_ID_KYOSEIENJU_LV3 = 253,
+        SKILL_ID_KYOSEIENJU_LV4 = 254,
+        SKILL_ID_KYOSEIENJU_LV5 = 255,
+        SKILL_ID_KYOSEIENJU_LV6 = 256,
+        SKILL_ID_KYOSEIENJU_LV7 = 257,
+        SKILL_ID_KYOSEIENJU_LV8 = 258,
+        SKILL_ID_KYOSEIENJU_LV9 = 259,
+        SKILL_ID_KYOSEIENJU_LV10 = 260,
+        SKILL_ID_KYOSEISUIMIN_LV1 = 261,
+        SKILL_ID_KYOSEISUIMIN_LV2 = 262,
+        SKILL_ID_KYOSEISUIMIN_LV3 = 263,
+        SKILL_ID_KYOSEISUIMIN_LV4 = 264,
+        SKILL_ID_KYOSEISUIMIN_LV5 = 265,
+        SKILL_ID_KYOSEISUIMIN_LV6 = 266,
+        SKILL_ID_KYOSEISUIMIN_LV7 = 267,
+        SKILL_ID_KYOSEISUIMIN_LV8 = 268,
+        SKILL_ID_KYOSEISUIMIN_LV9 = 269,
+        SKILL_ID_KYOSEISUIMIN_LV10 = 270,
+        /// <summary>
+        /// The values 271 to 280 are likewise unassigned. Skill ids cannot be derived from a
+        /// skill's position in the list, only from the block start written here.
+        /// </summary>
+        SKILL_ID_HATSUGENCHIRYO_LV1 = 281,
+        SKILL_ID_HATSUGENCHIRYO_LV2 = 282,
+        SKILL_ID_HATSUGENCHIRYO_LV3 = 283,
+        SKILL_ID_HATSUGENCHIRYO_LV4 = 284,
+        SKILL_ID_HATSUGENCHIRYO_LV5 = 285,
+        SKILL_ID_HATSUGENCHIRYO_LV6 = 286,
+        SKILL_ID_HATSUGENCHIRYO_LV7 = 287,
+        SKILL_ID_HATSUGENCHIRYO_LV8 = 288,
+        SKILL_ID_HATSUGENCHIRYO_LV9 = 289,
+        SKILL_ID_HATSUGENCHIRYO_LV10 = 290,
+        SKILL_ID_TOKONCHUNYU_LV1 = 291,
+        SKILL_ID_TOKONCHUNYU_LV2 = 292,
+        SKILL_ID_TOKONCHUNYU_LV3 = 293,
+        SKILL_ID_TOKONCHUNYU_LV4 = 294,
+        SKILL_ID_TOKONCHUNYU_LV5 = 295,
+        SKILL_ID_TOKONCHUNYU_LV6 = 296,
+        SKILL_ID_TOKONCHUNYU_LV7 = 297,
+        SKILL_ID_TOKONCHUNYU_LV8 = 298,
+        SKILL_ID_TOKONCHUNYU_LV9 = 299,
+        SKILL_ID_TOKONCHUNYU_LV10 = 300,
+        SKILL_ID_IJHOCHIRYO_LV1 = 301,
+        SKILL_ID_IJHOCHIRYO_LV2 = 302,
+        SKILL_ID_IJHOCHIRYO_LV3 = 303,
+        SKILL_ID_IJHOCHIRYO_LV4 = 304,
+        SKILL_ID_IJHOCHIRYO_LV5 = 305,
+        SKILL_ID_IJHOCHIRYO_LV6 = 306,
+        SKILL_ID_IJHOCHIRYO_LV7 = 307,
+        SKILL_ID_IJHOCHIRYO_LV8 = 308,
+        SKILL_ID_IJHOCHIRYO_LV9 = 309,
+        SKILL_ID_IJHOCHIRYO_LV10 = 310,
+        SKILL_ID_KYOSEIKOHUN_LV1 = 311,
+        SKILL_ID_KYOSEIKOHUN_LV2 = 312,
+        SKILL_ID_KYOSEIKOHUN_LV3 = 313,
+        SKILL_ID_KYOSEIKOHUN_LV4 = 314,
+        SKILL_ID_KYOSEIKOHUN_LV5 = 315,
+        SKILL_ID_KYOSEIKOHUN_LV6 = 316,
+        SKILL_ID_KYOSEIKOHUN_LV7 = 317,
+        SKILL_ID_KYOSEIKOHUN_LV8 = 318,
+        SKILL_ID_KYOSEIKOHUN_LV9 = 319,
+        SKILL_ID_KYOSEIKOHUN_LV10 = 320,
+        SKILL_ID_HYOSAIBOHEKI_LV1 = 321,
+        SKILL_ID_HYOSAIBOHEKI_LV2 = 322,
+        SKILL_ID_HYOSAIBOHEKI_LV3 = 323,
+        SKILL_ID_HYOSAIBOHEKI_LV4 = 324,
+        SKILL_ID_HYOSAIBOHEKI_LV5 = 325,
+        SKILL_ID_HYOSAIBOHEKI_LV6 = 326,
+        SKILL_ID_HYOSAIBOHEKI_LV7 = 327,
+        SKILL_ID_HYOSAIBOHEKI_LV8 = 328,
+        SKILL_ID_HYOSAIBOHEKI_LV9 = 329,
+        SKILL_ID_HYOSAIBOHEKI_LV10 = 330,
+        SKILL_ID_RAIGEKIBOHEKI_LV1 = 331,
+        SKILL_ID_RAIGEKIBOHEKI_LV2 = 332,
+        SKILL_ID_RAIGEKIBOHEKI_LV3 = 333,
+        SKILL_ID_RAIGEKIBOHEKI_LV4 = 334,
+        SKILL_ID_RAIGEKIBOHEKI_LV5 = 335,
+        SKILL_ID_RAIGEKIBOHEKI_LV6 = 336,
+        SKILL_ID_RAIGEKIBOHEKI_LV7 = 337,
+        SKILL_ID_RAIGEKIBOHEKI_LV8 = 338,
+        SKILL_ID_RAIGEKIBOHEKI_LV9 = 339,
+        SKILL_ID_RAIGEKIBOHEKI_LV10 = 340,
+        SKILL_ID_SIPPUBOUHEKI_LV1 = 341,
+        SKILL_ID_SIPPUBOUHEKI_LV2 = 342,
+        SKILL_ID_SIPPUBOUHEKI_LV3 = 343,
+        SKILL_ID_SIPPUBOUHEKI_LV4 = 344,
+        SKILL_ID_SIPPUBOUHEKI_LV5 = 345,
+        SKILL_ID_SIPPUBOUHEKI_LV6 = 346,
+        SKILL_ID_SIPPUBOUHEKI_LV7 = 347,
+        SKILL_ID_SIPPUBOUHEKI_LV8 = 348,
+        SKILL_ID_SIPPUBOUHEKI_LV9 = 349,
+        SKILL_ID_SIPPUBOUHEKI_LV10 = 350,
+        SKILL_ID_WANRYOKUZOZO_LV1 = 351,
+        SKILL_ID_WANRYOKUZOZO_LV2 = 352,
+        SKILL_ID_WANRYOKUZOZO_LV3 = 353,
+        SKILL_ID_WANRYOKUZOZO_LV4 = 354,
+        SKILL_ID_WANRYOKUZOZO_LV5 = 355,
+        SKILL_ID_WANRYOKUZOZO_LV6 = 356,
+        SKILL_ID_WANRYOKUZOZO_LV7 = 357,
+        SKILL_ID_WANRYOKUZOZO_LV8 = 358,
+        SKILL_ID_WANRYOKUZOZO_LV9 = 359,
+        SKILL_ID_WANRYOKUZOZO_LV10 = 360,
+        SKILL_ID_TAIRYOKUZOZO_LV1 = 361,
+        SKILL_ID_TAIRYOKUZOZO_LV2 = 362,
+        SKILL_ID_TAIRYOKUZOZO_LV3 = 363,
+        SKILL_ID_TAIRYOKUZOZO_LV4 = 364,
+        SKILL_ID_TAIRYOKUZOZO_LV5 = 365,
+        SKILL_ID_TAIRYOKUZOZO_LV6 = 366,
+        SKILL_ID_TAIRYOKUZOZO_LV7 = 367,
+        SKILL_ID_TAIRYOKUZOZO_LV8 = 368,
+        SKILL_ID_TAIRYOKUZOZO_LV9 = 369,
+        SKILL_ID_TAIRYOKUZOZO_LV10 = 370,
+        SKILL_ID_KENNOZOZO_LV1 = 371,
+        SKILL_ID_KENNOZOZO_LV2 = 372,
+        SKILL_ID_KENNOZOZO_LV3 = 373,
+        SKILL_ID_KENNOZOZO_LV4 = 374,
+        SKILL_ID_KENNOZOZO_LV5 = 375,
+        SKILL_ID_KENNOZOZO_LV6 = 376,
+        SKILL_ID_KENNOZOZO_LV7 = 377,
+        SKILL_ID_KENNOZOZO_LV8 = 378,
+        SKILL_ID_KENNOZOZO_LV9 = 379,
+        SKILL_ID_KENNOZOZO_LV10 = 380,
+        SKILL_ID_SOSOZOZO_LV1 = 381,
+        SKILL_ID_SOSOZOZO_LV2 = 382,
+        SKILL_ID_SOSOZOZO_LV3 = 383,
+        SKILL_ID_SOSOZOZO_LV4 = 384,
+        SKILL_ID_SOSOZOZO_LV5 = 385,
+        SKILL_ID_SOSOZOZO_LV6 = 386,
+        SKILL_ID_SOSOZOZO_LV7 = 387,
+        SKILL_ID_SOSOZOZO_LV8 = 388,
+        SKILL_ID_SOSOZOZO_LV9 = 389,
+        SKILL_ID_SOSOZOZO_LV10 = 390,
+        SKILL_ID_NINTAIZOZO_LV1 = 391,
+        SKILL_ID_NINTAIZOZO_LV2 = 392,
+        SKILL_ID_NINTAIZOZO_LV3 = 393,
+        SKILL_ID_NINTAIZOZO_LV4 = 394,
+        SKILL_ID_NINTAIZOZO_LV5 = 395,
+        SKILL_ID_NINTAIZOZO_LV6 = 396,
+        SKILL_ID_NINTAIZOZO_LV7 = 397,
+        SKILL_ID_NINTAIZOZO_LV8 = 398,
+        SKILL_ID_NINTAIZOZO_LV9 = 399,
+        SKILL_ID_NINTAIZOZO_LV10 = 400,
+        SKILL_ID_KOUNZOZO_LV1 = 401,
+        SKILL_ID_KOUNZOZO_LV2 = 402,
+        SKILL_ID_KOUNZOZO_LV3 = 403,
+        SKILL_ID_KOUNZOZO_LV4 = 404,
+        SKILL_ID_KOUNZOZO_LV5 = 405,
+        SKILL_ID_KOUNZOZO_LV6 = 406,
+        SKILL_ID_KOUNZOZO_LV7 = 407,
+        SKILL_ID_KOUNZOZO_LV8 = 408,
+        SKILL_ID_KOUNZOZO_LV9 = 409,
+        SKILL_ID_KOUNZOZO_LV10 = 410,
+        SKILL_ID_ZENRYOKUZOZO_LV1 = 411,
+        SKILL_ID_ZENRYOKUZOZO_LV2 = 412,
+        SKILL_ID_ZENRYOKUZOZO_LV3 = 413,
+        SKILL_ID_ZENRYOKUZOZO_LV4 = 414,
+        SKILL_ID_ZENRYOKUZOZO_LV5 = 415,
+        SKILL_ID_ZENRYOKUZOZO_LV6 = 416,
+        SKILL_ID_ZENRYOKUZOZO_LV7 = 417,
+        SKILL_ID_ZENRYOKUZOZO_LV8 = 418,
+        SKILL_ID_ZENRYOKUZOZO_LV9 = 419,
+        SKILL_ID_ZENRYOKUZOZO_LV10 = 420,
+        SKILL_ID_ZENRYOKUGENGEN_LV1 = 421,
+        SKILL_ID_ZENRYOKUGENGEN_LV2 = 422,
+        SKILL_ID_ZENRYOKUGENGEN_LV3 = 423,
+        SKILL_ID_ZENRYOKUGENGEN_LV4 = 424,
+        SKILL_ID_ZENRYOKUGENGEN_LV5 = 425,
+        SKILL_ID_ZENRYOKUGENGEN_LV6 = 426,
+        SKILL_ID_ZENRYOKUGENGEN_LV7 = 427,
+        SKILL_ID_ZENRYOKUGENGEN_LV8 = 428,
+        SKILL_ID_ZENRYOKUGENGEN_LV9 = 429,
+        SKILL_ID_ZENRYOKUGENGEN_LV10 = 430,
+        SKILL_ID_TARIKIHONGAN_LV1 = 431,
+        SKILL_ID_TARIKIHONGAN_LV2 = 432,
+        SKILL_ID_TARIKIHONGAN_LV3 = 433,
+        SKILL_ID_TARIKIHONGAN_LV4 = 434,
+        SKILL_ID_TARIKIHONGAN_LV5 = 435,
+        SKILL_ID_TARIKIHONGAN_LV6 = 436,
+        SKILL_ID_TARIKIHONGAN_LV7 = 437,
+        SKILL_ID_TARIKIHONGAN_LV8 = 438,
+        SKILL_ID_TARIKIHONGAN_LV9 = 439,
+        SKILL_ID_TARIKIHONGAN_LV10 = 440,
+        SKILL_ID_KOGEKIIRYOKU_UP_LV1 = 441,
+        SKILL_ID_KOGEKIIRYOKU_UP_LV2 = 442,
+        SKILL_ID_KOGEKIIRYOKU_UP_LV3 = 443,
+        SKILL_ID_KOGEKIIRYOKU_UP_LV4 = 444,
+        SKILL_ID_KOGEKIIRYOKU_UP_LV5 = 445,
+        SKILL_ID_KOGEKIIRYOKU_UP_LV6 = 446,
+        SKILL_ID_KOGEKIIRYOKU_UP_LV7 = 447,
+        SKILL_ID_KOGEKIIRYOKU_UP_LV8 = 448,
+        SKILL_ID_KOGEKIIRYOKU_UP_LV9 = 449,
+        SKILL_ID_KOGEKIIRYOKU_UP_LV10 = 450,
+        SKILL_ID_CRITICALIRYOKU_UP_LV1 = 451,
+        SKILL_ID_CRITICALIRYOKU_UP_LV2 = 452,
+        SKILL_ID_CRITICALIRYOKU_UP_LV3 = 453,
+        SKILL_ID_CRITICALIRYOKU_UP_LV4 = 454,
+        SKILL_ID_CRITICALIRYOKU_UP_LV5 = 455,
+        SKILL_ID_CRITICALIRYOKU_UP_LV6 = 456,
+        SKILL_ID_CRITICALIRYOKU_UP_LV7 = 457,
+        SKILL_ID_CRITICALIRYOKU_UP_LV8 = 458,
+        SKILL_ID_CRITICALIRYOKU_UP_LV9 = 459,
+        SKILL_ID_CRITICALIRYOKU_UP_LV10 = 460,
+        SKILL_ID_SKILLKOGEKIIRYOKU_UP_LV1 = 461,
+        SKILL_ID_SKILLKOGEKIIRYOKU_UP_LV2 = 462,
+        SKILL_ID_SKILLKOGEKIIRYOKU_UP_LV3 = 463,
+        SKILL_ID_SKILLKOGEKIIRYOKU_UP_LV4 = 464,
+        SKILL_ID_SKILLKOGEKIIRYOKU_UP_LV5 = 465,
+        SKILL_ID_SKILLKOGEKIIRYOKU_UP_LV6 = 466,
+        SKILL_ID_SKILLKOGEKIIRYOKU_UP_LV7 = 467,
+        SKILL_ID_SKILLKOGEKIIRYOKU_UP_LV8 = 468,
+        SKILL_ID_SKILLKOGEKIIRYOKU_UP_LV9 = 469,
+        SKILL_ID_SKILLKOGEKIIRYOKU_UP_LV10 = 470,
+        SKILL_ID_ICE_IRYOKU_UP_LV1 = 471,
+        SKILL_ID_ICE_IRYOKU_UP_LV2 = 472,
+        SKILL_ID_ICE_IRYOKU_UP_LV3 = 473,
+        SKILL_ID_ICE_IRYOKU_UP_LV4 = 474,
+        SKILL_ID_ICE_IRYOKU_UP_LV5 = 475,
+        SKILL_ID_ICE_IRYOKU_UP_LV6 = 476,
+        SKILL_ID_ICE_IRYOKU_UP_LV7 = 477,
+        SKILL_ID_ICE_IRYOKU_UP_LV8 = 478,
+        SKILL_ID_ICE_IRYOKU_UP_LV9 = 479,
+        SKILL_ID_ICE_IRYOKU_UP_LV10 = 480,
+        SKILL_ID_THUNDER_IRYOKU_UP_LV1 = 481,
+        SKILL_ID_THUNDER_IRYOKU_UP_LV2 = 482,
+        SKILL_ID_THUNDER_IRYOKU_UP_LV3 = 483,
+        SKILL_ID_THUNDER_IRYOKU_UP_LV4 = 484,
+        SKILL_ID_THUNDER_IRYOKU_UP_LV5 = 485,
+        SKILL_ID_THUNDER_IRYOKU_UP_LV6 = 486,
+        SKILL_ID_THUNDER_IRYOKU_UP_LV7 = 487,
+        SKILL_ID_THUNDER_IRYOKU_UP_LV8 = 488,
+        SKILL_ID_THUNDER_IRYOKU_UP_LV9 = 489,
+        SKILL_ID_THUNDER_IRYOKU_UP_LV10 = 490,
+        SKILL_ID_WIND_IRYOKU_UP_LV1 = 491,
+        SKILL_ID_WIND_IRYOKU_UP_LV2 = 492,
+        SKILL_ID_WIND_IRYOKU_UP_LV3 = 493,
+        SKILL_ID_WIND_IRYOKU_UP_LV4 = 494,
+        SKILL_ID_WIND_IRYOKU_UP_LV5 = 495,
+        SKILL_ID_WIND_IRYOKU_UP_LV6 = 496,
+        SKILL_ID_WIND_IRYOKU_UP_LV7 = 497,
+        SKILL_ID_WIND_IRYOKU_UP_LV8 = 498,
+        SKILL_ID_WIND_IRYOKU_UP_LV9 = 499,
+        SKILL_ID_WIND_IRYOKU_UP_LV10 = 500,
+        SKILL_ID_ISEI_UP_LV1 = 501,
+        SKILL_ID_ISEI_UP_LV2 = 502,
+        SKILL_ID_ISEI_UP_LV3 = 503,
+        SKILL_ID_ISEI_UP_LV4 = 504,
+        SKILL_ID_ISEI_UP_LV5 = 505,
+        SKILL_ID_ISEI_UP_LV6 = 506,
+        SKILL_ID_ISEI_UP_LV7 = 507,
+        SKILL_ID_ISEI_UP_LV8 = 508,
+        SKILL_ID_ISEI_UP_LV9 = 509,
+        SKILL_ID_ISEI_UP_LV10 = 510,
+        SKILL_ID_BOGYO_UP_LV1 = 511,
+        SKILL_ID_BOGYO_UP_LV2 = 512,
+        SKILL_ID_BOGYO_UP_LV3 = 513,
+        SKILL_ID_BOGYO_UP_LV4 = 514,
+        SKILL_ID_BOGYO_UP_LV5 = 515,
+        SKILL_ID_BOGYO_UP_LV6 = 516,
+        SKILL_ID_BOGYO_UP_LV7 = 517,
+        SKILL_ID_BOGYO_UP_LV8 = 518,
+        SKILL_ID_BOGYO_UP_LV9 = 519,
+        SKILL_ID_BOGYO_UP_LV10 = 520,
+        SKILL_ID_IJOTAISEI_UP_LV1 = 521,
+        SKILL_ID_IJOTAISEI_UP_LV2 = 522,
+        SKILL_ID_IJOTAISEI_UP_LV3 = 523,
+        SKILL_ID_IJOTAISEI_UP_LV4 = 524,
+        SKILL_ID_IJOTAISEI_UP_LV5 = 525,
+        SKILL_ID_IJOTAISEI_UP_LV6 = 526,
+        SKILL_ID_IJOTAISEI_UP_LV7 = 527,
+        SKILL_ID_IJOTAISEI_UP_LV8 = 528,
+        SKILL_ID_IJOTAISEI_UP_LV9 = 529,
+        SKILL_ID_IJOTAISEI_UP_LV10 = 530,
+        SKILL_ID_KAKUSEI_UP_LV1 = 531,
+        SKILL_ID_KAKUSEI_UP_LV2 = 532,
+        SKILL_ID_KAKUSEI_UP_LV3 = 533,
+        SKILL_ID_KAKUSEI_UP_LV4 = 534,
+        SKILL_ID_KAKUSEI_UP_LV5 = 535,
+        SKILL_ID_KAKUSEI_UP_LV6 = 536,
+        SKILL_ID_KAKUSEI_UP_LV7 = 537,
+        SKILL_ID_KAKUSEI_UP_LV8 = 538,
+        SKILL_ID_KAKUSEI_UP_LV9 = 539,
+        SKILL_ID_KAKUSEI_UP_LV10 = 540,
+        SKILL_ID_DROP_UP_LV1 = 541,
+        SKILL_ID_DROP_UP_LV2 = 542,
+        SKILL_ID_DROP_UP_LV3 = 543,
+        SKILL_ID_DROP_UP_LV4 = 544,
+        SKILL_ID_DROP_UP_LV5 = 545,
+        SKILL_ID_DROP_UP_LV6 = 546,
+        SKILL_ID_DROP_UP_LV7 = 547,
+        SKILL_ID_DROP_UP_LV8 = 548,
+        SKILL_ID_DROP_UP_LV9 = 549,
+        SKILL_ID_DROP_UP_LV10 = 550,
+        SKILL_ID_MAHOHANSYA_LV1 = 551,
+        SKILL_ID_MAHOHANSYA_LV2 = 552,
+        SKILL_ID_MAHOHANSYA_LV3 = 553,
+        SKILL_ID_MAHOHANSYA_LV4 = 554,
+        SKILL_ID_MAHOHANSYA_LV5 = 555,
+        SKILL_ID_MAHOHANSYA_LV6 = 556,
+        SKILL_ID_MAHOHANSYA_LV7 = 557,
+        SKILL_ID_MAHOHANSYA_LV8 = 558,
+        SKILL_ID_MAHOHANSYA_LV9 = 559,
+        SKILL_ID_MAHOHANSYA_LV10 = 560,
+        SKILL_ID_HYOSUIGIRI_LV1 = 561,
+        SKILL_ID_HYOSUIGIRI_LV2 = 562,
+        SKILL_ID_HYOSUIGIRI_LV3 = 563,
+        SKILL_ID_HYOSUIGIRI_LV4 = 564,
+        SKILL_ID_HYOSUIGIRI_LV5 = 565,
+        SKILL_ID_HYOSUIGIRI_LV6 = 566,
+        SKILL_ID_HYOSUIGIRI_LV7 = 567,
+        SKILL_ID_HYOSUIGIRI_LV8 = 568,
+        SKILL_ID_HYOSUIGIRI_LV9 = 569,
+        SKILL_ID_HYOSUIGIRI_LV10 = 570,
+        SKILL_ID_SODENGIRI_LV1 = 571,
+        SKILL_ID_SODENGIRI_LV2 = 572,
+        SKILL_ID_SODENGIRI_LV3 = 573,
+        SKILL_ID_SODENGIRI_LV4 = 574,
+        SKILL_ID_SODENGIRI_LV5 = 575,
+        SKILL_ID_SODENGIRI_LV6 = 576,
+        SKILL_ID_SODENGIRI_LV7 = 577,
+        SKILL_ID_SODENGIRI_LV8 = 578,
+        SKILL_ID_SODENGIRI_LV9 = 579,
+        SKILL_ID_SODENGIRI_LV10 = 580,
+        SKILL_ID_GYAKURYUGIRI_LV1 = 581,
+        SKILL_ID_GYAKURYUGIRI_LV2 = 582,
+        SKILL_ID_GYAKURYUGIRI_LV3 = 583,
+        SKILL_ID_GYAKURYUGIRI_LV4 = 584,
+        SKILL_ID_GYAKURYUGIRI_LV5 = 585,
+        SKILL_ID_GYAKURYUGIRI_LV6 = 586,
+        SKILL_ID_GYAKURYUGIRI_LV7 = 587,
+        SKILL_ID_GYAKURYUGIRI_LV8 = 588,
+        SKILL_ID_GYAKURYUGIRI_LV9 = 589,
+        SKILL_ID_GYAKURYUGIRI_LV10 = 590,
+        SKILL_ID_HYOSUITOUKETU_SYOU_LV1 = 591,
+        SKILL_ID_HYOSUITOUKETU_SYOU_LV2 = 592,
+        SKILL_ID_HYOSUITOUKETU_SYOU_LV3 = 593,
+        SKILL_ID_HYOSUITOUKETU_SYOU_LV4 = 594,
+        SKILL_ID_HYOSUITOUKETU_SYOU_LV5 = 595,
+        SKILL_ID_HYOSUITOUKETU_SYOU_LV6 = 596,
+        SKILL_ID_HYOSUITOUKETU_SYOU_LV7 = 597,
+        SKILL_ID_HYOSUITOUKETU_SYOU_LV8 = 598,
+        SKILL_ID_HYOSUITOUKETU_SYOU_LV9 = 599,
+        SKILL_ID_HYOSUITOUKETU_SYOU_LV10 = 600,
+        SKILL_ID_SODENMAHI_SYOU_LV1 = 601,
+        SKILL_ID_SODENMAHI_SYOU_LV2 = 602,
+        SKILL_ID_SODENMAHI_SYOU_LV3 = 603,
+        SKILL_ID_SODENMAHI_SYOU_LV4 = 604,
+        SKILL_ID_SODENMAHI_SYOU_LV5 = 605,
+        SKILL_ID_SODENMAHI_SYOU_LV6 = 606,
+        SKILL_ID_SODENMAHI_SYOU_LV7 = 607,
+        SKILL_ID_SODENMAHI_SYOU_LV8 = 608,
+        SKILL_ID_SODENMAHI_SYOU_LV9 = 609,
+        SKILL_ID_SODENMAHI_SYOU_LV10 = 610,
+        SKILL_ID_GYAKURYUHUNSHA_SYOU_LV1 = 611,
+        SKILL_ID_GYAKURYUHUNSHA_SYOU_LV2 = 612,
+        SKILL_ID_GYAKURYUHUNSHA_SYOU_LV3 = 613,
+        SKILL_ID_GYAKURYUHUNSHA_SYOU_LV4 = 614,
+        SKILL_ID_GYAKURYUHUNSHA_SYOU_LV5 = 615,
+        SKILL_ID_GYAKURYUHUNSHA_SYOU_LV6 = 616,
+        SKILL_ID_GYAKURYUHUNSHA_SYOU_LV7 = 617,
+        SKILL_ID_GYAKURYUHUNSHA_SYOU_LV8 = 618,
+        SKILL_ID_GYAKURYUHUNSHA_SYOU_LV9 = 619,
+        SKILL_ID_GYAKURYUHUNSHA_SYOU_LV10 = 620,
+        SKILL_ID_ZEN_ZOKUSE_BOHEKI_LV1 = 621,
+        SKILL_ID_ZEN_ZOKUSE_BOHEKI_LV2 = 622,
+        SKILL_ID_ZEN_ZOKUSE_BOHEKI_LV3 = 623,
+        SKILL_ID_ZEN_ZOKUSE_BOHEKI_LV4 = 624,
+        SKILL_ID_ZEN_ZOKUSE_BOHEKI_LV5 = 625,
+        SKILL_ID_ZEN_ZOKUSE_BOHEKI_LV6 = 626,
+        SKILL_ID_ZEN_ZOKUSE_BOHEKI_LV7 = 627,
+        SKILL_ID_ZEN_ZOKUSE_BOHEKI_LV8 = 628,
+        SKILL_ID_ZEN_ZOKUSE_BOHEKI_LV9 = 629,
+        SKILL_ID_ZEN_ZOKUSE_BOHEKI_LV10 = 630,
+        SKILL_ID_ZEN_ZOKUSE_IRYOKU_UP_LV1 = 631,
+        SKILL_ID_ZEN_ZOKUSE_IRYOKU_UP_LV2 = 632,
+        SKILL_ID_ZEN_ZOKUSE_IRYOKU_UP_LV3 = 633,
+        SKILL_ID_ZEN_ZOKUSE_IRYOKU_UP_LV4 = 634,
+        SKILL_ID_ZEN_ZOKUSE_IRYOKU_UP_LV5 = 635,
+        SKILL_ID_ZEN_ZOKUSE_IRYOKU_UP_LV6 = 636,
+        SKILL_ID_ZEN_ZOKUSE_IRYOKU_UP_LV7 = 637,
+        SKILL_ID_ZEN_ZOKUSE_IRYOKU_UP_LV8 = 638,
+        SKILL_ID_ZEN_ZOKUSE_IRYOKU_UP_LV9 = 639,
+        SKILL_ID_ZEN_ZOKUSE_IRYOKU_UP_LV10 = 640,
+        /// <summary>
+        /// Both members equal 641, one past the last defined id (640), so either can serve as an
+        /// exclusive upper bound. Because they share a value, Enum.ToString and Enum.GetName may
+        /// return either name for 641. Keep them equal when appending a skill block.
+        /// </summary>
+        SKILL_ID__LAST = 641,
+        SKILL_ID_MAX = 641
+    }
+
+    /// <summary>
+    /// Values 1 to 3 line up with InclinationType members of the same meaning. PASSIVE (4) has no
+    /// InclinationType member.
+    /// </summary>
+    public enum SkillInclination
+    {
+        SKILL_INCLINATION_NONE = 0,
+        SKILL_INCLINATION_SPORTS = 1,
+        SKILL_INCLINATION_INTELLI = 2,
+        SKILL_INCLINATION_VARIETY = 3,
+        SKILL_INCLINATION_PASSIVE = 4
+    }
+
+    /// <summary>
+    /// ANY is 3, which equals BATTLE | DUNGEON (1 | 2). The enum has no [Flags] attribute, though,
+    /// so that match is in the values only.
+    /// </summary>
+    public enum SkillSituation
+    {
+        SKILL_SITUATION_NONE = 0,
+        SKILL_SITUATION_BATTLE = 1,
+        SKILL_SITUATION_DUNGEON = 2,
+        SKILL_SITUATION_ANY = 3
+    }
+
+    public enum SkillTarget
+    {
+        /// <summary>
+        /// There is no NONE member here, so the default value 0 of a SkillTarget field is
+        /// SKILL_TARGET_ENEMY.
+        /// </summary>
+        SKILL_TARGET_ENEMY = 0,
+        SKILL_TARGET_ENEMY_ALL = 1,
+        SKILL_TARGET_FRIEND = 2,
+        SKILL_TARGET_FRIEND_ALL = 3,
+        SKILL_TARGET_SELF = 4
+    }
+
+    public enum StatusEffectKind
+    {
+        STATUS_EFFECT_KIND_ID_NONE = 0,
+        STATUS_EFFECT_KIND_ID_POISON = 1,
+        STATUS_EFFECT_KIND_ID_KYOMU = 2,
+        STATUS_EFFECT_KIND_ID_SLEEP = 3,
+        STATUS_EFFECT_KIND_ID_BLIND = 4,
+        STATUS_EFFECT_KIND_ID_CONFUSE = 5,
+        STATUS_EFFECT_KIND_ID_CURSE = 6,
+        STATUS_EFFECT_KIND_ID_ZETSUBO = 7,
+        STATUS_EFFECT_KIND_ID_SOKUSHI = 8,
+        STATUS_EFFECT_KIND_ID_ABILITYDOWN = 9,
+        STATUS_EFFECT_KIND_ID_ALL_DOWN = 10,
+        STATUS_EFFECT_KIND_ID_EXCITE = 11,
+        STATUS_EFFECT_KIND_ID_STR_UP = 12,
+        STATUS_EFFECT_KIND_ID_VIT_UP = 13,
+        STATUS_EFFECT_KIND_ID_INT_UP = 14,
+        STATUS_EFFECT_KIND_ID_END_UP = 15,
+        STATUS_EFFECT_KIND_ID_AGL_UP = 16,
+        STATUS_EFFECT_KIND_ID_LCK_UP = 17,
+        STATUS_EFFECT_KIND_ID_ALL_UP = 18,
+        STATUS_EFFECT_KIND_ID_KIZETSU = 19,
+        STATUS_EFFECT_KIND_ID_MAHOHANSYA = 20,
+        STATUS_EFFECT_KIND_ID_KAKUSEI = 21,
+        STATUS_EFFECT_KIND_ID_BARIA = 22,
+        /// <summary>
+        /// MAX is one past the last kind (BARIA = 22) and is not a kind itself. New kinds go before
+        /// it, and MAX must be raised to match.
+        /// </summary>
+        STATUS_EFFECT_KIND_ID_MAX = 23
+    }
+
+    public enum PartyIndex {
+        PARTY_01 = 0,
+        PARTY_02 = 1,
+        PARTY_03 = 2,
+        PARTY_04 = 3,
+        PARTY_05 = 4,
+        /// <summary>
+        /// ENUM_COUNT is the number of party slots. Slots run from 0 to 4, so ENUM_COUNT can size a
+        /// slot array but is not a valid index.
+        /// </summary>
+        ENUM_COUNT = 5
+    }
+
+    /// <summary>
+    /// The members have no explicit values, so they number from 0 in the order written. Reordering
+    /// or inserting members changes the stored numbers.
+    /// </summary>
+    public enum RandomPickerMode {
+        Card,
+        Treasure
+    }
+
+    /// <summary>
+    /// The values are implicit, with SelectCharacter as 0 and the default.
+    /// </summary>
+    public enum SelectCharacterType {
+        SelectCharacter,
+        SelectPresent
+    }
+
+    /// <summary>
+    /// The values are implicit and run from 0 in the order written. Inserting a member in the
+    /// middle shifts every member after it.
+    /// </summary>
+    public enum AutoUsedCardType
+    {
+        CARD_Kibou_Trap,
+        CARD_Kibou_Steal,
+        CARD_Seikou,
+        CARD_Fuukatsu,
+        CARD_Kibou_Operation,
+        CARD_Kibou_Forging,
+    }
+
+    public enum Card {
+        IKUSEI_CARD_Susumu_0 = 0,
+        IKUSEI_CARD_Susumu_1 = 1,
+        IKUSEI_CARD_Susumu_2 = 2,
+        IKUSEI_CARD_Susumu_3 = 3,
+        IKUSEI_CARD_Susumu_4 = 4,
+        IKUSEI_CARD_Susumu_5 = 5,
+        IKUSEI_CARD_Susumu_6 = 6,
+        /// <summary>
+        /// Susumu_30 takes value 7, right after Susumu_6, so the numeric suffix of the Susumu
+        /// members is not their value.
+        /// </summary>
+        IKUSEI_CARD_Susumu_30 = 7,
+        IKUSEI_CARD_BaisokuSusumu_2 = 8,
+        IKUSEI_CARD_BaisokuSusumu_3 = 9,
+        IKUSEI_CARD_BaisokuSusumu_4 = 10,
+        IKUSEI_CARD_BaisokuSusumu_5 = 11,
+        IKUSEI_CARD_Kibou = 12,
+        IKUSEI_CARD_Deai = 13,
+        IKUSEI_CARD_Sayonara = 14,
+        IKUSEI_CARD_Takatobi = 15,
+        IKUSEI_CARD_Koosucyenji = 16,
+        IKUSEI_CARD_Maasuku = 17,
+        IKUSEI_CARD_Seikou = 18,
+        IKUSEI_CARD_Masubai = 19,
+        IKUSEI_CARD_Fuukatsu = 20,
+        IKUSEI_CARD_Syoopueidou = 21,
+        IKUSEI_CARD_Okanemochi = 22,
+        /// <summary>
+        /// The suffix is not the value order: ShimaDensou_1 is 23 and ShimaDensou_0 is 24. Code
+        /// must not compute a ShimaDensou member by adding an island number to a base value.
+        /// </summary>
+        IKUSEI_CARD_ShimaDensou_1 = 23,
+        IKUSEI_CARD_ShimaDensou_0 = 24,
+        IKUSEI_CARD_ShimaDensou_2 = 25,
+        IKUSEI_CARD_ShimaDensou_3 = 26,
+        IKUSEI_CARD_ShimaDensou_4 = 27,
+        IKUSEI_CARD_ShimaDensou_5 = 28,
+        IKUSEI_CARD_Dokodemo = 29,
+        IKUSEI_CARD_Mokudekichi = 30,
+        IKUSEI_CARD_Propertyup_STR = 31,
+        IKUSEI_CARD_Propertyup_VIT = 32,
+        IKUSEI_CARD_Propertyup_INT = 33,
+        IKUSEI_CARD_Propertyup_END = 34,
+        IKUSEI_CARD_Propertyup_AGI = 35,
+        IKUSEI_CARD_Propertyup_LCK = 36,
+        IKUSEI_CARD_PropertyupTmp_STR_1 = 37,
+        IKUSEI_CARD_PropertyupTmp_VIT_1 = 38,
+        IKUSEI_CARD_HpRecover = 39,
+        IKUSEI_CARD_ShinsennaSake = 40,
+        IKUSEI_CARD_KusaatanaSake = 41,
+        IKUSEI_CARD_Hatasicho = 42,
+        /// <summary>
+        /// COUNTER is the number of real cards, 0 to 42, and is not itself a card. New cards go
+        /// before it, and it must be raised to match.
+        /// </summary>
+        IKUSEI_CARD_COUNTER = 43
+    }
+
+    public enum CardRarity {
+        IKUSEI_CARD_RARITY_N = 0,
+        IKUSEI_CARD_RARITY_R = 1,
+        IKUSEI_CARD_RARITY_S = 2,
+        IKUSEI_CARD_RARITY_U = 3,
+        /// <summary>
+        /// COUNTER is the number of rarities, 0 to 3, so it can size arrays indexed by rarity.
+        /// </summary>
+        IKUSEI_CARD_RARITY_COUNTER = 4
+    }
+
+    /// <summary>
+    /// NONE is 0, so a default-initialised card type reads as NONE.
+    /// </summary>
+    public enum CardType {
+        IKUSEI_CARD_NONE = 0,
+        IKUSEI_CARD_USEABLE = 1,
+        IKUSEI_CARD_USEABLE_TIMEEND = 2,
+        IKUSEI_CARD_UNUSEABLE_SELLABLE = 3,
+        IKUSEI_CARD_UNUSEABLE = 4,
+        IKUSEI_CARD_UNUSEABLE_SELLABLE_CANTHROW = 5,
+        IKUSEI_CARD_UNUSEABLE_UNSELLABLE_CANTHROW = 6
+    }
+
+    /// <summary>
+    /// NONE is 0 and ALL is 3, which equals GOOD | BAD (1 | 2). The enum has no [Flags] attribute,
+    /// though, so that match is in the values only.
+    /// </summary>
+    public enum EffectRemove {
+        EFFECT_REMOVE_NONE = 0,
+        EFFECT_REMOVE_GOOD = 1,
+        EFFECT_REMOVE_BAD = 2,
+        EFFECT_REMOVE_ALL = 3
+    }
+
+    /// <summary>
+    /// The values are implicit and run from 0 in the order written, so V3 is 4, not 3. Append new
+    /// tags at the end to keep existing numbers.
+    /// </summary>
+    public enum ProductTag {
+        None,
+        V1,
+        V2,
+        ZZS,
+        V3
+    }
+
+    /// <summary>
+    /// Each location has the same number as the MainIslands member of the same name. Changing one
+    /// enum without the other would break a numeric cast between them.
+    /// </summary>
+    public enum SellCardLocation {
+        IKUSEI_SELLCARD_LOCATION_SHIMA_0 = 0,
+        IKUSEI_SELLCARD_LOCATION_SHIMA_1 = 1,
+        IKUSEI_SELLCARD_LOCATION_SHIMA_2 = 2,
+        IKUSEI_SELLCARD_LOCATION_SHIMA_3 = 3,
+        IKUSEI_SELLCARD_LOCATION_SHIMA_4 = 4,
+        IKUSEI_SELLCARD_LOCATION_SHIMA_5 = 5
+    }
+
+    public enum ItemRarity {
+        IKUSEI_ITEM_RARITY_NORMAL = 0,
+        IKUSEI_ITEM_RARITY_RARE = 1,
+        IKUSEI_ITEM_RARITY_SUPERRARE = 2
+    }
+
+    /// <summary>
+    /// The numbers are explicit and start at 0.
+    /// </summary>
+    public enum GetCardMethod {
+        IKUSEI_CARDMASU = 0,
+        IKUSEI_TREASURECHEST = 1,
+        IKUSEI_INCLINATIONSKILL = 2,
+        IKUSEI_HAPPENEVENT = 3
+    }
+
+    /// <summary>
+    /// The values are implicit and run from 0 in the order written. Any stored or table-driven
+    /// numbers depend on this order.
+    /// </summary>
+    public enum TreasureChestRewardType {
+        JCoin,
+        Card,
+        Equipment,
+        Trap
+    }
+
+    /// <summary>
+    /// The values are implicit and run from 0 in the order written. Reordering changes the meaning
+    /// of stored values.
+    /// </summary>
+    public enum TreasureChestTrapType {
+        HpDown,
+        GoldDown,
+        Exp,
+        Battle,
+        EquipmentDown,
+        Sleep
+    }
+
+    /// <summary>
+    /// None is 0, so a default-initialised field reads as None. Sports, Intelligence and Variety
+    /// are 1 to 3, the same numbers as the matching SkillInclination members.
+    /// </summary>
+    public enum InclinationType {
+        None,
+        Sports,
+        Intelligence,
+        Variety
+    }
+
+    /// <summary>
+    /// The values are implicit and run from 0 in the order written, so appending is the only change
+    /// that keeps existing numbers.
+    /// </summary>
+    public enum MissonType {
+        jinki,
+        boss,
+        iseki,
+        hikking,
+        bugboss,
+        sunahama,
+        monokumaBattle
+    }
+
+    /// <summary>
+    /// NONE is 0, so an unset slot reads as NONE. The six real slots are 1 to 6.
+    /// </summary>
+    public enum EquipmentType
+    {
+        Equipment_TYPE_NONE = 0,
+        Equipment_TYPE_WEAPON = 1,
+        Equipment_TYPE_HEADGEAR = 2,
+        Equipment_TYPE_ARMOR = 3,
+        Equipment_TYPE_SHOES = 4,
+        Equipment_TYPE_ACCESSORY = 5,
+        Equipment_TYPE_JINKI = 6
+    }
+
+    /// <summary>
+    /// The values are implicit and run from 0 in the order written, so each member can index a
+    /// column of a growth table. Reordering would shift those columns.
+    /// </summary>
+    public enum GrowTable {
+        eLv,
+        eHp,
+        eCp,
+        eCpRecover,
+        eStr,
+        eVit,
+        eInt,
+        eEnd,
+        eAgl,
+        eLuk
+    }
+
+    /// <summary>
+    /// The numbers are explicit, so the declaration order may differ from the value order without
+    /// effect. VITALITY is 2 and AGILITY is 3, while ENDURANCE is 7.
+    /// </summary>
+    public enum GrowType
+    {
+        GROW_TYPE_NONE = 0,
+        GROW_TYPE_STRENGTH = 1,
+        GROW_TYPE_VITALITY = 2,
+        GROW_TYPE_AGILITY = 3,
+        GROW_TYPE_INTELLIGENCE = 4,
+        GROW_TYPE_INT_STR = 5,
+        GROW_TYPE_INT_AGL = 6,
+        GROW_TYPE_ENDURANCE = 7,
+        GROW_TYPE_BALANCE = 8,
+        GROW_TYPE_LUCK = 9
+    }
+    #endregion
+}

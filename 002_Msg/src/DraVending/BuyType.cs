@@ -1,0 +1,12 @@
+namespace DraVending
+{
+	/// <summary>
+	/// CANBUY is 0 and is the default state.
+	/// </summary>
+	public enum BuyType
+	{
+		CANBUY,
+		SELLED,
+		SELECTING
+	}
+}

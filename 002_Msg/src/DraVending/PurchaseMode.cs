@@ -1,0 +1,11 @@
+namespace DraVending
+{
+	/// <summary>
+	/// Common is 0 and is the default mode.
+	/// </summary>
+	public enum PurchaseMode
+	{
+		Common,
+		Unified
+	}
+}

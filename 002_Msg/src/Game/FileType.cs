@@ -1,0 +1,12 @@
+namespace Game
+{
+	/// <summary>
+	/// File = 0, Packed = 1, Stream = 2.
+	/// </summary>
+	public enum FileType
+	{
+		File,
+		Packed,
+		Stream
+	}
+}

@@ -1,0 +1,3 @@
+public class StateExampleSystem : BaseStateSystem<StateExampleSystem, StateExampleState.StateExampleStates>
+{
+}
