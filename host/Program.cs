@@ -1,0 +1,72 @@
+// The start: sets the Unity stand-in up, loads the first scene (or the one named on the command line), runs frames,
+// then takes commands from standard input: run N, key K, down K, up K, click PATH, tree, quit.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+
+static class Program
+{
+	static int Main(string[] args)
+	{
+		string scene = args.FirstOrDefault(a => !int.TryParse(a, out _)) ?? "InitializeScene";
+		int frames = args.Select(a => int.TryParse(a, out int n) ? n : -1).FirstOrDefault(n => n >= 0, 300);
+		Console.WriteLine($"[host] data: {Application.persistentDataPath}; scene: {scene}; frames: {frames}");
+		if (World.FindType(scene) == null) Console.WriteLine($"[host] no component named {scene} is in the build: the scene is empty");
+		SceneManager.LoadScene(scene);
+		Console.WriteLine($"[host] ran {Loop.Run(frames)} frames");
+		string line;
+		while (!Loop.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) continue;
+			string arg = words.Length > 1 ? words[1] : "";
+			switch (words[0])
+			{
+				case "run": Console.WriteLine($"[host] ran {Loop.Run(int.TryParse(arg, out int n) ? n : 1)} frames"); break;
+				case "key": if (Key(arg, out KeyCode k)) InputState.Press(k); break;
+				case "down": if (Key(arg, out k)) { InputState.SetKey(k, true); Loop.Step(); } break;
+				case "up": if (Key(arg, out k)) { InputState.SetKey(k, false); Loop.Step(); } break;
+				case "click": Click(arg); Loop.Step(); break;
+				case "tree": foreach (GameObject g in World.GameObjects.Where(g => g.transform.parent == null && g.activeInHierarchy).ToArray()) Print(g.transform, 0); break;
+				case "quit": Application.Quit(); break;
+				default: Console.WriteLine("[host] commands: run N | key K | down K | up K | click PATH | tree | quit"); break;
+			}
+		}
+		if (!Loop.QuitRequested) Application.Quit();
+		return 0;
+	}
+
+	static bool Key(string name, out KeyCode key)
+	{
+		if (Enum.TryParse(name, true, out key)) return true;
+		Console.WriteLine("[host] no key " + name);
+		return false;
+	}
+
+	static void Click(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		if (go == null) { Console.WriteLine("[host] no active object " + path); return; }
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			MethodInfo m = c.GetType().GetMethod("OnPointerClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (m == null || m.GetParameters().Length != 1) continue;
+			Type p = m.GetParameters()[0].ParameterType;
+			ConstructorInfo ctor = p.GetConstructors().FirstOrDefault(x => x.GetParameters().Length == 1);
+			m.Invoke(c, new[] { ctor?.Invoke(new object[] { null }) });
+		}
+	}
+
+	static void Print(Transform t, int depth)
+	{
+		string texts = string.Join(" ", t.gameObject.GetComponents<Component>()
+			.Select(c => c.GetType().GetProperty("text", typeof(string))?.GetValue(c) as string)
+			.Where(s => !string.IsNullOrEmpty(s)).Select(s => "\"" + s.Replace("\n", "\\n") + "\""));
+		string comps = string.Join(",", t.gameObject.GetComponents<Component>().Skip(1).Select(c => c.GetType().Name));
+		Console.WriteLine($"{new string(' ', depth * 2)}{t.name} [{comps}] {texts}");
+		foreach (Transform c in t) if (c.gameObject.activeSelf) Print(c, depth + 1);
+	}
+}
