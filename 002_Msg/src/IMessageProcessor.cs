@@ -1,0 +1,7 @@
+/// <summary>
+/// A message from the engine that acts on arrival.
+/// </summary>
+public interface IMessageProcessor
+{
+  void Process();
+}

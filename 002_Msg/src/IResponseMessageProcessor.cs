@@ -1,0 +1,7 @@
+/// <summary>
+/// A message from the engine that is answered: the returned message goes back in the next batch.
+/// </summary>
+public interface IResponseMessageProcessor
+{
+  Google.ProtocolBuffers.Message Process();
+}
