@@ -766,7 +766,7 @@ public class HidMappingData
 				public string ButtonStart;
 			}
 #pragma warning disable 162
-public static class Hid
+public static partial class Hid
 {
 	public static bool Enabled = true;	// 使用していて良いかどうか(HIDが使える状態かどうかの切り替え)
 

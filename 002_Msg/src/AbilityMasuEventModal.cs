@@ -55,7 +55,7 @@ public class AbilityMasuEventModal : Modal
                 // while it plays.
                 MainViewCanvasGroup.interactable = false;
                 SGPC.ClearLastSelect();
-                SGPC.LockGamePadInputAndClearSelect(useAnim: false);
+                SGPC.LockGamePadInputAndClearSelect();
                 var animPlayer = FragmentButtons[index].GetComponent<UIPlayable>();
                 if(animPlayer != null)
                 {
@@ -177,7 +177,7 @@ public class AbilityMasuEventModal : Modal
     void CheckSkill()
     {
         FragmentButtons.ForEach(x => x.interactable = false);
-        SGPC.LockGamePadInputAndClearSelect(useAnim: false);
+        SGPC.LockGamePadInputAndClearSelect();
         MainViewCanvasGroup.interactable = false;
         Browser.ShowModal("CharacterSkillModal", null).Then(res =>
         {

@@ -1067,7 +1067,7 @@ public class BattleModal : Modal
                         if (stateMachine.CurrentActionData.CharacterSlot.Property.ForceRandomAction)
                         {
                             SPSC.TopLevelDoPlay("ConnandGroup", "fl_Out");
-                            SGPC.BindDefaultButtonAndAutoSelect();
+                            SGPC.BindDefaultButtonAndAutoSelect(null);
                         }
                     }
                 }

@@ -93,6 +93,6 @@ public class CameraTakeCaptureManager : RenderManager<CameraTakeCaptureManager, 
                         Timing = timing,
                         CamNo = camNo
                     };
-        SerializedMonoSingleton<Game.GameManager>.Instance.WriteMessage( mes );
+        SerializedMonoSingleton<GameManager>.Instance.WriteMessage( mes );
     }
 }

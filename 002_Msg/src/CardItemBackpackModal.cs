@@ -55,7 +55,7 @@ public class CardItemBackpackModal : Modal
     this.cardList = MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.GetCardBag();
     for (int index = 0; index < this.cardList.Count; ++index)
     {
-      GameObject gameObject = this.CardItemObj.LoadOrCreate((Transform) null);
+      GameObject gameObject = this.CardItemObj.LoadOrCreate((GameObject) null);
       gameObject.SetActive(true);
       // Copies the loop index so each listener keeps its own card index and not the final value.
       int id = index;

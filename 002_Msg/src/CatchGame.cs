@@ -5,7 +5,6 @@ using Msg;
 using System;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
 using System.IO;

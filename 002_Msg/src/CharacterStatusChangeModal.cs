@@ -16,6 +16,8 @@ public class StatusChangeData {
 
 public class CharacterStatusChangeModal : Modal
 {
+    public const string MODAL_KEY = "CharacterStatusChangeModal";
+
     public Color UpColor, DownColor;
 
     public SimpleAnimplayer SAplayer;

@@ -67,23 +67,23 @@ public class DebugVirtualPad : MonoBehaviour
                     img.color = Color.red;
                     switch (id)
                     {
-                        case 0: push(HidInputData.DATA_BUTTON.ButtonBitEnum.SQUARE); break;
-                        case 1: push(HidInputData.DATA_BUTTON.ButtonBitEnum.TRIANGLE); break;
-                        case 2: push(HidInputData.DATA_BUTTON.ButtonBitEnum.CIRCLE); break;
-                        case 3: push(HidInputData.DATA_BUTTON.ButtonBitEnum.CROSS); break;
+                        case 0: push(HidInputData.DATA_BUTTON.ButtonBitEnum.Left); break;
+                        case 1: push(HidInputData.DATA_BUTTON.ButtonBitEnum.Up); break;
+                        case 2: push(HidInputData.DATA_BUTTON.ButtonBitEnum.Right); break;
+                        case 3: push(HidInputData.DATA_BUTTON.ButtonBitEnum.Down); break;
 
                         case 4: Hid.Pad.Down = true; break;
                         case 5: Hid.Pad.Left = true; break;
                         case 6: Hid.Pad.Right = true; break;
                         case 7: Hid.Pad.Up = true; break;
 
-                        case 8: push(HidInputData.DATA_BUTTON.ButtonBitEnum.R3); break;
-                        case 9: push(HidInputData.DATA_BUTTON.ButtonBitEnum.L3); break;
-                        case 10: push(HidInputData.DATA_BUTTON.ButtonBitEnum.OPTIONS); break;
-                        case 11: push(HidInputData.DATA_BUTTON.ButtonBitEnum.SHARE); break;
+                        case 8: Hid.RightStick.Button = true; break;
+                        case 9: Hid.LeftStick.Button = true; break;
+                        case 10: push(HidInputData.DATA_BUTTON.ButtonBitEnum.Start); break;
+                        case 11: push(HidInputData.DATA_BUTTON.ButtonBitEnum.Select); break;
 
-                        case 12: push(HidInputData.DATA_BUTTON.ButtonBitEnum.R1); break;
-                        case 13: push(HidInputData.DATA_BUTTON.ButtonBitEnum.L1); break;
+                        case 12: push(HidInputData.DATA_BUTTON.ButtonBitEnum.R); break;
+                        case 13: push(HidInputData.DATA_BUTTON.ButtonBitEnum.L); break;
                     }
                 }
                 else

@@ -812,7 +812,7 @@ public class DraEventDramaView : BaseGameView<Msg.DraEventDrama.Types.Mode>
             // IsFading is sampled only on the first RunEvent frame and is cleared when the
             // 50-frame timer runs out.
             timer_.SetFrame("FadingTimer", 50);
-            IsFading = mes.DraEventDrama.Fade != Msg.DraEventDrama.Types.Fade.None;
+            IsFading = mes.DraEventDrama.Fade != Msg.DraEventDrama.Types.Fade.NoFade;
         }
         else
         {

@@ -115,7 +115,7 @@ public class DraTitle : Page
 		AudioSystem.StopBGMAndAroundBGM();
 		BlackScreen.color = Color.black;
 		// An empty scene parameter means no scene is loaded.
-		nextScene = opt.GetStringParam("scene");
+		nextScene = opt.GetStringParam("scene", "");
 		StartCoroutine(startLoading());
 		initializeGachaData();
 		if (GameSetting.Is43Ratio)

@@ -273,17 +273,17 @@ public class IkuseEquipmentShopModal : Modal
                     {
                         if (!SGPC.IsOnLockInput && !(SGPC.lastSelect == null) && SGPC.lastSelect == AttackBtn)
                         {
-                            SGPC.BindDefaultButtonAndAutoSelect(PickedObj.selfButton, 0f, playSelectSE: true);
+                            SGPC.BindDefaultButtonAndAutoSelect(PickedObj.selfButton, 0f);
                         }
                     }
                     else if ((double)axis.x >= 0.5 && !SGPC.IsOnLockInput && !(SGPC.lastSelect == null) && !(SGPC.lastSelect == AttackBtn))
                     {
-                        SGPC.BindDefaultButtonAndAutoSelect(AttackBtn, 0f, playSelectSE: true);
+                        SGPC.BindDefaultButtonAndAutoSelect(AttackBtn, 0f);
                     }
                 };
                 SGPC.Up_ButtonDownAction = delegate
                 {
-                    SGPC.BindDefaultButtonAndAutoSelect(AttackBtn, 0f, playSelectSE: true);
+                    SGPC.BindDefaultButtonAndAutoSelect(AttackBtn, 0f);
                     // Clears the selection so the click below does not also fire through the event
                     // system.
                     SGPC.eventSystem.SetSelectedGameObject(null);
@@ -471,7 +471,7 @@ public class IkuseEquipmentShopModal : Modal
         SetSkipMonokumaBuyMsgIfNeed();
         if (PickedObj != null)
         {
-            SGPC.BindDefaultButtonAndAutoSelect(PickedObj.selfButton, 0f, playSelectSE: true);
+            SGPC.BindDefaultButtonAndAutoSelect(PickedObj.selfButton, 0f);
         }
     }
 
@@ -580,7 +580,7 @@ public class IkuseEquipmentShopModal : Modal
         SetMonokumaText(ShopEvent.AttackFail);
         // Input stays locked from here until the modal closes, because the loss ends in a teleport
         // and Close.
-        SGPC.LockGamePadInputAndClearSelect(lockSwicth: true);
+        SGPC.LockGamePadInputAndClearSelect();
         yield return new WaitForSeconds(2f);
         SimpleGuideController.Instance.GuideIndexCache["base_down_button"].Container.SetActive(value: true);
         SimpleGuideController.Instance.GuideIndexCache["base_up_button"].Container.SetActive(value: true);
@@ -861,7 +861,7 @@ public class IkuseEquipmentShopModal : Modal
         // on the sell tab if the list was just emptied.
         if (SGPC.lastSelect == null && listButton.Count > 0)
         {
-            SGPC.BindDefaultButtonAndAutoSelect(listButton[lastOnSelectItemIndex], 0f, playSelectSE: true);
+            SGPC.BindDefaultButtonAndAutoSelect(listButton[lastOnSelectItemIndex], 0f);
         }
     }
 
@@ -1252,14 +1252,14 @@ public class IkuseEquipmentShopModal : Modal
                 lastOnSelectItemIndex = Mathf.Min(listButton.Count - 1, lastOnSelectItemIndex);
                 if (listButton.Count > lastOnSelectItemIndex)
                 {
-                    SGPC.BindDefaultButtonAndAutoSelect(listButton[lastOnSelectItemIndex], 0f, playSelectSE: true);
+                    SGPC.BindDefaultButtonAndAutoSelect(listButton[lastOnSelectItemIndex], 0f);
                 }
             }
         }
         else
         {
             // With an empty list, focus falls back to the attack button.
-            SGPC.BindDefaultButtonAndAutoSelect(AttackBtn, 0f, playSelectSE: true);
+            SGPC.BindDefaultButtonAndAutoSelect(AttackBtn, 0f);
         }
         SetListButtonNavigation();
     }
@@ -1396,7 +1396,7 @@ public class IkuseEquipmentShopModal : Modal
             isEnterShop = false;
             // First() throws on an empty list. View-only entry assumes the shop has at least one
             // row.
-            SGPC.BindDefaultButtonAndAutoSelect(listButton.First(), 0.1f, playSelectSE: true);
+            SGPC.BindDefaultButtonAndAutoSelect(listButton.First(), 0.1f);
             InitializeSGPCButtonAction();
             MainCanvasGroup.blocksRaycasts = true;
         }
@@ -1417,12 +1417,12 @@ public class IkuseEquipmentShopModal : Modal
         if (isEnterShop)
         {
             isEnterShop = false;
-            SGPC.BindDefaultButtonAndAutoSelect(listButton.First(), 0f, playSelectSE: true);
+            SGPC.BindDefaultButtonAndAutoSelect(listButton.First(), 0f);
             InitializeSGPCButtonAction();
         }
         else if (btn != null)
         {
-            SGPC.BindDefaultButtonAndAutoSelect(btn, 0f, playSelectSE: true);
+            SGPC.BindDefaultButtonAndAutoSelect(btn, 0f);
         }
         MainCanvasGroup.blocksRaycasts = true;
         SGPC.UnlockGamePadInput(0f);

@@ -320,7 +320,7 @@ public class InitializeScene : MonoBehaviour {
 				return GameManager.HasInstance;
 			});
 
-			Browser.FadeIn(time: 0);
+			Browser.FadeIn(fadeTime: 0);
 
 			Browser.GoTo("EmptyPage", new PageOption { Fade = false });
 			var uiCamera = BugWorldEffectManager.Instance.GetComponent<Camera>();

@@ -5,6 +5,8 @@ using UnityEngine;
 /// </summary>
 public class PasswordGutInModal : Modal
 {
+    public const string MODAL_KEY = "PasswordGutInModal";
+
     public SimpleAnimplayer Sa;
     public SimpleGamePadCatcher SGPC;
     public bool AllowFadeOut = false;

@@ -7,6 +7,8 @@ using static TreasureChestData;
 
 public class RandomTreasureChestModal : Modal
 {
+    public const string MODAL_KEY = "RandomTreasureChestModal";
+
     private bool isCheck = false;
 
     public SimpleGamePadCatcher SGPC;

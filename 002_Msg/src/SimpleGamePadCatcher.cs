@@ -8,7 +8,7 @@ public class SimpleGamePadCatcher : MonoBehaviour
 	public Timer<string> timer =  new Timer<string>();
 
 	private const string CanDo = "CanDo";
-	private const string ShoulderCanDo = "CanDo";
+	private const string ShoulderCanDo = "ShoulderCanDo";
 	private const string AxisCanDo = "AxisCanDo";
 	private const string dPadAxisCanDo = "dPadAxisCanDo";
 	private const string LAxisCanDo = "LAxisCanDo";
@@ -84,7 +84,7 @@ public class SimpleGamePadCatcher : MonoBehaviour
 			if (eventSystem == null && Browser.Instance != null)
 			{
 				
-				var sta = Browser.Instance.gameObject.GetComponent<EventSystem>();
+				eventSystem = Browser.Instance.gameObject.GetComponent<EventSystem>();
 			}
 			Debug.Log($"Try To Get Event System => {eventSystem}");
 		}
@@ -109,7 +109,7 @@ public class SimpleGamePadCatcher : MonoBehaviour
 
 	public void ResetShoulderCanDo()
 	{
-		timer.SetTimerWithSeconds(CanDo,ShoulderCanDoWaitTime);
+		timer.SetTimerWithSeconds(ShoulderCanDo,ShoulderCanDoWaitTime);
 	}
 	
 	
@@ -589,6 +589,30 @@ public class SimpleGamePadCatcher : MonoBehaviour
 				this.RAxis_ButtonAction(hid.RightStickAxis);
 			}
 		}
+	}
+
+	/// <summary>
+	/// The analog axes of the right stick (R or a right-stick name), the pad (LPad or a pad name),
+	/// else the left stick.
+	/// </summary>
+	public Vector2 GetAxisRealData(HidControllerBase<HidController>.PadNameEnum axisKey)
+	{
+		if (axisKey == HidControllerBase<HidController>.PadNameEnum.R ||
+			(axisKey >= HidControllerBase<HidController>.PadNameEnum.RightAxisUp && axisKey <= HidControllerBase<HidController>.PadNameEnum.RightAxisButton))
+		{
+			return GamePadState.DealWithAxis(Hid.RightStick);
+		}
+		if (axisKey == HidControllerBase<HidController>.PadNameEnum.LPad ||
+			(axisKey >= HidControllerBase<HidController>.PadNameEnum.LeftPadUp && axisKey <= HidControllerBase<HidController>.PadNameEnum.LeftPadRight))
+		{
+			return GamePadState.DealWithAxis(Hid.Pad);
+		}
+		return GamePadState.DealWithAxis(Hid.LeftStick);
+	}
+
+	public Vector2 GetAxisRealData(int axisKey)
+	{
+		return GetAxisRealData((HidControllerBase<HidController>.PadNameEnum)axisKey);
 	}
 
 	public void DoButtonEvent(Action action)

@@ -85,7 +85,7 @@ public class TalentEvent : Modal
 	{
 		Debug.Log(selected);
 		setConfirmButtonActive(active: false);
-		SGPC.BindDefaultButtonAndAutoSelect(MainButton, 0f, cleanPrevSelectOnScreen: false);
+		SGPC.BindDefaultButtonAndAutoSelect(MainButton, 0f, replaceLastSelect: false);
 		// Leaving page 2 reaches page 1, so the event ends on the next NextPage, which takes it to
 		// 0.
 		doNextPage();
@@ -97,7 +97,7 @@ public class TalentEvent : Modal
 		ButtonNo.gameObject.SetActive(active);
 		if (active)
 		{
-			SGPC.BindDefaultButtonAndAutoSelect(ButtonYes, 0f, cleanPrevSelectOnScreen: false);
+			SGPC.BindDefaultButtonAndAutoSelect(ButtonYes, 0f, replaceLastSelect: false);
 		}
 	}
 

@@ -6,7 +6,7 @@ public class TitleWarningModal : Modal
     public override void OnActivateWidget(ModalOption Option)
     {
         Instance = this;
-        base.Browser.FadeIn(0.5f, null);
+        Browser.FadeIn(0.5f, null);
     }
 
     /// <summary>
@@ -15,7 +15,7 @@ public class TitleWarningModal : Modal
     /// </summary>
     public IEnumerator DoClose()
     {
-        yield return base.Browser.FadeOut(0.5f, null).AsCoroutine();
+        yield return Browser.FadeOut(0.5f, null).AsCoroutine();
         this.Close(null);
         yield break;
     }

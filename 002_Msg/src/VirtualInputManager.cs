@@ -42,9 +42,7 @@ public class VirtualInputManager
     {
       if (savedPadCtrlList_[i])
       {
-        // Addition acts as OR only while that bit is not already set in inputData; if it is, the
-        // sum carries into higher bits.
-        inputData += (1u << i);
+        inputData |= (1u << i);
       }
     }
     return inputData;
@@ -57,7 +55,7 @@ public class VirtualInputManager
     {
       if (savedMouseCtrlList_[i])
       {
-        inputData += (1u << i);
+        inputData |= (1u << i);
       }
     }
     return inputData;

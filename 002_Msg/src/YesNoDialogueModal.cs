@@ -10,6 +10,8 @@ using UnityEngine.UI;
 /// </summary>
 public class YesNoDialogueModal : Modal
 {
+    public const string MODAL_KEY = "YesNoDialogueModal";
+
     public Button FullScreenButton;
     public YesNoDialogueModal.YesNoDialogueBase Square;
     public YesNoDialogueModal.YesNoDialogueBase Rectangle;

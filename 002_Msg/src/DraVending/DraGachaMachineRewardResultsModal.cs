@@ -98,7 +98,7 @@ namespace DraVending
             StartCoroutine(RewardsFadeIn());
             
             //ロード完了でパッド操作のフラグを立てる
-            SGPC.BindDefaultButtonAndAutoSelect(AgainBtn, fadeInDuration: .5f);
+            SGPC.BindDefaultButtonAndAutoSelect(AgainBtn, waitTime: .5f);
             // Closing with Cancel is ignored until the reward fade-in has finished.
             SGPC.Cancel_ButtonDownAction = () => {
                 if(!isFade)

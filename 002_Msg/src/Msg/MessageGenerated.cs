@@ -1003,16 +1003,17 @@ public  sealed  class  LoadEnvConfig  : Google.ProtocolBuffers.Message , IRespon
 	  /// </summary>
 	  public Google.ProtocolBuffers.Message Process()
 	  {
-		RogueFileSystem rfs = RogueFileSystem.Instance;
+		var rfs = RogueFileSystem.Instance;
 		// Combining with an empty second part leaves the persistent data path unchanged. This is
 		// the value used when neither flag below is set.
 		string commandLineHostDir = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "");
 		// The checks run in order, so when both flags are set, the second one decides the path.
-		if (GameSetting.UseNativeDataFromLocal)
+		// V3OUT is read from the process environment, which also carries the user's variables; where
+		// it is not set, the persistent data path stays.
+		string v3out = System.Environment.GetEnvironmentVariable("V3OUT");
+		if (GameSetting.UseNativeDataFromLocal && v3out != null)
 		{
-		  // If the user-level variable is not set, Path.Combine receives null and throws
-		  // ArgumentNullException.
-		  commandLineHostDir = System.IO.Path.Combine(System.Environment.GetEnvironmentVariable("V3OUT", System.EnvironmentVariableTarget.User), "project");
+		  commandLineHostDir = System.IO.Path.Combine(v3out, "project");
 		}
 		if (GameSetting.UseNativeDataFromLite)
 		{

@@ -307,7 +307,7 @@ namespace Msg
 		#endregion
 	}
 
-	public sealed class CatchGameInfo : global::Google.ProtocolBuffers.Message
+	public sealed partial class CatchGameInfo : global::Google.ProtocolBuffers.Message
 	{
 		public int State;
 		public int GameState;

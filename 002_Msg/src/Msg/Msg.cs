@@ -149,7 +149,7 @@ public sealed class NoResponse : Google.ProtocolBuffers.Message {
 	}
 }
 
-public sealed class LoadModel : Google.ProtocolBuffers.Message {
+public sealed class LoadModel : Google.ProtocolBuffers.Message, IResponseMessageProcessor {
 	
 	public long Address = 0L;
 	public int ModelNo = 0;
@@ -248,6 +248,9 @@ public sealed class LoadModel : Google.ProtocolBuffers.Message {
 		if (ModelNo != 0) size += Google.ProtocolBuffers.CodedOutputStream.ComputeInt32Size(2, ModelNo);
 		return size;
 	}
+	public Google.ProtocolBuffers.Message Process() {
+		return SerializedMonoSingleton<ModelManager>.Instance.LoadModel(Address, ModelNo);
+	}
 }
 
 /// <summary>
@@ -316,7 +319,7 @@ public sealed class LoadModelResult : Google.ProtocolBuffers.Message {
 	}
 }
 
-public sealed class GmoLoad : Google.ProtocolBuffers.Message {
+public sealed class GmoLoad : Google.ProtocolBuffers.Message, IResponseMessageProcessor {
 	
 	public int No = 0;
 	public int FileNo = 0;
@@ -406,6 +409,9 @@ public sealed class GmoLoad : Google.ProtocolBuffers.Message {
 		if (IsOffscreen != false) size += Google.ProtocolBuffers.CodedOutputStream.ComputeBoolSize(3, IsOffscreen);
 		return size;
 	}
+	public Google.ProtocolBuffers.Message Process() {
+		return SerializedMonoSingleton<ModelManager>.Instance.GmoLoad(this);
+	}
 }
 
 /// <summary>
@@ -486,7 +492,7 @@ public sealed class GmoLoadResult : Google.ProtocolBuffers.Message {
 	}
 }
 
-public sealed class GmoUnload : Google.ProtocolBuffers.Message {
+public sealed class GmoUnload : Google.ProtocolBuffers.Message, IResponseMessageProcessor {
 	
 	public int No = 0;
 	public GmoUnload() {}
@@ -557,6 +563,9 @@ public sealed class GmoUnload : Google.ProtocolBuffers.Message {
 		int size = 0;
 		if (No != 0) size += Google.ProtocolBuffers.CodedOutputStream.ComputeInt32Size(1, No);
 		return size;
+	}
+	public Google.ProtocolBuffers.Message Process() {
+		return SerializedMonoSingleton<ModelManager>.Instance.GmoUnload(this);
 	}
 }
 
@@ -637,7 +646,7 @@ public sealed class GmoUnloadResult : Google.ProtocolBuffers.Message {
 /// <summary>
 /// Request for an animation end frame; the reply is GmoAnimeEndGetResult.
 /// </summary>
-public sealed class GmoAnimeEndGet : Google.ProtocolBuffers.Message {
+public sealed class GmoAnimeEndGet : Google.ProtocolBuffers.Message, IResponseMessageProcessor {
 	
 	public int ModelNo = 0;
 	public int SrcNo = 0;
@@ -715,6 +724,9 @@ public sealed class GmoAnimeEndGet : Google.ProtocolBuffers.Message {
 		if (ModelNo != 0) size += Google.ProtocolBuffers.CodedOutputStream.ComputeInt32Size(1, ModelNo);
 		if (SrcNo != 0) size += Google.ProtocolBuffers.CodedOutputStream.ComputeInt32Size(2, SrcNo);
 		return size;
+	}
+	public Google.ProtocolBuffers.Message Process() {
+		return SerializedMonoSingleton<ModelManager>.Instance.GmoAnimeEndGet(ModelNo, SrcNo);
 	}
 }
 

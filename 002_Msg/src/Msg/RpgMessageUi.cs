@@ -1,4 +1,3 @@
-using globalinterface.StateMachine;
 namespace Msg {
   /// <summary>
   /// Message window state. The only field is Mode, stored as field 1, and the class also reports

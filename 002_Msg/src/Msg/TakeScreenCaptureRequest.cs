@@ -5,7 +5,7 @@ namespace Msg
     /// <summary>
     /// プラグイン側でキャプチャする依頼
     /// </summary>
-    public sealed class TakeScreenCaptureRequest : global::Google.ProtocolBuffers.Message
+    public sealed class TakeScreenCaptureRequest : global::Google.ProtocolBuffers.Message, IMessageProcessor
     {
         /// <summary>
         /// CreateInstance runs Finish, which is empty here. The ParseFrom overloads start from it.
@@ -137,5 +137,13 @@ namespace Msg
 
             return size;
          }
+
+        #region Implements Interface IMessageProcessor
+
+        public void Process() {
+            SerializedMonoSingleton<CameraTakeCaptureManager>.Instance.ResvMessage(this);
+        }
+
+        #endregion
     }
 }

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Marks a debug menu listener method.
+/// </summary>
+[AttributeUsage(AttributeTargets.Method)]
+public class DebugMenuMethodAttribute : Attribute
+{
+}

@@ -1,0 +1,8 @@
+public enum GoDirection
+{
+	None,
+	Up,
+	Down,
+	Left,
+	Right
+}

@@ -1,0 +1,4 @@
+public interface IAutoSkip
+{
+    void AutoSkip();
+}

@@ -1,0 +1,5 @@
+public interface IGameView
+{
+    GameViewState GetState();
+    void UpdateView(Msg.UpdateFrame mes);
+}

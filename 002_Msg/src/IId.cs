@@ -1,0 +1,4 @@
+public interface IId
+{
+    int Id { get; set; }
+}

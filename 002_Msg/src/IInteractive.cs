@@ -1,0 +1,4 @@
+public interface IInteractive<T>
+{
+    void UpdateIInteractive(T mes);
+}

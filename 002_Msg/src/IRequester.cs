@@ -1,0 +1,4 @@
+public interface IRequester
+{
+    void ClearRequest();
+}

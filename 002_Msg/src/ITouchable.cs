@@ -1,0 +1,4 @@
+public interface ITouchable
+{
+    void ShowCollision();
+}

@@ -1,0 +1,4 @@
+public interface IUpdateFrame<T>
+{
+    T UpdateFrame { get; }
+}

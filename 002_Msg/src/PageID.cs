@@ -1,0 +1,7 @@
+/// <summary>
+/// Page names, equal to their class names.
+/// </summary>
+public static class PageID
+{
+    public const string TalentPlanGame = "TalentPlanGame";
+}

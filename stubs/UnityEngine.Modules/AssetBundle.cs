@@ -1,0 +1,33 @@
+// Stand-in for UnityEngine.AssetBundle and AssetBundleCreateRequest: a bundle is known by its file (it must exist, as in Unity);
+// its assets are the stand-in's blank placeholders, loaded by name through Resources.Load.
+using System.IO;
+using UnityEngine.StandIn;
+
+namespace UnityEngine
+{
+	public class AssetBundle : Object
+	{
+		AssetBundle() { }
+
+		public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
+		{
+			if (!File.Exists(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
+			return new AssetBundle { name = Path.GetFileName(path) };
+		}
+		public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset)
+		{
+			var request = new AssetBundleCreateRequest(LoadFromFile(path, crc, offset));
+			Operations.Watch(request, () => true);
+			return request;
+		}
+
+		public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }
+		public void Unload(bool unloadAllLoadedObjects) { Destroy(this); }
+	}
+
+	public class AssetBundleCreateRequest : AsyncOperation
+	{
+		internal AssetBundleCreateRequest(AssetBundle assetBundle) { this.assetBundle = assetBundle; }
+		public AssetBundle assetBundle { get; }
+	}
+}

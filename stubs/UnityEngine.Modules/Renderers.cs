@@ -1,0 +1,84 @@
+// Stand-in for UnityEngine.Renderer and its kinds (MeshRenderer, SkinnedMeshRenderer, SpriteRenderer, LineRenderer): settings and
+// materials kept as data, nothing drawn.
+using System;
+using UnityEngine.Rendering;
+
+namespace UnityEngine
+{
+	public class Renderer : Component
+	{
+		Material[] m_Materials = new Material[0];
+		bool m_Instanced;
+
+		public bool enabled { get; set; } = true;
+		public int sortingOrder { get; set; }
+		public int rendererPriority { get; set; }
+		public bool receiveShadows { get; set; } = true;
+		public bool allowOcclusionWhenDynamic { get; set; } = true;
+		public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
+		public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
+		public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
+
+		public Material sharedMaterial
+		{
+			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
+			set { m_Materials = new[] { value }; m_Instanced = false; }
+		}
+		public Material[] sharedMaterials
+		{
+			get { return (Material[])m_Materials.Clone(); }
+			set { m_Materials = (Material[])value.Clone(); m_Instanced = false; }
+		}
+		// as in Unity: reading material(s) gives this renderer its own copies (a blank one where none is set)
+		public Material material
+		{
+			get { Instance(); return m_Materials[0]; }
+			set { m_Materials = new[] { value }; m_Instanced = true; }
+		}
+		public Material[] materials
+		{
+			get { Instance(); return (Material[])m_Materials.Clone(); }
+			set { m_Materials = (Material[])value.Clone(); m_Instanced = true; }
+		}
+
+		void Instance()
+		{
+			if (m_Materials.Length == 0) m_Materials = new Material[1];
+			if (m_Instanced && Array.TrueForAll(m_Materials, m => m != null)) return;
+			for (int i = 0; i < m_Materials.Length; i++)
+			{
+				Material src = m_Materials[i];
+				m_Materials[i] = src == null ? new Material(Shader.Find("Standard")) : new Material(src) { name = src.name + " (Instance)" };
+			}
+			m_Instanced = true;
+		}
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class SkinnedMeshRenderer : Renderer { }
+
+	public sealed class SpriteRenderer : Renderer
+	{
+		public Sprite sprite { get; set; }
+		public Color color { get; set; } = Color.white;
+	}
+
+	public sealed class LineRenderer : Renderer
+	{
+		Vector3[] m_Positions = new Vector3[0];
+
+		public bool useWorldSpace { get; set; } = true;
+		public float startWidth { get; set; } = 1f;
+		public float endWidth { get; set; } = 1f;
+		public Color startColor { get; set; } = Color.white;
+		public Color endColor { get; set; } = Color.white;
+		public int positionCount
+		{
+			get { return m_Positions.Length; }
+			set { Array.Resize(ref m_Positions, value); }
+		}
+		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
+		public Vector3 GetPosition(int index) { return m_Positions[index]; }
+	}
+}

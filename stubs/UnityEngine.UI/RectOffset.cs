@@ -1,0 +1,19 @@
+// Stand-in for UnityEngine.RectOffset: four edge offsets.
+using System;
+
+namespace UnityEngine
+{
+	[Serializable]
+	public class RectOffset
+	{
+		public RectOffset() { }
+		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
+
+		public int left { get; set; }
+		public int right { get; set; }
+		public int top { get; set; }
+		public int bottom { get; set; }
+		public int horizontal { get { return left + right; } }
+		public int vertical { get { return top + bottom; } }
+	}
+}

@@ -1,0 +1,47 @@
+// Stand-in for UnityEngine.UI's layout groups and ContentSizeFitter: their settings kept as data, no layout computed.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public abstract class LayoutGroup : UIBehaviour
+	{
+		[SerializeField] protected RectOffset m_Padding = new RectOffset();
+
+		public RectOffset padding { get { return m_Padding; } set { m_Padding = value; } }
+	}
+
+	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
+	{
+		[SerializeField] protected float m_Spacing;
+
+		public float spacing { get { return m_Spacing; } set { m_Spacing = value; } }
+	}
+
+	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
+	{
+		protected HorizontalLayoutGroup() { }
+	}
+
+	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
+	{
+		protected VerticalLayoutGroup() { }
+	}
+
+	public class GridLayoutGroup : LayoutGroup
+	{
+		[SerializeField] protected Vector2 m_CellSize = new Vector2(100, 100);
+		[SerializeField] protected Vector2 m_Spacing = Vector2.zero;
+
+		protected GridLayoutGroup() { }
+
+		public Vector2 cellSize { get { return m_CellSize; } set { m_CellSize = value; } }
+		public Vector2 spacing { get { return m_Spacing; } set { m_Spacing = value; } }
+	}
+
+	public class ContentSizeFitter : UIBehaviour
+	{
+		protected ContentSizeFitter() { }
+
+		public virtual void SetLayoutHorizontal() { }
+	}
+}
