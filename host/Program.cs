@@ -2,8 +2,8 @@
 // then takes commands from standard input: run N, key K, down K, up K, click PATH, tree, quit.
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 
@@ -50,14 +50,10 @@ static class Program
 	{
 		GameObject go = GameObject.Find(path);
 		if (go == null) { Console.WriteLine("[host] no active object " + path); return; }
-		foreach (Component c in go.GetComponents<Component>())
-		{
-			MethodInfo m = c.GetType().GetMethod("OnPointerClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m == null || m.GetParameters().Length != 1) continue;
-			Type p = m.GetParameters()[0].ParameterType;
-			ConstructorInfo ctor = p.GetConstructors().FirstOrDefault(x => x.GetParameters().Length == 1);
-			m.Invoke(c, new[] { ctor?.Invoke(new object[] { null }) });
-		}
+		var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+		ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler);
+		ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
+		ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler);
 	}
 
 	static void Print(Transform t, int depth)

@@ -1,7 +1,5 @@
 using System.Collections;
 using DG.Tweening;
-using Home;
-using IkuseiMasuList;
 using UnityEngine;
 
 /// <summary>

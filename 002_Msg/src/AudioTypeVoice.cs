@@ -8,7 +8,7 @@ public class AudioTypeVoice : AudioType
     {
         // The swap applies only with Japanese voices and the Ohyama cast selected; English
         // playback and unlisted clips keep the requested name unchanged.
-        if (AudioSystem.VoiceLang == AudioSystem.VoiceLanguage.Japanese
+        if (AudioSystem.VoiceLang == AudioSystem.VoiceLangs.Jp
             && AudioSystem.MonokumaVoiceType == AudioSystem.MonokumaVoiceTypes.Ohyama
             && monokumaVoiceHashMap.TryGetValue(filePath, out var ohyamaPath))
         {
@@ -24,7 +24,7 @@ public class AudioTypeVoice : AudioType
         base.GenFilePath(filePath);
         // The folder is "jp" only for Japanese; every other voice language resolves to "us", e.g.
         // "us/sound/voice/vic_monok_99_134".
-        bundleName_ = string.Format("{0}/sound/voice/{1}", AudioSystem.VoiceLang == AudioSystem.VoiceLanguage.Japanese ? "jp" : "us", filePath);
+        bundleName_ = string.Format("{0}/sound/voice/{1}", AudioSystem.VoiceLang == AudioSystem.VoiceLangs.Jp ? "jp" : "us", filePath);
     }
 
     protected override void UpdateParam(MediaList.Types.MediaInfo mes)

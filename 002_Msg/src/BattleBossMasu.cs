@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DRA;
 using DG.Tweening;
 
 /// <summary>
@@ -78,7 +77,7 @@ public class BattleBossMasu : Masu
 
         if (isWin)
         {
-            MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddVellalixRecode((int)DraIkuseiEnums.VellalixRecodeType.BattleCount, 1);
+            MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddVellalixRecode(20, 1);
             string missionID = "";
             var shimaType = 0;
 
@@ -97,26 +96,26 @@ public class BattleBossMasu : Masu
                     {
                         missionID = "ikusei_mission_boss1";
                     }
-                    MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode((int)DraIkuseiEnums.VellalixRecodeType.GetType, (int)DraIkuseiEnums.VellalixCategoryMonoKemono.Category_BossKaihou_Shima1);
+                    MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode(104, (int)DraIkuseiEnums.EnemyRole.IKUSEI_ENEMY_ROLE_SHIMA_1_MONOKEMONO);
                     break;
                 case DraIkuseiEnums.EnemyRole.IKUSEI_ENEMY_ROLE_SHIMA_2_MONOKEMONO:
                     shimaType = 3;
                     missionID = "ikusei_mission_boss2";
-                    MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode((int)DraIkuseiEnums.VellalixRecodeType.GetType, (int)DraIkuseiEnums.VellalixCategoryMonoKemono.Category_BossKaihou_Shima2);
+                    MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode(104, (int)DraIkuseiEnums.EnemyRole.IKUSEI_ENEMY_ROLE_SHIMA_2_MONOKEMONO);
                     break;
                 case DraIkuseiEnums.EnemyRole.IKUSEI_ENEMY_ROLE_SHIMA_3_MONOKEMONO:
                     shimaType = 4;
                     missionID = "ikusei_mission_boss3";
-                    MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode((int)DraIkuseiEnums.VellalixRecodeType.GetType, (int)DraIkuseiEnums.VellalixCategoryMonoKemono.Category_BossKaihou_Shima3);
+                    MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode(104, (int)DraIkuseiEnums.EnemyRole.IKUSEI_ENEMY_ROLE_SHIMA_3_MONOKEMONO);
                     break;
                 case DraIkuseiEnums.EnemyRole.IKUSEI_ENEMY_ROLE_SHIMA_4_MONOKEMONO:
                     shimaType = 5;
                     missionID = "ikusei_mission_boss4";
-                    MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode((int)DraIkuseiEnums.VellalixRecodeType.GetType, (int)DraIkuseiEnums.VellalixCategoryMonoKemono.Category_BossKaihou_Shima4);
+                    MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode(104, (int)DraIkuseiEnums.EnemyRole.IKUSEI_ENEMY_ROLE_SHIMA_4_MONOKEMONO);
                     break;
                 case DraIkuseiEnums.EnemyRole.IKUSEI_ENEMY_ROLE_SHIMA_LAST_MONOKEMONO:
                     missionID = "ikusei_mission_boss5";
-                    MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode((int)DraIkuseiEnums.VellalixRecodeType.GetType, (int)DraIkuseiEnums.VellalixCategoryMonoKemono.Category_BossKaihou_Shima5);
+                    MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode(104, (int)DraIkuseiEnums.EnemyRole.IKUSEI_ENEMY_ROLE_SHIMA_LAST_MONOKEMONO);
                     break;
             }
             VellalixManager.Instance.UpdateKilledMonokemono();

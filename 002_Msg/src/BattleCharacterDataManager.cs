@@ -1,8 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using DraIkuseiEnums;
-using GarlaNo.Utility;
+using static DraIkuseiEnums;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,5 @@
 using System;
-using DraCharacterSkill;
+using static DraCharacterSkill;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

@@ -19,6 +19,10 @@ public class BattleCharacterSlot : MonoBehaviour
     public GameObject OnSelect;//ターン中です
     public Button SelectArea;//消滅
     public Image CharacterImage;//キャラクター画像
+    public BattleCharacterSlot KakuseiImage;//覚醒画像
+    public BattleSpriteAnimation BattleSystemActingSpriteAnimation;//被弾・回避
+    public BattleSpriteAnimation NormalSkillSpriteAttack;//攻撃
+    public BattleSpriteAnimation KakuseiSkillSpriteAttack;//覚醒攻撃
     public CanvasGroup CharacterImageCanvasGroup;
     public Image Shadow;
     public List<DraCharacterSkill.SkillNamePack> UsableSkillList;//使用可能のスキル
@@ -175,7 +179,7 @@ public class BattleCharacterSlot : MonoBehaviour
             if (data.EquipmentInfo.Weapon != null)
             {
                 var property1 = new CharacterPropertyBase.CharacterBaseProperty();
-                property1.AddPropertyWithLimitValue(data.EquipmentInfo.Weapon.property.CaculateIkuseiStatus());
+                property1.AddPropertyWithLimitValue(data.EquipmentInfo.Weapon.property.CaculateIkuseiStatus(), 99999);
                 var attackWithSkill 
                     = property1.DoMultiply(data.CharacterWakuwakuEffect.EquipmentPower ,100);
                 attack += attackWithSkill.GetPropertySum();
@@ -637,6 +641,37 @@ public class BattleCharacterSlot : MonoBehaviour
         }
 
         BattleSystem.Instance.battleModal.CheckBackBtnPosition();
+    }
+
+    public bool IsOnKakuseiMode
+    {
+        get { return Property != null && Property.currentSkillStates.Any(state => state.IsOnKakuseiMode && state.EffectTime > 0); }
+    }
+
+    /// <summary>
+    /// Shows the pose on this slot's image; the awakening image is shown only in awakening mode.
+    /// </summary>
+    public IEnumerator SetCurrentImage(BattleSpriteAnimation animation, bool isKakusei = false)
+    {
+        if (KakuseiImage != null)
+        {
+            KakuseiImage.gameObject.SetActive(isKakusei);
+        }
+        yield return CharacterImage.ChangeImage(animation);
+    }
+
+    public IEnumerator SetImageDelayToNormalState(float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        foreach (var pose in CharacterImage.GetComponentsInChildren<BattleSpriteAnimation>(true))
+        {
+            pose.gameObject.SetActive(false);
+        }
+    }
+
+    public bool IsOnFullKakuseiMode
+    {
+        get { return Property != null && Property.currentSkillStates.Any(state => state.IsOnKakuseiMode && state.EffectTime > 0 && state.kakuseiMode == 2); }
     }
 
     public bool IsAlive()

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DRA;
 
 /// <summary>
 /// Battle tile: always uses one BGM and counts wins; it has no mission or unlock steps.
@@ -48,7 +47,7 @@ public class BattleKyoutekiMasu : Masu
             onWait = false;
             if (res.IsBattleWin)
             {
-                MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddVellalixRecode((int)DraIkuseiEnums.VellalixRecodeType.BattleCount, 1);
+                MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddVellalixRecode(20, 1);
             }
         });
 

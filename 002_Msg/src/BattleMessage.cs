@@ -1,14 +1,11 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using DraIkuseiEnums;
-using DraCharacterSkill;
-using DraCharacterData;
+using static DraIkuseiEnums;
+using static DraCharacterSkill;
 using System.Linq;
 using Character = CharacterPropertyBase;
 using static BattleCharacterSlot;
-using SwitchTemplate.Utility;
-using TargetChangeUIMessage = BattlePartyTargetChangeModal.TargetChangeUIMessage;
 
 /// <summary>
 /// Holds one character's action for a turn: who acts, the targets and the skill. Each Do*Action
@@ -33,6 +30,53 @@ public class BattleMessage
     public string ActionCharacterName;//行動する人の名前（アクションタイプがプレイヤーの場合のみ）
     public Character.BattleProperty currentCharacterProperty;
     public CharacterSkillBase skill;
+    public ActionSubType actionSubType;
+    public List<KeyValuePair<int, Tuple<Character.BattleSkillCalculateResult, ActionLog>>> CharacterDamageResults =
+        new List<KeyValuePair<int, Tuple<Character.BattleSkillCalculateResult, ActionLog>>>();
+
+    /// <summary>
+    /// Lines shown after one result is played back.
+    /// </summary>
+    public class ActionLog
+    {
+        public List<string> ActionResult = new List<string>();
+    }
+
+    /// <summary>
+    /// Resolves the queued action when playback reaches it; an enemy's choice is checked again first.
+    /// The results are keyed by the target's slot position.
+    /// </summary>
+    public void DoAction()
+    {
+        var message = this;
+        if (turnSet == TurnSet.ENEMY)
+        {
+            BattleSystem.Instance.EnemyAttackAction(ref message);
+        }
+
+        var results = new List<Character.BattleSkillCalculateResult>();
+        switch (actionType)
+        {
+            case ActionType.ATTACK:
+                actionSubType = ActionSubType.NORMAL_ATTACK;
+                results = DoNormalAttackAction();
+                break;
+            case ActionType.SKILL:
+                results = DoSkillAction();
+                break;
+            case ActionType.KAKUSEI:
+                results = DoKakuseiAction();
+                break;
+            case ActionType.INCLINATIONSKILL:
+                results = DoBattleInclinationSkillAction();
+                break;
+        }
+
+        CharacterDamageResults = results.Select(result =>
+            new KeyValuePair<int, Tuple<Character.BattleSkillCalculateResult, ActionLog>>(
+                (int)result.TargetNewProperty.BattleSlot.Position, Tuple.Create(result, new ActionLog()))).ToList();
+        DRAPlosoCore.Instance.Current = this;
+    }
 
     /// <summary>
     /// Resolves a normal attack. If awakening is active, the awakening result comes first and the
@@ -166,7 +210,7 @@ public class BattleMessage
         // targeted.
         if ((skill.m_SkillTarget == SkillTarget.SKILL_TARGET_ENEMY_ALL ||
             skill.m_SkillTarget == SkillTarget.SKILL_TARGET_FRIEND_ALL) &&
-            targetGroup == TargetGroup.ENEMIES &&
+            targetGroup == TargetGroup.ENEMY &&
             skill.m_SystemType != SkillInclination.SKILL_INCLINATION_VARIETY)
         {//singleTarget轉全體
             var Alives = BattleSystem.Instance.battleModal.BattleEnemySlots.Where(i => i.IsAlive());
@@ -278,6 +322,7 @@ public class BattleMessage
     /// </summary>
     public List<Character.BattleSkillCalculateResult> DoKakuseiAction()
     {
+        BattleSystem.Instance.isKakuseiPlayerAttacking = turnSet == TurnSet.PLAYER;
         Character.BattleSkillCalculateResult attackModelValueTmp = new Character.BattleSkillCalculateResult();
 
         Character.SkillState kakuseiSkillState = new Character.SkillState();
@@ -361,7 +406,7 @@ public class BattleMessage
                         {
                             var success = false;
                             var Allies = new List<BattleCharacterSlot>();
-                            if (targetsProperty[i].BattleSlot.CharacterGroup == BattleCharacterSlot.Group.PLAYER)
+                            if (targetsProperty[i].BattleSlot.CharacterGroup == TurnSet.PLAYER)
                             {
                                 Allies = system.battleModal.BattleCharacterSlots;
                             }
@@ -415,6 +460,7 @@ public class BattleMessage
                 currentCharacterProperty.skipCheckHp = true;
                 break;
         }
+        if (skill != null) currentCharacterProperty.BattleSlot.Property.KakuseiSkillList.Add(new KakuseiSkill(skill));
         return ResultGroup;
     }
 }

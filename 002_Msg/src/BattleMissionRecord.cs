@@ -1,4 +1,4 @@
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 using UnityEngine;
 using Character = CharacterPropertyBase;
 

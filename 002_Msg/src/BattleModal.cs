@@ -98,6 +98,8 @@ public class BattleModal : Modal
 
     public Image BattleBackground;
     public Image BattleBackgroundView;
+    public BattleCharacterSlot BattleCharacter;//覚醒カットインのキャラクター
+    public Image CharacterKakuseiCutInBattleTopBlackLight;
     public Image BattleScene;
     public Sprite[] BattleBackgroundSprites;
     public Dictionary<string, Sprite> BattleBackgroundCache = new Dictionary<string, Sprite>();
@@ -225,8 +227,8 @@ public class BattleModal : Modal
         ShowEnemyStatus = Option.GetBoolParam("DebugDetial" ,false);
 
         #region 状態が無かったら、デフォルト
-        // Missing auto-play options are written with defaults. The ikusei setting copies InstInit
-        // only when the general setting is already InstInit, and otherwise uses Troop.
+        // Missing auto-play options are written with defaults. The ikusei setting is manual only
+        // when the general setting is already InstInit, and otherwise auto.
         if (!DRAOptionDataManager.Instance.HasKey("AutoSystemSetting"))
         {
             DRAOptionDataManager.Instance.SetInt("AutoSystemSetting", (int)BattleAutoSystemSettng.Troop, true);
@@ -235,11 +237,11 @@ public class BattleModal : Modal
         {
             if (DRAOptionDataManager.Instance.GetInt("AutoSystemSetting", 0) == (int) BattleAutoSystemSettng.InstInit)
             {
-                DRAOptionDataManager.Instance.SetInt("LastIkuseiBattleAutoSystemSetting", (int)BattleAutoSystemSettng.InstInit, true);
+                DRAOptionDataManager.Instance.SetInt("LastIkuseiBattleAutoSystemSetting", (int)BattleOptionType.MANUAL, true);
             }
             else
             {
-                DRAOptionDataManager.Instance.SetInt("LastIkuseiBattleAutoSystemSetting", (int)BattleAutoSystemSettng.Troop, true);
+                DRAOptionDataManager.Instance.SetInt("LastIkuseiBattleAutoSystemSetting", (int)BattleOptionType.AUTO, true);
             }
         }
         #endregion
@@ -1373,6 +1375,12 @@ public class BattleModal : Modal
     #endregion
 
     #region ステータスUIの制御
+    public void PlayKakuseiCutInBattleTopBlackLight(string stateName, int layer, float normalizedTime)
+    {
+        CharacterKakuseiCutInBattleTopBlackLight.gameObject.SetActive(true);
+        CharacterKakuseiCutInBattleTopBlackLight.GetComponent<Animator>().Play(stateName, layer, normalizedTime);
+    }
+
     public Image CreateStatus(DraIkuseiEnums.StatusEffectKind effectKind)
     {
         // Kinds without a cached sprite return null, and no pooled object is taken.

@@ -2,9 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using DraCharacterSkill;
-using DraIkuseiEnums;
-using DRAModal;
+using static DraCharacterSkill;
+using static DraIkuseiEnums;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Playables;
@@ -21,6 +20,13 @@ public class BattleSystem : MonoBehaviour
     public static BattleSystem Instance;
     public BattleModal battleModal;
     public Animator kakuseiTextAnimator;
+    public BattleEffectController BattleEffectController;
+    public bool isKakuseiPlayerAttacking; //覚醒中の攻撃者が味方か
+
+    /// <summary>
+    /// Routines queued during playback; Update starts them on the next frame.
+    /// </summary>
+    public List<IEnumerator> runtimeCoroutines = new List<IEnumerator>();
     public BattleSystemState state_;
     bool onDoingNextAction;
     public int TurnCounter;
@@ -115,6 +121,8 @@ public class BattleSystem : MonoBehaviour
         {
             state_.UpdateState();
         }
+        runtimeCoroutines.ForEach(routine => StartCoroutine(routine));
+        runtimeCoroutines.Clear();
         if (changeStateStack.Count > 0)
         {
             // The stack is last-in first-out. If two changes are pushed in the same frame, the
@@ -123,6 +131,17 @@ public class BattleSystem : MonoBehaviour
         }
     }
     
+    /// <summary>
+    /// In a training battle, keeps the training character's HP in the training data after each hit.
+    /// </summary>
+    public void CheckIkuseiSMDM()
+    {
+        if (battleModal.BattleCharacterSlots[0].isAtIkusei)
+        {
+            MonoSingleton<DRAUserData>.Instance.IkuseiData.CurrentHp = battleModal.BattleCharacterSlots[0].Property.GetBP().GetCurrentHp();
+        }
+    }
+
     public void AddStateChangeStack(BattleSystemState.BattleSystemStates nextState)
     {
         changeStateStack.Push(nextState);
@@ -608,7 +627,7 @@ public class BattleSystem : MonoBehaviour
                     resortResult.Add(
                         new KeyValuePair<BattleCharacterSlot, int>(
                             check,
-                            check.Property.currentSkillStates.Where(i => i.statusEffectKind >= StatusEffectKind.STATUS_EFFECT_KIND_ID_ATTACK && i.statusEffectKind < StatusEffectKind.STATUS_EFFECT_KIND_ID_DEFENSE_WALL || i.statusEffectKind == StatusEffectKind.STATUS_EFFECT_KIND_ID_MAHOHANSYA).ToList().Count
+                            check.Property.currentSkillStates.Where(i => i.statusEffectKind >= StatusEffectKind.STATUS_EFFECT_KIND_ID_EXCITE && i.statusEffectKind < StatusEffectKind.STATUS_EFFECT_KIND_ID_KIZETSU || i.statusEffectKind == StatusEffectKind.STATUS_EFFECT_KIND_ID_MAHOHANSYA).ToList().Count
                             )
                         );
                 }
@@ -776,8 +795,8 @@ public class BattleSystem : MonoBehaviour
                         recoverResortResult.Add(
                             new KeyValuePair<BattleCharacterSlot, int>(
                                 check,
-                                check.Property.currentSkillStates.Where(i => i.statusEffectKind >= StatusEffectKind.STATUS_EFFECT_KIND_ID_HP_DAMAGE &&
-                                                                             i.statusEffectKind < StatusEffectKind.STATUS_EFFECT_KIND_ID_ATTACK).ToList().Count
+                                check.Property.currentSkillStates.Where(i => i.statusEffectKind >= StatusEffectKind.STATUS_EFFECT_KIND_ID_POISON &&
+                                                                             i.statusEffectKind < StatusEffectKind.STATUS_EFFECT_KIND_ID_EXCITE).ToList().Count
                             )
                         );
                     }
@@ -1360,12 +1379,12 @@ public class BattleSystem : MonoBehaviour
             // of the time and flip on rolls of 71..99. All other behaviours always flip.
             switch (message.skill.m_BehaviorType)
             {
-                case SkillBehaviorType.SKILL_BEHAVIOR_ATTACK:
+                case SkillBehaviorType.SKILL_BEHAVIOR_NORMAL_ATK:
                 case SkillBehaviorType.SKILL_BEHAVIOR_INSTANT_KILL:
-                case SkillBehaviorType.SKILL_BEHAVIOR_STATUS_DECREASE:
-                case SkillBehaviorType.SKILL_BEHAVIOR_STATUS_DOWN:
-                case SkillBehaviorType.SKILL_BEHAVIOR_STATUS_INCREASE:
-                case SkillBehaviorType.SKILL_BEHAVIOR_STATUS_RESET:
+                case SkillBehaviorType.SKILL_BEHAVIOR_GRANT_BAD_STATUS:
+                case SkillBehaviorType.SKILL_BEHAVIOR_SHUCHUKYUSHU:
+                case SkillBehaviorType.SKILL_BEHAVIOR_GRANT_GOOD_STATUS:
+                case SkillBehaviorType.SKILL_BEHAVIOR_JOTAIUCHIKESHI:
                 case SkillBehaviorType.SKILL_BEHAVIOR_ELEMENTAL_ATK:
                     if (Random.Range(0, 100) > 70)
                     {
@@ -2038,12 +2057,13 @@ public class BattleSystem : MonoBehaviour
             if (!pickAll)
             {
                 var result = new List<int>{tArray[UnityEngine.Random.Range(0, tArray.Length)]};
+                var picked = msg;
                 try
                 {
                     switch (msg.targetGroup)
                     {
                         case TargetGroup.ALLIES:
-                            result.ForEach(t=>DebugMenu.PutTMPLog("[スキル目標選択] " +msg.ActionCharacterName+" の "+msg.actionType.ToString()+" は "+ battleModal.BattleCharacterSlots[t].Name.text +" に使用"));
+                            result.ForEach(t=>DebugMenu.PutTMPLog("[スキル目標選択] " +picked.ActionCharacterName+" の "+picked.actionType.ToString()+" は "+ battleModal.BattleCharacterSlots[t].Name.text +" に使用"));
                             break;
                     }
                 }
@@ -2185,8 +2205,8 @@ public class BattleSystem : MonoBehaviour
         int BadStatusCounter(BattleCharacterSlot battleSlot)
         {
             return battleSlot.Property.currentSkillStates
-                .Where(i => i.statusEffectKind >= StatusEffectKind.STATUS_EFFECT_KIND_ID_HP_DAMAGE &&
-                            i.statusEffectKind < StatusEffectKind.STATUS_EFFECT_KIND_ID_ATTACK).ToList().Count;
+                .Where(i => i.statusEffectKind >= StatusEffectKind.STATUS_EFFECT_KIND_ID_POISON &&
+                            i.statusEffectKind < StatusEffectKind.STATUS_EFFECT_KIND_ID_EXCITE).ToList().Count;
         }
 
         var hasNoCondition = character.Property.NoSkill;

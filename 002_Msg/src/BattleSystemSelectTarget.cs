@@ -62,7 +62,6 @@ public class BattleSystemSelectTarget : State
                                     state.host_.battleModal.ControlEnemySelectArea(true);
                                     break;
                                 case TargetGroup.ALLIES:
-                                case TargetGroup.SELF:
                                     UnityEngine.Debug.Log("Show Character");
                                     if (message.skill.m_BehaviorType == DraIkuseiEnums.SkillBehaviorType.SKILL_BEHAVIOR_REVIVE)
                                     {
@@ -70,7 +69,7 @@ public class BattleSystemSelectTarget : State
                                     }
                                     else
                                     {
-                                        state.host_.battleModal.ControlCharacterSelectArea(true);
+                                        state.host_.battleModal.ControlCharacterSelectArea(true, message.skill.m_BehaviorType == DraIkuseiEnums.SkillBehaviorType.SKILL_BEHAVIOR_MIGAWARI);
                                     }
                                     break;
                             }
@@ -164,7 +163,6 @@ public class BattleSystemSelectTarget : State
                                             state.host_.EnemyRandomPickAllie(ref state.host_.CurrentActionData.ActionMessage);
                                             break;
                                         case TargetGroup.ALLIES:
-                                        case TargetGroup.SELF:
                                             UnityEngine.Debug.Log("Show Character");
                                             if (message.skill.m_BehaviorType == DraIkuseiEnums.SkillBehaviorType.SKILL_BEHAVIOR_REVIVE)
                                             {
@@ -226,7 +224,7 @@ public class BattleSystemSelectTarget : State
         var state = (BattleSystemState)setter;
 
         // Both select areas are closed on exit, whatever the state opened.
-        state.host_.battleModal.ControlCharacterSelectArea(false);
+        state.host_.battleModal.ControlCharacterSelectArea(false, false);
         state.host_.battleModal.ControlEnemySelectArea(false);
     }
 }

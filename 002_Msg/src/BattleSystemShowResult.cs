@@ -61,7 +61,7 @@ public class BattleSystemShowResult : State
 
         if (Browser.ExistModal("DraBattleConfirmModal"))
         {
-            MonoSingleton<BattleSystem>.FindObjectOfType<DraBattleConfirmModal>().DoClose();
+            MonoSingleton<BattleSystem>.FindObjectOfType<DraBattleConfirmModal>().DoClose(false);
             yield return new WaitUntil(() => !Browser.ExistModal("DraBattleConfirmModal"));
             // Closing the confirm modal can turn raycasts back on, so they are blocked again.
             state_.host_.battleModal.canvasGroup.blocksRaycasts = false;

@@ -5,7 +5,6 @@ using TMPro;
 using UnityEngine;
 using Cinemachine;
 using GabrielBigardi.SpriteAnimator;
-using UIPlayable;
 using UnityEngine.Video;
 using DG.Tweening;
 using Slider = GabrielBigardi.SpriteAnimator.Slider;
@@ -103,7 +102,7 @@ public class BattleSystemActionCommandResult : State
         
         // Requires BattleSystemActionCommand to have stored this turn's queue first.
         Queue<BattleSystem.ActionData> actionData = state_.host_.TurnLog[state_.host_.TurnCounter];
-        CharacterPropertyBase.SkillCalculate CalculateResult = new CharacterPropertyBase.SkillCalculate();
+        CharacterPropertyBase.SkillCalculate CalculateResult = new CharacterPropertyBase.SkillCalculate(null);
 
         int deadCharacterCount = 0;
 
@@ -145,9 +144,7 @@ public class BattleSystemActionCommandResult : State
                 {
                     switch (enemy.CharacterGroup)
                     {
-                        case TurnSet.ALL:
-                            break;
-                        case TurnSet.USER:
+                        case TurnSet.PLAYER:
                             break;
                         case TurnSet.ENEMY:
                             isAllEnemyDead = false;
@@ -172,15 +169,16 @@ public class BattleSystemActionCommandResult : State
 
             // A dead party member's action is replaced by a death message and skipped. Dead
             // enemies are not filtered by this check.
-            if (!CurrentActionData.CharacterSlot.IsAlive() && CurrentActionData.ActionMessage.turnSet == TurnSet.USER)
+            if (!CurrentActionData.CharacterSlot.IsAlive() && CurrentActionData.ActionMessage.turnSet == TurnSet.PLAYER)
             {
-                var battleMsg = DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.BattleMessage, "party_death");
+                var battleMsg = DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.Battle, "party_death");
                 battleMsg = battleMsg.Replace("${target}", $"{CurrentActionData.CharacterSlot.GetCharacterName()}");
                 state_.host_.battleModal.AddBattleMessage(battleMsg);
                 continue;
             }
             #endregion
             yield return CheckCharacterAttackerAliveMsg(CurrentActionData);
+            CurrentActionData.ActionMessage.DoAction();
             
             #region Process State
             switch (CurrentActionData.ActionMessage.actionType)
@@ -195,7 +193,7 @@ public class BattleSystemActionCommandResult : State
                             // Normal attacks always resolve their targets in the enemy slot list
                             // by dictionary key. For party attackers, targets already dead are
                             // skipped silently.
-                            if (CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.USER && !state_.host_.battleModal.BattleEnemySlots[dc.Key].IsAlive())
+                            if (CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.PLAYER && !state_.host_.battleModal.BattleEnemySlots[dc.Key].IsAlive())
                             {
                                 //死人
                                 continue;
@@ -208,7 +206,7 @@ public class BattleSystemActionCommandResult : State
                                 Debug.Log(dc.Value.Item1);
 
 
-                                CheckBattleMission(dc.Value.Item1, CurrentActionData.ActionMessage.actionGroup, CurrentActionData.ActionMessage.actionType, state_.host_);
+                                CheckBattleMission(dc.Value.Item1, CurrentActionData.ActionMessage.targetGroup, CurrentActionData.ActionMessage.actionType, state_.host_);
                                 CheckIkuseiMission(dc.Value.Item1);
 
                                 // A hit counts as missed when the target skill is disabled or the
@@ -224,7 +222,7 @@ public class BattleSystemActionCommandResult : State
                                     }
                                     else
                                     {
-                                        state_.host_.StartCoroutine(Slider.SlideAndBounceRx(TargetSlot.CharacterImage.sliderObj.transform, delegate
+                                        state_.host_.StartCoroutine(Slider.SlideAndBounceRx(TargetSlot.CharacterImage.transform, delegate
                                         {
                                             
                                         }));
@@ -257,7 +255,7 @@ public class BattleSystemActionCommandResult : State
                                 {
                                     var hostSlider = Host.CharacterImage;
 
-                                    state_.host_.StartCoroutine(Slider.SlideAndBounceRx(hostSlider.sliderObj.transform, delegate
+                                    state_.host_.StartCoroutine(Slider.SlideAndBounceRx(hostSlider.transform, delegate
                                     {
                                         // The target's pose change is queued in runtimeCoroutines
                                         // from inside the slide callback, so it runs after the
@@ -278,7 +276,7 @@ public class BattleSystemActionCommandResult : State
                                 }
                                     
                                 BattleSystem.Instance.BattleEffectController.ShowDamageImage(TargetSlot.transform.position, dc.Value.Item1.CalculateResult.DisplayDamage, dc.Value.Item1.CalculateResult.CriticalDamage, !dc.Value.Item1.TargetNewProperty.IsAlive());
-                                TargetSlot.CharacterImage.StartCoroutine(Slider.HurtNRx(TargetSlot.CharacterImage.sliderObj.transform, delegate {  }, 0.1f, 0.5f));
+                                TargetSlot.CharacterImage.StartCoroutine(Slider.HurtNRx(TargetSlot.CharacterImage.transform, delegate {  }, 0.1f, 0.5f));
                                 
                                 if (CurrentActionData.CharacterSlot.IsOnKakuseiMode)
                                 {
@@ -359,9 +357,9 @@ public class BattleSystemActionCommandResult : State
 
                         // An ALL action group is treated as ENEMY for this local value only; the
                         // message keeps its original group.
-                        var actionGroup = CurrentActionData.ActionMessage.actionGroup == TargetGroup.ALL ? TargetGroup.ENEMY : CurrentActionData.ActionMessage.actionGroup;
+                        var actionGroup = CurrentActionData.ActionMessage.targetGroup == TargetGroup.ALL ? TargetGroup.ENEMY : CurrentActionData.ActionMessage.targetGroup;
                         var actionType = CurrentActionData.ActionMessage.actionType;
-                        var actionCharacterSkill = CurrentActionData.ActionMessage.characterSkillBase;
+                        var actionCharacterSkill = CurrentActionData.ActionMessage.skill;
 
                         KakuseiSkill kakuseiSkill = null;
 
@@ -381,7 +379,7 @@ public class BattleSystemActionCommandResult : State
                                 }
                             }
 
-                            AudioSystem.Play(SoundCueSheets.BattleSe, "battle_se_burst_bgm_kaika");
+                            AudioSystem.PlaySe("battle_se_burst_bgm_kaika");
 
                             yield return state_.host_.StartCoroutine(CurrentActionData.CharacterSlot.Property.BattleSystemActingSpriteAnimation.PauseLoopAnimation(0.5f));
                             yield return new WaitForSeconds(0.13f);
@@ -394,7 +392,7 @@ public class BattleSystemActionCommandResult : State
                                     isKakuseiOn = true;
                                 }
                             }
-                            var effectId = DataConvertBase<SkillDataManager>.Instance.GetSkillById(actionCharacterSkill.m_ID).m_EffectId;
+                            var effectId = DataConvertBase<SkillDataManager>.Instance.GetSkillBySkillId(actionCharacterSkill.m_SkillID).m_EffectId;
                             // The awakening effect, cut-in light and video are set up only when
                             // one of the current skill states is in awakening mode.
                             if (isKakuseiOn)
@@ -410,7 +408,7 @@ public class BattleSystemActionCommandResult : State
                                 BattleSystem.Instance.battleModal.CharacterKakuseiCutInBattleTopBlackLight.ChangeBlacklightColor(new Color32(0xFB, 0xE3, 0xFD, 0xFF));
                                 BattleSystem.Instance.battleModal.PlayKakuseiCutInBattleTopBlackLight("int_kakusei_main", 0, 0f);
 
-                                var kakuseiCharacterCG = BattleSystem.Instance.battleModal.BattleCharacter.KakuseiImage.CharacterImage.CharacterCGImage;
+                                var kakuseiCharacterCG = BattleSystem.Instance.battleModal.BattleCharacter.KakuseiImage.CharacterImage;
                                 // The video index is battleKakuseiImageIndex + 1, which is always
                                 // 1 here because the index stays 0.
                                 kakuseiCharacterCG.GetComponent<VideoPlayer>().url = BattleEffectController.GetKakuseiCharacterVideoPath(battleKakuseiImageIndex+1);
@@ -433,22 +431,22 @@ public class BattleSystemActionCommandResult : State
                             }
                         }
 
-                        TargetGroup targetGroup = CurrentActionData.ActionMessage.actionGroup;
-						SkillTargetType skillTargetType = CurrentActionData.ActionMessage.characterSkillBase.m_SkillTargetType;
+                        TargetGroup targetGroup = CurrentActionData.ActionMessage.targetGroup;
+						DraIkuseiEnums.SkillTarget skillTargetType = CurrentActionData.ActionMessage.skill.m_SkillTarget;
 						//スキル使用者へのエフェクトか
-						if (skillTargetType == SkillTargetType.SKILL_TARGET_TYPE_PLAYER_ONE || 
-							skillTargetType == SkillTargetType.SKILL_TARGET_TYPE_PLAYER_ALL || 
-							skillTargetType == SkillTargetType.SKILL_TARGET_TYPE_PLAYER_MYSELF)
+						if (skillTargetType == DraIkuseiEnums.SkillTarget.SKILL_TARGET_FRIEND || 
+							skillTargetType == DraIkuseiEnums.SkillTarget.SKILL_TARGET_FRIEND_ALL || 
+							skillTargetType == DraIkuseiEnums.SkillTarget.SKILL_TARGET_SELF)
 						{
 							targetGroup = TargetGroup.ALLIES;
 						}
-						ShowEffectByTargetGroupAndIndex(state_, DataConvertBase<SkillDataManager>.Instance.GetEffectNameById(DataConvertBase<SkillDataManager>.Instance.GetSkillById(actionCharacterSkill.m_ID).m_SkillAnimationId), targetGroup, CurrentActionData.ActionMessage.targetIndex);
+						ShowEffectByTargetGroupAndIndex(state_, DataConvertBase<SkillDataManager>.Instance.GetEffectNameById(DataConvertBase<SkillDataManager>.Instance.GetSkillBySkillId(actionCharacterSkill.m_SkillID).m_SkillAnimationId), targetGroup, CurrentActionData.ActionMessage.targets.FirstOrDefault());
 
 
                         int HitCount = 1;
                         // The hit count is read from the table only when a matching awakening
                         // skill was found; every other skill plays a single hit.
-                        if (kakuseiSkill != null) { HitCount = DataConvertBase<CharacterSkillDataManager>.Instance.GetSkillById(CurrentActionData.ActionMessage.characterSkillBase.m_ID).m_HitCount; }
+                        if (kakuseiSkill != null) { HitCount = DataConvertBase<SkillDataManager>.Instance.GetSkillBySkillId(CurrentActionData.ActionMessage.skill.m_SkillID).m_HitCount; }
                         // HitCountCopy counts down from HitCount to 1, so HitCount - HitCountCopy
                         // indexes hits 0..HitCount-1. With HitCount 3 the indices are 0, 1 and 2.
                         // multiHitCalculateResult and SkillResultText must hold at least HitCount
@@ -459,7 +457,7 @@ public class BattleSystemActionCommandResult : State
                             {
                                 var TargetSlot = BattleSystem.Instance.battleModal.BattleEnemySlots[tc.Key];
 
-                                if (CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.USER && !TargetSlot.IsAlive())
+                                if (CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.PLAYER && !TargetSlot.IsAlive())
                                 {
                                     continue;
                                 }
@@ -473,14 +471,14 @@ public class BattleSystemActionCommandResult : State
                                         // the result type.
                                         var kakuseiSkillCalresult = OdinUtil.ResolveValue<CharacterPropertyBase.BattleSkillCalculateResult>(tc.Value.Item1, kakuseiSkill.DamagePropertyName);
 
-                                        KakuseiSkillCalculateResult plosoResult = DRAPlosoCore.Instance.KakuseiCalcResult(CurrentActionData.ActionMessage.actionGroup, tc.Key, OdinUtil.ResolveValue<List<CharacterPropertyBase.BattleSkillCalculateResult>>(tc.Value.Item1, kakuseiSkill.OtherEffectImageListPropertyName))
+                                        KakuseiSkillCalculateResult plosoResult = DRAPlosoCore.Instance.KakuseiCalcResult(CurrentActionData.ActionMessage.targetGroup, tc.Key, OdinUtil.ResolveValue<List<CharacterPropertyBase.BattleSkillCalculateResult>>(tc.Value.Item1, kakuseiSkill.OtherEffectImageListPropertyName))
                                                 .SetKakuseiInfo(kakuseiSkillCalresult);
 
                                         //check each state value
                                         var TargetProperty = tc.Value.Item1.TargetNewProperty;
                                         // For actions on the allies' side, the acting character's
                                         // new properties are inspected instead of the target's.
-                                        if (CurrentActionData.ActionMessage.actionGroup == TargetGroup.ALLIES) TargetProperty = tc.Value.Item1.HostNewProperty;
+                                        if (CurrentActionData.ActionMessage.targetGroup == TargetGroup.ALLIES) TargetProperty = tc.Value.Item1.HostNewProperty;
                                         foreach (var state in TargetProperty.currentSkillStates)
                                         {
                                             Debug.Log($"ふつうこうか： ${state.statusEffectValue} 名前: ${state.statusEffectKind}");
@@ -491,12 +489,12 @@ public class BattleSystemActionCommandResult : State
                                         state_.host_.CheckIkuseiSMDM();
 
 						
-                                        var hitSkillSlider = TargetSlot.CharacterImage.sliderObj.transform;
+                                        var hitSkillSlider = TargetSlot.CharacterImage.transform;
 
                                         if (kakuseiSkillCalresult.AttackResult)
                                         {
 
-                                            TargetSlot.StartCoroutine(TargetSlot.CharacterImage.SlideAndBounceRx(hitSkillSlider, 
+                                            TargetSlot.StartCoroutine(Slider.SlideAndBounceRx(hitSkillSlider, 
                                                 delegate
                                                 {
                                                 }, 4, 0.5f, default(AnimationCurve), 0.4f));
@@ -534,7 +532,7 @@ public class BattleSystemActionCommandResult : State
                                             yield return new WaitForSeconds(0.5f);
                                         }
 
-                                        var hostSkillSlider = TargetSlot.CharacterImage.sliderObj.transform;
+                                        var hostSkillSlider = TargetSlot.CharacterImage.transform;
 
                                         //TO ATTACK
 
@@ -546,7 +544,7 @@ public class BattleSystemActionCommandResult : State
                                                 {
                                                     continue;
                                                 }
-                                                TargetSlot.StartCoroutine(item.CharacterImage.SlideAndBounceRx(hostSkillSlider, delegate
+                                                TargetSlot.StartCoroutine(Slider.SlideAndBounceRx(hostSkillSlider, delegate
                                                 {
                                                     }));
                                             }
@@ -557,13 +555,13 @@ public class BattleSystemActionCommandResult : State
                                     {
 
 
-                                        var skillAttribute = DataConvertBase<CharacterSkillDataManager>.Instance.GetSkillById(CurrentActionData.ActionMessage.characterSkillBase.m_ID).m_Attribute;
-                                        var skillTarget = DataConvertBase<CharacterSkillDataManager>.Instance.GetSkillById(CurrentActionData.ActionMessage.characterSkillBase.m_ID).m_SkillTargetType;
+                                        var skillAttribute = DataConvertBase<SkillDataManager>.Instance.GetSkillBySkillId(CurrentActionData.ActionMessage.skill.m_SkillID).m_Attribute;
+                                        var skillTarget = DataConvertBase<SkillDataManager>.Instance.GetSkillBySkillId(CurrentActionData.ActionMessage.skill.m_SkillID).m_SkillTarget;
 
                                         //BUFF
                                         if ((skillAttribute == DraIkuseiEnums.SkillAttribute.SKILL_ATTRIBUTE_BAD_STATUS ||
-                                            skillAttribute == DraIkuseiEnums.SkillAttribute.SKILL_ATTRIBUTE_ABNORMAL_STATUS) &&
-                                            skillTarget == SkillTargetType.SKILL_TARGET_TYPE_ENEMY_ALL) { actionGroup = TargetGroup.ENEMY; }
+                                            skillAttribute == DraIkuseiEnums.SkillAttribute.SKILL_ATTRIBUTE_BAD_STATUS) &&
+                                            skillTarget == DraIkuseiEnums.SkillTarget.SKILL_TARGET_ENEMY_ALL) { actionGroup = TargetGroup.ENEMY; }
 
                                         CheckIkuseiMission(tc.Value.Item1);
 
@@ -571,31 +569,31 @@ public class BattleSystemActionCommandResult : State
                                         // The first calculation always uses the message's own
                                         // action type; it is then replaced by the awakening
                                         // calculation or the turn calculation.
-                                        var plosoResult = DRAPlosoCore.Instance.SkillCalcResult(CurrentActionData.ActionMessage.actionType, CurrentActionData.ActionMessage.actionGroup, tc.Key);
+                                        var plosoResult = DRAPlosoCore.Instance.SkillCalcResult(CurrentActionData.ActionMessage.actionType, CurrentActionData.ActionMessage.targetGroup, tc.Key);
                                         if (kakuseiSkill != null)
-                                            plosoResult = DRAPlosoCore.Instance.KakuseiCalcResult(CurrentActionData.ActionMessage.actionGroup, tc.Key, DRAPlosoCore.Instance.SkillCalcResult(ActionType.KAKUSEI, CurrentActionData.ActionMessage.actionGroup, tc.Key).MultiHitResults);
-                                        else plosoResult = DRAPlosoCore.Instance.SkillTurnCalcResult(actionType, CurrentActionData.ActionMessage.actionGroup, tc.Key, plosoResult, out TargetGroup actionGroup_turnToAttack,out CharacterPropertyBase.BattleSkillCalculateResult calculateResult, DRAPlosoCore.TurnType.REUSE);
-                                        var skillBase = DataConvertBase<CharacterSkillDataManager>.Instance.GetSkillById(CurrentActionData.ActionMessage.characterSkillBase.m_ID);
+                                            plosoResult = DRAPlosoCore.Instance.KakuseiCalcResult(CurrentActionData.ActionMessage.targetGroup, tc.Key, DRAPlosoCore.Instance.SkillCalcResult(ActionType.KAKUSEI, CurrentActionData.ActionMessage.targetGroup, tc.Key).multiHitCalculateResult);
+                                        else plosoResult = DRAPlosoCore.Instance.SkillTurnCalcResult(actionType, CurrentActionData.ActionMessage.targetGroup, tc.Key, plosoResult, out TargetGroup actionGroup_turnToAttack,out CharacterPropertyBase.BattleSkillCalculateResult calculateResult, DRAPlosoCore.TurnType.REUSE);
+                                        var skillBase = DataConvertBase<SkillDataManager>.Instance.GetSkillBySkillId(CurrentActionData.ActionMessage.skill.m_SkillID);
 
                                         // A null entry for this hit keeps the previous
                                         // CalculateResult and TargetNewProperty on the damage
                                         // result.
                                         if (plosoResult.multiHitCalculateResult[HitCount - HitCountCopy] != null)
-                                            tc.Value.Item1.CalculateResult = plosoResult.multiHitCalculateResult[HitCount - HitCountCopy];
+                                            tc.Value.Item1.CalculateResult = plosoResult.multiHitCalculateResult[HitCount - HitCountCopy].CalculateResult;
                                         if (plosoResult.multiHitCalculateResult[HitCount - HitCountCopy] != null)
                                             if (plosoResult.multiHitCalculateResult[HitCount - HitCountCopy].TargetNewProperty != null)
                                                 tc.Value.Item1.TargetNewProperty = plosoResult.multiHitCalculateResult[HitCount - HitCountCopy].TargetNewProperty;
                                                 else tc.Value.Item1.TargetNewProperty = plosoResult.TargetNewProperty;
 
                                         var TargetProperty = tc.Value.Item1.TargetNewProperty;
-                                        if (CurrentActionData.ActionMessage.actionGroup == TargetGroup.ALLIES) TargetProperty = tc.Value.Item1.HostNewProperty;
+                                        if (CurrentActionData.ActionMessage.targetGroup == TargetGroup.ALLIES) TargetProperty = tc.Value.Item1.HostNewProperty;
 
-                                        var hitSkillSlider = TargetSlot.CharacterImage.sliderObj.transform;
+                                        var hitSkillSlider = TargetSlot.CharacterImage.transform;
 
                                         if (plosoResult.AttackResult)
                                         {
 
-                                            if (actionGroup == TargetGroup.ENEMY && skillBase.m_SkillTargetType == SkillTargetType.SKILL_TARGET_TYPE_ENEMY_ALL)
+                                            if (actionGroup == TargetGroup.ENEMY && skillBase.m_SkillTarget == DraIkuseiEnums.SkillTarget.SKILL_TARGET_ENEMY_ALL)
                                             {
                                                 
                                                 
@@ -613,14 +611,14 @@ public class BattleSystemActionCommandResult : State
                                                     {
                                                         continue;
                                                     }
-                                                    TargetSlot.StartCoroutine(item.CharacterImage.SlideAndBounceRx(hitSkillSlider, delegate
+                                                    TargetSlot.StartCoroutine(Slider.SlideAndBounceRx(hitSkillSlider, delegate
 													{
 													}));
                                                 }
                                             }
                                             else
                                             {
-                                                TargetSlot.StartCoroutine(TargetSlot.CharacterImage.SlideAndBounceRx(hitSkillSlider, delegate
+                                                TargetSlot.StartCoroutine(Slider.SlideAndBounceRx(hitSkillSlider, delegate
                                                 {
                                                 }));
                                             }
@@ -658,7 +656,7 @@ public class BattleSystemActionCommandResult : State
                                             yield return new WaitForSeconds(0.5f);
                                         }
 
-                                        var hostSkillSlider = TargetSlot.CharacterImage.sliderObj.transform;
+                                        var hostSkillSlider = TargetSlot.CharacterImage.transform;
 
                                         //TO ATTACK
                                         if (actionGroup == TargetGroup.ENEMY)
@@ -672,7 +670,7 @@ public class BattleSystemActionCommandResult : State
                                         {
                                             kakuseiSkill.ShowSkillResult(plosoResult, TargetSlot, state_);
 
-                                            ShowEffectByTargetGroupAndIndex(state_, plosoResult.multiHitCalculateResult[HitCount - HitCountCopy].CalculateResult.SkillBase.m_Effect, CurrentActionData.ActionMessage.actionGroup, tc.Key);
+                                            ShowEffectByTargetGroupAndIndex(state_, plosoResult.multiHitCalculateResult[HitCount - HitCountCopy].CalculateResult.SkillBase.Effect_Name, CurrentActionData.ActionMessage.targetGroup, tc.Key);
                                             
                                             if (!tc.Value.Item1.TargetNewProperty.IsAlive()) deadCharacterCount++;
                                             // In the awakening-skill branch the threshold is the
@@ -705,8 +703,8 @@ public class BattleSystemActionCommandResult : State
                                             ShowEffectByTargetGroupAndIndex(state_,
                                                                       DataConvertBase<SkillDataManager>.Instance.GetEffectNameById(animationId),
                                                                         TargetGroup.ENEMY,
-                                                                      CurrentActionData.ActionMessage.targetIndex + 1);
-                                        if (DataConvertBase<CharacterSkillDataManager>.Instance.GetSkillById(CurrentActionData.ActionMessage.characterSkillBase.m_ID).m_SkillTargetType != SkillTargetType.SKILL_TARGET_TYPE_ENEMY_ALL)
+                                                                      CurrentActionData.ActionMessage.targets.FirstOrDefault() + 1);
+                                        if (DataConvertBase<SkillDataManager>.Instance.GetSkillBySkillId(CurrentActionData.ActionMessage.skill.m_SkillID).m_SkillTarget != DraIkuseiEnums.SkillTarget.SKILL_TARGET_ENEMY_ALL)
                                             ShowEffectByTargetGroupAndIndex(state_,
                                                                       DataConvertBase<SkillDataManager>.Instance.GetEffectNameById(animationId),
                                                                       TargetGroup.ENEMY,
@@ -735,14 +733,14 @@ public class BattleSystemActionCommandResult : State
                                 // applied.
                                 var TargetProperty = t.Value.Item1.HostNewProperty;
                                 //Update turn skill
-                                CheckBattleMission(t.Value.Item1, CurrentActionData.ActionMessage.actionGroup, CurrentActionData.ActionMessage.actionType, state_.host_);
+                                CheckBattleMission(t.Value.Item1, CurrentActionData.ActionMessage.targetGroup, CurrentActionData.ActionMessage.actionType, state_.host_);
                                 state_.host_.CheckIkuseiSMDM();
                                 {
-                                    var hitSkillSlider = TargetSlot.CharacterImage.sliderObj.transform;
+                                    var hitSkillSlider = TargetSlot.CharacterImage.transform;
 
                                     if (t.Value.Item1.AttackResult)
                                     {
-                                        TargetSlot.StartCoroutine(TargetSlot.CharacterImage.SlideAndBounceRx(hitSkillSlider, delegate
+                                        TargetSlot.StartCoroutine(Slider.SlideAndBounceRx(hitSkillSlider, delegate
                                         {
                                         }, 4, 0.5f, default(AnimationCurve), 0.4f));
 
@@ -786,11 +784,11 @@ public class BattleSystemActionCommandResult : State
                                     if (!TargetSlot.IsAlive())
                                     {
                                         deadCharacterCount++;
-                                        // For ENEMY_ALL and ENEMY_RANDOM_ALL skills the threshold
+                                        // For ENEMY_ALL skills (the only all-enemy target) the threshold
                                         // drops by one. With 3 enemy slots, an all-target
                                         // awakening triggers "fly_voice" on the second death and a
                                         // single-target one on the third.
-                                        if (deadCharacterCount >= state_.host_.battleModal.BattleEnemySlots.Count - (CurrentActionData.ActionMessage.characterSkillBase.m_SkillTargetType == SkillTargetType.SKILL_TARGET_TYPE_ENEMY_ALL || CurrentActionData.ActionMessage.characterSkillBase.m_SkillTargetType == SkillTargetType.SKILL_TARGET_TYPE_ENEMY_RANDOM_ALL ? 1 : 0))
+                                        if (deadCharacterCount >= state_.host_.battleModal.BattleEnemySlots.Count - (CurrentActionData.ActionMessage.skill.m_SkillTarget == DraIkuseiEnums.SkillTarget.SKILL_TARGET_ENEMY_ALL ? 1 : 0))
                                         {
                                             ShowEffectByTargetGroupAndIndex(state_, "fly_voice", TargetGroup.ENEMY, 0, true);
                                             
@@ -812,18 +810,18 @@ public class BattleSystemActionCommandResult : State
                                     if (CurrentActionData.CharacterSlot.IsOnKakuseiMode && CurrentActionData.CharacterSlot.IsOnFullKakuseiMode && CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.ENEMY)
                                     {
                                         Host = TargetSlot.KakuseiImage.CharacterImage;
-                                        Host.Property.BattleSystemActingSpriteAnimation.ActiveLoopAnimation();
-                                        state_.host_.StartCoroutine(TargetSlot.KakuseiImage.SetCurrentImage(Host.Property.BattleSystemActingSpriteAnimation));
+                                        TargetSlot.KakuseiImage.Property.BattleSystemActingSpriteAnimation.ActiveLoopAnimation();
+                                        state_.host_.StartCoroutine(TargetSlot.KakuseiImage.SetCurrentImage(TargetSlot.KakuseiImage.Property.BattleSystemActingSpriteAnimation));
                                     }
 
 
-                                    state_.host_.StartCoroutine(Slider.SlideAndBounceRx(Host.sliderObj.transform, delegate
+                                    state_.host_.StartCoroutine(Slider.SlideAndBounceRx(Host.transform, delegate
                                     {
                                         state_.host_.runtimeCoroutines.Add(TargetSlot.CharacterImage.ChangeImage(TargetSlot.BattleSystemActingSpriteAnimation));
                                     }));
                                     BattleSystem.Instance.BattleEffectController.ShowRecoverImage(TargetSlot.transform.position, t.Value.Item1.CalculateResult.HpRecover);
                                     BattleSystem.Instance.BattleEffectController.ShowDamageImage(TargetSlot.transform.position, t.Value.Item1.CalculateResult.DisplayDamage, t.Value.Item1.CalculateResult.CriticalDamage, !t.Value.Item1.TargetNewProperty.IsAlive());
-                                    TargetSlot.CharacterImage.StartCoroutine(Slider.HurtNRx(TargetSlot.CharacterImage.sliderObj.transform, delegate {  }, 0.1f, 0.5f));
+                                    TargetSlot.CharacterImage.StartCoroutine(Slider.HurtNRx(TargetSlot.CharacterImage.transform, delegate {  }, 0.1f, 0.5f));
                                     yield return new WaitForSeconds(ShowLogWaitTime);
 
                                     TargetSlot.Property.SetCharacterBattlePropertyBase(TargetProperty.GetBP());
@@ -835,7 +833,7 @@ public class BattleSystemActionCommandResult : State
                                         // the same counter that enemy deaths have increased.
                                         if (deadCharacterCount >= state_.host_.battleModal.BattleCharacterSlots.Count)
                                         {
-                                            ShowEffectByTargetGroupAndIndex(state_, "fly_voice", TargetGroup.ALLIES, CurrentActionData.ActionMessage.targetIndex, true);
+                                            ShowEffectByTargetGroupAndIndex(state_, "fly_voice", TargetGroup.ALLIES, CurrentActionData.ActionMessage.targets.FirstOrDefault(), true);
                                             
                                         }
                                         else
@@ -843,7 +841,7 @@ public class BattleSystemActionCommandResult : State
                                             ShowEffectByTargetGroupAndIndex(state_, "down", TargetGroup.ALLIES, t.Key);
                                         }
                                     }
-                                    Debug.Log("Target id: " + CurrentActionData.ActionMessage.actionGroup + ", " + CurrentActionData.ActionMessage.targetIndex);
+                                    Debug.Log("Target id: " + CurrentActionData.ActionMessage.targetGroup + ", " + CurrentActionData.ActionMessage.targets.FirstOrDefault());
 
                                     yield return new WaitForSeconds(ShowLogWaitTime);
                                 }
@@ -912,7 +910,12 @@ public class BattleSystemActionCommandResult : State
             }
             #endregion
         }
-        
+
+        // With every enemy down the enemy turn finds no actor and moves on to the next wave or the
+        // result; otherwise the next turn opens, where a wiped party is handled.
+        state_.ChangeState(isAllEnemyDead
+            ? BattleSystemState.BattleSystemStates.BattleSystemEnemyTurn
+            : BattleSystemState.BattleSystemStates.BattleSystemWaitAnyAction);
     }
 
     IEnumerator CheckBaria(CharacterPropertyBase.SkillCalculate CalculateResult, TargetGroup currentTargetGroup, int playerIndex, BattleModal battleModal)
@@ -938,7 +941,7 @@ public class BattleSystemActionCommandResult : State
 
     IEnumerator CheckCharacterAttackerAliveMsg(BattleSystem.ActionData CurrentActionData)
     {
-        if (!CurrentActionData.CharacterSlot.IsAlive() && CurrentActionData.ActionMessage.turnSet == TurnSet.USER)
+        if (!CurrentActionData.CharacterSlot.IsAlive() && CurrentActionData.ActionMessage.turnSet == TurnSet.PLAYER)
         {
             yield return AddBattleMessage(LanguageDataGroup.Battle, "party_death", new List<KeyValuePair<string, string>>{
                     new KeyValuePair<string, string>("${target}", $"{CurrentActionData.CharacterSlot.GetCharacterName()}")
@@ -971,7 +974,7 @@ public class BattleSystemActionCommandResult : State
             // Total damage is normal plus magic plus critical. For example, 100 + 20 + 30 records
             // 150.
             var totalDamage = result.CalculateResult.NormalDamage + result.CalculateResult.MagicDamage + result.CalculateResult.CriticalDamage;
-            if (targetCharacterID == TurnSet.USER)
+            if (targetCharacterID == TurnSet.PLAYER)
             {
                 battleMissionRecord.GotDamage += totalDamage;
                 Debug.Log("プレイヤ受けったダメージ記録");
@@ -999,7 +1002,7 @@ public class BattleSystemActionCommandResult : State
 
                     switch (targetCharacterID)
                     {
-                        case TurnSet.USER:
+                        case TurnSet.PLAYER:
                             if (result.CalculateResult.HpRecover > 0)
                             {
                                 battleMissionRecord.UsedHealSkillCount++;
@@ -1039,7 +1042,7 @@ public class BattleSystemActionCommandResult : State
             
             switch (targetCharacterID)
             {
-                case TurnSet.USER:
+                case TurnSet.PLAYER:
                     if (result.TargetNewProperty.GetBP().GetCurrentHp() <= 0 && result.CalculateResult.haveDamage)
                     {
                         battleMissionRecord.DeadCount++;
@@ -1049,7 +1052,7 @@ public class BattleSystemActionCommandResult : State
                 default:
                     // When the target is not in the party, a death is still recorded if the acting
                     // character is in the party and its HP has reached 0.
-                    if (result.HostNewProperty.GetBP().GetCurrentHp() <= 0 && result.HostNewProperty.BattleSlot.CharacterGroup == TurnSet.USER)
+                    if (result.HostNewProperty.GetBP().GetCurrentHp() <= 0 && result.HostNewProperty.BattleSlot.CharacterGroup == TurnSet.PLAYER)
                     {
                         battleMissionRecord.DeadCount++;
                         Debug.Log("死亡記録");
@@ -1087,7 +1090,7 @@ public class BattleSystemActionCommandResult : State
     {
         // One recorder tick per damaging hit that lands on a party member. Hits with a total of 0
         // are not counted.
-        if (result.TargetNewProperty.BattleSlot.CharacterGroup == TurnSet.USER)
+        if (result.TargetNewProperty.BattleSlot.CharacterGroup == TurnSet.PLAYER)
         {
             var totalDamage = result.CalculateResult.NormalDamage + result.CalculateResult.MagicDamage + result.CalculateResult.CriticalDamage;
             if (totalDamage > 0)

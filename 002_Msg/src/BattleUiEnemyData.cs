@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CharacterPropertyBase;
+using static CharacterPropertyBase;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DRA;
 
 /// <summary>
 /// Trash-battle tile: the same flow as BattleKyoutekiMasu, with the same BGM and win counting.
@@ -48,7 +47,7 @@ public class BattleZakoMasu : Masu
             onWait = false;
             if (res.IsBattleWin)
             {
-                MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddVellalixRecode((int)DraIkuseiEnums.VellalixRecodeType.BattleCount, 1);
+                MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddVellalixRecode(20, 1);
             }
         });
 

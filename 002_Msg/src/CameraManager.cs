@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CriWare;
 using System.Linq;
 using System.Text;
 using Msg;

@@ -65,7 +65,7 @@ public class CardItemBackpackModal : Modal
       component.GetComponentInChildren<TMPro.TextMeshProUGUI>().text = DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.IkuseiCard, this.cardList[index].m_ItemName);
       // The first card gets default focus after 0.5 seconds.
       if (index == 0)
-        this.SGPC.BindDefaultButtonAndAutoSelect((UnityEngine.UI.Selectable) component, 0.5f, false);
+        this.SGPC.BindDefaultButtonAndAutoSelect(component, 0.5f, false);
     }
     // With one card there is no up or down neighbour, so only right to the use button is set, and
     // the use button gets no navigation so focus cannot leave it by stick.
@@ -194,7 +194,7 @@ public class CardItemBackpackModal : Modal
       this.DescriptionContainter.gameObject.SetActive(false);
     }
     // Fails if lastSelectId is outside the button list, for example -1.
-    this.SGPC.BindDefaultButtonAndAutoSelect((UnityEngine.UI.Selectable) this.buttons[lastSelectId], 0.1f, false);
+    this.SGPC.BindDefaultButtonAndAutoSelect(this.buttons[lastSelectId], 0.1f, false);
   }
 
   public void SelectCard(int id)
@@ -222,7 +222,7 @@ public class CardItemBackpackModal : Modal
       }
       if (!GameSetting.IsTouchMode)
       {
-        this.SGPC.BindDefaultButtonAndAutoSelect((UnityEngine.UI.Selectable) this.DoUseCardButton, 0f, false);
+        this.SGPC.BindDefaultButtonAndAutoSelect(this.DoUseCardButton, 0f, false);
         this.UseCardContainter.SetActive(true);
         this.DoUseCardButton.gameObject.SetActive(true);
       }
@@ -328,7 +328,7 @@ public class CardItemBackpackModal : Modal
       this.DoClose();
   }
 
-  public void DoClose() => this.Close((ModalResourceHandle) null);
+  public void DoClose() => this.Close((ModalOption) null);
 
   public void SetBtnSelectAnimation(UnityEngine.UI.Button btn)
   {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using DraIkuseiEnums;
-using GarlaNo.Utility;
+using static DraIkuseiEnums;
 using UnityEngine;
 
 /// <summary>

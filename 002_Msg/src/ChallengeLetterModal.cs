@@ -60,5 +60,5 @@ public class ChallengeLetterModal : Modal
     this.SGPC.Enter_ButtonDownAction = (Action) (() => this.SetEndText());
   }
 
-  public void DoClose() => this.Close((ModalResourceHandle) null);
+  public void DoClose() => this.Close((ModalOption) null);
 }

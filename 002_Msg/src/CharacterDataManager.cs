@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 using UnityEngine.UI;
 using DG.Tweening;
 

@@ -830,11 +830,11 @@ public class CharacterMoveDirectionHint : MonoBehaviour
             goDirectionFromCharacter = GoDirection.None,
         };
 
-        // Only on the company map are long rolls read from the cache. Everywhere else, and for
+        // Only on the main map are long rolls read from the cache. Everywhere else, and for
         // rolls of 15 or less, the full walk runs live. isOnCalculating is cleared by the
         // coroutine, not here.
         if (maxLootCount > 15 &&
-            DRAGameMaster.Instance.mapLoader.CurrentMapName == MapDataLoader.MapNameType.company)
+            DRAGameMaster.Instance.mapLoader.CurrentMapName == MapName.MainMap)
         {
             StartCoroutine(CheckMasuPathCache(startup, maxLootCount));
             return;

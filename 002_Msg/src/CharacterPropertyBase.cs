@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Cinemachine;
 using DG.Tweening;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 using UnityEngine;
 using UnityEngine.Serialization;
 
@@ -847,6 +847,25 @@ public partial class CharacterPropertyBase : MonoBehaviour
 
         private List<DraCharacterSkill.SkillNamePack> learnedPassiveSkills = new List<DraCharacterSkill.SkillNamePack>();
         public BattleCharacterSlot BattleSlot;
+        public List<KakuseiSkill> KakuseiSkillList = new List<KakuseiSkill>(); //使った覚醒スキル
+        public BattleSpriteAnimation BattleSystemActingSpriteAnimation => BattleSlot.BattleSystemActingSpriteAnimation;
+        public BattleSpriteAnimation NormalSkillSpriteAttack => BattleSlot.NormalSkillSpriteAttack;
+        public BattleSpriteAnimation KakuseiSkillSpriteAttack => BattleSlot.KakuseiSkillSpriteAttack;
+
+        public TargetGroup TargetGroup
+        {
+            get { return BattleSlot.CharacterGroup == TurnSet.PLAYER ? TargetGroup.ALLIES : TargetGroup.ENEMY; }
+        }
+
+        public bool IsAlive()
+        {
+            return battle_property.GetCurrentHp() > 0;
+        }
+
+        public void SetCharacterBattlePropertyBase(CharacterBaseProperty newBP)
+        {
+            battle_property.Set(newBP, false);
+        }
 
         /// <summary>
         /// The stat blocks are copied by value. The skill lists, slot and passive sums are shared
@@ -1838,8 +1857,8 @@ public partial class CharacterPropertyBase : MonoBehaviour
                     else
                     {
                         // Expired super-defence skills log their own clear message.
-                        if ((int)item.skillId >= (int)SkillId.SKILL_ID_CHOBOUGYO_1 &&
-                            (int)item.skillId <= (int)SkillId.SKILL_ID_CHOBOUGYO_10 && isDead == false)
+                        if ((int)item.skillId >= (int)SkillId.SKILL_ID_CHOBOUGYO_LV1 &&
+                            (int)item.skillId <= (int)SkillId.SKILL_ID_CHOBOUGYO_LV10 && isDead == false)
                         {
                             newLog.Add(
                                 DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(
@@ -1919,6 +1938,7 @@ public partial class CharacterPropertyBase : MonoBehaviour
         public SkillCalculate CalculateResult;
         public BattleProperty HostNewProperty;
         public BattleProperty TargetNewProperty;
+        public List<string> SkillResultText = new List<string> { "" };
     }
 
     [Serializable]
@@ -1959,6 +1979,10 @@ public partial class CharacterPropertyBase : MonoBehaviour
         public int kakuseiMode;
 
         public float DrapRate;
+        public int statusEffectValue; //状態異常テーブルの行ID
+        public bool IsKagigodenAttribute;
+        public int KagigodenSkillDamage;
+        public string KagigodenSkillName = "";
         /// <summary>
         /// True for the negative ailments that replace rather than stack.
         /// </summary>
@@ -2087,8 +2111,8 @@ public partial class CharacterPropertyBase : MonoBehaviour
         {
             host_Property = newHost;
             target_Property = target;
-            if ((int)SkillBase.m_AIAttribute < (int)AIAttribute.AI_ATTRIBUTE_ATTACK ||
-                (int)SkillBase.m_AIAttribute > (int)AIAttribute.AI_ATTRIBUTE_BAD_STATUS)
+            if ((int)SkillBase.m_AIAttribute < (int)SkillAIAttribute.SKILL_AI_ATTRIBUTE_ATTACK ||
+                (int)SkillBase.m_AIAttribute > (int)SkillAIAttribute.SKILL_AI_ATTRIBUTE_BADSTATUS)
             {
                 var check = target.GetMIGAWARI_Character();
                 if (check != null)
@@ -2696,11 +2720,11 @@ public partial class CharacterPropertyBase : MonoBehaviour
                 //--Skill Element
                 switch (actionType)
                 {
-                    case DraIkuseiEnums.ActionType.ATTACK:
+                    case ActionType.ATTACK:
                         orgDamage =
                             Mathf.FloorToInt(orgDamage * normalAttackPower);
                         break;
-                    case DraIkuseiEnums.ActionType.SKILL:
+                    case ActionType.SKILL:
                         orgDamage =
                             Mathf.FloorToInt(orgDamage * skillAttackPower);
                         break;
@@ -2906,7 +2930,7 @@ public partial class CharacterPropertyBase : MonoBehaviour
                     Debug.Log("target_has_CHOBOUGYO:" + ChoBougyoPower);
                     Debug.Log("target_elements_Resistance:" + target_elements_Resistance);
                     //--計算式-----
-                    string skillNameText = SkillBase.m_SkillID != SkillId.NONE ? SkillBase.m_SkillID.ToString() : "通常攻撃";
+                    string skillNameText = SkillBase.m_SkillID != SkillId.SKILL_ID_NONE ? SkillBase.m_SkillID.ToString() : "通常攻撃";
                     if (GameSetting.DebugMenuEnabled && MonoSingleton<DebugMenu>.Instance)
                     {
                             DebugMenu.PutTMPLog(
@@ -2961,11 +2985,11 @@ public partial class CharacterPropertyBase : MonoBehaviour
                         //--Skill Element
                         switch (actionType)
                         {
-                            case DraIkuseiEnums.ActionType.ATTACK:
+                            case ActionType.ATTACK:
                                 result =
                                     Mathf.FloorToInt(result * normalAttackPower);
                                 break;
-                            case DraIkuseiEnums.ActionType.SKILL:
+                            case ActionType.SKILL:
                                 result =
                                     Mathf.FloorToInt(result * skillAttackPower);
                                 break;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 using UnityEngine;
 
 /// <summary>

@@ -5,13 +5,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.UI;
 using RSG;
-using road.extension;
 using UnityEngine.Events;
 using DG.Tweening;
 using TMPro;
 
-using DraCharacterSkill;
-using DraIkuseiEnums;
+using static DraCharacterSkill;
+using static DraIkuseiEnums;
 
 public class CharacterSkillModal : Modal
 {

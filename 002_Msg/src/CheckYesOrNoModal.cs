@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Battle.Serial;
 using Sirenix.OdinInspector;
 
 

@@ -1,4 +1,3 @@
-using MasterDataManager;
 using System;
 using System.Collections;
 using System.Collections.Generic;

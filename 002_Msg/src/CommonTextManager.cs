@@ -3,13 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using SimpleSaveTextFileManager;
-using DraAssets;
 using TMPro;
 using Cysharp.Text;
-using DraAssets.ScriptableObjects;
 using System.Text.RegularExpressions;
-using StripAndTearUtil;
 using Master;
 
 /// <summary>
@@ -86,6 +82,14 @@ public class LanguageSaveData
 /// <summary>スプレッドシートを元に共通テキストをリストに格納する</summary>
 public class CommonTextManager : DataConvertBase<CommonTextManager>
 {
+    /// <summary>
+    /// Text keys that callers name with nameof.
+    /// </summary>
+    public enum Language
+    {
+        msg_skill1_stop, msg_skill2_stop, msg_skill_result, kakera_select_r, kakera_select_g, kakera_select_b
+    }
+
     /// <summary>
     /// 言語設定
     /// </summary>

@@ -1,13 +1,8 @@
-using DraLoader;
 using UnityEngine;
-using UnityEngine.Analytics;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Battle.Serial;
 using DG.Tweening;
-using UniRx;
 using Sirenix.OdinInspector;
-using Battle;
 
 public class CutInModal : Modal
 {

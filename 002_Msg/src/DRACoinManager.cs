@@ -1,4 +1,3 @@
-using RPG.SaveSystem;
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;
 using System;
@@ -166,6 +165,17 @@ public class DRACoinManager : MonoBehaviour
         var keyName = Enum.ToObject(typeof(T), key).ToString();
         // Amounts are kept at 0 or above, and every set saves at once.
         coinDictionary[keyName] = Mathf.Max(amount, 0); ;
+        setSaveData();
+    }
+
+    /// <summary>
+    /// Tのコイン種類で任意の個数を増やす（負の数で減らす、max が 0 以上ならそれが上限）
+    /// </summary>
+    public void AddDataByEnum<T>(T key, int amount, int max = -1)
+    {
+        var keyName = Enum.ToObject(typeof(T), key).ToString();
+        var vv = Mathf.Max(coinDictionary[keyName] + amount, 0);
+        coinDictionary[keyName] = max < 0 ? vv : Mathf.Min(vv, max);
         setSaveData();
     }
 

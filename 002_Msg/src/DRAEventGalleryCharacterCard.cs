@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CharacterGrothTable;
+using static CharacterGrothTable;
 using DG.Tweening;
 using TMPro;
 using UnityEngine.EventSystems;

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CharacterGrothTable;
-using EnumCollection;
+using static CharacterGrothTable;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -43,7 +42,7 @@ public class DraEventGalleryMenu : Page
     public override void OnActivatePage(PageOption opt)
     {
         //待機中音樂
-        AudioSystem.SwitchBgm("V3_BGM_066", loop: true);
+        AudioSystem.SwitchBgm("V3_BGM_066", true);
 
         // An empty parameter opens the "V1" tab. Any other value is tried as a tag name first and
         // then as a sprite id.

@@ -402,7 +402,7 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
         /// Coin IDs go to the coin manager only when the ID is already a key in ElementBag. A first
         /// add of 171 to 173 is stored in the bag instead.
         /// </summary>
-        public void AddElement(int elementID, int addCount)
+        public void AddElement(int elementID, int addCount = 1)
         {
             if (ElementBag.ContainsKey(elementID))
             {

@@ -209,7 +209,7 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
         }
 
         //キャラクターの各種パラメータを取得
-        public CharacterPropertyBase.CharacterBaseProperty GetFullProperty(bool isIkusei,
+        public CharacterPropertyBase.CharacterBaseProperty GetFullProperty(bool isIkusei = true,
             int newMaxProperty = -1)
         {
             var returnProperty = new CharacterPropertyBase.CharacterBaseProperty();
@@ -263,7 +263,7 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
         }
 
         public CharacterPropertyBase.CharacterBaseProperty GetFullPropertyWithoutEquipmentAndBaseProperty(
-            bool isIkusei, int newMaxProperty = -1)
+            bool isIkusei = true, int newMaxProperty = -1)
         {
             var returnProperty = new CharacterPropertyBase.CharacterBaseProperty();
             var battleWakuProperty = new CharacterPropertyBase.CharacterBaseProperty()
@@ -283,7 +283,7 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
             return returnProperty.CheckLimit(CharacterWakuwakuEffect.MaxProperty);
         }
 
-        public CharacterPropertyBase.CharacterBaseProperty GetFullPropertyWithoutEquipment(bool isIkusei,
+        public CharacterPropertyBase.CharacterBaseProperty GetFullPropertyWithoutEquipment(bool isIkusei = true,
             int newMaxProperty = -1)
         {
             var returnProperty = new CharacterPropertyBase.CharacterBaseProperty();
@@ -308,7 +308,7 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
             return returnProperty.CheckLimit(CharacterWakuwakuEffect.MaxProperty);
         }
 
-        public CharacterPropertyBase.CharacterBaseProperty GetFullPropertyWithOutBaseProperty(bool isIkusei,
+        public CharacterPropertyBase.CharacterBaseProperty GetFullPropertyWithOutBaseProperty(bool isIkusei = true,
             int newMaxProperty = -1)
         {
             var returnProperty = new CharacterPropertyBase.CharacterBaseProperty();
@@ -525,7 +525,7 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
 
 
         //育成データ・一時データすべて保存する
-        public void DoSave(bool isIkusei)
+        public void DoSave(bool isIkusei = true)
         {
             var saveDataSource = new Dictionary<string, string>()
             {
@@ -765,7 +765,7 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
         }
 
         //育成データを読み込む
-        public bool DoLoadAll(bool isIkusei)
+        public bool DoLoadAll(bool isIkusei = true)
         {
             var stringData = "";
 

@@ -7,6 +7,8 @@ using UnityEngine;
 public class DataConvertBase<T> : MonoBehaviour
 {
 	public static T Instance;
+	protected const char LINE_BREAK_CHANGER = '\n';
+	protected const char SEPALATE_CHARACTOR = ',';
 	public string DataLink;
 	[Header("このデータのダウンロードを飛ばす")]
 	public bool SkipDownload = false;

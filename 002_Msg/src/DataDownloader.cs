@@ -13,7 +13,7 @@ public class DataDownloader : MonoBehaviour
     /// Spreadsheet export address; {0} takes the spreadsheet key, and TableDownloader appends
     /// "&amp;gid=" to pick one tab.
     /// </summary>
-    const string url = "https://docs.google.com/spreadsheets/d/{0}/export?format=csv";
+    public static string url = "https://docs.google.com/spreadsheets/d/{0}/export?format=csv";
     public static bool UseOnlineUrl = true;
     public static bool LockOnlineGoogle = true;
     public static string currentDownloadTable;
@@ -265,6 +265,7 @@ public class DataDownloader : MonoBehaviour
                         }
                         else if (tableDownloadState == TableDownloadState.Downloading)
                         {
+                            yield return null;
                         }
                         else if (tableDownloadState == TableDownloadState.DownloadEnd)
                         {
@@ -306,6 +307,7 @@ public class DataDownloader : MonoBehaviour
                         }
                         else if (tableDownloadState == TableDownloadState.Downloading)
                         {
+                            yield return null;
                         }
                         else if (tableDownloadState == TableDownloadState.DownloadEnd)
                         {
@@ -607,7 +609,7 @@ public class DataDownloader : MonoBehaviour
     {
         yield return new WaitForSeconds(.01f);
 
-        string downloadData = null;
+        string downloadData = "";
         var rowInfo = tableRowInfo.Split(',');
 
         var targetTable = string.Format(url, rowInfo[1].TrimEnd());
@@ -650,7 +652,7 @@ public class DataDownloader : MonoBehaviour
                 }
 
                 // The downloaded text is then cached and its marker set, even when the request
-                // failed.
+                // failed (an empty text then).
                 var newSaveData = downloadData;
                 if (SimpleSaveTextFile.SIMPLE_SAVEFILE_VERSION >= 2)
                     newSaveData = DraEncoder.Encrypt(newSaveData);
@@ -704,7 +706,7 @@ public class DataDownloader : MonoBehaviour
     {
         yield return new WaitForSeconds(.01f);
 
-        string downloadData = null;
+        string downloadData = "";
         var rowInfo = tableRowInfo.Split(',');
         var targetTable = baseUrl + "&gid=" + rowInfo[1].TrimEnd();
         bool targetUpdate = rowInfo.Last() == ForceUpdateSign && UpdateEditedDataOnly;
@@ -865,7 +867,7 @@ public class DataDownloader : MonoBehaviour
                 }
 
                 //避免重複鍵值
-                if (dic.ContainsKey(r[1]))
+                if (dic.ContainsKey(r[1].Trim()))
                     continue;
 
                 dic.Add(r[1].Trim(), lastData.Trim());

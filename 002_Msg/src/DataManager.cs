@@ -1,4 +1,3 @@
-using GameFrameWorkBase;
 using System.Collections.Generic;
 using UnityEngine;
 

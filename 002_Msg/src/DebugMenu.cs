@@ -8,7 +8,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The debug menu: a tree of items whose actions name methods of the listener, and lists opened by
-/// the listener with a callback for the index picked. Each item shown is a button under MenuPanel.
+/// the listener with a callback for the index picked. Each item shown is a button under MenuPanel,
+/// which takes the title of the list as its name.
 /// Also two on-screen logs.
 /// </summary>
 public class DebugMenu : MonoSingleton<DebugMenu>
@@ -52,7 +53,8 @@ public class DebugMenu : MonoSingleton<DebugMenu>
     }
 
     /// <summary>
-    /// Sets the tree and the object whose methods its actions name; asRoot also shows the root.
+    /// Sets the tree and the object whose methods its actions name; with asRoot the menu shows the
+    /// root the next time it opens.
     /// </summary>
     public static void Open(Item root, object listener, bool asRoot)
     {
@@ -65,7 +67,7 @@ public class DebugMenu : MonoSingleton<DebugMenu>
     }
 
     /// <summary>
-    /// Shows the items; picking one calls onSelect with its index.
+    /// Shows the items under the title; picking one calls onSelect with its index.
     /// </summary>
     public static void OpenTree(Game.TextMarker title, IEnumerable<string> items, Action<int> onSelect)
     {

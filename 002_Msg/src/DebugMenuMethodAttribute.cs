@@ -4,6 +4,6 @@ using System;
 /// Marks a debug menu listener method.
 /// </summary>
 [AttributeUsage(AttributeTargets.Method)]
-public class DebugMenuMethodAttribute : Attribute
+public class DebugMenuMethodAttribute : System.Attribute
 {
 }

@@ -1,19 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DraRadicalList;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Networking;
 using UnityEngine.UI;
-using UnityEngine.Analytics;
-using Battle.Serial;
 using Sirenix.OdinInspector;
 using TMPro;
 using System.Collections;
 using Cysharp.Text;
-using DraLoader;
-using Battle;
 using UnityEngine.EventSystems;
 
 /// <summary>
@@ -238,7 +233,7 @@ public class DraBattleConfirmModal : Modal
 
         LevelMissionData missionData = option.missionData;
 
-        yield return battleConfirmInfo.SetMissionInfo(missionData);
+        yield return battleConfirmInfo.SetMissionInfo(missionData, false);
         //フォーカス設定
         SGPC.BindDefaultButtonAndAutoSelect(BattleResultOKBtn, 0.1f);
     }

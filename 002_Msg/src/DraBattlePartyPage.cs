@@ -1,5 +1,3 @@
-using Coffee.UIExtensions;
-using CutsceneTimelineEditorTool;
 using DG.Tweening;
 using RSG;
 using System;
@@ -541,7 +539,7 @@ public class DraBattlePartyPage : Modal
             characterInfo.Type.text = DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.IkuseiAll, type.typeKey);
             // Normal cards pick their background by inclination type. Other rarities pick it by
             // rarity index.
-            if (team.CardRarity == DraIkuseiEnums.CardRarity.Normal)
+            if (team.CardRarity == DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_N)
             {
                 characterInfo.RareBG.sprite = characterInfo.NRareBG[(int)team.InclinationType];
             }
@@ -770,7 +768,7 @@ public class DraBattlePartyPage : Modal
         // slots were judged against, so the second pass lets them be judged again.
         for (int i = 0; i < 2; i++)
         {
-            for(int j = (int)DraIkuseiEnums.EquipmentType.Weapon; j < (int)DraIkuseiEnums.EquipmentType.Max; j++)
+            for(int j = (int)DraIkuseiEnums.EquipmentType.Equipment_TYPE_WEAPON; j < (int)DraIkuseiEnums.EquipmentType.Equipment_TYPE_JINKI; j++)
             {
                 var partyList = MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty();
                 var partyEquipments = partyList.Select(member => member.EquipmentInfo).ToList();

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CharacterGrothTable;
+using static CharacterGrothTable;
 
 /// <summary>
 /// One team slot. It shows a member's picture and an aptitude background, and switches its
@@ -37,7 +37,7 @@ public class DraBattlePartyPageMemberInfo : MonoBehaviour
         {
             //有对应的角色
             string spriteId = character.SpriteId.PadLeft(3, '0');
-            if (spriteId == "116" && character.CardRarity == EnumCollection.DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_U)
+            if (spriteId == "116" && character.CardRarity == DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_U)
             {
                 spriteId = "117";//UR的小新射出去
             }
@@ -48,13 +48,13 @@ public class DraBattlePartyPageMemberInfo : MonoBehaviour
             //根据适性设定底图
             switch (character.InclinationType)
             {
-                case EnumCollection.DraIkuseiEnums.InclinationType.Sports:
+                case DraIkuseiEnums.InclinationType.Sports:
                     MyImg.sprite = BattlePartyPage.TeamMemberBG_Sport;
                     break;
-                case EnumCollection.DraIkuseiEnums.InclinationType.Intelligence:
+                case DraIkuseiEnums.InclinationType.Intelligence:
                     MyImg.sprite = BattlePartyPage.TeamMemberBG_Int;
                     break;
-                case EnumCollection.DraIkuseiEnums.InclinationType.Variety:
+                case DraIkuseiEnums.InclinationType.Variety:
                     MyImg.sprite = BattlePartyPage.TeamMemberBG_Var;
                     break;
             }

@@ -1,11 +1,9 @@
 using DG.Tweening;
-using DRAWebData;
 using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.Linq;
 using TMPro;
-using UIPlayable;
 using UnityEngine;
 using UnityEngine.UI;
 

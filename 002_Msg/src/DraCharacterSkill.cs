@@ -148,6 +148,19 @@ public class DraCharacterSkill
         /// </summary>
         public string Se_Name;
 
+        /// <summary>
+        /// ヒット数
+        /// </summary>
+        public int m_HitCount = 1;
+
+        /// <summary>
+        /// Effect_Nameの演出ID（無ければ-1）
+        /// </summary>
+        public int m_SkillAnimationId
+        {
+            get { return DataConvertBase<EffectDataManager>.Instance.ParticleDataNameToIntCache.TryGetValue(Effect_Name, out var id) ? id : -1; }
+        }
+
         // コンストラクタ
         public CharacterSkillBase()
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RobustLibrary;
 using TMPro;
 using UnityEngine;
 

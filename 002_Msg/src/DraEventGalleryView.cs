@@ -6,7 +6,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 
 
 /// <summary>

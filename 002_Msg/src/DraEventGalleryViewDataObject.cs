@@ -1,4 +1,4 @@
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

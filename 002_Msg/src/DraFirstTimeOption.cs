@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using UIPlayable;
 using TMPro;
 using UnityEngine.EventSystems;
-using Rex3rd;
 
 /// <summary>
 /// First-run settings page. Edits stay in fields until ApplySetting pushes them to AudioSystem and
@@ -402,7 +400,7 @@ public class DraFirstTimeOption : Page
         });
     }
 
-    public void OnButtonSelect(UIPlayable.UIPlayable targetUiPlayable)
+    public void OnButtonSelect(UIPlayable targetUiPlayable)
     {
         if (!GameSetting.IsTouchMode)
         {
@@ -410,7 +408,7 @@ public class DraFirstTimeOption : Page
         }
     }
 
-    public void OnButtonDeselect(UIPlayable.UIPlayable targetUiPlayable)
+    public void OnButtonDeselect(UIPlayable targetUiPlayable)
     {
         if (!GameSetting.IsTouchMode)
         {
@@ -429,7 +427,7 @@ public class DraFirstTimeOption : Page
     /// </summary>
     public void Initiallizing()
     {
-        var up = ReSetBtn.GetComponent<UIPlayable.UIPlayable>();
+        var up = ReSetBtn.GetComponent<UIPlayable>();
         up.Play("fl_ok");
 
         // A listener is added on every press and never removed, so the ending animation can run
@@ -708,7 +706,7 @@ public class DraFirstTimeOption : Page
 
         SwitchLight(monokumaVoiceBtnV12, monokumaVoiceBtnV3);
 
-        var up = monokumaVoiceBtnV12.GetComponent<UIPlayable.UIPlayable>();
+        var up = monokumaVoiceBtnV12.GetComponent<UIPlayable>();
         //Ibuki eye button only plays fl_ok when the player change the type of voice to Ohyama or Tarako, or plays fl_wait_on by mouse cursor.
         up.animator.enabled = true;
         up.Play("fl_ok");
@@ -725,7 +723,7 @@ public class DraFirstTimeOption : Page
 
         SwitchLight(monokumaVoiceBtnV3, monokumaVoiceBtnV12);
 
-        var up = monokumaVoiceBtnV3.GetComponent<UIPlayable.UIPlayable>();
+        var up = monokumaVoiceBtnV3.GetComponent<UIPlayable>();
         //Ibuki eye button only plays fl_ok when the player change the type of voice to Ohyama or Tarako, or plays fl_wait_on by mouse cursor.
         up.animator.enabled = true;
 

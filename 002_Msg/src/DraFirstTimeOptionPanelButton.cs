@@ -1,4 +1,3 @@
-using Rex3rd;
 using UnityEngine;
 using UnityEngine.UI;
 

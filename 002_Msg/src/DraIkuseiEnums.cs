@@ -860,7 +860,8 @@ public class DraIkuseiEnums
     /// </summary>
     public enum RandomPickerMode {
         Card,
-        Treasure
+        Treasure,
+        RandomSkill
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Main;
 using RSG;
 using System;
 using System.Collections;

@@ -8,7 +8,6 @@ using RSG;
 using RSG.Promises;
 using DG.Tweening;
 using TMPro;
-using Coffee.UIExtensions;
 public class DraOption : Modal
 {
     public static DraOption Instance;

@@ -1185,7 +1185,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
         // The equipment is set before the new stats are read, so the dialog shows values after the
         // change.
         MonoSingleton<DRAUserData>.Instance.IkuseiData.EquipmentInfo.SetEquipment(equipment);
-        MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode(IkuseiVellalixLog.VellalixLogType.GET_EQUIPMENT, equipment.m_ID);
+        MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode(16, equipment.m_ID);
         DRAUserData.CharacterIkuseiData.IkuseiDefAtkValue newStatus = MonoSingleton<DRAUserData>.Instance.IkuseiData.GetIkuseiDefAndAtk();
 
         var equipType = equipment.EquipmentType;
@@ -1309,7 +1309,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
             yield return RSG.PromiseEx.AsCoroutine(Browser.FadeOut(0.5f));
             var masuesInMap = MasuSelecter.Instance.GetAllMasuList();
             var entrences = masuesInMap.Where(item => item != null && item.masuType == MasuType.Start_1).ToList();
-            if (DRAGameMaster.Instance.mapLoader.CurrentMapName == MapContainer.MapType.Map01)
+            if (DRAGameMaster.Instance.mapLoader.CurrentMapName == MapName.MainMap)
             {
                 DRAGameMaster.Instance.Player.SetToMasuPosition(entrences.First());
             }
@@ -1708,7 +1708,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
     {
         get
         {
-            if (isGotChallengeCardState || DRAGameMaster.Instance.mapLoader.CurrentMapName != MapContainer.MapType.Map01)
+            if (isGotChallengeCardState || DRAGameMaster.Instance.mapLoader.CurrentMapName != MapName.MainMap)
                 return false;
 
             // Range(1, 101) yields 1 to 100, so a rate of 30 succeeds 30 times in 100. Each failed
@@ -1910,7 +1910,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
 
         // On maps other than Map01, returning to an entrance tile offers the button for passing
         // through it.
-        if (currentStopMasu.masuType.ToString().Contains("Entrance") && DRAGameMaster.Instance.mapLoader.CurrentMapName != MapContainer.MapType.Map01)
+        if (currentStopMasu.masuType.ToString().Contains("Entrance") && DRAGameMaster.Instance.mapLoader.CurrentMapName != MapName.MainMap)
         {
             ThrowDiceModal.Instance.PassingEntranceButtonController.ShowButton();
         }

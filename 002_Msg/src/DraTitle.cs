@@ -161,7 +161,7 @@ public class DraTitle : Page
 		case Master.Region.JP12:
 		case Master.Region.Global:
 		case Master.Region.Asia:
-			if (CommonTextManager.CurrentUseLanguage == CommonTextManager.Language.Japanese)
+			if (CommonTextManager.CurrentUseLanguage == LanguageKey.JP)
 			{
 				audioClip = JPTitleVoice;
 			}
@@ -222,7 +222,7 @@ public class DraTitle : Page
 		case Master.Region.JP12:
 		case Master.Region.Global:
 		case Master.Region.Asia:
-			if (CommonTextManager.CurrentUseLanguage == CommonTextManager.Language.Japanese)
+			if (CommonTextManager.CurrentUseLanguage == LanguageKey.JP)
 			{
 				audioClip = JPTitleVoice;
 			}
@@ -293,8 +293,8 @@ public class DraTitle : Page
 			MonoSingleton<DRAUserData>.Instance.bugWorldData.SetBGMState(1);
 			MonoSingleton<DRAUserData>.Instance.bugWorldData.SetSEState(0);
 		}
-		AudioSystem.SetMute(mute: false);
-		AudioSystem.SwitchBgm("DRA_BGM_001", verboseTransition: true);
+		AudioSystem.SetMute(false);
+		AudioSystem.SwitchBgm("DRA_BGM_001", true);
 		CheckInvokeMonomiVoice();
 		// The pending invoke is cancelled first, so only one voice is ever queued, 2 s after the
 		// BGM switch.
@@ -317,7 +317,7 @@ public class DraTitle : Page
 			// Cleared on the first input, so the start animation and sound play once.
 			allowAnyInput = false;
 			StartBtnImg.GetComponent<UIPlayable>().Play("fl_ok");
-			AudioSystem.PlaySe("V3_SE_001", loop: false);
+			AudioSystem.PlaySe("V3_SE_001", false);
 		}
 	}
 	private void initializeGachaData()

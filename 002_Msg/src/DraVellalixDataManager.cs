@@ -30,7 +30,7 @@ public class DraVellalixDataManager : DataConvertBase<DraVellalixDataManager>
 
     public override IEnumerator LoadData()
     {
-        yield return DataDownloader.Downloader(action: this.AfterDownload, source: this.DataLink, isMapData: true);
+        yield return DataDownloader.Downloader(this.AfterDownload, this.DataLink, true);
     }
 
     public override void DataProcess(string data)

@@ -1,5 +1,3 @@
-using Framework;
-using RenderHeads.Media.AVProVideo;
 using RSG;
 using Sirenix.Utilities;
 using System.Collections;
@@ -84,7 +82,7 @@ public class EffectSpawnManager : MonoSingleton<EffectSpawnManager>
     /// </summary>
     public  IEnumerator LoadTempEffectTextureFromAbFile(Promise<bool> promise, string effectTextureName)
     {
-        if (effectTextureName.Contains("JP") && CommonTextManager.CurrentUseLanguage != LanguageOption.Japanese)
+        if (effectTextureName.Contains("JP") && CommonTextManager.CurrentUseLanguage != LanguageKey.JP)
             effectTextureName = effectTextureName.Replace("JP", languageNames[(int)CommonTextManager.CurrentUseLanguage]);
 
         if (effectTextureCache.ContainsKey(effectTextureName) && effectTextureCache[effectTextureName] != null)
@@ -171,7 +169,7 @@ public class EffectSpawnManager : MonoSingleton<EffectSpawnManager>
 
         // This changes the shared particle data in place, so later lookups get the
         // language-specific name.
-        if (targetData_.TextureName.Contains("JP") && CommonTextManager.CurrentUseLanguage != LanguageOption.Japanese)
+        if (targetData_.TextureName.Contains("JP") && CommonTextManager.CurrentUseLanguage != LanguageKey.JP)
             targetData_.TextureName = targetData_.TextureName.Replace("JP", languageNames[(int)CommonTextManager.CurrentUseLanguage]);
 
         GameObject effectParticle = AllEffectParticlePrototype[targetData_.Prototype].LoadOrCreate(null);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 
 /// <summary>
 /// Parses the enemy AI sheet export into command tables; each exported sheet becomes one AIListInfo

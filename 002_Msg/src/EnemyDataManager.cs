@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 using System.Collections;
 using System.Linq;
 using System.Linq.Expressions;

@@ -18,10 +18,10 @@ public class EntranceMasu : Masu
 
         DRAGameMaster.Instance.mapLoader.PreviousEntranceType = GetMasuType();
         
-        var requestType = DRAGameMaster.Instance.mapLoader.CurrentMapName == MapName.Merchant ? 
+        var requestType = DRAGameMaster.Instance.mapLoader.CurrentMapName == MapName.MainMap ? 
                         (MapName)int.Parse(GetMasuType().ToString().Split('_').Last())
-                        : MapName.Merchant;
-        DRAGameMaster.Instance.mapLoader.DoSwitchMap(requestType, userInput:true, showTutorial:true);
+                        : MapName.MainMap;
+        DRAGameMaster.Instance.mapLoader.DoSwitchMap(requestType, checkTutorial:true);
         yield return new WaitUntil(()=> !DRAGameMaster.Instance.isShowingTutorial);
         yield return null;
     }

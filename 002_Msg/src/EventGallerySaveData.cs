@@ -64,7 +64,9 @@ public class EventGallerySaveData : Singleton<EventGallerySaveData>
            this.Add(id);
         }
         
-        // Adding only updates memory; this flushes the stocked save data so that AddAll persists.
+        // Adding only updates memory; the set is written and the stocked save data flushed so that
+        // AddAll persists.
+        WriteEventGallerySaveData();
         SimpleSaveTextFile.StoreSaveData();
     }
 

@@ -4,12 +4,10 @@ using UnityEngine;
 using System;
 using System.Linq;
 using System.IO;
-using CharacterGrothTable;
+using RSG;
+using static CharacterGrothTable;
 using Cinemachine;
-using DraIkuseiEnums;
-using Msg.DraEventDrama.Types;
-using static GrpcTable.ProfileResponse.Types;
-using static Msg.DraSoloBattle.Types;
+using static DraIkuseiEnums;
 
 /// <summary>
 /// DraEventDramaView.を管理する。

@@ -192,7 +192,7 @@ public class EventMasu : Masu
 
 
         // Recorded on every event square, including bug-world mode and lost challenges.
-        MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddVellalixRecode((int)VellalixRecorder.VellalixType.Event);
+        MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddVellalixRecode((int)VellalixRecordType.Event);
 
         // The secret final boss needs all three: the secret code, exactly level 99, and every boss
         // map from 10 to 50 present in LastUnlockBossMap.
@@ -259,6 +259,7 @@ public class EventMasu : Masu
             };
             TalentPlanGame.Instance.UpdateCharacterStatus();
             isBattleWin = res.IsBattleWin;
+            return res;
         });
     }
 
@@ -388,7 +389,7 @@ public class EventMasu : Masu
             MonoSingleton<DRAUserData>.Instance.IkuseiData.Property.Set(p);
             MonoSingleton<DRAUserData>.Instance.IkuseiData.Property.BaseProperty.AddExp(nowEx);
 
-            MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddVellalixRecode((int)VellalixRecorder.VellalixType.FinalBoss);
+            MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddVellalixRecode((int)VellalixRecordType.FinalBoss);
 
             MonoSingleton<DRAUserData>.Instance.IkuseiData.ResetCurrentHp();
 

@@ -1,7 +1,7 @@
 /// <summary>
 /// イベント用の数値を管理するScript
 /// </summary>
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -60,7 +60,7 @@ public class StoryEvent : Event
     {
         Id = eventId;
         EngineId = hash;
-        SaveId = eventId.GetHashCode();
+        SaveId = StableHash(eventId);
         Kind = Kinds.Story;
         // Any id not listed in getType gives Titles.None; nothing throws for an unknown id.
         Title = getType(eventId);
@@ -121,7 +121,7 @@ public class FriendEvent : Event, IEventGalleryEvent
     {
         Id = eventId;
         EngineId = hash;
-        SaveId = eventId.GetHashCode();
+        SaveId = StableHash(eventId);
         Kind = Kinds.Friend;
         Name = name;
         MainCharacter = mainCharacter;
@@ -167,7 +167,7 @@ public class SrEvent : Event, IEventGalleryEvent
     {
         Id = eventId;
         EngineId = hash;
-        SaveId = eventId.GetHashCode();
+        SaveId = StableHash(eventId);
         Kind = Kinds.Sr;
         Name = name;
         MainCharacterId = mainCharacterId;
@@ -209,7 +209,7 @@ public class UrEvent : Event, IEventGalleryEvent
     {
         Id = eventId;
         EngineId = hash;
-        SaveId = eventId.GetHashCode();
+        SaveId = StableHash(eventId);
         Kind = Kinds.Ur;
         Name = name;
         MainCharacterId = mainCharacterId;
@@ -299,7 +299,7 @@ public class SeasonEvent : Event, IEventGalleryEvent
     {
         Id = eventId;
         EngineId = hash;
-        SaveId = eventId.GetHashCode();
+        SaveId = StableHash(eventId);
         Kind = Kinds.Season;
         SubKind = sub;
         Name = name;
@@ -406,7 +406,7 @@ public class HappenEvent : Event
     {
         Id = eventId;
         EngineId = hash;
-        SaveId = eventId.GetHashCode();
+        SaveId = StableHash(eventId);
         Kind = Kinds.Happen;
         Rank = rank;
         Title = getType(eventId);
@@ -478,7 +478,7 @@ public class IndividualEvent : Event
     {
         Id = eventId;
         EngineId = hash;
-        SaveId = eventId.GetHashCode();
+        SaveId = StableHash(eventId);
         Kind = Kinds.Individual;
         Type = type;
         FirstChoice = first;
@@ -503,7 +503,7 @@ public class TutorialEvent : Event
     {
         Id = eventId;
         EngineId = hash;
-        SaveId = eventId.GetHashCode();
+        SaveId = StableHash(eventId);
         Kind = Kinds.Tutorial;
         Title = getType(eventId);
     }

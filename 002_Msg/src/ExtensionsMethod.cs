@@ -132,4 +132,27 @@ public static class ExtensionsMethod
             yield return (item, i++);
         }
     }
+
+    /// <summary>
+    /// Shows the pose among the image's poses and hides the others.
+    /// </summary>
+    public static System.Collections.IEnumerator ChangeImage(this Image image, BattleSpriteAnimation animation)
+    {
+        foreach (var pose in image.GetComponentsInChildren<BattleSpriteAnimation>(true))
+        {
+            pose.gameObject.SetActive(pose == animation);
+        }
+        return animation.ActiveLoopAnimation();
+    }
+
+    public static void SetImage(this Image image, string spriteName)
+    {
+        image.sprite = Resources.Load<Sprite>(spriteName);
+        image.gameObject.SetActive(true);
+    }
+
+    public static void ChangeBlacklightColor(this Image image, Color32 color)
+    {
+        image.color = color;
+    }
 }

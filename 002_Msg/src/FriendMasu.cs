@@ -12,7 +12,7 @@ public class FriendMasu : Masu
     public override IEnumerator BlockAction()
     {
         // Recorded before the bug-world check, so it counts even when nothing happens.
-        MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddVellalixRecode((int)VellalixRecorder.VellalixType.Friend);
+        MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddVellalixRecode((int)VellalixRecordType.Friend);
 
         if (MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode)
         {

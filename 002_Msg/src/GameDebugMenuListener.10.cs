@@ -1,4 +1,4 @@
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 using Master;
 using System;
 using Cinemachine;

@@ -474,14 +474,14 @@ public partial class GameDebugMenuListener
                     break;
                 case "季節➀イベント再生したか？":
                     // Each option maps one-to-one to a SeasonEvent.SubKinds value, and the check
-                    // itself happens in CheckSeasonEvent.
-                    CheckSeasonEvent(global::SeasonEvent.SubKinds.FirstSeason);
+                    // itself happens in LogSeasonEventPlayed.
+                    LogSeasonEventPlayed(global::SeasonEvent.SubKinds.FirstSeason);
                     break;
                 case "季節➁イベント再生したか？":
-                    CheckSeasonEvent(global::SeasonEvent.SubKinds.SecondSeason);
+                    LogSeasonEventPlayed(global::SeasonEvent.SubKinds.SecondSeason);
                     break;
                 case "季節➂イベント再生したか？":
-                    CheckSeasonEvent(global::SeasonEvent.SubKinds.ThirdSeason);
+                    LogSeasonEventPlayed(global::SeasonEvent.SubKinds.ThirdSeason);
                     break;
             }
 

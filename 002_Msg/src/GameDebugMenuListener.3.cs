@@ -541,8 +541,7 @@ public partial class GameDebugMenuListener
             Game.Marker.D("Move Rainbow down").Text,
             Game.Marker.D("Reset Rainbow position").Text
         };
-        DebugMenu.OpenTree(Game.Marker.D("SCテスト"), items, delegate(int n) {
-        });
+        DebugMenu.OpenTree(Game.Marker.D("SCテスト"), items, OnRainbowDebugSelected);
     }
 
     /// <summary>

@@ -1,16 +1,14 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Game.Grid;
 using DG.Tweening;
 using UnityEngine;
 using RSG;
-using MapAnimator;
 using System.Diagnostics;
 using Sirenix.Serialization;
 using System.IO;
 
-public class GameDebugMenuListener
+public partial class GameDebugMenuListener
 {
     public static void ScEquipmentAdding(List<BattleEquipmentList> equipmentList)
     {
@@ -509,7 +507,7 @@ public class GameDebugMenuListener
         foreach (var skillID in allActiveLv1Skills)
         {
             var skillInfo = SkillDataManager.Instance.GetSkillBySkillId(skillID);
-            if (skillInfo.m_PlayerEnable == (int)DraIkuseiEnums.SkillEnable.PLAYER_ENABLE_ON)
+            if (skillInfo.m_PlayerEnable == 1)
             {
                 learnableSkillList.Add(skillInfo);
             }

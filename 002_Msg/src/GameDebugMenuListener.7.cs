@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Video;
-using DragonQuest1.Entity;
 
 public partial class GameDebugMenuListener
 {

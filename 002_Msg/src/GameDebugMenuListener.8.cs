@@ -5,7 +5,6 @@ using UnityEngine;
 using RSG;
 
 
-using IkuseiResult = DraIkuseiEnums.IkuseiResult;
 public partial class GameDebugMenuListener
 {
 
@@ -118,56 +117,56 @@ public partial class GameDebugMenuListener
 			{
 				case "ガチャを1万回引く（引きたいガチャ画面でのみ）":
 					// This runs against the gacha that is open right now.
-					GachaGuarTest();
+					DebugDrawMillionTime();
 					break;
 				case "Nカード_1回":
-					DrawCount(DraVending.RewardType.REWARD_CARD_N, 1);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_CARD_N, 1);
 					break;
 				case "Wカード_1回":
-					DrawCount(DraVending.RewardType.REWARD_WAKU_CARD, 1);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_WAKU_CARD, 1);
 					break;
 				case "Pカード_1回":
-					DrawCount(DraVending.RewardType.REWARD_PRESENT, 1);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_PRESENT, 1);
 					break;
 				case "Rカード_1回":
-					DrawCount(DraVending.RewardType.REWARD_CARD_R, 1);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_CARD_R, 1);
 					break;
 				case "Sカード_1回":
-					DrawCount(DraVending.RewardType.REWARD_CARD_S, 1);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_CARD_S, 1);
 					break;
 				case "PRカード_1回":
-					DrawCount(DraVending.RewardType.REWARD_PRESENT_RARITY, 1);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_PRESENT_RARITY, 1);
 					break;
 				case "WRカード_1回":
-					DrawCount(DraVending.RewardType.REWARD_WAKU_CARD_RARITY, 1);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_WAKU_CARD_RARITY, 1);
 					break;
 				case "Uカード_1回":
-					DrawCount(DraVending.RewardType.REWARD_CARD_U, 1);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_CARD_U, 1);
 					break;
 
 				case "Nカード_10回":
-					DrawCount(DraVending.RewardType.REWARD_CARD_N, 10);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_CARD_N, 10);
 					break;
 				case "Wカード_10回":
-					DrawCount(DraVending.RewardType.REWARD_WAKU_CARD, 10);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_WAKU_CARD, 10);
 					break;
 				case "Pカード_10回":
-					DrawCount(DraVending.RewardType.REWARD_PRESENT, 10);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_PRESENT, 10);
 					break;
 				case "Rカード_10回":
-					DrawCount(DraVending.RewardType.REWARD_CARD_R, 10);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_CARD_R, 10);
 					break;
 				case "Sカード_10回":
-					DrawCount(DraVending.RewardType.REWARD_CARD_S, 10);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_CARD_S, 10);
 					break;
 				case "PRカード_10回":
-					DrawCount(DraVending.RewardType.REWARD_PRESENT_RARITY, 10);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_PRESENT_RARITY, 10);
 					break;
 				case "WRカード_10回":
-					DrawCount(DraVending.RewardType.REWARD_WAKU_CARD_RARITY, 10);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_WAKU_CARD_RARITY, 10);
 					break;
 				case "Uカード_10回":
-					DrawCount(DraVending.RewardType.REWARD_CARD_U, 10);
+					DebugDrawParticularCard(DraVending.RewardType.REWARD_CARD_U, 10);
 					break;
 			}
 		});
@@ -255,7 +254,7 @@ public partial class GameDebugMenuListener
 
 			// カード所持編集を実行したら選択しているタブで再描画する
 			if (SelectBaseCharacter.Instance != null)
-				SelectBaseCharacter.Instance.SetUpTabData(SelectBaseCharacter.Instance.Debug_lastSelectId + 1);
+				SelectBaseCharacter.Instance.SetUpTabData((DraIkuseiEnums.ProductTag)(SelectBaseCharacter.Instance.Debug_lastSelectId + 1));
 
 			// 開いているべーしが全部カードコレ・ガチャ画面ならそいつら更新
 			foreach (Transform t in MonoSingleton<Browser>.Instance.PageTop.transform)
@@ -507,11 +506,11 @@ public partial class GameDebugMenuListener
 				case "ユーザーキャンセル":
 					// This only sets the emulated error type. It takes effect wherever
 					// PlatformSpecial reads DebugEmulatedError.
-					PlatformSpecial.DebugEmulatedError = PlatformSpecial.PromiseErrorType.UserCancel;
+					PlatformSpecial.DebugEmulatedError = 1;
 					break;
 
 				case "ネットワークエラー":
-					PlatformSpecial.DebugEmulatedError = PlatformSpecial.PromiseErrorType.NetworkUnreachable;
+					PlatformSpecial.DebugEmulatedError = 2;
 					break;
 			}
 

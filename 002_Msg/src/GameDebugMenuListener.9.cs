@@ -1,17 +1,12 @@
 using System.Collections.Generic;
-using Mp2.Utils;
-using StorySkilMvController;
-using UIPlayable;
 using UnityEngine;
-using VFX;
 
 public partial class GameDebugMenuListener
 {
     /// <summary>
-    /// This is a static field, so one value is shared by the whole class and not kept per instance.
-    /// It starts as false until something sets it.
+    /// This is read elsewhere. Setting it to true skips the wait before every sudden event.
     /// </summary>
-    public static bool DebugHappenBaseSkill;
+    public static bool DebugHappenBaseSkill; // Trueにするとすべての突発待機前スキップ
     /// <summary>
     /// Every tester-facing clip choice comes from this single catalogue. The list is kept in groups
     /// by the name segment after "vic_", and entries keep their order. Any menu that picks a clip

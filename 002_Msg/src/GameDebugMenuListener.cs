@@ -2,27 +2,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using CodeStage.AdvancedFPSCounter;
-using Constants;
 using Master;
 using Msg;
-using UI.Indicator;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Game;
-using CarddessPrototype;
 using TMPro;
 using System;
 using System.IO;
 
 public partial class GameDebugMenuListener
 {
-    /// <summary>
-    /// This is read elsewhere. Setting it to true skips the wait before every sudden event.
-    /// </summary>
-    public static bool DebugHappenBaseSkill = false; // Trueにするとすべての突発待機前スキップ
-
-    private static List<string> voiceList = new List<string>();
-
     public static void Init()
     {
         // The menu tree is built from the configured rows on each call, and any malformed row
@@ -139,11 +129,12 @@ public partial class GameDebugMenuListener
 
     public static void SpRemoteDebug()
     {
-        // Each item is labelled with its index, and that index is the one passed to GotoScene.
+        // Each item is labelled with its index, and that index is the chapter passed to GotoScene,
+        // which starts it from scene 0.
         List<string> items = G.SpRemoteDebugs.Indexed().Select(v => $"{v.Item2}: {v.Item1.Name}").ToList();
         DebugMenu.OpenTree(Marker.D("シーン選択"), items, (int n) =>
         {
-            SpDebug.GotoScene(n);
+            SpDebug.GotoScene(n, 0);
         });
     }
     
@@ -351,7 +342,7 @@ public partial class GameDebugMenuListener
 
             // The selected category label (or the replacement message) is passed on together with
             // the key-to-event map.
-            axw(category, events);
+            OpenEventTree(category, events);
         });
     }
 

@@ -9,6 +9,7 @@ using UnityEngine;
 public class GameSetting
 {
     public static string CfsUrl = "https://download.example/";
+    public static string HostListUrl = "http://203.0.113.10:7000/host_list_drs3.txt";
     public static string CfsTag = "";
     public static bool EmulateResourceCacheDelay = false;
     public static float FadeSpeed = 1f;

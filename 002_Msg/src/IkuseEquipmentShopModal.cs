@@ -185,12 +185,12 @@ public class IkuseEquipmentShopModal : Modal
         SetShopOwner();
         ShopOwnerDialogUiPlayable.Play("fl_wait");
         SetViewableUI();
-        AudioSystem.PlaySe("DRA_SE_009", isLooping: false);
+        AudioSystem.PlaySe("DRA_SE_009", false);
         if (onlyView)
         {
             // The off-screen markers are hidden only in view-only mode, and OnFinishWidget
             // restores them the same way.
-            OffScreenArrowMarker.Instance.SetShowEnableWithCache(isShow: false);
+            OffScreenArrowMarker.Instance.SetShowEnableWithCache(false);
         }
     }
 
@@ -594,7 +594,7 @@ public class IkuseEquipmentShopModal : Modal
         // Loss sends the player to the first start square found. Find returns null if the map has
         // none.
         Masu masu = DRAGameMaster.Instance.mapLoader.masuSelecter.GetAllMasuList().Find((Masu i) => i.masuType == MasuType.Start_1);
-        yield return DRAGameMaster.Instance.ProcessTeleportationCard(masu, useWindow: false, reEnumerateRoute: false);
+        yield return DRAGameMaster.Instance.ProcessTeleportationCard(masu, useDoStop: false);
         // Closes only after the teleport coroutine has finished.
         Close();
         int ThrowDice()
@@ -1497,7 +1497,7 @@ public class IkuseEquipmentShopModal : Modal
     {
         if (onlyView)
         {
-            OffScreenArrowMarker.Instance.SetShowEnableWithCache(isShow: true);
+            OffScreenArrowMarker.Instance.SetShowEnableWithCache(true);
         }
     }
 

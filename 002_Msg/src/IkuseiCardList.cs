@@ -266,7 +266,7 @@ public class IkuseiCardList
 			System.Collections.IEnumerator enumerator = (System.Collections.IEnumerator)method2.Invoke(obj, parameters2);
 			DRAGameMaster.Instance.StartCoroutine(enumerator);
 			AudioSystem.PlaySe("V3_SE_157");
-			MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode(IkuseiVellalix.ItemTypes.使用した武器品, (int)card);
+			MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode(8, (int)card);
 		}
 	}
 

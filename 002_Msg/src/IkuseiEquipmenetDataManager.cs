@@ -1,9 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using LocalSave;
 using System.Linq;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 
 public class IkuseiEquipmenetDataManager : DataConvertBase<IkuseiEquipmenetDataManager>
 {

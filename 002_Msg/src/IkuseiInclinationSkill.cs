@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 using RSG;
 
 public class IkuseiInclinationSkill

@@ -1,4 +1,4 @@
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 
 /// <summary>
 /// Table data for one board square type, filled from external data.

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using UI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -38,7 +38,7 @@ public class InitializeServerSelector : MonoBehaviour, ScrollListBehaviour.IScro
 		// The stored tag keeps the "drs3-" prefix while list entries lack it; stripping it here
 		// lets CreateItem compare them directly. OnItemClick adds the prefix back when saving.
 		currentTag_ = PrefsFormatter.GetString("CfsTag.2", GameSetting.CfsTag).Replace("drs3-", "");
-		RSG.PromiseEx.StartWWW("http://203.0.113.10:7000/host_list_drs3.txt")
+		RSG.PromiseEx.StartWWW(GameSetting.HostListUrl)
 			.WithScreenLock()
 			.Done(www =>
 			{

@@ -10,15 +10,12 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Game;
 using DG.Tweening;
-using Assets.Scripts.Common.Entities.Server.Response.UserData;
-using Assets.Scripts;
-using Assets.Scripts.Common.Entities.MasterData;
 using UnityEngine.Rendering;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Assets.Scripts.Common.Entities.Server.Response;
 using Cysharp.Text;
 using RSG;
+using Assets.UrlSchemeReceiver;
 
 
 // 起動時最初の読込シーンで使うクラス

@@ -546,11 +546,11 @@ public class MapDataLoader : MonoBehaviour
                 DRAGameMaster.Instance.mainGameCameraStateMachine.ChangeCameraMode(CameraMode.OutsideMode);
 
                 break;
-            case MapName.AncientRuins:
-            case MapName.Volcano_DemonSea:
-            case MapName.WaterCave:
-            case MapName.ShopIsland:
-            case MapName.KarabuIsland:
+            case MapName.Cottage:
+            case MapName.BeachHouse:
+            case MapName.Hospital:
+            case MapName.DokkiriHouse:
+            case MapName.Factory:
                 // A dungeon scene is loaded additively only the first time; later visits reuse the
                 // objects already moved under Maps.
                 isNeedloadScene = loadedMapsLog.Contains(targetMap.ToString()) ? false : true;

@@ -217,6 +217,11 @@ public class Masu : Block<MasuBehaviorBase>
     }
 
     //マスのタイプを取得するメソッド。
+    protected ModalOption GetModalOption(object param)
+    {
+        return new ModalOption { Param = param };
+    }
+
     public MasuType GetMasuType()
     {
         return BlockBehavior.getType();

@@ -42,6 +42,7 @@ public class NoneBehaviorMasu : MasuBehaviorBase
 {
     //コンストラクタだけ実装すれば良い
     public NoneBehaviorMasu(MasuType type) : base(type) { }
+    public NoneBehaviorMasu() : base(MasuType.None) { }
 
 }
 

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using DraIkuseiEnums;
-using GARLELIA;
+using static DraIkuseiEnums;
 
 using UnityEngine;
 
@@ -63,7 +62,7 @@ public class MasuListManager : DataConvertBase<MasuListManager>
 
             // Skipped rows do not advance rareCounter, so they do not shift the rarity of the rows
             // after them.
-            if ( type == MasuType.Unknow || type == MasuType.NonAssign )
+            if ( type == MasuType.Unknow || type == MasuType.None )
                 continue;
 
             var singleMasuListData = new IkuseiMasuList.MasuList

@@ -3,9 +3,7 @@ using System.Linq;
 using TMPro;
 using System.Collections.Generic;
 using UnityEngine;
-using IkuseiMasuList;
 using RSG;
-using Home;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 

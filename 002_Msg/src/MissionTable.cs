@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 
 /// <summary>
 /// Container for the mission and battle table row types; the outer class holds no data.

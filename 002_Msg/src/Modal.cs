@@ -1,5 +1,4 @@
 using UnityEngine;
-using UIStatePageSystem;
 using RSG;
 
 public abstract class Modal : MonoBehaviour

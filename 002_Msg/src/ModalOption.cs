@@ -1,4 +1,3 @@
-using UIStatePageSystem;
 
 /// <summary>
 /// CloseWhenShow defaults to false.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Constants;
 using UnityEngine;
 using Msg;
 using RSG;
@@ -217,7 +216,7 @@ public class ModelManager : RenderManager<ModelManager, ModelList>
             Debug.Log(String.Format("LoadModel ModelFileNo:{0}", addressInfo));
 
         PkgObject pkgObj = null;
-        if (addressInfo.Kind == ResourcePack.ResourceKind.Pack)
+        if (addressInfo.Kind == PkgResourceManager.AddressKind.File)
         {
             // There always is one element in the list. It's set in Import() of ModelImporter.
             pkgObj = addressInfo.AsPack().pkgObjectList[0];

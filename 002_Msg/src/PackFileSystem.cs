@@ -192,7 +192,11 @@ public class PackFileSystem : Game.IFileSystem
             {
                 using (var s = OpenRead(path))
                 {
-                    s.Read(buf, 0, info.Size);
+                    int read = 0, n;
+                    while (read < info.Size && (n = s.Read(buf, read, info.Size - read)) > 0)
+                    {
+                        read += n;
+                    }
                 }
             }
             return buf;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using TMPro;
-using UnityEngine.UIElements;
 
 /// <summary>
 /// Shows one button that either enters a dungeon or leaves to the main map, depending on where the

@@ -132,8 +132,8 @@ public class RandomPickSystem : MonoBehaviour
 
 
         }
-        // Both sources yield a new list, so the landed order is what reaches the result.
-        finalPickIndex.OrderBy(item => Guid.NewGuid());
+        // Both sources yield a new list, which is shuffled before it reaches the result.
+        finalPickIndex = finalPickIndex.OrderBy(item => Guid.NewGuid()).ToList();
 
         //選定停止，設定選到的結果。
         SetPickResultAndHighlightPickedSlot(pickDatas, finalPickIndex);

@@ -260,7 +260,7 @@ public class RandomTreasureChestModal : Modal
                                 bool onWait = true;
                                 isShowLog = false;
                                 List<Masu> list = new List<Masu>();
-                                if (DRAGameMaster.Instance.mapLoader.CurrentMapName == DungeonMapDataID.MainSquare)
+                                if (DRAGameMaster.Instance.mapLoader.CurrentMapName == MapName.MainMap)
                                 {
                                     int num = 0;
                                     num = (int)((DRAGameMaster.Instance.Player.currentStopMasu.GetIslandID() == -1) ? (int)DRAGameMaster.Instance.mapLoader.CurrentMapName : DRAGameMaster.Instance.Player.currentStopMasu.GetIslandID());

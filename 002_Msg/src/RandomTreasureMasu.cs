@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Cinemachine;
-using ExtendDataNamespace;
-using BaseDataNamespace;
 
 // ***********************************************************
 public class RandomTreasureMasu : Masu

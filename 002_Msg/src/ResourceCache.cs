@@ -26,6 +26,9 @@ public class ResourceCache : MonoSingleton<ResourceCache>
 
     static Dictionary<string, string[]> dependencies_ = new Dictionary<string, string[]>();
 
+    /// <summary>
+    /// The platform's folder of bundles; every desktop reads the PC build's.
+    /// </summary>
     public static string PlatformDir()
     {
         switch (Application.platform)

@@ -13,20 +13,20 @@ public class RewardStruct
   /// <summary>
   /// Counts are added as they are, so a negative cnt lowers the total.
   /// </summary>
-  public void AddTrophyCnt(TrophyStructure.TrophyType type,int cnt)
+  public void AddTrophyCnt(TrophyType type,int cnt)
   {
     switch (type)
     {
-        case TrophyStructure.TrophyType.Bronze:
+        case TrophyType.Bronze:
             Trophy_Bronze += cnt;
             break;
-        case TrophyStructure.TrophyType.Sliver:
+        case TrophyType.Sliver:
             Trophy_Silver += cnt;
             break;
-        case TrophyStructure.TrophyType.Gold:
+        case TrophyType.Gold:
             Trophy_Gold += cnt;
             break;
-        case TrophyStructure.TrophyType.Platinum:
+        case TrophyType.Platinum:
             Trophy_Platinum += cnt;
             break;
         // An unlisted TrophyType adds nothing, with no error.
@@ -35,17 +35,17 @@ public class RewardStruct
     }
   }
 
-  public void AddCoinCnt(TrophyStructure.CoinType type, int cnt)
+  public void AddCoinCnt(CoinType type, int cnt)
   {
     switch (type)
     {
-        case TrophyStructure.CoinType.Monokuma:
+        case CoinType.Monokuma:
             Coin_Monokuma += cnt;
             break;
-        case TrophyStructure.CoinType.GoldMonokuma:
+        case CoinType.GoldMonokuma:
             Coin_GoldMonokuma += cnt;
             break;
-        case TrophyStructure.CoinType.Monomi:
+        case CoinType.Monomi:
             Coin_Monomi += cnt;
             break;
         // An unlisted CoinType adds nothing, with no error.

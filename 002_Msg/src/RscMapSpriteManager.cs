@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cysharp.Text;
-using FrameworkCore;
 using Unity.Collections;
 using UnityEngine;
 using UnityEngine.Rendering;

@@ -1,6 +1,7 @@
 using System;
 using ToydeaCabinet;
 using System.IO;
+using System.Linq;
 
 public class SaveDataManager : MonoSingleton<SaveDataManager>
 {
@@ -34,7 +35,7 @@ public class SaveDataManager : MonoSingleton<SaveDataManager>
     public void DeleteAllSaveDate()
     {
         // Deletes every key under prefix "S", committing once after all deletes.
-        foreach(var item in cabinet_.GetPrefixed((CabinetKey)"S"))
+        foreach(var item in cabinet_.GetPrefixed((CabinetKey)"S").ToArray())
         {
             cabinet_.Delete(item.Key);
         }
@@ -74,7 +75,7 @@ public class SaveDataManager : MonoSingleton<SaveDataManager>
             var k = key.Unstore(40, out remain);
             k = k.Unstore(16, out slot);
             k.Unstore(8, out tkind);
-            if(remain != 0 && (int)tkind != KindSaveData)
+            if(remain != 0 || (int)tkind != KindSaveData)
             {
                 throw new ArgumentException();
             }

@@ -106,9 +106,9 @@ public class SelectCharacter : Page
 				CharacterBg.sprite = rankN_BackgroundSprites[_typeIndex];
 				break;
 			case DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_R:
-			case DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_SR:
+			case DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S:
 			case DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_U:
-				// Rarity R, SR and U take their background by rarity; N takes it by type.
+				// Rarity R, S and U take their background by rarity; N takes it by type.
 				CharacterBg.sprite = rank_BackgroundSprites[_rankIndex];
 				break;
 		}
@@ -190,7 +190,7 @@ public class SelectCharacter : Page
 
 	public void SetPageTitle(DraIkuseiEnums.SelectCharacterType selectCharacterType)
 	{
-		if (selectCharacterType == DraIkuseiEnums.SelectCharacterType.SELECT_CHARACTER)
+		if (selectCharacterType == DraIkuseiEnums.SelectCharacterType.SelectCharacter)
 		{
 			SelectCharaTitle.SetActive(true);
 			SelectPresentTitle.SetActive(false);

@@ -68,7 +68,7 @@ public class SimpleGuideController : MonoSingleton<SimpleGuideController>
     }
 
     /// <summary>
-    /// Shows the guide of the last page or modal named.
+    /// Shows the guide of the last page or modal named; one without guide data shows none.
     /// </summary>
     public void ShowGuide()
     {
@@ -81,12 +81,13 @@ public class SimpleGuideController : MonoSingleton<SimpleGuideController>
         {
             return;
         }
+        hideItems();
         var data = DataConvertBase<DraGuideDataManager>.Instance.GetTargetPageOrModalGuideData(target_);
+        isShowGuide = data != null;
         if (data == null)
         {
             return;
         }
-        hideItems();
         foreach (var pair in data.Keys)
         {
             var guide = item(pair.Key);
@@ -103,7 +104,6 @@ public class SimpleGuideController : MonoSingleton<SimpleGuideController>
                 playable.Play(row[1]);
             }
         }
-        isShowGuide = true;
     }
 
     public void HideGuide()

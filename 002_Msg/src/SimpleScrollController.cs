@@ -5,7 +5,6 @@ using System.Linq;
 using System;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using DarkTonic;
 
 
 /// <summary>

@@ -31,6 +31,14 @@ public class SkillDataManager : DataConvertBase<SkillDataManager>
 		return SkillDictionary[id];
 	}
 
+	/// <summary>
+	/// The effect's particle name; "" when there is no effect with that id.
+	/// </summary>
+	public string GetEffectNameById(int id)
+	{
+		return DataConvertBase<EffectDataManager>.Instance.ParticleDataDictionary.TryGetValue(id, out var data) ? data.Name : "";
+	}
+
 	public List<DraCharacterSkill.CharacterSkillBase> GetSkillGroupByGroupId(int id)
 	{
 		return SkillDictionary.Values.ToList().FindAll(item => item.GroupId == id);

@@ -6,7 +6,6 @@ using UnityEngine;
 using TMPro;
 using Cysharp.Text;
 using RSG;
-using Msg = SpriteText;
 
 /// <summary>
 /// Renders each frame's SpriteTextList as one quad per character, reusing pooled child objects from

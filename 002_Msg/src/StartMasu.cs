@@ -1,4 +1,3 @@
-using ScenarioData;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

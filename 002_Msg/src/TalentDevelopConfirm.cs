@@ -127,7 +127,7 @@ public class TalentDevelopConfirm : Modal
 		else
 		{
 			StoryEvent target_ = MonoSingleton<EventManager>.Instance.GetStoryEvent(StoryEvent.Titles.TrainingCampStarts);
-			yield return MonoSingleton<EventManager>.Instance.PlayEvent(target_, isFadeInEnd: false);
+			yield return MonoSingleton<EventManager>.Instance.PlayEvent(target_, skipCurtainFade: true);
 		}
 		SimpleGuideController.Instance.HideGuide();
 		Browser.ShowModal("LoadingModal?clearBgm=true");
@@ -155,7 +155,7 @@ public class TalentDevelopConfirm : Modal
 		// Reset only after loading finishes; if the coroutine stops early the flag stays true and
 		// Ok and GoGame do nothing.
 		isOnLoadingScene = false;
-		Browser.CloseModal("SelectBaseCharacterModal");
+		Browser.CloseModal("SelectBaseCharacter");
 		Browser.CloseModal("TalentDevelopConfirm");
 	}
 

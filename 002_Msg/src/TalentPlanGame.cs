@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using Modal;
 using RSG;
 using TMPro;
 using UnityEngine;
@@ -255,7 +254,7 @@ public class TalentPlanGame : Page
 		if (DRAGameMaster.Instance.RemainTurn == 50)
 		{
 			AudioSystem.DoPlaySeFromAbCache("DRA_SE_024",1f);
-			MonoSingleton<DRAUserData>.Instance.IkuseiData.DoSave(saveImmediately:true);
+			MonoSingleton<DRAUserData>.Instance.IkuseiData.DoSave(true);
 			DayTurnVellalix.SetActive(false);
 			Browser.ShowModal("GameStartModal");
 
@@ -1170,7 +1169,7 @@ public class TalentPlanGame : Page
 
 				DRAGameMaster.SetMainCameraEnable(false);
 				Browser.Instance.HidePageRoot();
-				StoryEvent.Titles nextCutscene = win ? StoryEvent.Titles.FinalBattleWin : StoryEvent.Titles.FinalBattleLose;
+				StoryEvent.Titles nextCutscene = win ? StoryEvent.Titles.Epilogue : StoryEvent.Titles.GameOver2;
 				ev = MonoSingleton<EventManager>.Instance.GetStoryEvent(nextCutscene);
 				AudioSystem.SetMute(true);
 				
@@ -1310,7 +1309,7 @@ public class TalentPlanGame : Page
 	{
 		DRAGameMaster.Instance.SGPC.ClearAllEvent();
 		OffScreenArrowMarker.Instance.SetMoveCenterMarkEnable(false, true);
-		MonoSingleton<DRAUserData>.Instance.IkuseiData.DoSave(saveImmediately:true);
+		MonoSingleton<DRAUserData>.Instance.IkuseiData.DoSave(true);
 		yield return Browser.FadeOut(0.5f).AsCoroutine();
 		
 		DRAGameMaster.Instance.ReleaseAllPool();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using app;
 
 /// <summary>
 /// Draws every glyph of a message as its own GameObject with one quad. These objects are pooled in
@@ -245,9 +244,9 @@ public class TextManager : RenderManager<TextManager, Msg.TextList>
             this._m_color_up = color_up;
             this._m_color_down = color_down;
             this._m_color_up_shadow = color_up_shadow;
-            this._m_color_down_shadow = color_up_shadow;
-            this._m_color_up_3d = color_down_shadow;
-            this._m_color_down_3d = color_up_3d;
+            this._m_color_down_shadow = color_down_shadow;
+            this._m_color_up_3d = color_up_3d;
+            this._m_color_down_3d = color_down_3d;
         }
 
         /// <summery>

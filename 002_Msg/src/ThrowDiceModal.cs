@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Doozy.Engine.UI;
 using RSG;
 using System;
 using System.Collections;
@@ -384,7 +383,7 @@ public class ThrowDiceModal : Modal
                     }
                     else
                     {
-                        OffScreenArrowMarker.Instance.ShowEnable();
+                        OffScreenArrowMarker.Instance.ShowEnable(true);
                         SGPC.UnlockGamePadInput();
                         ChangeMarkTexture(CharacterMoveDirectionHint.Instance.unSelectMarkSprite);
                         SimpleGuideController.Instance.ShowGudieByPageOrModalChange(nameof(ThrowDiceModal));
@@ -712,7 +711,7 @@ public class ThrowDiceModal : Modal
                 {
                     PassingEntranceButtonController.ShowButton();
                 }
-                OffScreenArrowMarker.Instance.ShowEnable();
+                OffScreenArrowMarker.Instance.ShowEnable(true);
                 SGPC.UnlockGamePadInput();
                 ChangeMarkTexture(CharacterMoveDirectionHint.Instance.unSelectMarkSprite);
                 SimpleGuideController.Instance.ShowGudieByPageOrModalChange(nameof(ThrowDiceModal));

@@ -1,5 +1,4 @@
 using System.Collections;
-using UIStatePageSystem;
 using UnityEngine;
 
 public class TitlePage : Page

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Cinemachine;
-using BaseDataNamespace;
 
 // ***********************************************************
 public class TreasureMasu : Masu

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 
 public class TutorialMemberList
 {

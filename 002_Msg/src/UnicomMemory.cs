@@ -100,10 +100,10 @@ public class UnicomMemory : UnicomBase
       // dropped on shutdown.
       writeMessageList_ = new List<Google.ProtocolBuffers.Message>();
       WriteMessage(new Msg.TerminateRequest { Reason = "ApplicationQuit" });
-      unityToNative_.Enqueue(writeMessageList_, UnicomBase.TimeoutMilliseconds);
-      // Set before waiting, so the callback thread sees it after its enqueue and returns -1
-      // instead of waiting for a reply.
+      // Set before the terminate request goes out, so the batch the engine sends after it is handed
+      // over with -1 instead of waiting for a reply.
       finished_ = true;
+      unityToNative_.Enqueue(writeMessageList_, UnicomBase.TimeoutMilliseconds);
       nativeToUnity_.Dequeue(UnicomBase.TimeoutMilliseconds);
       writeMessageList_ = null;
     }
@@ -187,9 +187,11 @@ public class UnicomMemory : UnicomBase
     if (readMessages.Count > 0)
     {
       // Hands the batch to Unity and then waits for Unity's reply batch; an empty batch sends
-      // nothing and answers 0.
+      // nothing and answers 0. finished_ is read before the hand-over: once Unity has the batch it
+      // may dispose at once, and the reply to this batch is then the terminate request.
+      bool finished = finished_;
       nativeToUnity_.Enqueue(readMessages, UnicomBase.TimeoutMilliseconds);
-      if (finished_)
+      if (finished)
       {
         return -1;
       }

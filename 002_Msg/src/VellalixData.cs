@@ -1,5 +1,3 @@
-using static TrophyStructure;
-
 /// <summary>
 /// VellalixManager管理的資料類
 /// 屬性: 寄語名片資料類

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using FirebaseWebGL.Scripts.Objects;
 using UnityEngine;
 using System.Linq;
 

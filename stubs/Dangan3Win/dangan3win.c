@@ -304,8 +304,8 @@ static int serve(int lfd, int wake, int frames)
 		r = run_engine(tcp_exchange, &l, 0, frames);
 		close(l.fd);
 		free(l.reply);
-		if (r >= 0 || r == -3)
-			break; /* TerminateRequest, frame cap, StopTcp; else wait for the next client */
+		if (r == 1 || r == -3)
+			break; /* frame cap, StopTcp; else (TerminateRequest, a lost client) wait for the next client */
 	}
 	return r == -3 ? 0 : r;
 }
@@ -349,8 +349,8 @@ static void server_close(void)
 	pthread_mutex_unlock(&g_lock);
 }
 
-/* Serves UnicomTcp clients on 127.0.0.1:port (<= 0: 12000) in the calling thread. Returns 0 after
-   a TerminateRequest or StopTcp, 1 when a client has had `frames` frames (> 0), -1 if it cannot listen. */
+/* Serves UnicomTcp clients on 127.0.0.1:port (<= 0: 12000) in the calling thread, one after another
+   (a TerminateRequest ends one client's run). Returns 0 after StopTcp, 1 when a client has had `frames` frames (> 0), -1 if it cannot listen. */
 EXPORT int ServeTcp(int port, int frames)
 {
 	int lfd, wake, r;

@@ -1,7 +1,7 @@
-// Stand-in for Unity's animation (Animator and its state info, RuntimeAnimatorController, the legacy Animation, AnimationClip,
-// AnimationCurve and Keyframe): nothing is posed. The Animator keeps its parameters and the state last played, whose time runs on
+// Stand-in for Unity's animation (Animator and its state and clip info, RuntimeAnimatorController, the legacy Animation, AnimationClip,
+// AnimationCurve): nothing is posed. The Animator keeps its parameters and the state last played, whose time runs on
 // the stand-in's clock at the Animator's speed while it is enabled; states and clips carry no motion data, so they last 0 s
-// (normalizedTime reaches 1 once time has passed).
+// (normalizedTime reaches 1 once time has passed) and the Animator has no clip info.
 using System;
 using System.Collections.Generic;
 
@@ -13,40 +13,40 @@ namespace UnityEngine
 	{
 		public AnimationClip() { }
 		public float length { get { return 0f; } }
-		public WrapMode wrapMode { get; set; }
+		public WrapMode wrapMode { get; }
 	}
 
 	public class RuntimeAnimatorController : Object { }
 
 	public struct AnimatorStateInfo
 	{
-		internal string m_Name;
+		internal int m_FullPathHash, m_ShortNameHash;
 		internal float m_Time;
 
-		public bool IsName(string name) { return name == m_Name || name == "Base Layer." + m_Name; }
-		public int shortNameHash { get { return Animator.StringToHash(m_Name ?? ""); } }
-		public int fullPathHash { get { return Animator.StringToHash("Base Layer." + m_Name); } }
+		public bool IsName(string name)
+		{
+			int h = Animator.StringToHash(name);
+			return h == m_FullPathHash || h == m_ShortNameHash || Animator.StringToHash("Base Layer." + name) == m_FullPathHash;
+		}
+		public int fullPathHash { get { return m_FullPathHash; } }
 		public float length { get { return 0f; } }
 		// a state lasts 0 s: it is at its end once any time has passed in it
 		public float normalizedTime { get { return m_Time > 0f ? 1f : 0f; } }
 	}
 
-	public struct AnimatorClipInfo
-	{
-		public AnimationClip clip { get; internal set; }
-	}
+	public struct AnimatorClipInfo { }
 
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
-		string m_State = "";
+		int m_FullPathHash, m_ShortNameHash;
 		float m_StateTime, m_Since, m_Speed = 1f;
 		bool m_Running;
 
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public float speed { get { return m_Speed; } set { Sync(); m_Speed = value; } }
 
-		public static int StringToHash(string name)
+		internal static int StringToHash(string name)
 		{
 			uint h = 2166136261;
 			foreach (char c in name) h = (h ^ c) * 16777619;
@@ -63,74 +63,52 @@ namespace UnityEngine
 
 		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
 		{
+			string shortName = stateName.Substring(stateName.LastIndexOf('.') + 1);
+			Enter(StringToHash(stateName == shortName ? "Base Layer." + stateName : stateName), StringToHash(shortName), normalizedTime);
+		}
+		// a hash names a state by its full path or its short name; 0 or -1 is the current state
+		public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
+		{
+			if (stateNameHash == 0 || stateNameHash == -1 || stateNameHash == m_FullPathHash || stateNameHash == m_ShortNameHash) Enter(m_FullPathHash, m_ShortNameHash, normalizedTime);
+			else Enter(stateNameHash, stateNameHash, normalizedTime);
+		}
+		void Enter(int fullPathHash, int shortNameHash, float normalizedTime)
+		{
 			Sync();
-			m_State = stateName;
-			m_StateTime = 0f;
+			bool same = fullPathHash == m_FullPathHash;
+			m_FullPathHash = fullPathHash;
+			m_ShortNameHash = shortNameHash;
+			if (!same || !float.IsNegativeInfinity(normalizedTime)) m_StateTime = Mathf.Max(normalizedTime, 0f);
 		}
 		public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
 		public void SetTrigger(string name) { m_Parameters[name] = true; }
 		public void SetBool(string name, bool value) { m_Parameters[name] = value; }
-		public void Rebind() { Sync(); m_State = ""; m_StateTime = 0f; }
+		public void Rebind() { Sync(); m_FullPathHash = m_ShortNameHash = 0; m_StateTime = 0f; }
 		public void Update(float deltaTime) { Sync(); m_StateTime += deltaTime * m_Speed; }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
 			Sync();
-			return new AnimatorStateInfo { m_Name = m_State, m_Time = m_StateTime };
+			return new AnimatorStateInfo { m_FullPathHash = m_FullPathHash, m_ShortNameHash = m_ShortNameHash, m_Time = m_StateTime };
 		}
 		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
 	}
 
+	// the legacy Animation: a blank one holds no clips, so nothing plays
 	public sealed class Animation : Behaviour
 	{
-		bool m_Playing;
-		float m_Start;
-
-		public AnimationClip clip { get; set; }
+		public AnimationClip clip { get { return null; } }
 		public bool playAutomatically { get; set; } = true;
-		public bool isPlaying { get { return m_Playing && clip != null && (clip.wrapMode == WrapMode.Loop || Time.time - m_Start < clip.length); } }
-
-		public bool Play()
-		{
-			if (clip == null) return false;
-			m_Playing = true;
-			m_Start = Time.time;
-			return true;
-		}
-		// the only clip known is the default one
-		public bool Play(string animation) { return clip != null && clip.name == animation && Play(); }
-		public void Stop() { m_Playing = false; }
-
-		void OnEnable() { if (playAutomatically) Play(); }
+		public bool isPlaying { get { return false; } }
+		public bool Play() { return false; }
+		public bool Play(string animation) { return false; }
+		public void Stop() { }
 	}
 
-	[Serializable]
-	public struct Keyframe
-	{
-		public Keyframe(float time, float value) { this.time = time; this.value = value; }
-		public float time { get; set; }
-		public float value { get; set; }
-	}
-
-	// keys come from the scene or asset data, which the stand-in does not have: a curve evaluates linearly between its keys, 0 without keys
+	// keys come from the scene or asset data, which the stand-in does not have: a curve has no keys and evaluates to 0
 	[Serializable]
 	public class AnimationCurve
 	{
-		[SerializeField] Keyframe[] m_Keys;
-
-		public AnimationCurve() { m_Keys = new Keyframe[0]; }
-		public AnimationCurve(params Keyframe[] keys) { m_Keys = keys ?? new Keyframe[0]; }
-
-		public float Evaluate(float time)
-		{
-			if (m_Keys.Length == 0) return 0f;
-			if (time <= m_Keys[0].time) return m_Keys[0].value;
-			for (int i = 1; i < m_Keys.Length; i++)
-			{
-				Keyframe a = m_Keys[i - 1], b = m_Keys[i];
-				if (time <= b.time) return b.time > a.time ? Mathf.Lerp(a.value, b.value, (time - a.time) / (b.time - a.time)) : b.value;
-			}
-			return m_Keys[m_Keys.Length - 1].value;
-		}
+		public float Evaluate(float time) { return 0f; }
 	}
 }

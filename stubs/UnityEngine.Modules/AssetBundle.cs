@@ -9,25 +9,25 @@ namespace UnityEngine
 	{
 		AssetBundle() { }
 
-		public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
+		static AssetBundle LoadFromFile(string path)
 		{
 			if (!File.Exists(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
 			return new AssetBundle { name = Path.GetFileName(path) };
 		}
 		public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset)
 		{
-			var request = new AssetBundleCreateRequest(LoadFromFile(path, crc, offset));
-			Operations.Watch(request, () => true);
-			return request;
+			return new AssetBundleCreateRequest(LoadFromFile(path));
 		}
 
 		public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }
+		// which assets a bundle holds is in its data, which the stand-in does not read: none are listed
+		public Object[] LoadAllAssets() { return new Object[0]; }
 		public void Unload(bool unloadAllLoadedObjects) { Destroy(this); }
 	}
 
 	public class AssetBundleCreateRequest : AsyncOperation
 	{
-		internal AssetBundleCreateRequest(AssetBundle assetBundle) { this.assetBundle = assetBundle; }
+		internal AssetBundleCreateRequest(AssetBundle assetBundle) : base(() => true) { this.assetBundle = assetBundle; }
 		public AssetBundle assetBundle { get; }
 	}
 }

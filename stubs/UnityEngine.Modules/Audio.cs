@@ -8,8 +8,9 @@ namespace UnityEngine
 	public sealed class AudioClip : Object
 	{
 		AudioClip() { }
-		public float length { get; private set; }
-		public int frequency { get; private set; } = 44100;
+		// a blank clip holds no samples
+		public float length { get { return 0f; } }
+		public int frequency { get { return 44100; } }
 	}
 
 	public sealed class AudioSource : Behaviour
@@ -31,13 +32,16 @@ namespace UnityEngine
 		float Length { get { return m_Clip != null ? m_Clip.length : 0f; } }
 		float Position() { return m_Playing && !m_Paused ? m_Position + (Time.unscaledTime - m_Since) * m_Pitch : m_Position; }
 
-		public bool isPlaying { get { return m_Playing && !m_Paused && (loop || Position() < Length); } }
-		public float time
+		// a clip started this frame is playing even when it lasts 0 s
+		public bool isPlaying { get { return m_Playing && !m_Paused && (loop || Position() < Length || Time.unscaledTime <= m_Since); } }
+		public int timeSamples
 		{
-			get { float p = Position(), l = Length; return l <= 0f ? 0f : loop ? p % l : Mathf.Min(p, l); }
-			set { m_Position = value; m_Since = Time.unscaledTime; }
+			get
+			{
+				float p = Position(), l = Length;
+				return l <= 0f ? 0 : (int)((loop ? p % l : Mathf.Min(p, l)) * m_Clip.frequency);
+			}
 		}
-		public int timeSamples { get { return m_Clip == null ? 0 : (int)(time * m_Clip.frequency); } }
 
 		public void Play()
 		{

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Mesh and MeshFilter: the mesh data kept as arrays, bounds computed, nothing uploaded.
-using System;
 using Unity.Collections;
 
 namespace UnityEngine
@@ -9,24 +8,23 @@ namespace UnityEngine
 	public sealed class Mesh : Object
 	{
 		Vector3[] m_Vertices = new Vector3[0];
-		Vector3[] m_Normals = new Vector3[0];
 		Vector2[] m_Uv = new Vector2[0];
+		Vector2[] m_Uv2 = new Vector2[0];
 		Color[] m_Colors = new Color[0];
 		int[] m_Triangles = new int[0];
 
 		public Mesh() { }
 
 		public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = (Vector3[])value.Clone(); } }
-		public Vector3[] normals { get { return (Vector3[])m_Normals.Clone(); } set { m_Normals = (Vector3[])value.Clone(); } }
 		public Vector2[] uv { get { return (Vector2[])m_Uv.Clone(); } set { m_Uv = (Vector2[])value.Clone(); } }
+		public Vector2[] uv2 { get { return (Vector2[])m_Uv2.Clone(); } set { m_Uv2 = (Vector2[])value.Clone(); } }
 		public Color[] colors { get { return (Color[])m_Colors.Clone(); } set { m_Colors = (Color[])value.Clone(); } }
 		public int[] triangles { get { return (int[])m_Triangles.Clone(); } set { m_Triangles = (int[])value.Clone(); } }
-		public int vertexCount { get { return m_Vertices.Length; } }
 		public Bounds bounds { get; set; }
 
 		public void Clear()
 		{
-			m_Vertices = new Vector3[0]; m_Normals = new Vector3[0]; m_Uv = new Vector2[0]; m_Colors = new Color[0]; m_Triangles = new int[0];
+			m_Vertices = new Vector3[0]; m_Uv = new Vector2[0]; m_Uv2 = new Vector2[0]; m_Colors = new Color[0]; m_Triangles = new int[0];
 		}
 		public void SetVertices(NativeArray<Vector3> inData) { m_Vertices = inData.ToArray(); }
 		public void SetIndices(NativeArray<int> indices, MeshTopology topology, int submesh) { m_Triangles = indices.ToArray(); }
@@ -39,22 +37,13 @@ namespace UnityEngine
 			foreach (Vector3 v in m_Vertices) { min = Vector3.Min(min, v); max = Vector3.Max(max, v); }
 			bounds = new Bounds((min + max) * 0.5f, max - min);
 		}
-		public void RecalculateNormals()
-		{
-			m_Normals = new Vector3[m_Vertices.Length];
-			for (int i = 0; i + 2 < m_Triangles.Length; i += 3)
-			{
-				int a = m_Triangles[i], b = m_Triangles[i + 1], c = m_Triangles[i + 2];
-				Vector3 n = Vector3.Cross(m_Vertices[b] - m_Vertices[a], m_Vertices[c] - m_Vertices[a]);
-				m_Normals[a] += n; m_Normals[b] += n; m_Normals[c] += n;
-			}
-			for (int i = 0; i < m_Normals.Length; i++) m_Normals[i] = m_Normals[i].normalized;
-		}
+		// nothing is lit, so normals are not kept
+		public void RecalculateNormals() { }
 		public void UploadMeshData(bool markNoLongerReadable) { }
 
 		internal Mesh Copy()
 		{
-			return new Mesh { name = name + " Instance", m_Vertices = m_Vertices, m_Normals = m_Normals, m_Uv = m_Uv, m_Colors = m_Colors, m_Triangles = m_Triangles, bounds = bounds };
+			return new Mesh { name = name + " Instance", m_Vertices = m_Vertices, m_Uv = m_Uv, m_Uv2 = m_Uv2, m_Colors = m_Colors, m_Triangles = m_Triangles, bounds = bounds };
 		}
 	}
 
@@ -63,7 +52,7 @@ namespace UnityEngine
 		Mesh m_SharedMesh;
 		bool m_Owned;
 
-		public Mesh sharedMesh { get { return m_SharedMesh; } set { m_SharedMesh = value; m_Owned = false; } }
+		public Mesh sharedMesh { get { return m_SharedMesh; } }
 		// as in Unity: reading mesh gives this filter its own copy (a new mesh where none is set)
 		public Mesh mesh
 		{

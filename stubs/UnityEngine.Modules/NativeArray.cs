@@ -13,7 +13,6 @@ namespace Unity.Collections
 		public NativeArray(int length, Allocator allocator, NativeArrayOptions options = NativeArrayOptions.ClearMemory) { m_Array = new T[length]; }
 
 		public int Length { get { return m_Array.Length; } }
-		public bool IsCreated { get { return m_Array != null; } }
 		public T this[int index] { get { return m_Array[index]; } set { m_Array[index] = value; } }
 		public T[] ToArray() { return (T[])m_Array.Clone(); }
 		public void Dispose()

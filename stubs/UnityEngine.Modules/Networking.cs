@@ -23,8 +23,7 @@ namespace UnityEngine.Networking
 
 	public class UnityWebRequestAsyncOperation : AsyncOperation
 	{
-		internal UnityWebRequestAsyncOperation(UnityWebRequest webRequest) { this.webRequest = webRequest; }
-		public UnityWebRequest webRequest { get; }
+		internal UnityWebRequestAsyncOperation(Func<bool> isDone) : base(isDone) { }
 	}
 
 	public class UnityWebRequest : IDisposable
@@ -36,24 +35,21 @@ namespace UnityEngine.Networking
 		volatile bool m_Done;
 		bool m_Sent;
 
-		public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
+		UnityWebRequest(string url) { this.url = url; }
 
-		public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() }; }
+		public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri) { downloadHandler = new DownloadHandlerBuffer() }; }
 
-		public string url { get; set; }
-		public string method { get; set; }
-		public DownloadHandler downloadHandler { get; set; }
+		public string url { get; }
+		public DownloadHandler downloadHandler { get; private set; }
 		public bool isDone { get { return m_Done; } }
 		public Result result { get; private set; } = Result.InProgress;
 		public string error { get; private set; }
-		public long responseCode { get; private set; }
 
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
 			if (m_Sent) throw new InvalidOperationException("UnityWebRequest has already been sent; its state cannot be changed");
 			m_Sent = true;
-			var op = new UnityWebRequestAsyncOperation(this);
-			Operations.Watch(op, () => m_Done);
+			var op = new UnityWebRequestAsyncOperation(() => m_Done);
 			Task.Run(Run);
 			return op;
 		}
@@ -65,33 +61,32 @@ namespace UnityEngine.Networking
 				byte[] body;
 				if (Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
 				{
-					if (!uri.IsLoopback) { Finish(Result.ConnectionError, "Cannot resolve destination host (the stand-in reaches loopback hosts only)", 0, null); return; }
-					using (var message = new HttpRequestMessage(new HttpMethod(method), uri))
+					if (!uri.IsLoopback) { Finish(Result.ConnectionError, "Cannot resolve destination host (the stand-in reaches loopback hosts only)", null); return; }
+					using (var message = new HttpRequestMessage(HttpMethod.Get, uri))
 					using (HttpResponseMessage response = await s_Client.SendAsync(message, m_Cancel.Token))
 					{
 						body = await response.Content.ReadAsByteArrayAsync(m_Cancel.Token);
 						int code = (int)response.StatusCode;
-						if (code >= 400) Finish(Result.ProtocolError, "HTTP/1.1 " + code + " " + response.ReasonPhrase, code, body);
-						else Finish(Result.Success, null, code, body);
+						if (code >= 400) Finish(Result.ProtocolError, "HTTP/1.1 " + code + " " + response.ReasonPhrase, body);
+						else Finish(Result.Success, null, body);
 					}
 					return;
 				}
 				string path = uri != null && uri.IsFile ? uri.LocalPath : url;
 				body = await File.ReadAllBytesAsync(path, m_Cancel.Token);
-				Finish(Result.Success, null, 200, body);
+				Finish(Result.Success, null, body);
 			}
-			catch (OperationCanceledException) { Finish(Result.ConnectionError, "Request aborted", 0, null); }
-			catch (HttpRequestException e) { Finish(Result.ConnectionError, "Cannot connect to destination host (" + e.Message + ")", 0, null); }
-			catch (IOException e) { Finish(Result.ConnectionError, "Cannot connect to destination host (" + e.Message + ")", 0, null); }
-			catch (UnauthorizedAccessException e) { Finish(Result.ConnectionError, "Cannot connect to destination host (" + e.Message + ")", 0, null); }
+			catch (OperationCanceledException) { Finish(Result.ConnectionError, "Request aborted", null); }
+			catch (HttpRequestException e) { Finish(Result.ConnectionError, "Cannot connect to destination host (" + e.Message + ")", null); }
+			catch (IOException e) { Finish(Result.ConnectionError, "Cannot connect to destination host (" + e.Message + ")", null); }
+			catch (UnauthorizedAccessException e) { Finish(Result.ConnectionError, "Cannot connect to destination host (" + e.Message + ")", null); }
 		}
 
-		void Finish(Result result, string error, long code, byte[] body)
+		void Finish(Result result, string error, byte[] body)
 		{
 			if (downloadHandler != null) downloadHandler.m_Data = body;
 			this.result = result;
 			this.error = error;
-			responseCode = code;
 			m_Done = true;
 		}
 

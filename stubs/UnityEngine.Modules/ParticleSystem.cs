@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.ParticleSystem: no particles; the module settings the game sets are kept as data.
+// Stand-in for UnityEngine.ParticleSystem: no particles are made, so Play does nothing; the module settings the game sets are kept as data.
 namespace UnityEngine
 {
 	public sealed class ParticleSystem : Component
@@ -11,7 +11,7 @@ namespace UnityEngine
 		public struct MinMaxCurve
 		{
 			public MinMaxCurve(float constant) { this.constant = constant; }
-			public float constant { get; set; }
+			public float constant { get; }
 			public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
 		}
 
@@ -45,7 +45,6 @@ namespace UnityEngine
 		public TextureSheetAnimationModule textureSheetAnimation { get { return new TextureSheetAnimationModule(this); } }
 		public SubEmittersModule subEmitters { get { return new SubEmittersModule(this); } }
 
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 	}
 }

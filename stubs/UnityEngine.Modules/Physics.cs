@@ -1,5 +1,5 @@
-// Stand-in for Unity's 3D physics queries (Collider, BoxCollider, Physics.Raycast, RaycastHit, LayerMask): nothing is simulated.
-// A raycast tests the enabled box colliders of active objects in the layers asked for; other colliders are never hit. Layer names
+// Stand-in for Unity's 3D physics queries (the colliders, Physics.Raycast, RaycastHit, LayerMask): nothing is simulated. A raycast
+// tests the enabled box colliders of active objects in the layers asked for; capsule and mesh colliders are never hit. Layer names
 // are Unity's built-in ones only, as the project's layer table is not there.
 using System;
 
@@ -13,7 +13,6 @@ namespace UnityEngine
 
 	public sealed class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
 
 		public override Bounds bounds
@@ -23,7 +22,7 @@ namespace UnityEngine
 				Vector3 min = Vector3.positiveInfinity, max = -Vector3.positiveInfinity;
 				for (int i = 0; i < 8; i++)
 				{
-					Vector3 p = transform.TransformPoint(center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1f : 1f, (i & 2) == 0 ? -1f : 1f, (i & 4) == 0 ? -1f : 1f)));
+					Vector3 p = transform.TransformPoint(Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1f : 1f, (i & 2) == 0 ? -1f : 1f, (i & 4) == 0 ? -1f : 1f)));
 					min = Vector3.Min(min, p);
 					max = Vector3.Max(max, p);
 				}
@@ -34,7 +33,7 @@ namespace UnityEngine
 		// distance along the ray to the box, or -1
 		internal float Intersect(Ray ray)
 		{
-			Vector3 o = transform.InverseTransformPoint(ray.origin) - center;
+			Vector3 o = transform.InverseTransformPoint(ray.origin);
 			Vector3 s = transform.lossyScale;
 			Vector3 d = transform.InverseTransformDirection(ray.direction);
 			d = new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
@@ -52,12 +51,23 @@ namespace UnityEngine
 		}
 	}
 
+	public sealed class CapsuleCollider : Collider
+	{
+		public Vector3 center { get; set; }
+		public float radius { get; set; } = 0.5f;
+		public float height { get; set; } = 2f;
+	}
+
+	public sealed class MeshCollider : Collider
+	{
+		public bool convex { get; set; }
+	}
+
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 	}
 
 	public struct LayerMask
@@ -69,11 +79,10 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask mask) { return mask.value; }
 		public static implicit operator LayerMask(int intVal) { return new LayerMask { value = intVal }; }
 
-		public static int NameToLayer(string layerName) { return Array.IndexOf(s_Names, layerName); }
 		public static int GetMask(params string[] layerNames)
 		{
 			int mask = 0;
-			foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) mask |= 1 << l; }
+			foreach (string n in layerNames) { int l = Array.IndexOf(s_Names, n); if (l >= 0) mask |= 1 << l; }
 			return mask;
 		}
 	}
@@ -95,7 +104,7 @@ namespace UnityEngine
 				if (t < 0f || t > best) continue;
 				best = t;
 				found = true;
-				hitInfo = new RaycastHit { collider = box, point = ray.origin + ray.direction * t, distance = t };
+				hitInfo = new RaycastHit { collider = box, point = ray.origin + ray.direction * t };
 			}
 			return found;
 		}

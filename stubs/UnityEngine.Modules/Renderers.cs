@@ -19,6 +19,25 @@ namespace UnityEngine
 		public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
 		public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
 
+		// world bounds of the mesh beside it (axis-aligned around its transformed corners), else a point at the transform
+		public Bounds bounds
+		{
+			get
+			{
+				Mesh mesh = GetComponent<MeshFilter>()?.sharedMesh;
+				if (mesh == null) return new Bounds(transform.position, Vector3.zero);
+				Bounds local = mesh.bounds;
+				Vector3 min = Vector3.positiveInfinity, max = -Vector3.positiveInfinity;
+				for (int i = 0; i < 8; i++)
+				{
+					Vector3 p = transform.TransformPoint(local.center + Vector3.Scale(local.size * 0.5f, new Vector3((i & 1) == 0 ? -1f : 1f, (i & 2) == 0 ? -1f : 1f, (i & 4) == 0 ? -1f : 1f)));
+					min = Vector3.Min(min, p);
+					max = Vector3.Max(max, p);
+				}
+				return new Bounds((min + max) * 0.5f, max - min);
+			}
+		}
+
 		public Material sharedMaterial
 		{
 			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
@@ -61,7 +80,6 @@ namespace UnityEngine
 	public sealed class SpriteRenderer : Renderer
 	{
 		public Sprite sprite { get; set; }
-		public Color color { get; set; } = Color.white;
 	}
 
 	public sealed class LineRenderer : Renderer
@@ -79,6 +97,5 @@ namespace UnityEngine
 			set { Array.Resize(ref m_Positions, value); }
 		}
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-		public Vector3 GetPosition(int index) { return m_Positions[index]; }
 	}
 }

@@ -3,10 +3,10 @@ namespace UnityEngine
 {
 	public sealed class Sprite : Object
 	{
-		Texture2D m_Texture;
-		Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
-		Vector2 m_Pivot;
-		float m_PixelsPerUnit = 100f;
+		[SerializeField] Texture2D m_Texture;
+		[SerializeField] Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
+		[SerializeField] Vector2 m_Pivot;
+		[SerializeField] float m_PixelsPerUnit = 100f;
 
 		Sprite() { }
 

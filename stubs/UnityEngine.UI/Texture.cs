@@ -9,7 +9,7 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		protected int m_Width = 1, m_Height = 1;
+		[SerializeField] protected int m_Width = 1, m_Height = 1;
 		public virtual int width { get { return m_Width; } set { m_Width = value; } }
 		public virtual int height { get { return m_Height; } set { m_Height = value; } }
 		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
@@ -27,6 +27,7 @@ namespace UnityEngine
 
 		public void SetPixels(Color[] colors) { }
 		public void ReadPixels(Rect source, int destX, int destY) { }
+		public Color GetPixel(int x, int y) { return Color.clear; }
 		public void Apply() { }
 		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 		internal void Resize(int width, int height) { m_Width = width; m_Height = height; }
@@ -42,6 +43,7 @@ namespace UnityEngine
 			m_Height = height;
 		}
 
+		public static RenderTexture active { get; set; }
 		public int antiAliasing { get; set; } = 1;
 		public void Release() { }
 	}

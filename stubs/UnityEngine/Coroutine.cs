@@ -119,7 +119,7 @@ namespace UnityEngine
 		Action<AsyncOperation> m_Completed;
 
 		public AsyncOperation() { }
-		internal AsyncOperation(Func<bool> isDone) { m_IsDone = isDone; Loop.Operations.Add(this); }
+		protected internal AsyncOperation(Func<bool> isDone) { m_IsDone = isDone; Loop.Operations.Add(this); }
 
 		public bool isDone { get { return m_Finished; } }
 		public float progress { get { return m_Finished ? 1f : 0f; } }

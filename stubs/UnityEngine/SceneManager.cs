@@ -10,6 +10,12 @@ namespace UnityEngine.SceneManagement
 	public enum LoadSceneMode { Single, Additive }
 	public enum UnloadSceneOptions { None, UnloadAllEmbeddedSceneObjects }
 
+	public struct LoadSceneParameters
+	{
+		public LoadSceneMode loadSceneMode;
+		public LoadSceneParameters(LoadSceneMode mode) { loadSceneMode = mode; }
+	}
+
 	public struct Scene
 	{
 		readonly int m_Handle;
@@ -84,6 +90,8 @@ namespace UnityEngine.SceneManagement
 			});
 			return op;
 		}
+
+		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneParameters parameters) { return LoadSceneAsync(sceneName, parameters.loadSceneMode); }
 
 		public static AsyncOperation UnloadSceneAsync(string sceneName) { return UnloadSceneAsync(GetSceneByName(sceneName)); }
 		public static AsyncOperation UnloadSceneAsync(Scene scene)

@@ -117,6 +117,7 @@ namespace UnityEngine
 		public float x, y, z, w;
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public Vector4(float x, float y, float z) : this(x, y, z, 0f) { }
+		public Vector4(float x, float y) : this(x, y, 0f, 0f) { }
 		public float this[int index]
 		{
 			get { return index == 0 ? x : index == 1 ? y : index == 2 ? z : w; }

@@ -146,7 +146,7 @@ namespace DraVending {
                 {
                     // On a lucky pull the normal machine shows rainbow, while other machines show
                     // gold.
-                    if (gachaType == GachaType.normalMachine)
+                    if (gachaType == GachaType.monoYasine)
                     {
                         this.SetCupRainbow(capsule);
                         Debug.Log($"!!!!!!!!!!!!!!!!!! 虹色，模式ID ={performanceIndex}");

@@ -109,7 +109,7 @@ namespace DraVending {
                 var rewardPermutation = GachaCardAndPresentManager.Instance.ConvertRewardTypeToPermutation(reward.Rarity, spriteId, reward.WakuCardID);
                 switch (_gachaType)
                 {
-                    case GachaType.normalMachine:
+                    case GachaType.monoYasine:
                     {
                         // The normal machine never picks gold. A vellalix reward at
                         // RainbowPermutation or above, or a lucky one at GoldPermutation or above,
@@ -131,7 +131,7 @@ namespace DraVending {
                     }
                     
                     
-                    case GachaType.rainbowMachine:
+                    case GachaType.monoMachine:
                     case GachaType.glodMonoMachine :
                     {
                         // isLuckly gives gold to every capsule below the rainbow threshold,
@@ -233,7 +233,7 @@ namespace DraVending {
         private void PlayCupsuleDownSE()
         {
             // The normal machine plays a different drop sound from every other machine type.
-            if (this.gachaType == GachaType.normalMachine)
+            if (this.gachaType == GachaType.monoYasine)
             {
                 AudioSystem.PlaySe("DRA_SE_196", false);
             }

@@ -562,14 +562,14 @@ namespace DraVending
             // The MMY machine fades out to white, and all other types fade to black.
             switch (gachaType)
             {
-                case (int)GachaType.MMY:
-                    fadeColor = (int)FadeAnimationColor.White;
+                case (int)GachaType.monoYasine:
+                    fadeColor = (int)SimpleFadeColorType.White;
                     break;
 
-                case (int)GachaType.MMM:
-                case (int)GachaType.GMM:
+                case (int)GachaType.monoMachine:
+                case (int)GachaType.glodMonoMachine:
                 default:
-                    fadeColor = (int)FadeAnimationColor.Black;
+                    fadeColor = (int)SimpleFadeColorType.Black;
                     break;
             }
 

@@ -195,8 +195,8 @@ namespace DraVending
             Debug.Log("【Gacha】 Index = " + CurrentShowRewardIndex);
             Debug.Log("【Gacha】 Rarity = " + RewardDataList[CurrentShowRewardIndex].Rarity);
             // The Vellalix scene only plays when this draw picked the Vellalix performance and this
-            // capsule ranks cS or higher.
-            if (IsVellalix && rewardPermutation >= RewardPermutation.cS)
+            // capsule ranks REWARD_CARD_S or higher.
+            if (IsVellalix && rewardPermutation >= RewardPermutation.REWARD_CARD_S)
             {
                 Debug.Log("【Gacha】 Vellalix Show !!");
                 VellalixShow();
@@ -272,9 +272,9 @@ namespace DraVending
 
             RewardPermutation rewardPermutation = GachaCardAndPresentManager.Instance.ConvertRewardTypeToPermutation(currentRewardData.Rarity, cardId, currentRewardData.WakuCardID);
 
-            // On a ten-draw Vellalix, the main timeline pauses at every capsule of cS or higher until
+            // On a ten-draw Vellalix, the main timeline pauses at every capsule of REWARD_CARD_S or higher until
             // ShowCardDirector has stopped.
-            if (turnCount == 10 && IsVellalix && rewardPermutation >= RewardPermutation.cS)
+            if (turnCount == 10 && IsVellalix && rewardPermutation >= RewardPermutation.REWARD_CARD_S)
             {
                 IsPause = true;
                 CurrentPlayableDirector.Pause();

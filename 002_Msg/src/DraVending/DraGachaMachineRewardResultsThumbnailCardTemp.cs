@@ -3,7 +3,7 @@ namespace DraVending
   using UnityEngine;
   using UnityEngine.UI;
   using Coffee.UISoftMask;
-  using DraIkuseiEnums;
+  using static DraIkuseiEnums;
   using System.Collections.Generic;
   using UnityEngine.EventSystems;
 

@@ -3,7 +3,7 @@ namespace DraVending
   using UnityEngine;
   using System.Collections.Generic;
   using System.Linq;
-  using DraIkuseiEnums;
+  using static DraIkuseiEnums;
   using System;
   using System.Globalization;
   using System.Text;

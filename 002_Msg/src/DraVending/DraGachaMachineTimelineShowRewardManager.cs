@@ -55,14 +55,14 @@ namespace DraVending
                 switch (rewardType)
                 {
                     //設定抽出的是什麼稀有度的卡片
+                    case RewardType.REWARD_CARD_N:
                     case RewardType.REWARD_CARD_R:
-                    case RewardType.REWARD_CARD_SR:
                     case RewardType.REWARD_CARD_S:
-                    case RewardType.REWARD_CARD_UR:
+                    case RewardType.REWARD_CARD_U:
                         GachaCardAndPresentManager.Instance.LoadNeededCharacterSprite((CardSpriteType)rewardType, spriteId);
                         break;
-                    case RewardType.REWARD_W_CARD_SR:
-                    case RewardType.REWARD_W_CARD_UR:
+                    case RewardType.REWARD_WAKU_CARD:
+                    case RewardType.REWARD_WAKU_CARD_RARITY:
                         // Framed cards load through the w sprite type and also pass the frame card
                         // ID.
                         GachaCardAndPresentManager.Instance.LoadNeededCharacterSprite(CardSpriteType.w, spriteId, reward.WakuCardID.ToString());

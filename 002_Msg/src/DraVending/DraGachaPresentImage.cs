@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DraIkusei;
 using TMPro;
 
 namespace DraVending

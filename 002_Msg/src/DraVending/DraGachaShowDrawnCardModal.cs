@@ -104,12 +104,12 @@ namespace DraVending
 
             switch (reward.Rarity)
             {
-                case RewardType.REWARD_CARD_S:
-                case RewardType.REWARD_CARD_SR:
+                case RewardType.REWARD_CARD_N:
                 case RewardType.REWARD_CARD_R:
-                case RewardType.REWARD_CARD_UR:
-                case RewardType.REWARD_W_CARD_SR:
-                case RewardType.REWARD_W_CARD_UR:
+                case RewardType.REWARD_CARD_S:
+                case RewardType.REWARD_CARD_U:
+                case RewardType.REWARD_WAKU_CARD:
+                case RewardType.REWARD_WAKU_CARD_RARITY:
                     CardImage.Initialize(reward);
                     break;
                 case RewardType.REWARD_PRESENT:

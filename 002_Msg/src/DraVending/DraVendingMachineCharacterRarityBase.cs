@@ -29,8 +29,8 @@ namespace DraVending
         {
             // Buying something already unlocked does nothing.
             if (IsUnlock) return;
-            Unlock();
-            ((SlantedCharacterUiItem)SlantedUI).ChangeCharacterImgColor();
+            Unlock(true);
+            ((SlantedCharacterUiItem)SlantedUI).ChangeCharacterImgColor(true);
         }
 
         public override void VisableCursor(bool enable)

@@ -1,4 +1,3 @@
-using DRA;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using RSG;
 using TMPro;
 using UnityEngine;
-using Logger = JackSParrot.Logger;
 
 namespace DraVending
 {

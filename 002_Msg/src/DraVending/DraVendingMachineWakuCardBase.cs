@@ -28,7 +28,7 @@ namespace DraVending
             // A WR check failing gives SR rarity; no other rarity is produced here.
             IsWr = GachaCardAndPresentManager.Instance.CheckIsWRCard(uId.ToString(), WakuId.ToString());
 
-            Rarity = IsWr ? RewardType.CardWr : RewardType.CardSr;
+            Rarity = IsWr ? RewardType.REWARD_WAKU_CARD_RARITY : RewardType.REWARD_WAKU_CARD;
             var character = CharacterDataManager.Instance.GetCharacterBySpriteId(uId);
             var key = character.Name;
             var name = CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.CharacterName, key);

@@ -316,10 +316,10 @@ namespace DraVending
                 {
                     // ローディング終了
                     DraVendingLoadingModal.Instance.CloseModal();
-                    if (res == PlatformSpecial.Result.OK)
+                    if (res == PlatformSpecial.Result.Success)
                     {
                         res = Singleton<PurchaseManager>.Instance.RestoreTransaction();
-                        if (res == PlatformSpecial.Result.OK)
+                        if (res == PlatformSpecial.Result.Success)
                         {
                             TransitionAndChangeModal(currentSelectMachineType).AsPromise().Done();
                         }

@@ -4,7 +4,6 @@ using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = JackSParrot.Logger;
 
 namespace DraVending
 {

@@ -1,5 +1,4 @@
 using TMPro;
-using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 

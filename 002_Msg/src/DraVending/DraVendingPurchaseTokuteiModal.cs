@@ -1,6 +1,4 @@
-using SoftMasking.TextMeshPro;
 using TMPro;
-using UniRx.Triggers;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

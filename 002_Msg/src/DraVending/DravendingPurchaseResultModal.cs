@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using SoftMasking.TextMeshPro;
 using TMPro;
-using UniRx.Triggers;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

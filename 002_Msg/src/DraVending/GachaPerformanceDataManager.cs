@@ -1,4 +1,3 @@
-using GameEnums;
 using System;
 using System.Collections;
 using System.Collections.Generic;

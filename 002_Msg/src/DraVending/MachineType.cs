@@ -9,6 +9,7 @@ namespace DraVending
 		Vending,
 		MMM,
 		GMM,
-		MMY
+		MMY,
+		Unknown
 	}
 }

@@ -2,10 +2,9 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 using UnityEngine;
 using RSG;
-using Cys;
 
 
 

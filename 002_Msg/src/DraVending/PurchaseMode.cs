@@ -6,6 +6,8 @@ namespace DraVending
 	public enum PurchaseMode
 	{
 		Common,
-		Unified
+		Unified,
+		AUTO,
+		Pulldown
 	}
 }

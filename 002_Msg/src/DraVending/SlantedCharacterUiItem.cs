@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 
 namespace DraVending
 {
@@ -50,13 +50,14 @@ namespace DraVending
         {
             switch (data.Rarity)
             {
-                case RewardType.Star_S:
-                case RewardType.Star_I:
-                case RewardType.Star_V:
+                case RewardType.REWARD_CARD_N:
+                case RewardType.REWARD_CARD_R:
+                case RewardType.REWARD_CARD_S:
+                case RewardType.REWARD_CARD_U:
                     SetCharacterCard(data);
                     break;
-                case RewardType.WakuCard_SR:
-                case RewardType.WakuCard_WR:
+                case RewardType.REWARD_WAKU_CARD:
+                case RewardType.REWARD_WAKU_CARD_RARITY:
                     SetWakuCard(data);
                     break;
                 default:

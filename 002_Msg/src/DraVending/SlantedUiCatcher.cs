@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using DraIkuseiEnums;
+using static DraIkuseiEnums;
 
 namespace DraVending
 {

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace Game
 {
@@ -26,4 +28,47 @@ namespace Game
 			return new StreamReader(fs.OpenRead(path)).ReadToEnd();
         }
     }
+
+	/// <summary>
+	/// Several file systems as one: a path is answered by the first that has it.
+	/// </summary>
+	public class UnionFileSystem : IFileSystem
+	{
+		public IFileSystem[] FileSystems { get; private set; }
+
+		public UnionFileSystem(IFileSystem[] fileSystems)
+		{
+			FileSystems = fileSystems;
+		}
+
+		private IFileSystem find(string path)
+		{
+			return FileSystems.FirstOrDefault(fs => fs.Exists(path));
+		}
+
+		public IEnumerable<string> GetFiles()
+		{
+			return FileSystems.SelectMany(fs => fs.GetFiles()).Distinct();
+		}
+
+		public FileInfo GetFileInfo(string path)
+		{
+			return find(path)?.GetFileInfo(path);
+		}
+
+		public Stream OpenRead(string path)
+		{
+			return find(path)?.OpenRead(path);
+		}
+
+		public byte[] ReadAllBytes(string path)
+		{
+			return find(path)?.ReadAllBytes(path);
+		}
+
+		public bool Exists(string path)
+		{
+			return find(path) != null;
+		}
+	}
 }

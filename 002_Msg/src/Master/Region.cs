@@ -8,6 +8,8 @@ namespace Master
 		Asia,
 		NorthAmerica,
 		Europe,
-		Global
+		Global,
+		JP18,
+		JP12
 	}
 }

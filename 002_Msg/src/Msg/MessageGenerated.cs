@@ -631,15 +631,15 @@ public  sealed  class  LoadConfig  : Google.ProtocolBuffers.Message , IResponseM
 	  {
 		  // The save location is read before any setting changes and is sent back unchanged.
 		  string saveDataPath = UnityEngine.Application.persistentDataPath;
-		// Only 0 and 1 are mapped. Any other value leaves GameSetting.VoiceLang as it was. An
-		// absent field parses as 0 and so selects Ja.
+		// Only 0 and 1 are mapped. Any other value leaves AudioSystem.VoiceLang as it was. An
+		// absent field parses as 0 and so selects Jp.
 		switch (VoiceLanguage)
 		{
 			case 0:
-				GameSetting.VoiceLang = Master.LangType.Ja;
+				AudioSystem.VoiceLang = AudioSystem.VoiceLangs.Jp;
 				break;
 			case 1:
-				GameSetting.VoiceLang = Master.LangType.Us;
+				AudioSystem.VoiceLang = AudioSystem.VoiceLangs.En;
 				break;
 		}
 

@@ -695,6 +695,7 @@ namespace Msg {
         None = 0,
         Delete = 1,
         Hide = 2,
+        Show = 3,
       }
     }
     #endregion

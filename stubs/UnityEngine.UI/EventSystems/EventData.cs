@@ -45,7 +45,7 @@ namespace UnityEngine.EventSystems
 		public GameObject pointerDrag { get; set; }
 		public RaycastResult pointerCurrentRaycast { get; set; }
 		public RaycastResult pointerPressRaycast { get; set; }
-		public List<GameObject> hovered = new List<GameObject>();
+		internal readonly List<GameObject> hovered = new List<GameObject>();
 		public bool eligibleForClick { get; set; }
 		public int pointerId { get; set; }
 		public Vector2 position { get; set; }
@@ -68,7 +68,6 @@ namespace UnityEngine.EventSystems
 			}
 		}
 		public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
-		public bool IsScrolling() { return scrollDelta.sqrMagnitude > 0f; }
 	}
 
 	public struct RaycastResult

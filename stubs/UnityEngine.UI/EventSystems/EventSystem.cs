@@ -34,16 +34,15 @@ namespace UnityEngine.EventSystems
 		}
 
 		public bool sendNavigationEvents { get { return m_sendNavigationEvents; } set { m_sendNavigationEvents = value; } }
-		public int pixelDragThreshold { get { return m_DragThreshold; } set { m_DragThreshold = value; } }
+		internal int pixelDragThreshold { get { return m_DragThreshold; } }
 		public BaseInputModule currentInputModule { get { return m_CurrentInputModule; } }
 		public GameObject firstSelectedGameObject { get { return m_FirstSelected; } set { m_FirstSelected = value; } }
 		public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
 		public bool alreadySelecting { get; private set; }
-		public bool isFocused { get { return true; } }
 
 		BaseEventData baseEventDataCache { get { return m_DummyData ?? (m_DummyData = new BaseEventData(this)); } }
 
-		public void UpdateModules()
+		internal void UpdateModules()
 		{
 			GetComponents(m_SystemInputModules);
 			m_SystemInputModules.RemoveAll(m => m == null || !m.IsActive());
@@ -101,9 +100,6 @@ namespace UnityEngine.EventSystems
 			for (int i = 0; i < a.Length && i < b.Length; i++) if (a[i] != b[i]) return a[i].CompareTo(b[i]);
 			return a.Length.CompareTo(b.Length);
 		}
-
-		public bool IsPointerOverGameObject() { return IsPointerOverGameObject(PointerInputModule.kMouseLeftId); }
-		public bool IsPointerOverGameObject(int pointerId) { return m_CurrentInputModule != null && m_CurrentInputModule.IsPointerOverGameObject(pointerId); }
 
 		protected override void OnEnable()
 		{

@@ -7,7 +7,7 @@ namespace UnityEngine.EventSystems
 	{
 		public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
 
-		public static T ValidateEventData<T>(BaseEventData data) where T : class { return data as T; }
+		static T ValidateEventData<T>(BaseEventData data) where T : class { return data as T; }
 
 		public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } = (h, d) => h.OnPointerEnter(ValidateEventData<PointerEventData>(d));
 		public static EventFunction<IPointerExitHandler> pointerExitHandler { get; } = (h, d) => h.OnPointerExit(ValidateEventData<PointerEventData>(d));
@@ -54,7 +54,7 @@ namespace UnityEngine.EventSystems
 			return null;
 		}
 
-		public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
+		static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
 		{
 			var handlers = new List<T>();
 			GetEventList(go, handlers);

@@ -20,19 +20,16 @@ namespace UnityEngine.EventSystems
 		AxisEventData m_AxisEventData;
 		EventSystem m_EventSystem;
 		BaseEventData m_BaseEventData;
-		protected BaseInput m_InputOverride;
 		BaseInput m_DefaultInput;
 
 		public BaseInput input
 		{
 			get
 			{
-				if (m_InputOverride != null) return m_InputOverride;
 				if (m_DefaultInput == null) m_DefaultInput = GetComponent<BaseInput>() ?? gameObject.AddComponent<BaseInput>();
 				return m_DefaultInput;
 			}
 		}
-		public BaseInput inputOverride { get { return m_InputOverride; } set { m_InputOverride = value; } }
 		protected EventSystem eventSystem { get { return m_EventSystem; } }
 
 		protected override void OnEnable()
@@ -56,7 +53,6 @@ namespace UnityEngine.EventSystems
 			return new RaycastResult();
 		}
 
-		protected static MoveDirection DetermineMoveDirection(float x, float y) { return DetermineMoveDirection(x, y, 0.6f); }
 		protected static MoveDirection DetermineMoveDirection(float x, float y, float deadZone)
 		{
 			if (new Vector2(x, y).sqrMagnitude < deadZone * deadZone) return MoveDirection.None;
@@ -125,7 +121,6 @@ namespace UnityEngine.EventSystems
 			return m_BaseEventData;
 		}
 
-		public virtual bool IsPointerOverGameObject(int pointerId) { return false; }
 		public virtual bool ShouldActivateModule() { return enabled && gameObject.activeInHierarchy; }
 		public virtual void DeactivateModule() { }
 		public virtual void ActivateModule() { }
@@ -138,7 +133,6 @@ namespace UnityEngine.EventSystems
 		public const int kMouseLeftId = -1;
 		public const int kMouseRightId = -2;
 		public const int kMouseMiddleId = -3;
-		public const int kFakeTouchesId = -4;
 
 		protected Dictionary<int, PointerEventData> m_PointerData = new Dictionary<int, PointerEventData>();
 		readonly MouseState m_MouseState = new MouseState();
@@ -153,8 +147,6 @@ namespace UnityEngine.EventSystems
 			}
 			return false;
 		}
-
-		protected void RemovePointerData(PointerEventData data) { m_PointerData.Remove(data.pointerId); }
 
 		protected void CopyFromTo(PointerEventData from, PointerEventData to)
 		{
@@ -174,7 +166,6 @@ namespace UnityEngine.EventSystems
 			return PointerEventData.FramePressState.NotChanged;
 		}
 
-		protected virtual MouseState GetMousePointerEventData() { return GetMousePointerEventData(0); }
 		protected virtual MouseState GetMousePointerEventData(int id)
 		{
 			bool created = GetPointerData(kMouseLeftId, out PointerEventData leftData, true);
@@ -205,12 +196,6 @@ namespace UnityEngine.EventSystems
 			m_MouseState.SetButtonState(PointerEventData.InputButton.Right, StateForMouseButton(1), rightData);
 			m_MouseState.SetButtonState(PointerEventData.InputButton.Middle, StateForMouseButton(2), middleData);
 			return m_MouseState;
-		}
-
-		protected PointerEventData GetLastPointerEventData(int id)
-		{
-			GetPointerData(id, out PointerEventData data, false);
-			return data;
 		}
 
 		static bool ShouldStartDrag(Vector2 pressPos, Vector2 currentPos, float threshold, bool useDragThreshold)
@@ -244,12 +229,6 @@ namespace UnityEngine.EventSystems
 			}
 		}
 
-		public override bool IsPointerOverGameObject(int pointerId)
-		{
-			PointerEventData lastPointer = GetLastPointerEventData(pointerId);
-			return lastPointer != null && lastPointer.pointerEnter != null;
-		}
-
 		protected void ClearSelection()
 		{
 			BaseEventData baseEventData = GetBaseEventData();
@@ -273,9 +252,6 @@ namespace UnityEngine.EventSystems
 		protected class MouseState
 		{
 			readonly List<ButtonState> m_TrackedButtons = new List<ButtonState>();
-
-			public bool AnyPressesThisFrame() { return m_TrackedButtons.Exists(b => b.eventData.PressedThisFrame()); }
-			public bool AnyReleasesThisFrame() { return m_TrackedButtons.Exists(b => b.eventData.ReleasedThisFrame()); }
 
 			public ButtonState GetButtonState(PointerEventData.InputButton button)
 			{

@@ -16,7 +16,7 @@ namespace UnityEngine.UI
 
 		protected Graphic() { }
 
-		public static Material defaultGraphicMaterial { get { return s_DefaultUI ?? (s_DefaultUI = new Material(Shader.Find("UI/Default")) { name = "Default UI Material" }); } }
+		static Material defaultGraphicMaterial { get { return s_DefaultUI ?? (s_DefaultUI = new Material(Shader.Find("UI/Default")) { name = "Default UI Material" }); } }
 
 		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
 		public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }

@@ -15,7 +15,6 @@ namespace UnityEngine.UI
 		protected ScrollRect() { }
 
 		public RectTransform content { get { return m_Content; } set { m_Content = value; } }
-		public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
 		public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
 		public bool inertia { get { return m_Inertia; } set { m_Inertia = value; } }
 		public float decelerationRate { get { return m_DecelerationRate; } set { m_DecelerationRate = value; } }

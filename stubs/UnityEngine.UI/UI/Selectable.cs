@@ -23,7 +23,7 @@ namespace UnityEngine.UI
 		public Selectable selectOnDown { get { return m_SelectOnDown; } set { m_SelectOnDown = value; } }
 		public Selectable selectOnLeft { get { return m_SelectOnLeft; } set { m_SelectOnLeft = value; } }
 		public Selectable selectOnRight { get { return m_SelectOnRight; } set { m_SelectOnRight = value; } }
-		public static Navigation defaultNavigation { get { return new Navigation { m_Mode = Mode.Automatic }; } }
+		internal static Navigation defaultNavigation { get { return new Navigation { m_Mode = Mode.Automatic }; } }
 	}
 
 	[Serializable]
@@ -36,7 +36,7 @@ namespace UnityEngine.UI
 		public Color normalColor { get { return m_NormalColor; } set { m_NormalColor = value; } }
 		public Color highlightedColor { get { return m_HighlightedColor; } set { m_HighlightedColor = value; } }
 		public float fadeDuration { get { return m_FadeDuration; } set { m_FadeDuration = value; } }
-		public static ColorBlock defaultColorBlock { get { return new ColorBlock { m_NormalColor = Color.white, m_HighlightedColor = new Color(0.96f, 0.96f, 0.96f, 1f), m_FadeDuration = 0.1f }; } }
+		internal static ColorBlock defaultColorBlock { get { return new ColorBlock { m_NormalColor = Color.white, m_HighlightedColor = new Color(0.96f, 0.96f, 0.96f, 1f), m_FadeDuration = 0.1f }; } }
 	}
 
 	[Serializable]
@@ -80,8 +80,6 @@ namespace UnityEngine.UI
 		bool isPointerInside, isPointerDown, hasSelection;
 
 		protected Selectable() { }
-
-		public static Selectable[] allSelectablesArray { get { return s_Selectables.ToArray(); } }
 
 		public Navigation navigation { get { return m_Navigation; } set { m_Navigation = value; } }
 		public Transition transition { get { return m_Transition; } set { m_Transition = value; OnSetProperty(); } }
@@ -155,12 +153,6 @@ namespace UnityEngine.UI
 
 		void OnSetProperty() { if (isActiveAndEnabled) DoStateTransition(currentSelectionState, false); }
 
-		protected virtual void InstantClearState()
-		{
-			isPointerInside = isPointerDown = hasSelection = false;
-			DoStateTransition(SelectionState.Normal, true);
-		}
-
 		protected virtual void DoStateTransition(SelectionState state, bool instant)
 		{
 			if (!gameObject.activeInHierarchy || m_Transition != Transition.SpriteSwap || image == null) return;
@@ -177,7 +169,7 @@ namespace UnityEngine.UI
 		void EvaluateAndTransitionToSelectionState() { if (IsActive() && IsInteractable()) DoStateTransition(currentSelectionState, false); }
 
 		// the nearest active, navigable selectable lying in the direction (a world-space vector) from this one
-		public Selectable FindSelectable(Vector3 dir)
+		Selectable FindSelectable(Vector3 dir)
 		{
 			dir = dir.normalized;
 			Vector3 pos = transform.position;
@@ -200,10 +192,10 @@ namespace UnityEngine.UI
 			if (m_Navigation.mode == Navigation.Mode.Explicit) return explicitTarget;
 			return (m_Navigation.mode & axis) != 0 ? FindSelectable(transform.rotation * dir) : null;
 		}
-		public virtual Selectable FindSelectableOnLeft() { return FindOn(m_Navigation.selectOnLeft, Navigation.Mode.Horizontal, Vector3.left); }
-		public virtual Selectable FindSelectableOnRight() { return FindOn(m_Navigation.selectOnRight, Navigation.Mode.Horizontal, Vector3.right); }
-		public virtual Selectable FindSelectableOnUp() { return FindOn(m_Navigation.selectOnUp, Navigation.Mode.Vertical, Vector3.up); }
-		public virtual Selectable FindSelectableOnDown() { return FindOn(m_Navigation.selectOnDown, Navigation.Mode.Vertical, Vector3.down); }
+		Selectable FindSelectableOnLeft() { return FindOn(m_Navigation.selectOnLeft, Navigation.Mode.Horizontal, Vector3.left); }
+		Selectable FindSelectableOnRight() { return FindOn(m_Navigation.selectOnRight, Navigation.Mode.Horizontal, Vector3.right); }
+		Selectable FindSelectableOnUp() { return FindOn(m_Navigation.selectOnUp, Navigation.Mode.Vertical, Vector3.up); }
+		Selectable FindSelectableOnDown() { return FindOn(m_Navigation.selectOnDown, Navigation.Mode.Vertical, Vector3.down); }
 
 		void Navigate(AxisEventData eventData, Selectable sel)
 		{
@@ -220,8 +212,6 @@ namespace UnityEngine.UI
 				case MoveDirection.Down: Navigate(eventData, FindSelectableOnDown()); break;
 			}
 		}
-
-		protected bool IsPressed() { return IsActive() && isPointerDown; }
 
 		public virtual void OnPointerDown(PointerEventData eventData)
 		{

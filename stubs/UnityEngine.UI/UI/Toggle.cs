@@ -17,8 +17,7 @@ namespace UnityEngine.UI
 		protected Toggle() { }
 
 		public ToggleGroup group { get { return m_Group; } set { SetToggleGroup(value, true); } }
-		public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
-		public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
+		public bool isOn { get { return m_IsOn; } set { Set(value); } }
 
 		protected override void OnEnable()
 		{
@@ -40,7 +39,7 @@ namespace UnityEngine.UI
 			if (newGroup != null && isOn && IsActive()) newGroup.NotifyToggleOn(this);
 		}
 
-		void Set(bool value, bool sendCallback)
+		void Set(bool value)
 		{
 			if (m_IsOn == value) return;
 			m_IsOn = value;
@@ -49,10 +48,10 @@ namespace UnityEngine.UI
 				if (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
 				{
 					m_IsOn = true;
-					m_Group.NotifyToggleOn(this, sendCallback);
+					m_Group.NotifyToggleOn(this);
 				}
 			}
-			if (sendCallback) onValueChanged.Invoke(m_IsOn);
+			onValueChanged.Invoke(m_IsOn);
 		}
 
 		void InternalToggle()

@@ -8,7 +8,7 @@ namespace UnityEngine.UI
 	public class ToggleGroup : UIBehaviour
 	{
 		[SerializeField] bool m_AllowSwitchOff;
-		protected List<Toggle> m_Toggles = new List<Toggle>();
+		readonly List<Toggle> m_Toggles = new List<Toggle>();
 
 		protected ToggleGroup() { }
 
@@ -26,21 +26,17 @@ namespace UnityEngine.UI
 			base.OnEnable();
 		}
 
-		public void NotifyToggleOn(Toggle toggle, bool sendCallback = true)
+		internal void NotifyToggleOn(Toggle toggle)
 		{
 			if (!m_Toggles.Contains(toggle)) return;
 			foreach (Toggle t in m_Toggles.ToArray())
-			{
-				if (t == toggle) continue;
-				if (sendCallback) t.isOn = false;
-				else t.SetIsOnWithoutNotify(false);
-			}
+				if (t != toggle) t.isOn = false;
 		}
 
-		public void UnregisterToggle(Toggle toggle) { m_Toggles.Remove(toggle); }
-		public void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
+		internal void UnregisterToggle(Toggle toggle) { m_Toggles.Remove(toggle); }
+		internal void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
 
-		public void EnsureValidState()
+		void EnsureValidState()
 		{
 			if (!allowSwitchOff && !AnyTogglesOn() && m_Toggles.Count != 0)
 			{
@@ -51,20 +47,8 @@ namespace UnityEngine.UI
 			for (int i = 1; i < on.Length; i++) on[i].isOn = false;
 		}
 
-		public bool AnyTogglesOn() { return m_Toggles.Find(t => t.isOn) != null; }
-		public IEnumerable<Toggle> ActiveToggles() { return m_Toggles.Where(t => t.isOn); }
+		internal bool AnyTogglesOn() { return m_Toggles.Find(t => t.isOn) != null; }
+		IEnumerable<Toggle> ActiveToggles() { return m_Toggles.Where(t => t.isOn); }
 		public Toggle GetFirstActiveToggle() { return ActiveToggles().FirstOrDefault(); }
-
-		public void SetAllTogglesOff(bool sendCallback = true)
-		{
-			bool oldAllowSwitchOff = m_AllowSwitchOff;
-			m_AllowSwitchOff = true;
-			foreach (Toggle t in m_Toggles.ToArray())
-			{
-				if (sendCallback) t.isOn = false;
-				else t.SetIsOnWithoutNotify(false);
-			}
-			m_AllowSwitchOff = oldAllowSwitchOff;
-		}
 	}
 }

@@ -1,0 +1,5 @@
+public enum ActionSubType
+{
+	NONE,
+	NORMAL_ATTACK
+}

@@ -1,0 +1,6 @@
+public enum BattleAutoPlay
+{
+	MANUAL,
+	AUTO,
+	AUTOPLAYING
+}

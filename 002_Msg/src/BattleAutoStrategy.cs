@@ -1,0 +1,4 @@
+public enum BattleAutoStrategy
+{
+	STRATEGY_POWER
+}

@@ -1,0 +1,8 @@
+public enum ConfirmModalType
+{
+	Tower,
+	Tougi,
+	TowerResult,
+	TougiResult,
+	CheckMission
+}

@@ -1,0 +1,7 @@
+using DraVending;
+using UnityEngine;
+
+public class Gacha : MonoBehaviour
+{
+    public DraGachaMachineSystem GachaMachine;
+}

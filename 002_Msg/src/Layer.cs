@@ -1,0 +1,10 @@
+namespace App
+{
+	/// <summary>
+	/// Unity layer numbers the managers put their objects on.
+	/// </summary>
+	public enum Layer
+	{
+		UI = 5,
+	}
+}

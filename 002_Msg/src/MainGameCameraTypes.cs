@@ -1,0 +1,9 @@
+/// <summary>
+/// Ordered: board input waits until the state reaches PrepareGoXplore.
+/// </summary>
+public enum MainGameCameraTypes
+{
+    Normal,
+    PrepareGoXplore,
+    ExploreMap,
+}
