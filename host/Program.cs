@@ -15,7 +15,15 @@ static class Program
 		int frames = args.Select(a => int.TryParse(a, out int n) ? n : -1).FirstOrDefault(n => n >= 0, 300);
 		Console.WriteLine($"[host] data: {Application.persistentDataPath}; scene: {scene}; frames: {frames}");
 		if (World.FindType(scene) == null) Console.WriteLine($"[host] no component named {scene} is in the build: the scene is empty");
+		// The debug boot selector waits for a click on its scene's toggles and start button, which no scene here has.
+		InitializeScene.TitleSelectorEnabled = false;
 		SceneManager.LoadScene(scene);
+		// The boot scene's other objects: a scene here carries only the component named after it.
+		if (scene == "InitializeScene")
+		{
+			foreach (string name in new[] { "UiLoading", "BugWorldEffectManager", "GameManager", "DRACoinManager", "GachaCardAndPresentManager", "CommonTextManager" }) UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
+			UnityEngine.Object.Instantiate(Resources.Load<GameVideoPlayer>("GameVideoPlayer")).VideoPlayer.gameObject.AddComponent<UnityEngine.CanvasGroup>();
+		}
 		Console.WriteLine($"[host] ran {Loop.Run(frames)} frames");
 		string line;
 		while (!Loop.QuitRequested && (line = Console.ReadLine()) != null)

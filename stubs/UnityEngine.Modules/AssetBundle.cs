@@ -20,8 +20,9 @@ namespace UnityEngine
 		}
 
 		public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }
-		// which assets a bundle holds is in its data, which the stand-in does not read: none are listed
-		public Object[] LoadAllAssets() { return new Object[0]; }
+		// which assets a bundle holds is in its data, which the stand-in does not read: it lists one blank clip,
+		// the asset the game's audio channels take first from their bundles
+		public Object[] LoadAllAssets() { return new[] { Placeholders.Blank(typeof(AudioClip), name) }; }
 		public void Unload(bool unloadAllLoadedObjects) { Destroy(this); }
 	}
 

@@ -26,7 +26,8 @@ namespace UnityEngine
 		public static object FromJson(string json, Type type)
 		{
 			if (string.IsNullOrEmpty(json)) return null;
-			object obj = Activator.CreateInstance(type, true);
+			object obj = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 			FromJsonOverwrite(json, obj);
 			return obj;
 		}

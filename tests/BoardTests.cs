@@ -1,0 +1,207 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+public class BoardTests
+{
+	readonly string data_ = Path.Combine(Path.GetTempPath(), "board-tests");
+
+	public BoardTests()
+	{
+		if (Directory.Exists(data_)) Directory.Delete(data_, true);
+		Directory.CreateDirectory(data_);
+		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
+		World.Reset();
+		Application.targetFrameRate = 60;
+	}
+
+	// B4: a card used from the backpack leaves the bag and its action, found by name, runs.
+	[Fact]
+	public void BackpackUsesCardFoundByName()
+	{
+		var gm = BoardMaster();
+		ShapeBackpack();
+		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		ikusei.CurrentHp = 1;
+		var card = new IkuseiCardList.SimpleCard { m_ID = (int)DraIkuseiEnums.Card.IKUSEI_CARD_HpRecover, CardType = DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE };
+		ikusei.CardBag.AddCard(card);
+		Browser.ShowModal("CardItemBackpackModal");
+		var modal = Object.FindObjectOfType<CardItemBackpackModal>();
+		modal.SelectCard(0);
+		modal.OnUseCard();
+		Loop.Run(60);
+		Assert.Empty(ikusei.CardBag.GetCardBag());
+		Assert.Equal(ikusei.MaxHp, ikusei.CurrentHp);
+	}
+
+	// The backpack prefab's card row (image, button, label, animation) and use button (label, animation).
+	static void ShapeBackpack()
+	{
+		var prefab = Placeholders.Prefab("CardItemBackpackModal").GetComponent<CardItemBackpackModal>();
+		prefab.CardItemObj.gameObject.AddComponent<UnityEngine.UI.Image>();
+		prefab.CardItemObj.gameObject.AddComponent<UnityEngine.UI.Button>();
+		AddText(prefab.CardItemObj);
+		AddText(prefab.DoUseCardButton);
+		prefab.CardItemObj.gameObject.AddComponent<UIPlayable>();
+		prefab.DoUseCardButton.gameObject.AddComponent<UIPlayable>();
+	}
+
+	static void AddText(Component c)
+	{
+		new GameObject("text").AddComponent<TMPro.TextMeshProUGUI>().transform.SetParent(c.transform);
+	}
+
+	static DRAGameMaster BoardMaster()
+	{
+		new GameObject("text").AddComponent<CommonTextManager>();
+		new GameObject("coin").AddComponent<DRACoinManager>().DoInit();
+		Object.Instantiate(Placeholders.Prefab("GameMainParameter"));
+		var gm = Object.Instantiate(Placeholders.Prefab("DRAGameMaster")).GetComponent<DRAGameMaster>();
+		TalentPlanGame.Instance = Object.Instantiate(Placeholders.Prefab("TalentPlanGame")).GetComponent<TalentPlanGame>();
+		return gm;
+	}
+
+	// The event sheet pages, header lines only, but for two individual events (General and IslandFirst) and the happening ranks.
+	static string EventSheets()
+	{
+		var rows = new Dictionary<SpreadSheetType, string>
+		{
+			[SpreadSheetType.Ssheet_EVENT_INDIVIDUAL_TABLE] = "flag,id,type,result,result2\n1,ind001,0,0,0\n1,ind002,1,0,0",
+			[SpreadSheetType.Ssheet_EVENT_HAPPEN_PROPERTY_TABLE] = "rank,prob,add,max\nA,10,1,50\nB,5,1,30\nC,1,1,10\nEaster,0.1,0,1",
+		};
+		return string.Join(DataDownloader.DetachString, System.Enum.GetValues(typeof(SpreadSheetType)).Cast<SpreadSheetType>()
+			.Select(p => rows.TryGetValue(p, out var r) ? r : "h,h"));
+	}
+
+	// B3: a double-ability square opens the fragment pick with the power of the run's rarity row (3.6 rounds to 4), and ends when it closes.
+	[Fact]
+	public void AbilityDoubleSquareGivesTablePower()
+	{
+		BoardMaster();
+		var rows = string.Concat(Enumerable.Range(0, 4).Select(r => $"\n{r},AbilityDouble,x,x,1,6,{1.2 * (r + 1)},1,1,false,0,0,false,0"));
+		MonoSingleton<DRAUserData>.Instance.IkuseiData.CharacterInfo.SetCardRare(DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S);
+		new GameObject("masuList").AddComponent<MasuListManager>().DataProcess("id,type,a,b,min,max,frag,ev,fev,allow,down,amount,sp,spm" + rows);
+		var masu = new GameObject("masu").AddComponent<AbilityDoubleMasu>();
+		bool done = false;
+		System.Collections.IEnumerator Run() { yield return masu.BlockAction(); done = true; }
+		masu.StartCoroutine(Run());
+		Loop.Run(2);
+		var modal = Object.FindObjectOfType<AbilityMasuEventModal>();
+		Assert.Equal(4, modal.GetFragmentPower);
+		Assert.False(done);
+		modal.DoClose();
+		Loop.Run(2);
+		Assert.True(done);
+	}
+
+	// B8: the board's bag button opens the backpack; closing it unused gives the board its pad input back.
+	[Fact]
+	public void BagButtonOpensBackpackAndReturnsInput()
+	{
+		var gm = BoardMaster();
+		var page = Placeholders.Prefab("TalentPlanGame").GetComponent<TalentPlanGame>();
+		foreach (var child in new[] { "Counter", "Day" })
+			new GameObject(child).AddComponent<TMPro.TextMeshProUGUI>().transform.SetParent(page.TimeCounter_Other.transform);
+		page.ShopShortCutGuide.AddComponent<CanvasGroup>();
+		ShapeBackpack();
+		foreach (var f in typeof(TalentPlanGame.InGameSimpleCharacterUi).GetFields().Where(f => typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract))
+		{
+			var part = new GameObject(f.Name);
+			part.transform.SetParent(page.transform);
+			f.SetValue(page.characterInfo, f.FieldType == typeof(Transform) ? part.transform : part.AddComponent(f.FieldType));
+		}
+		page.characterInfo.typeBackgrounds = new Sprite[4];
+		page.characterInfo.typeColor = new Color[4];
+		new GameObject("chara").AddComponent<CharacterDataManager>();
+		new GameObject("mission").AddComponent<MissionDataManager>();
+		MonoSingleton<DRAUserData>.Instance.IkuseiData.CharacterInfo.SpriteId = "1";
+		gm.isDoneFirstTalentPlanGameInit = true;
+		Browser.GoTo("TalentPlanGame");
+		Loop.Run(2);
+		var hud = TalentPlanGame.Instance;
+		gm.mainGameCameraStateMachine.ChangeToExploreMapState();
+		hud.CharacterCardBag();
+		Assert.True(Browser.ExistModal("CardItemBackpackModal") && hud.SGPC.IsOnLockInput);
+		Object.FindObjectOfType<CardItemBackpackModal>().DoClose();
+		Loop.Run(2);
+		Assert.False(Browser.ExistModal("CardItemBackpackModal") || hud.SGPC.IsOnLockInput);
+	}
+
+	// B6: an individual event from the sheet is picked, recorded as played, and stays played after a restart.
+	[Fact]
+	public void PlayedEventSurvivesRestart()
+	{
+		SimpleSaveTextFile.ReadSaveData();
+		var sheet = new GameObject("sheet").AddComponent<EventSheetManager>();
+		sheet.DataProcess(EventSheets());
+		var events = MonoSingleton<EventManager>.Instance;
+		var ev = events.GetRandomIndividualEvent(IndividualEvent.Types.General);
+		Assert.Equal("ind001", ev.Id);
+		events.AddPlayedEvent(ev.Id);
+		events.WriteAllEventsSaveData();
+		SimpleSaveTextFile.StoreSaveData();
+
+		World.Reset();
+		SimpleSaveTextFile.saveDataCatcher.Clear();
+		SimpleSaveTextFile.ReadSaveData();
+		sheet = new GameObject("sheet").AddComponent<EventSheetManager>();
+		sheet.DataProcess(EventSheets());
+		events = MonoSingleton<EventManager>.Instance;
+		Assert.Equal(new[] { "ind001" }, events.GetIndividualEvents(IndividualEvent.Types.General, false).Select(e => e.Id));
+		Assert.Equal("ind002", events.GetRandomIndividualEvent(IndividualEvent.Types.IslandFirst).Id);
+	}
+
+	// B9: the roulette lays out one slot per entry, and after stopping returns the preset result.
+	[Fact]
+	public void RouletteStopsOnPresetResult()
+	{
+		var prefab = Placeholders.Prefab("RandomPickModal").GetComponent<RandomPickModal>();
+		var system = prefab.RandomPickSystem;
+		var info = system.SlotBaseObj.gameObject.AddComponent<RandomPickInfo>();
+		Placeholders.Fill(info, 0);
+		info.BgSprites = info.HightLightBgSprites = new Sprite[2];
+		for (int i = 0; i < 3; i++)
+			system.SlotLayoutPosList.Add(new GameObject("pos" + i, typeof(RectTransform)).GetComponent<RectTransform>());
+		var param = new RandomPickSystem.RandomPickParam { WantRandomPick = true, WantPickAmount = 1 };
+		param.PickDatas.AddRange(new[] { "a", "b", "c" }.Select(t => new RandomPickSystem.PickData { Text = t }));
+		param.SpecifiedResults.Add("b");
+		List<string> result = null;
+		Browser.ShowModal("RandomPickModal", new ModalOption { Param = param }).Then(r => result = (List<string>)r);
+		var modal = Object.FindObjectOfType<RandomPickModal>();
+		Assert.Equal(3, modal.RandomPickSystem.AllSlots.Count);
+		modal.RandomPickSystem.StartPick();
+		Loop.Run(30);
+		modal.OnStop();
+		Loop.Run(60);
+		Assert.Equal(new[] { "b" }, modal.RandomPickSystem.GetPickResult());
+		modal.DoClose();
+		Loop.Run(2);
+		Assert.Equal(new[] { "b" }, result);
+	}
+
+	// B10: the training main screen and the gacha state machines enter and step every state.
+	[Fact]
+	public void StateSkeletonsEnterEveryState()
+	{
+		var go = new GameObject("ikusei");
+		go.AddComponent<IkuseiMainSystem>();
+		var state = go.AddComponent<IkuseiMainState>();
+		go.AddComponent<IkuseiMain>().state_ = state;
+		Loop.Run(2);
+		Assert.Equal("IkuseiMainInitialize", state.LastState);
+
+		var gachaGo = new GameObject("gacha");
+		var system = gachaGo.AddComponent<GachaSystem>();
+		var gacha = gachaGo.AddComponent<GachaState>();
+		gacha.Initial(gachaGo.AddComponent<Gacha>(), system.stateManager_, gacha);
+		foreach (GachaState.GachaStates s in System.Enum.GetValues(typeof(GachaState.GachaStates)))
+		{
+			gacha.ChangeState(s);
+			gacha.UpdateState();
+			Assert.Equal(s.ToString(), gacha.LastState);
+		}
+	}
+}

@@ -1,0 +1,267 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+public class InputNavigationTests : System.IDisposable
+{
+	readonly string data_ = Path.Combine(Path.GetTempPath(), "input-navigation-tests");
+
+	public InputNavigationTests()
+	{
+		Directory.CreateDirectory(data_);
+		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
+		File.Delete(Path.Combine(data_, "HidMapping.json"));
+		World.Reset();
+		InputState.Clear();
+		SimpleGamePadCatcher.LOCK_GAMEPAD_INPUT = false;
+	}
+
+	public void Dispose()
+	{
+		GameSetting.CurrentPlatformCache = RuntimePlatform.Android;
+		PlayerPrefs.Reload();
+	}
+
+	static string Row(Text text, string head)
+	{
+		foreach (var line in text.text.Split('\n'))
+			if (line.StartsWith(head)) return line.Substring(head.Length).TrimEnd('\r');
+		return null;
+	}
+
+	[Fact]
+	public void TestScreenRecordsHistoryRows()
+	{
+		var text = new GameObject("Test").AddComponent<Text>();
+		text.gameObject.AddComponent<HidControllerSetting.TestHidController>();
+		Loop.Step();
+		InputState.SetKey(KeyCode.Z, true);
+		InputState.SetKey(KeyCode.W, true);
+		InputState.SetKey(KeyCode.D, true);
+		Loop.Step();
+		Assert.Equal(32, Row(text, "BR:").Length);
+		Assert.EndsWith("〇", Row(text, "BR:"));
+		Assert.EndsWith("↗", Row(text, "LS:"));
+		Assert.EndsWith("　", Row(text, "BD:"));
+		InputState.Clear();
+		Loop.Step();
+		string idle = Row(text, "BR:");
+		Assert.EndsWith("〇", idle);
+		Loop.Run(30);
+		Assert.Equal(idle, Row(text, "BR:"));
+		Loop.Run(40);
+		Assert.EndsWith("〇　", Row(text, "BR:"));
+		Assert.Equal(32, Row(text, "BR:").Length);
+	}
+
+	[Fact]
+	public void PlayerSlotCounterIsKeptAcrossRestartAndStartDeletesIt()
+	{
+		PlayerSlot.DeleteFile();
+		var text = new GameObject("Slot").AddComponent<Text>();
+		text.gameObject.AddComponent<TestPlayerSlot>();
+		Loop.Step();
+		InputState.Press(KeyCode.Z);
+		InputState.Press(KeyCode.Z);
+		InputState.Press(KeyCode.Z);
+		InputState.Press(KeyCode.Tab);
+		InputState.Press(KeyCode.Z);
+		Assert.StartsWith("count:4", text.text);
+
+		World.Reset();
+		PlayerPrefs.Reload();
+		text = new GameObject("Slot").AddComponent<Text>();
+		text.gameObject.AddComponent<TestPlayerSlot>();
+		Loop.Step();
+		Assert.StartsWith("count:3", text.text);
+		InputState.Press(KeyCode.Space);
+		Assert.StartsWith("count:0", text.text);
+		PlayerPrefs.Reload();
+		Assert.Equal(-1, PrefsFormatter.GetInt("counter", -1));
+	}
+
+	static AppButton Button(string name, float y, List<string> clicks)
+	{
+		var b = new GameObject(name, typeof(RectTransform)).AddComponent<AppButton>();
+		b.transform.position = new Vector3(0, y, 0);
+		b.onClick.AddListener(() => clicks.Add(name));
+		return b;
+	}
+
+	[Fact]
+	public void PadMovesSelectionAndSubmitsAppButton()
+	{
+		var clicks = new List<string>();
+		var es = new GameObject("EventSystem").AddComponent<EventSystem>();
+		var module = es.gameObject.AddComponent<CustomStandaloneInputModule>();
+		module.UiManager = es.gameObject.AddComponent<AppUiManager>();
+		var top = Button("Top", 100, clicks);
+		var bottom = Button("Bottom", 0, clicks);
+		es.SetSelectedGameObject(top.gameObject);
+		Loop.Step();
+		Assert.Same(module, es.currentInputModule);
+
+		InputState.SetKey(KeyCode.S, true);
+		Loop.Step();
+		Assert.Same(bottom.gameObject, es.currentSelectedGameObject);
+		Loop.Run(10);
+		InputState.SetKey(KeyCode.W, true);
+		InputState.SetKey(KeyCode.S, false);
+		Loop.Step();
+		Assert.Same(top.gameObject, es.currentSelectedGameObject);
+		InputState.SetKey(KeyCode.W, false);
+
+		InputState.Press(KeyCode.Z);
+		Assert.Equal(new[] { "Top" }, clicks);
+		InputState.Press(KeyCode.X);
+		Assert.Single(clicks);
+	}
+
+	[Fact]
+	public void HeldDirectionWaitsRepeatDelayThenRepeats()
+	{
+		var es = new GameObject("EventSystem").AddComponent<EventSystem>();
+		es.gameObject.AddComponent<CustomStandaloneInputModule>().UiManager = es.gameObject.AddComponent<AppUiManager>();
+		var buttons = new List<AppButton>();
+		for (int i = 0; i < 10; i++) buttons.Add(Button("B" + i, -i * 10, new List<string>()));
+		es.SetSelectedGameObject(buttons[0].gameObject);
+		Loop.Step();
+		InputState.SetKey(KeyCode.S, true);
+		var moves = new List<int>();
+		GameObject last = es.currentSelectedGameObject;
+		for (int frame = 0; frame < 50; frame++)
+		{
+			Loop.Step();
+			if (es.currentSelectedGameObject != last) moves.Add(frame);
+			last = es.currentSelectedGameObject;
+		}
+		Assert.Equal(0, moves[0]);
+		Assert.InRange(moves[1] - moves[0], 30, 32);
+		Assert.InRange(moves[2] - moves[1], 6, 7);
+		Assert.InRange(moves[3] - moves[2], 6, 7);
+		Assert.Same(buttons[moves.Count].gameObject, last);
+	}
+
+	[Fact]
+	public void CatcherFiresOneButtonCallbackPerWindowAndSelectsDefault()
+	{
+		GameSetting.CurrentPlatformCache = Application.platform;
+		var es = new GameObject("EventSystem").AddComponent<EventSystem>();
+		var other = new GameObject("Other", typeof(RectTransform)).AddComponent<Button>();
+		var ok = new GameObject("Ok", typeof(RectTransform)).AddComponent<Button>();
+		var sgpc = new GameObject("Catcher").AddComponent<SimpleGamePadCatcher>();
+		int enters = 0, cancels = 0, options = 0;
+		sgpc.Enter_ButtonDownAction = () => enters++;
+		sgpc.Cancel_ButtonDownAction = () => cancels++;
+		sgpc.Option_Start_ButtonDownUpAction = () => options++;
+		Loop.Step();
+		sgpc.BindDefaultButtonAndAutoSelect(ok, 0f);
+		Loop.Step();
+		Assert.Same(ok.gameObject, es.currentSelectedGameObject);
+
+		Loop.Run(10);
+		InputState.SetKey(KeyCode.Space, true);
+		InputState.SetKey(KeyCode.Z, true);
+		Loop.Step();
+		Assert.Equal((1, 0), (options, enters));
+		InputState.SetKey(KeyCode.Space, false);
+		InputState.SetKey(KeyCode.Z, false);
+		Loop.Step();
+		InputState.Press(KeyCode.Z);
+		Assert.Equal(0, enters);
+		Loop.Run(10);
+		InputState.Press(KeyCode.Z);
+		Assert.Equal(1, enters);
+
+		sgpc.LockGamePadInputAndClearSelect(clearEvent: false);
+		Assert.Null(es.currentSelectedGameObject);
+		Loop.Run(10);
+		InputState.Press(KeyCode.X);
+		Assert.Equal(0, cancels);
+		es.SetSelectedGameObject(other.gameObject);
+		sgpc.UnlockGamePadInput(0f);
+		Loop.Step();
+		Assert.Same(ok.gameObject, es.currentSelectedGameObject);
+		Loop.Run(10);
+		InputState.Press(KeyCode.X);
+		Assert.Equal(1, cancels);
+	}
+
+	class Engine : UnicomBase
+	{
+		public readonly List<Google.ProtocolBuffers.Message> Sent = new List<Google.ProtocolBuffers.Message>();
+		public override void Start() { }
+		public override void WriteMessage(Google.ProtocolBuffers.Message msg) { Sent.Add(msg); }
+		public override void OnUpdate() { }
+		public override System.Tuple<int, int> GetStatistics() { return System.Tuple.Create(0, 0); }
+		public override void Dispose() { }
+	}
+
+	[Fact]
+	public void VirtualPadBitsReachTheEngine()
+	{
+		var gm = SerializedMonoSingleton<GameManager>.Instance;
+		var engine = new Engine();
+		typeof(GameManager).GetField("unicom_", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(gm, engine);
+		gm.Joystick = null;
+		gm.TouchArea = new GameObject("Touch", typeof(RectTransform)).AddComponent<TouchArea>();
+		gm.VirtualInputManager = new VirtualInputManager();
+		var vim = gm.VirtualInputManager;
+
+		vim.PushReturnRequest();
+		vim.PushLeftRequest();
+		var pad = Assert.IsType<Msg.ControlPadRequest>(engine.Sent[0]);
+		Assert.True(pad.PadReturn && !pad.PadLeft);
+		Assert.True(((Msg.ControlPadRequest)engine.Sent[1]).PadLeft);
+
+		vim.PushCircle();
+		vim.PushA();
+		vim.PushTalkMessageNext();
+		vim.PushCancel();
+		vim.SetPadLeftAxisX(3f);
+		var frame = (Msg.UpdateFrameData)typeof(GameManager).GetMethod("CreateUpdateFrameData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gm, null);
+		uint circle = 1u << (int)Msg.UpdateFrameData.Types.SpPadKeyIndex.SpPadKeyidxButton2;
+		uint cross = 1u << (int)Msg.UpdateFrameData.Types.SpPadKeyIndex.SpPadKeyidxButton3;
+		Assert.Equal(circle | cross, (uint)frame.PadData);
+		Assert.Equal(1f, frame.PadLeftAxisX);
+		Assert.Equal(0u, vim.GameUpdatePad(0));
+		Assert.Equal(0f, vim.PadLeftAxisX);
+	}
+
+	[Fact]
+	public void DebugVirtualPadButtonSetsPadBitsWhileTouched()
+	{
+		var root = new GameObject("DebugVirtualPad", typeof(RectTransform));
+		var pads = new TouchArea[2];
+		for (int i = 0; i < 2; i++)
+		{
+			pads[i] = new GameObject("Analog:" + i, typeof(RectTransform)).AddComponent<TouchArea>();
+			pads[i].transform.SetParent(root.transform, false);
+		}
+		var start = new GameObject("Button:10", typeof(RectTransform)).AddComponent<TouchArea>();
+		start.gameObject.AddComponent<Image>();
+		start.transform.SetParent(root.transform, false);
+		root.SetActive(false);
+		var vpad = root.AddComponent<DebugVirtualPad>();
+		vpad.AnalogPads = pads;
+		root.SetActive(true);
+		Loop.Step();
+
+		start.OnPointerDown(new PointerEventData(EventSystem.current) { pointerId = 1 });
+		pads[0].OnPointerDown(new PointerEventData(EventSystem.current) { pointerId = 2, position = new Vector2(60, -240) });
+		vpad.GameUpdate();
+		Assert.True(Hid.Hold(HidController.PadNameEnum.ButtonStart));
+		Assert.Equal(Color.red, start.GetComponent<Image>().color);
+		Assert.Equal((0.5f, -1f), (Hid.LeftStick.AxisX, Hid.LeftStick.AxisY));
+		start.OnPointerUp(new PointerEventData(EventSystem.current) { pointerId = 1 });
+		Loop.Step();
+		vpad.GameUpdate();
+		Assert.False(Hid.Hold(HidController.PadNameEnum.ButtonStart));
+		Assert.Equal(Color.white, start.GetComponent<Image>().color);
+	}
+}

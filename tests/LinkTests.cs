@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
+using Google.ProtocolBuffers;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+// Plays the engine's side of UnicomTcp on loopback: the test writes the engine's records and reads Unity's replies.
+sealed class FakeEngine : IDisposable
+{
+	readonly TcpListener listener_ = new TcpListener(IPAddress.Loopback, 12000);
+	TcpClient client_;
+	BinaryReader reader_;
+	int pending_;
+
+	public FakeEngine() { listener_.Start(); }
+
+	public void Accept()
+	{
+		client_ = listener_.AcceptTcpClient();
+		reader_ = new BinaryReader(client_.GetStream());
+	}
+
+	// One record per message; UnicomTcp answers each one with a batch.
+	public void Send(params Message[] messages)
+	{
+		var s = client_.GetStream();
+		foreach (var m in messages)
+		{
+			var body = new byte[m.SerializedSize];
+			m.WriteTo(body, 0, body.Length);
+			var name = Encoding.UTF8.GetBytes(m.GetType().FullName);
+			var w = new BinaryWriter(s);
+			w.Write(4 + name.Length + 4 + body.Length);
+			w.Write(name.Length);
+			w.Write(name);
+			w.Write(body.Length);
+			w.Write(body);
+			pending_++;
+		}
+	}
+
+	// Unity's replies to everything sent so far (and `unasked` batches more), in order.
+	public List<Message> Replies(int unasked = 0)
+	{
+		pending_ += unasked;
+		var list = new List<Message>();
+		for (; pending_ > 0; pending_--)
+		{
+			var batch = new BinaryReader(new MemoryStream(reader_.ReadBytes(reader_.ReadInt32())));
+			while (batch.BaseStream.Position < batch.BaseStream.Length)
+			{
+				batch.ReadInt32();
+				var type = typeof(GameManager).Assembly.GetType(Encoding.UTF8.GetString(batch.ReadBytes(batch.ReadInt32())));
+				var m = (Message)type.GetMethod("CreateInstance").Invoke(null, null);
+				m.MergeFrom(batch.ReadBytes(batch.ReadInt32()));
+				list.Add(m);
+			}
+		}
+		return list;
+	}
+
+	// A frame as the engine sends it: the update, then FrameStart, which ends UnicomTcp.OnUpdate.
+	public List<Message> Frame(Msg.UpdateFrame update)
+	{
+		Send(update, new Msg.FrameInfo { Type = Msg.FrameInfo.Types.Type.FrameStart, Name = "frame" });
+		Loop.Step();
+		return Replies();
+	}
+
+	public void Dispose()
+	{
+		client_?.Close();
+		listener_.Stop();
+	}
+}
+
+// Counts the frames that reach the views.
+class ViewProbe : IGameView
+{
+	public readonly List<Msg.UpdateFrame> Frames = new List<Msg.UpdateFrame>();
+	public GameViewState GetState() { return new GameViewState(); }
+	public void UpdateView(Msg.UpdateFrame mes) { Frames.Add(mes); }
+}
+
+class RecordingMemory : UnicomMemory
+{
+	public readonly List<Message> Sent = new List<Message>();
+	public override void WriteMessage(Message msg) { Sent.Add(msg); base.WriteMessage(msg); }
+}
+
+public class LinkTests : IDisposable
+{
+	[DllImport("Dangan3Win")] static extern int StartTcp(int port, int frames);
+	[DllImport("Dangan3Win")] static extern void StopTcp();
+
+	readonly List<string> log_ = new List<string>();
+
+	public LinkTests()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "link-tests"));
+		World.Reset();
+		UnicomBase.TimeoutMilliseconds = 10000;
+		Application.logMessageReceived += OnLog;
+	}
+
+	void OnLog(string message, string stack, LogType type) { lock (log_) log_.Add(message); }
+
+	public void Dispose()
+	{
+		Application.logMessageReceived -= OnLog;
+		GameSetting.DrNativeEnabled = false;
+	}
+
+	bool Logged(string text, int waitMs = 5000)
+	{
+		for (int t = 0; ; t += 20)
+		{
+			lock (log_) if (log_.Contains(text)) return true;
+			if (t >= waitMs) return false;
+			Thread.Sleep(20);
+		}
+	}
+
+	[Fact]
+	public void NativeLinkRunsFramesToEveryViewAndQuitEndsTheEngine()
+	{
+		GameSetting.DrNativeEnabled = true;
+		var gm = GameManager.Instance;
+		gm.Init();
+		var probe = new ViewProbe();
+		gm.GameViews.Add(probe);
+		Loop.Run(3);
+		Assert.Equal(3, probe.Frames.Count);
+		Assert.False(Logged("Release DLL", 0));
+		Application.Quit();
+		Assert.True(Logged("Release DLL"));
+	}
+
+	[Fact]
+	public void StartRequestsAreAnsweredWithTheGamesPaths()
+	{
+		new GameObject("GameManager").AddComponent<GameManager>();
+		var link = new RecordingMemory();
+		link.Start();
+		link.OnUpdate();
+		link.OnUpdate();
+		var env = link.Sent.OfType<Msg.LoadEnvConfigResponse>().Single();
+		var cfg = link.Sent.OfType<Msg.LoadConfigResponse>().Single();
+		Assert.Equal(Application.persistentDataPath, env.HostPath);
+		Assert.Equal(Application.persistentDataPath, cfg.SaveDataPath);
+		Assert.Equal(AudioSystem.VoiceLangs.Jp, AudioSystem.VoiceLang);
+		link.Dispose();
+		Assert.True(Logged("Release DLL"));
+		link.OnUpdate();
+	}
+
+	[Fact]
+	public void RestartWithoutNativeUsesTcpAndTheEngineComesBack()
+	{
+		Assert.Equal(12000, StartTcp(0, 0));
+		try
+		{
+			var gm = GameManager.Instance;
+			gm.Init();
+			var probe = new ViewProbe();
+			gm.GameViews.Add(probe);
+			Loop.Run(2);
+			gm.Restart();
+			Loop.Run(2);
+			Assert.Equal(4, probe.Frames.Count);
+			Application.Quit();
+		}
+		finally { StopTcp(); }
+	}
+
+	[Fact]
+	public void EachRecordIsDispatchedAndAnsweredInOrder()
+	{
+		using var engine = new FakeEngine();
+		GameManager.Instance.Init();
+		engine.Accept();
+		engine.Send(new Msg.LoadEnvConfig { HostPathRequest = 1 }, new Msg.LoadConfigResponse { IsAlphaVersion = true }, new Msg.LoadConfig { VoiceLanguage = 1 });
+		var replies = engine.Frame(new Msg.UpdateFrame { IsRpg = true });
+		Assert.Equal(new[] { "DraEventDramaRequest", "LoadEnvConfigResponse", "LoadConfigResponse" }, replies.Select(r => r.GetType().Name));
+		Assert.True(Logged("Msg.LoadConfigResponse is not IMessageProcessor/IResponseMessageProcessor", 0));
+		Assert.Equal(AudioSystem.VoiceLangs.En, AudioSystem.VoiceLang);
+		Application.Quit();
+		Assert.Equal("ApplicationQuit", ((Msg.TerminateRequest)engine.Replies(1).Single()).Reason);
+	}
+}

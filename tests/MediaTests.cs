@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using System.Linq;
+using Msg;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using Cmd = Msg.MediaList.Types.MediaItemCommand;
+
+public class MediaTests : IDisposable
+{
+	readonly FakeEngine engine_;
+
+	public MediaTests()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "media-tests"));
+		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(Path.GetTempPath(), "media-tests", "Data"));
+		World.Reset();
+		UnicomBase.TimeoutMilliseconds = 10000;
+		engine_ = new FakeEngine();
+		GameManager.Instance.Init();
+		engine_.Accept();
+	}
+
+	public void Dispose()
+	{
+		Application.Quit();
+		engine_.Dispose();
+		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
+		ResourceCache.EnableLoadDirect = false;
+	}
+
+	static MediaList.Types.MediaInfo Media(int channel, Cmd command, string file = "")
+	{
+		return new MediaList.Types.MediaInfo { Channel = channel, Command = command, FilePath = file, Volume = 1f };
+	}
+
+	[Fact]
+	public void EngineMediaListReachesAudioChannelsAndVideoAndChangesAreReported()
+	{
+		// The sound bundles, read straight from the data folder.
+		ResourceCache.EnableLoadDirect = true;
+		foreach (var bundle in new[] { "all/sound/bgm/bgm_001", "all/sound/se/100/v3_se_100", "jp/sound/voice/c00_000_001" })
+		{
+			var file = Path.Combine(Application.streamingAssetsPath, ResourceCache.PlatformDir(), bundle + ".ab");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.WriteAllBytes(file, new byte[0]);
+		}
+		var video = VideoManager.Instance;
+		var list = new MediaList();
+		list.Media.AddRange(new[] { Media(0, Cmd.MediaItemCommandPlay, "bgm_001"), Media(3, Cmd.MediaItemCommandPlay, "v3_se_100"),
+			Media(35, Cmd.MediaItemCommandPlay, "c00_000_001"), Media(43, Cmd.MediaItemCommandPlay, "intro.mp4") });
+		engine_.Send(list);
+		var replies = engine_.Frame(new UpdateFrame { IsRpg = true });
+		for (int i = 0; i < 4; i++) replies.AddRange(engine_.Frame(new UpdateFrame { IsRpg = true }));
+		var status = replies.OfType<MediaStatusList>().ToList();
+		string Seq(int channel) => string.Join(",", status.Where(s => s.Channel == channel).Select(s => s.Status.ToString().Substring(15)));
+		// The BGM loads and plays on; the SE and voice play their (blank) clips to the end; the movie goes to VideoManager.
+		Assert.Equal("Prepare,Playing", Seq(0));
+		Assert.Equal("Prepare,Stop", Seq(3));
+		Assert.Equal("Prepare,Stop", Seq(35));
+		Assert.Equal("Playing,Stop", Seq(43));
+		Assert.Equal(Path.Combine(Application.streamingAssetsPath, "intro.mp4"), video.VideoPlayer.GetComponent<UnityEngine.Video.VideoPlayer>().url);
+	}
+
+	// A manager as the scene holds it: its references set, the rest filled, then woken.
+	static T SceneObject<T>(Action<T> set) where T : Component
+	{
+		var go = new GameObject(typeof(T).Name);
+		go.SetActive(false);
+		var component = go.AddComponent<T>();
+		set(component);
+		Placeholders.Fill(component, 0);
+		go.SetActive(true);
+		return component;
+	}
+
+	static Camera Cam(string name)
+	{
+		var c = new GameObject(name).AddComponent<Camera>();
+		c.gameObject.AddComponent<CameraPostEffect>();
+		return c;
+	}
+
+	[Fact]
+	public void RendererListsBuildTheirObjectsAndACaptureRequestIsAnswered()
+	{
+		SceneObject<CameraManager>(m => { m.Camera3D = new[] { Cam("Camera3D") }; m.Camera2D = Cam("Camera2D"); });
+		SceneObject<SpriteManager>(m => m.ObjectProjectionSplit = new[] { new GameObject("0"), new GameObject("1"), new GameObject("2") });
+		var sprites = new SpriteList();
+		var sprite = new SpriteList.Types.SpriteInfo { Id = 1, Hash = 5, SrdPath = "a.srd", FilePath = "tex" };
+		sprite.Pos.AddRange(new float[] { 0, 0, 0, 0, 0, 100, 0, 1, 100, 0, 1, 0, 100, 100, 1, 1 });
+		sprite.Viewport.AddRange(new float[] { 0, 0, 1, 1 });
+		sprite.Vcolor.AddRange(new[] { -1, -1, -1, -1 });
+		sprite.Shader.Scissor2d.AddRange(new float[] { 0, 0, 0, 0 });
+		sprites.Sprites.Add(sprite);
+		engine_.Send(sprites, new ScreenCaptureRequest { CaptureType = 2 });
+		var replies = engine_.Frame(new UpdateFrame { IsRpg = true });
+		for (int i = 0; i < 2; i++) replies.AddRange(engine_.Frame(new UpdateFrame { IsRpg = true }));
+		Assert.All(replies.OfType<ScreenCaptureResponse>(), r => Assert.Equal(2, r.CaptureType));
+		Assert.Equal(2, replies.OfType<ScreenCaptureResponse>().Count());
+		Assert.NotNull(CameraCaptureManager.Instance.ScreenCaptureTexture3D());
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<SpriteInfo>());
+	}
+}
