@@ -21,7 +21,10 @@ static class Program
 		// The boot scene's other objects: a scene here carries only the component named after it.
 		if (scene == "InitializeScene")
 		{
-			foreach (string name in new[] { "UiLoading", "BugWorldEffectManager", "GameManager", "DRACoinManager", "GachaCardAndPresentManager", "CommonTextManager" }) UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
+			foreach (string name in new[] { "UiLoading", "BugWorldEffectManager", "GameManager", "DRACoinManager", "GachaCardAndPresentManager", "CommonTextManager", "DataManager", "GameMainParameter" }) UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
+			// The spreadsheets come from the loopback stand-in over Data/sheets; the text manager's sheet key is a scene value.
+			DataDownloader.url = new StandIn.ContentServer.LoopbackContentServer(Application.dataPath).SheetUrl;
+			CommonTextManager.Instance.DataLink = "CommonText";
 			UnityEngine.Object.Instantiate(Resources.Load<GameVideoPlayer>("GameVideoPlayer")).VideoPlayer.gameObject.AddComponent<UnityEngine.CanvasGroup>();
 		}
 		Console.WriteLine($"[host] ran {Loop.Run(frames)} frames");

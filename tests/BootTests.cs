@@ -17,6 +17,8 @@ public class BootTests : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", tmp_);
 		PlayerPrefs.Reload();
 		InitializeScene.TitleSelectorEnabled = true;
+		DataDownloader.InitializeDownloadQueue.Clear();
+		DataDownloader.InitializeDownloadQueueName.Clear();
 	}
 
 	public void Dispose()
@@ -30,20 +32,36 @@ public class BootTests : IDisposable
 	}
 
 	[Fact]
-	public void BootRunsSettingsSaveDataAndManagersUpToTheDataTables()
+	public void BootRunsSettingsSaveDataTablesAndManagersUpToTheFirstStartQuestion()
 	{
-		InitializeScene.TitleSelectorEnabled = false;
-		SceneManager.LoadScene("InitializeScene");
-		// The boot scene's other objects, as host/Program.cs makes them.
-		foreach (string name in new[] { "UiLoading", "BugWorldEffectManager", "GameManager", "DRACoinManager", "GachaCardAndPresentManager", "CommonTextManager" })
-			UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
-		UnityEngine.Object.Instantiate(Resources.Load<GameVideoPlayer>("GameVideoPlayer")).VideoPlayer.gameObject.AddComponent<CanvasGroup>();
-		Loop.Run(300);
-		Assert.False(Hid.Enabled); // the boot keeps input off until its end
-		Assert.True(File.Exists(Path.Combine(tmp_, "DraSaveData.dat")));
-		Assert.True(DRAOptionDataManager.Instance.IsInitFinished);
-		Assert.True(GameVideoPlayer.Instance == null); // the intro movie player is gone
-		Assert.Empty(DataDownloader.InitializeDownloadQueue);
+		string url = DataDownloader.url;
+		// The sheets the boot reads, shipped in Data/sheets at the repo root, served as host/Program.cs serves them.
+		using var server = new StandIn.ContentServer.LoopbackContentServer(Path.Combine(AppContext.BaseDirectory, "../../../../Data"));
+		try
+		{
+			DataDownloader.url = server.SheetUrl;
+			InitializeScene.TitleSelectorEnabled = false;
+			SceneManager.LoadScene("InitializeScene");
+			// The boot scene's other objects, as host/Program.cs makes them.
+			foreach (string name in new[] { "UiLoading", "BugWorldEffectManager", "GameManager", "DRACoinManager", "GachaCardAndPresentManager", "CommonTextManager", "DataManager", "GameMainParameter" })
+				UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
+			UnityEngine.Object.Instantiate(Resources.Load<GameVideoPlayer>("GameVideoPlayer")).VideoPlayer.gameObject.AddComponent<CanvasGroup>();
+			CommonTextManager.Instance.DataLink = "CommonText";
+			Loop.Run(300);
+			Assert.False(Hid.Enabled); // the boot keeps input off until its end
+			Assert.True(File.Exists(Path.Combine(tmp_, "DraSaveData.dat")));
+			Assert.True(DRAOptionDataManager.Instance.IsInitFinished);
+			Assert.True(GameVideoPlayer.Instance == null); // the intro movie player is gone
+			// The sheet requests take real time on a worker thread, however many frames pass meanwhile.
+			for (var clock = System.Diagnostics.Stopwatch.StartNew(); clock.Elapsed.TotalSeconds < 60 && !Browser.ExistModal("YesNoDialogueModal");) Loop.Step();
+			Assert.Empty(DataDownloader.InitializeDownloadQueue);
+			Assert.NotNull(DataManager.Instance.GetDataByKey(MasterSubDataKeys.AudioRenamer));
+			Assert.True(Hid.Enabled);
+			// A first run asks "first_start" on the empty page before the first options.
+			Assert.True(Browser.ExistPage("EmptyPage"));
+			Assert.True(Browser.ExistModal("YesNoDialogueModal"));
+		}
+		finally { DataDownloader.url = url; }
 	}
 
 	[Fact]

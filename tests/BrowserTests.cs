@@ -55,7 +55,7 @@ public class BrowserTests
 		Browser.ShowModal<bool>("YesNoDialogueModal", option).Then(yes => answer = yes);
 		Loop.Step();
 		Assert.True(Browser.ExistModal("YesNoDialogueModal"));
-		var modal = Browser.Instance.PageTop.GetComponentInChildren<YesNoDialogueModal>();
+		var modal = UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>();
 		modal.Yes();
 		modal.DoClose(); // the close animation's event
 		Loop.Step();

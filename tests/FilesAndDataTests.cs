@@ -9,27 +9,27 @@ using StandIn.ContentServer;
 using UnityEngine.StandIn;
 using Xunit;
 
-/// <summary>Stands in for the engine link: keeps what the game writes to the engine.</summary>
-public class RecordingUnicom : UnicomBase
-{
-	public readonly List<Google.ProtocolBuffers.Message> Sent = new List<Google.ProtocolBuffers.Message>();
-	public override void Start() { }
-	public override void WriteMessage(Google.ProtocolBuffers.Message msg) { Sent.Add(msg); }
-	public override void OnUpdate() { }
-	public override Tuple<int, int> GetStatistics() { return Tuple.Create(0, 0); }
-	public override void Dispose() { }
-
-	/// <summary>Puts the recorder where GameManager keeps its engine link.</summary>
-	public static RecordingUnicom Wire()
-	{
-		var r = new RecordingUnicom();
-		typeof(GameManager).GetField("unicom_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(GameManager.Instance, r);
-		return r;
-	}
-}
-
 public class FilesAndDataTests : IDisposable
 {
+	/// <summary>Stands in for the engine link: keeps what the game writes to the engine.</summary>
+	class RecordingUnicom : UnicomBase
+	{
+		public readonly List<Google.ProtocolBuffers.Message> Sent = new List<Google.ProtocolBuffers.Message>();
+		public override void Start() { }
+		public override void WriteMessage(Google.ProtocolBuffers.Message msg) { Sent.Add(msg); }
+		public override void OnUpdate() { }
+		public override Tuple<int, int> GetStatistics() { return Tuple.Create(0, 0); }
+		public override void Dispose() { }
+
+		/// <summary>Puts the recorder where GameManager keeps its engine link.</summary>
+		public static RecordingUnicom Wire()
+		{
+			var r = new RecordingUnicom();
+			typeof(GameManager).GetField("unicom_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(GameManager.Instance, r);
+			return r;
+		}
+	}
+
 	readonly string tmp_ = Path.Combine(Path.GetTempPath(), "files-data-tests-" + Guid.NewGuid().ToString("N"));
 
 	public FilesAndDataTests()
@@ -40,7 +40,12 @@ public class FilesAndDataTests : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(tmp_, "data"));
 		UnityEngine.PlayerPrefs.Reload();
 		SimpleSaveTextFile.saveDataCatcher = new Dictionary<string, string>();
-		DataDownloader.InitializeDownloadQueueName = new Queue<string>(); // only this test's managers load
+		ClearDownloadQueue(); // only this test's managers load
+	}
+
+	static void ClearDownloadQueue()
+	{
+		DataDownloader.InitializeDownloadQueueName = new Queue<string>();
 		DataDownloader.InitializeDownloadQueue = new Queue<System.Collections.IEnumerator>();
 	}
 
@@ -50,6 +55,7 @@ public class FilesAndDataTests : IDisposable
 	{
 		GameSetting.CfsUrl = cfsUrl_;
 		DataDownloader.url = sheetUrl_;
+		ClearDownloadQueue();
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
 		UnityEngine.PlayerPrefs.Reload();
