@@ -1,0 +1,122 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+public class ShopAndGrowthTests : System.IDisposable
+{
+	readonly bool debugPlatform_ = GameSetting.UseDebugPlatform;
+	readonly RuntimePlatform platform_ = GameSetting.DebugPlatform;
+	readonly string data_ = Path.Combine(Path.GetTempPath(), "shop-growth-tests");
+
+	public ShopAndGrowthTests()
+	{
+		if (Directory.Exists(data_)) Directory.Delete(data_, true);
+		Directory.CreateDirectory(data_);
+		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
+		World.Reset();
+		Application.targetFrameRate = 60;
+	}
+
+	public void Dispose()
+	{
+		GameSetting.UseDebugPlatform = debugPlatform_;
+		GameSetting.DebugPlatform = platform_;
+	}
+
+	static DRAGameMaster BoardMaster()
+	{
+		new GameObject("text").AddComponent<CommonTextManager>();
+		new GameObject("coin").AddComponent<DRACoinManager>().DoInit();
+		Object.Instantiate(Placeholders.Prefab("GameMainParameter"));
+		var gm = Object.Instantiate(Placeholders.Prefab("DRAGameMaster")).GetComponent<DRAGameMaster>();
+		TalentPlanGame.Instance = Object.Instantiate(Placeholders.Prefab("TalentPlanGame")).GetComponent<TalentPlanGame>();
+		return gm;
+	}
+
+	static void Answer(bool yes)
+	{
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("YesNoDialogueModal"), 300));
+		Object.FindObjectOfType<YesNoDialogueModal>(true).ModalResult = yes;
+		Browser.CloseModal("YesNoDialogueModal");
+		Loop.Run(10);
+	}
+
+	// B5 (touch: a tap picks a row, the buy button confirms): at island 0's shop a weapon (price 100) is bought and equipped, then a card from the bag is sold for a fifth of its price.
+	[Fact]
+	public void EquipmentShopBuysAndSells()
+	{
+		GameSetting.UseDebugPlatform = true;
+		GameSetting.DebugPlatform = RuntimePlatform.Android;
+		BoardMaster();
+		// equipment sheet: id, name, desc, hp, cp, str, vit, int, end, agi, lck, type, 6 islands, rank, price, effect, unlock, key, se; battle page header only
+		new GameObject("equip").AddComponent<IkuseiEquipmenetDataManager>().DataProcess(
+			$"h\n1,Sword,d,0,0,30,0,0,0,0,0,{(int)DraIkuseiEnums.EquipmentType.Equipment_TYPE_WEAPON},1,,,,,,1,100,,,sword,se" + DataDownloader.DetachString + "h\nh");
+		// card sheet: id, name, desc, effect, type, 6 islands, price, 4 get methods
+		Object.Instantiate(Placeholders.Prefab("IkuseiCardDataManager")).GetComponent<IkuseiCardDataManager>().DataProcess(
+			$"h\n{(int)DraIkuseiEnums.Card.IKUSEI_CARD_HpRecover},Heal,d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,");
+		Object.Instantiate(Placeholders.Prefab("CharacterDataManager")).GetComponent<CharacterDataManager>();
+		new GameObject("mission").AddComponent<MissionDataManager>();
+		new GameObject("guide").AddComponent<DraGuideDataManager>();
+		DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, 300);
+		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		ikusei.CardBag.AddCard(new IkuseiCardList.SimpleCard { m_ID = (int)DraIkuseiEnums.Card.IKUSEI_CARD_HpRecover, CardType = DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE });
+
+		var prefab = Placeholders.Prefab("IkuseEquipmentShopModal").GetComponent<IkuseEquipmentShopModal>();
+		for (int i = 0; i < 2; i++) new GameObject("btn" + i).transform.SetParent(prefab.NormalBtns.transform);
+		prefab.Tabs = new[] { new GameObject("buy"), new GameObject("sell") };
+		prefab.FrontTabs = new[] { new GameObject("buyFront"), new GameObject("sellFront") };
+		Placeholders.Fill(prefab.equipInfo.gameObject.AddComponent<IkuseEquipmentInfo>(), 0);
+		prefab.BuyBtn.gameObject.AddComponent<UIPlayable>();
+		Browser.ShowModal("IkuseEquipmentShopModal", new ModalOption());
+		Loop.Run(2);
+		var shop = Object.FindObjectOfType<IkuseEquipmentShopModal>();
+		var rows = Object.FindObjectsOfType<IkuseEquipmentInfo>().Where(r => r.gameObject.activeInHierarchy).ToList();
+		Assert.Equal(new[] { "100" }, rows.Select(r => r.Price.text));
+		shop.ClickListObj(rows[0]);
+		shop.OnBuyBtnClick();
+		Answer(true);
+		Assert.Equal(200, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+		Assert.Equal(1, ikusei.EquipmentInfo.Weapon.m_ID);
+
+		shop.ClickTab(1);
+		Loop.Run(2);
+		rows = Object.FindObjectsOfType<IkuseEquipmentInfo>().Where(r => r.gameObject.activeInHierarchy).ToList();
+		Assert.Equal(new[] { "10" }, rows.Select(r => r.Price.text));
+		shop.ClickListObj(rows[0]);
+		shop.OnBuyBtnClick();
+		Answer(true);
+		Assert.Equal(210, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+		Assert.Empty(ikusei.CardBag.GetCardBag());
+	}
+
+	// T6: a level square's 200 exp lifts a level-1 character two levels, to the strength growth table's level-3 row.
+	[Fact]
+	public void ExpLevelsUpByGrowthTable()
+	{
+		BoardMaster();
+		new GameObject("mission").AddComponent<MissionDataManager>();
+		var chara = Object.Instantiate(Placeholders.Prefab("CharacterDataManager")).GetComponent<CharacterDataManager>();
+		// the character and growth sheets of BattleTests: level, HP, CP, CP recovery, STR, VIT, INT, END, AGI, LCK
+		chara.DataProcess(string.Join(DataDownloader.DetachString, "h\n1,Hero,Hero,スポーツ,腕力,,1,1,1,,,,",
+			"h\nh\nh\n1,100,10,2,20,10,10,10,10,10\n2,130,12,2,26,12,11,11,12,11\n3,160,,,32,14,12,12,14,12", "h", "h", "h", "h", "h", "h\n1,,,,,,,"));
+		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		ikusei.SetIkuseiCharacter(1);
+		ikusei.Property.BaseProperty.Set(chara.GetGrowthTableByGrowType(ikusei.CharacterInfo.growType)[1]);
+		// square sheet: one Level_1 row per rarity, exp rolls 2 (x100)
+		var rows = string.Concat(Enumerable.Range(0, 4).Select(r => $"\n{r},Level_1,x,x,2,3,1,1,1,false,0,0,false,0"));
+		new GameObject("masuList").AddComponent<MasuListManager>().DataProcess("id,type,a,b,min,max,frag,ev,fev,allow,down,amount,sp,spm" + rows);
+		var masu = new GameObject("masu").AddComponent<LevelMasu>();
+		masu.ReplaceMasuType(MasuType.Level_1, true);
+		bool done = false;
+		System.Collections.IEnumerator Run() { yield return masu.BlockAction(); done = true; }
+		masu.StartCoroutine(Run());
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal(CharacterStatusChangeModal.MODAL_KEY), 60));
+		Browser.CloseModal(CharacterStatusChangeModal.MODAL_KEY);
+		Assert.True(Loop.RunUntil(() => done, 60));
+		var bp = ikusei.Property.BaseProperty;
+		Assert.Equal(new[] { 3, 160, 32, 14 }, new[] { bp.GetLv(), bp.GetHp(), bp.GetStr(), bp.GetVit() });
+		Assert.Equal(0, bp.GetExp());
+	}
+}
