@@ -96,6 +96,7 @@ public class RendererTests : IDisposable
 		File.WriteAllText(Path.Combine(root, "static", "spc_ignore.txt"), "");
 		File.WriteAllText(Path.Combine(root, ResourceCache.PlatformDir(), "chara", "model01.ab"), "bundle");
 		RogueFileSystem.Init(new Game.IFileSystem[] { new DirectFileSystem(root) });
+		ResourceCache.EnableLoadDirect = false; // bundles come from the downloaded files
 		var pkg = PkgResourceManager.Instance;
 		pkg.SetSpcDependencies();
 		pkg.SetSpcIgnore();
