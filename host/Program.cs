@@ -17,6 +17,8 @@ static class Program
 		if (World.FindType(scene) == null) Console.WriteLine($"[host] no component named {scene} is in the build: the scene is empty");
 		// The debug boot selector waits for a click on its scene's toggles and start button, which no scene here has.
 		InitializeScene.TitleSelectorEnabled = false;
+		// Its "UseDLL" setting, saved in PlayerPrefs, still picks the link to the native engine stand-in.
+		GameSetting.DrNativeEnabled = InitializeTitleSelector.GetBoolSavePref("InitializeTitleSelector.UseDLL", false);
 		SceneManager.LoadScene(scene);
 		// The boot scene's other objects: a scene here carries only the component named after it.
 		if (scene == "InitializeScene")

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
@@ -32,7 +33,7 @@ public class BootTests : IDisposable
 	}
 
 	[Fact]
-	public void BootRunsSettingsSaveDataTablesAndManagersUpToTheFirstStartQuestion()
+	public void BootRunsSettingsSaveDataTablesAndManagersThenTheFirstRunOptionsToTheTitle()
 	{
 		string url = DataDownloader.url;
 		// The sheets the boot reads, shipped in Data/sheets at the repo root, served as host/Program.cs serves them.
@@ -60,6 +61,16 @@ public class BootTests : IDisposable
 			// A first run asks "first_start" on the empty page before the first options.
 			Assert.True(Browser.ExistPage("EmptyPage"));
 			Assert.True(Browser.ExistModal("YesNoDialogueModal"));
+
+			// A tap anywhere answers; the first options page follows, and applying it saves them and goes to the title.
+			Loop.Run(30); // the dialog's opening frames
+			UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().FullScreenButton.onClick.Invoke();
+			for (int i = 0; i < 600 && !Browser.ExistPage("DraFirstTimeOption"); i++) Loop.Step();
+			Assert.True(Browser.ExistPage("DraFirstTimeOption"));
+			UnityEngine.Object.FindObjectOfType<DraFirstTimeOption>().GetComponentsInChildren<Button>(true).First(b => b.name == "ApplyingBtn").onClick.Invoke();
+			for (int i = 0; i < 600 && !Browser.ExistPage("DraTitle"); i++) Loop.Step();
+			Assert.True(SimpleSaveTextFile.CheckStockTextExists("FirstOptionSettings.dat", SimpleDirRoot.PersistentDataPath));
+			Assert.True(Browser.ExistPage("DraTitle"));
 		}
 		finally { DataDownloader.url = url; }
 	}

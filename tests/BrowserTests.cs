@@ -56,9 +56,8 @@ public class BrowserTests
 		Loop.Step();
 		Assert.True(Browser.ExistModal("YesNoDialogueModal"));
 		var modal = UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>();
-		modal.Yes();
-		modal.DoClose(); // the close animation's event
-		Loop.Step();
+		modal.Square.YesButton.onClick.Invoke();
+		Loop.Run(90); // the button's listener and the closing animation's end, as Data/Prefabs/YesNoDialogueModal.txt wires them
 		Assert.True(answer);
 		Assert.False(Browser.ExistModal("YesNoDialogueModal"));
 

@@ -1,6 +1,8 @@
-// Stand-in for UnityEngine.Events: UnityAction and UnityEvent (listeners added in code; no persistent listeners).
+// Stand-in for UnityEngine.Events: UnityAction and UnityEvent (listeners added in code, and the persistent ones a prefab view sets).
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -16,9 +18,25 @@ namespace UnityEngine.Events
 		protected readonly List<Delegate> m_Calls = new List<Delegate>();
 		protected void Add(Delegate call) { m_Calls.Add(call); }
 		protected void Remove(Delegate call) { int i = m_Calls.LastIndexOf(call); if (i >= 0) m_Calls.RemoveAt(i); }
-		protected Delegate[] Calls { get { return m_Calls.ToArray(); } }
+		// A prefab's listeners: an object of the prefab and a method of it, copied and remapped by Instantiate.
+		internal List<KeyValuePair<Object, string>> m_PersistentCalls = new List<KeyValuePair<Object, string>>();
+		// Runs the persistent calls ("Method" taking the event's arguments or none, or "Method(value)"), then gives the
+		// listeners added in code.
+		protected Delegate[] Calls(params object[] args)
+		{
+			foreach (var call in m_PersistentCalls.ToArray())
+			{
+				if (call.Key == null) continue;
+				string[] parts = call.Value.TrimEnd(')').Split('(');
+				MethodInfo m = call.Key.GetType().GetMethods().FirstOrDefault(x => x.Name == parts[0] && (parts.Length > 1 ? x.GetParameters().Length == 1 : x.GetParameters().Length <= args.Length));
+				if (m == null) continue;
+				object[] values = parts.Length > 1 ? new[] { Convert.ChangeType(parts[1], m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) } : args;
+				m.Invoke(call.Key, m.GetParameters().Length == 0 ? null : values);
+			}
+			return m_Calls.ToArray();
+		}
 		public void RemoveAllListeners() { m_Calls.Clear(); }
-		public int GetPersistentEventCount() { return 0; }
+		public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
 	}
 
 	[Serializable]
@@ -26,7 +44,7 @@ namespace UnityEngine.Events
 	{
 		public void AddListener(UnityAction call) { Add(call); }
 		public void RemoveListener(UnityAction call) { Remove(call); }
-		public void Invoke() { foreach (UnityAction c in Calls) c(); }
+		public void Invoke() { foreach (UnityAction c in Calls()) c(); }
 	}
 
 	[Serializable]
@@ -34,7 +52,7 @@ namespace UnityEngine.Events
 	{
 		public void AddListener(UnityAction<T0> call) { Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { Remove(call); }
-		public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in Calls) c(arg0); }
+		public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in Calls(arg0)) c(arg0); }
 	}
 
 	[Serializable]
@@ -42,7 +60,7 @@ namespace UnityEngine.Events
 	{
 		public void AddListener(UnityAction<T0, T1> call) { Add(call); }
 		public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-		public void Invoke(T0 arg0, T1 arg1) { foreach (UnityAction<T0, T1> c in Calls) c(arg0, arg1); }
+		public void Invoke(T0 arg0, T1 arg1) { foreach (UnityAction<T0, T1> c in Calls(arg0, arg1)) c(arg0, arg1); }
 	}
 
 	[Serializable]
@@ -50,6 +68,6 @@ namespace UnityEngine.Events
 	{
 		public void AddListener(UnityAction<T0, T1, T2> call) { Add(call); }
 		public void RemoveListener(UnityAction<T0, T1, T2> call) { Remove(call); }
-		public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (UnityAction<T0, T1, T2> c in Calls) c(arg0, arg1, arg2); }
+		public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (UnityAction<T0, T1, T2> c in Calls(arg0, arg1, arg2)) c(arg0, arg1, arg2); }
 	}
 }

@@ -38,6 +38,10 @@ namespace UnityEngine.StandIn
 				case null: return null;
 				case Object o: return map != null && map.TryGetValue(o, out Object m) ? m : o;
 				case string _: return value;
+				case Events.UnityEventBase e:
+					var ev = (Events.UnityEventBase)Activator.CreateInstance(e.GetType());
+					foreach (var call in e.m_PersistentCalls) ev.m_PersistentCalls.Add(new KeyValuePair<Object, string>((Object)Copy(call.Key, map), call.Value));
+					return ev;
 				case Array a:
 					Array arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
 					for (int i = 0; i < a.Length; i++) arr.SetValue(Copy(a.GetValue(i), map), i);
@@ -48,6 +52,12 @@ namespace UnityEngine.StandIn
 					return list;
 			}
 			Type t = value.GetType();
+			if (t.IsValueType && !t.IsPrimitive && !t.IsEnum && t.IsSerializable)
+			{
+				object box = System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(value);
+				CopyFields(value, box, map);
+				return box;
+			}
 			if (t.IsClass && t.IsSerializable && t.GetConstructor(Type.EmptyTypes) != null && !(value is IDictionary))
 			{
 				object copy = Activator.CreateInstance(t);
