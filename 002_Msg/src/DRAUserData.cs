@@ -226,7 +226,7 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
     /// Builds a preview of the stats after an event and shows it in a dialog. Stats, fragments and
     /// the event log are committed only when doSave is true.
     /// </summary>
-    public IEnumerator CharacterStateChange(EventPropertyData eventProperty, bool doSave = false,
+    public IEnumerator CharacterStateChange(EventPropertyData eventProperty, bool doSave = true,
         bool parameterUp = true, string message = "")
     {
         var modal = new StatusChangeData();

@@ -493,14 +493,15 @@ public class MapDataLoader : MonoBehaviour
 
 
             player.SetupPlayer(dra, MonoSingleton<DRAUserData>.Instance.IkuseiData.CharacterInfo.InclinationType, data);
-            // Without a saved start tile the player goes to StartMasu with the extra flag set; a
-            // saved tile is used once and then cleared so later switches do not reuse it.
+            // The player goes to StartMasu, or to the saved tile, with the extra flag set, since a
+            // run saved mid-roll has moves left; a saved tile is used once and then cleared so
+            // later switches do not reuse it.
             if(LoadDataStartMasu==null)
             player.SetToMasuPosition(StartMasu,true);
 
             else
             {
-                player.SetToMasuPosition(LoadDataStartMasu);
+                player.SetToMasuPosition(LoadDataStartMasu,true);
                 LoadDataStartMasu = null;
             }
                 DRAGameMaster.Instance.Player = player;

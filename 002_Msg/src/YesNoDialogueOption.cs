@@ -19,7 +19,7 @@ public class YesNoDialogueOption
 
 
     /// <summary>
-    /// Copies every field except AutoCloseTime, which keeps its current value.
+    /// Copies every field.
     /// </summary>
     public void Set(YesNoDialogueOption newValue)
     {
@@ -30,5 +30,6 @@ public class YesNoDialogueOption
         this.UesSizeMockup = newValue.UesSizeMockup;
         this.Message = newValue.Message;
         this.UseSpecificLanguage = newValue.UseSpecificLanguage;
+        this.AutoCloseTime = newValue.AutoCloseTime;
     }
 }

@@ -25,10 +25,16 @@ namespace UnityEngine.StandIn
 			}
 		}
 
-		/// <summary>Copies the serialized fields, deep for arrays, lists and serializable classes, mapping references through map.</summary>
+		/// <summary>Copies the serialized fields, deep for arrays, lists, dictionaries and serializable classes and structs, mapping references through map.</summary>
 		public static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
 		{
-			foreach (FieldInfo f in SerializedFields(src.GetType())) f.SetValue(dst, Copy(f.GetValue(src), map));
+			foreach (FieldInfo f in SerializedFields(src.GetType()))
+			{
+				object value = f.GetValue(src);
+				// queues, sets and the like are not serialized: the copy keeps its own, as its constructor made it
+				if (value is IEnumerable && !(value is string || value is Object || value is IList || value is IDictionary)) continue;
+				f.SetValue(dst, Copy(value, map));
+			}
 		}
 
 		static object Copy(object value, Dictionary<Object, Object> map)
@@ -46,6 +52,10 @@ namespace UnityEngine.StandIn
 					Array arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
 					for (int i = 0; i < a.Length; i++) arr.SetValue(Copy(a.GetValue(i), map), i);
 					return arr;
+				case IDictionary d when value.GetType().GetConstructor(Type.EmptyTypes) != null:
+					var dict = (IDictionary)Activator.CreateInstance(value.GetType());
+					foreach (DictionaryEntry e in d) dict[Copy(e.Key, map)] = Copy(e.Value, map);
+					return dict;
 				case IList l when value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>):
 					var list = (IList)Activator.CreateInstance(value.GetType());
 					foreach (object e in l) list.Add(Copy(e, map));

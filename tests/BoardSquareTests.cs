@@ -1,0 +1,378 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+public class BoardSquareTests
+{
+	readonly string data_ = Path.Combine(Path.GetTempPath(), "board-square-tests");
+
+	public BoardSquareTests()
+	{
+		if (Directory.Exists(data_)) Directory.Delete(data_, true);
+		Directory.CreateDirectory(data_);
+		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
+		World.Reset();
+		Application.targetFrameRate = 60;
+		// a roulette's music bundle, which cannot load here (none ship), leaves the game's loading flag set for the process
+		typeof(AudioSystem).GetProperty(nameof(AudioSystem.IsLoadingBgmAssetBound)).SetValue(null, false);
+	}
+
+	// The battle modal as the squares open it: keeps the option it was given.
+	class BattleModalDouble : Modal
+	{
+		public BattleData Data;
+		public override void OnActivateWidget(ModalOption option) { Data = (BattleData)option.Param; }
+	}
+
+	static DRAGameMaster BoardMaster()
+	{
+		new GameObject("text").AddComponent<CommonTextManager>();
+		new GameObject("coin").AddComponent<DRACoinManager>().DoInit();
+		Object.Instantiate(Placeholders.Prefab("GameMainParameter"));
+		new GameObject("mission").AddComponent<MissionDataManager>();
+		var gm = Object.Instantiate(Placeholders.Prefab("DRAGameMaster")).GetComponent<DRAGameMaster>();
+		TalentPlanGame.Instance = Object.Instantiate(Placeholders.Prefab("TalentPlanGame")).GetComponent<TalentPlanGame>();
+		return gm;
+	}
+
+	// The square table (key, type, material, npc, name, value) and the selecter the map loader builds the board with.
+	static MasuSelecter Selecter(DRAGameMaster gm, params string[] rows)
+	{
+		var prefab = Placeholders.Prefab("MasuSelecter").GetComponent<MasuSelecter>();
+		prefab.MasuMaterials = new List<Material> { (Material)Placeholders.Blank(typeof(Material), "m") };
+		var selecter = Object.Instantiate(prefab.gameObject).GetComponent<MasuSelecter>();
+		selecter.InitMasuSelecter("key,type,mat,npc,name,value\n" + string.Join("\n", rows));
+		gm.mapLoader.masuSelecter = selecter;
+		return selecter;
+	}
+
+	// A square of island 0 laid by the selecter as the map loader lays it.
+	static Masu Square(MasuType type, string name = "masu")
+	{
+		var parent = new GameObject("Masus");
+		parent.transform.SetParent(new GameObject("Island0").transform);
+		var go = new GameObject(name);
+		go.transform.SetParent(parent.transform);
+		MasuSelecter.Instance.AddMasuTypeByKey(go, type);
+		return go.GetComponent<Masu>();
+	}
+
+	static System.Func<bool> Act(Masu masu)
+	{
+		Loop.Step(); // the board's first frame
+		bool done = false;
+		System.Collections.IEnumerator Run() { yield return masu.BlockAction(); done = true; }
+		masu.StartCoroutine(Run());
+		return () => done;
+	}
+
+	static void CloseDialog()
+	{
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("YesNoDialogueModal"), 300));
+		Browser.CloseModal("YesNoDialogueModal");
+	}
+
+	// card sheet: id, name, desc, effect, type, 6 islands, price, 4 get methods
+	static void Cards(params int[] ids)
+	{
+		Object.Instantiate(Placeholders.Prefab("IkuseiCardDataManager")).GetComponent<IkuseiCardDataManager>().DataProcess(
+			"h" + string.Concat(ids.Select(id => $"\n{id},card{id},d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,")));
+	}
+
+	// B3 treasure: a treasure square gives the card of each chest listed for it, then becomes the level square of its number.
+	[Fact]
+	public void TreasureSquareGivesChestCardsAndTurnsToLevel()
+	{
+		var gm = BoardMaster();
+		Selecter(gm, "t,Treasure_1,m,false,Treasure,", "l,Level_1,m,false,Level,");
+		Square(MasuType.Level_1, "level");
+		Cards(5, 7);
+		// chest sheet: id, name, desc, reward type, value, sprite; square sheet: id, name, square, random, chests
+		new GameObject("chest").AddComponent<TreasureChestDataManager>().DataProcess(
+			$"h\n0,ChestA,d,{(int)DraIkuseiEnums.TreasureChestRewardType.Card},card_5,s\n1,ChestB,d,{(int)DraIkuseiEnums.TreasureChestRewardType.Card},card_7,s"
+			+ DataDownloader.DetachString + "h\n1,t,Treasure_1,false,ChestA,ChestB");
+		var masu = Square(MasuType.Treasure_1);
+		var done = Act(masu);
+		CloseDialog();
+		Assert.True(Loop.RunUntil(done, 120));
+		Assert.Equal(new[] { 5, 7 }, MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.GetCardBag().Select(c => c.m_ID));
+		Assert.Equal(MasuType.Level_1, masu.gameObject.GetComponent<Masu>().GetMasuType());
+		Assert.Same(masu.gameObject.GetComponent<LevelMasu>(), gm.Player.currentStopMasu);
+	}
+
+	// The enemy sheets: normal (none), training (slime 1001, wolf 1002), summons (none), and the battle tables given
+	// (id, square, type, -, 3 enemies of 2 columns each, group, scene); the battle modal records what it is opened with.
+	static void Enemies(params string[] tables)
+	{
+		const string enemy = ",m,0,10,0,0,5,5,5,5,5,5,1,1,1,1,1,1,1,1,1,1,1,1,,,,,,,,,10,5,,,,,,,,,,,,,,,,,1,,";
+		new GameObject("enemy").AddComponent<EnemyDataManager>().DataProcess(string.Join(DataDownloader.DetachString,
+			"h\nh", $"h\nh\n1001,slime{enemy}slime\n1002,wolf{enemy}wolf", "h", "h\n" + string.Join("\n", tables)));
+		ResourceCache.PreloadResource.Register("BattleModal", new GameObject("BattleModal", typeof(BattleModalDouble)));
+	}
+
+	static void WinBattle()
+	{
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("BattleModal"), 60));
+		Object.FindObjectOfType<BattleModalDouble>().ModalResult = new BattleResultData { IsBattleWin = true };
+		Browser.CloseModal("BattleModal");
+	}
+
+	// B3 zako and kyouteki battles: the square's table value names the enemy group; the battle opens with that group's enemies, scene and music and the player, and ends the square when won.
+	[Fact]
+	public void BattleSquaresStartBattleOfTheirGroup()
+	{
+		var gm = BoardMaster();
+		Selecter(gm, "z,BattleZako_1,m,false,Zako,7", "k,BattleKyouteki_1,m,false,Kyouteki,8");
+		Enemies("1,Zako,z,,1001,,1001,,,7,bg_zako", "2,Kyouteki,k,,1002,,,,,8,bg_kyouteki");
+		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		foreach (var (type, names, scene) in new[] { (MasuType.BattleZako_1, new[] { "slime", "slime" }, "bg_zako"), (MasuType.BattleKyouteki_1, new[] { "wolf" }, "bg_kyouteki") })
+		{
+			var done = Act(Square(type));
+			Assert.True(Loop.RunUntil(() => Browser.ExistModal("BattleModal"), 60));
+			var battle = Object.FindObjectOfType<BattleModalDouble>().Data;
+			Assert.Equal(names, battle.IkuseiEnemyDatas.Select(e => e.name));
+			Assert.Equal((scene, "V3_BGM_079"), (battle.BattleScene, battle.bgmName));
+			Assert.Same(ikusei, battle.IkuseiAllieDatas.Single());
+			WinBattle();
+			Assert.True(Loop.RunUntil(done, 10));
+		}
+	}
+
+	// B3 card shop and equipment shop: the card shop square opens its page by its table name; the equipment shop square opens
+	// the shop of the island its type names (island 3's weapon, not island 0's) and ends when the shop closes.
+	[Fact]
+	public void ShopSquaresOpenTheirShops()
+	{
+		var gm = BoardMaster();
+		Selecter(gm, "c,CardShop_1,m,false,CardShopA,", "e,EquipmentShop_3,m,false,Shop3,");
+		Act(Square(MasuType.CardShop_1));
+		Loop.Run(2);
+		Assert.Equal("CardShopA に止まりました", Object.FindObjectOfType<MasuModal>().Title.text);
+
+		// equipment sheet: id, name, desc, hp, cp, str, vit, int, end, agi, lck, type, 6 islands, rank, price, effect, unlock, key, se; battle page header only
+		var weapon = (int)DraIkuseiEnums.EquipmentType.Equipment_TYPE_WEAPON;
+		new GameObject("equip").AddComponent<IkuseiEquipmenetDataManager>().DataProcess(
+			$"h\n1,Sword,d,0,0,30,0,0,0,0,0,{weapon},1,,,,,,1,100,,,sword,se\n2,Axe,d,0,0,40,0,0,0,0,0,{weapon},,,,1,,,1,300,,,axe,se" + DataDownloader.DetachString + "h\nh");
+		Cards();
+		Object.Instantiate(Placeholders.Prefab("CharacterDataManager"));
+		new GameObject("guide").AddComponent<DraGuideDataManager>();
+		var prefab = Placeholders.Prefab("IkuseEquipmentShopModal").GetComponent<IkuseEquipmentShopModal>();
+		for (int i = 0; i < 2; i++) new GameObject("btn" + i).transform.SetParent(prefab.NormalBtns.transform);
+		prefab.Tabs = new[] { new GameObject("buy"), new GameObject("sell") };
+		prefab.FrontTabs = new[] { new GameObject("buyFront"), new GameObject("sellFront") };
+		Placeholders.Fill(prefab.equipInfo.gameObject.AddComponent<IkuseEquipmentInfo>(), 0);
+		prefab.BuyBtn.gameObject.AddComponent<UIPlayable>();
+		var done = Act(Square(MasuType.EquipmentShop_3));
+		Loop.Run(2);
+		Assert.Equal(new[] { "300" }, Object.FindObjectsOfType<IkuseEquipmentInfo>().Where(r => r.gameObject.activeInHierarchy).Select(r => r.Price.text));
+		Assert.False(done());
+		Browser.CloseModal("IkuseEquipmentShopModal");
+		Assert.True(Loop.RunUntil(done, 10));
+	}
+
+	// The roulette's slot row as the pick prefabs lay it out.
+	static void ShapePicker(RandomPickSystem system, int slots)
+	{
+		var info = system.SlotBaseObj.gameObject.AddComponent<RandomPickInfo>();
+		Placeholders.Fill(info, 0);
+		info.BgSprites = info.HightLightBgSprites = new Sprite[2];
+		for (int i = 0; i < slots; i++)
+			system.SlotLayoutPosList.Add(new GameObject("pos" + i, typeof(RectTransform)).GetComponent<RectTransform>());
+	}
+
+	// B3 random treasure: the "key" chest of RandomTreasure_8 gives the coins its roulette stops on, then hands over the secret
+	// code: the password scene and the boss notice, which closes by itself after its 2 seconds.
+	[Fact]
+	public void KeyRandomTreasureGivesCoinsAndSecretCode()
+	{
+		var gm = BoardMaster();
+		Selecter(gm, "r,RandomTreasure_8,m,false,Random,");
+		new GameObject("chest").AddComponent<TreasureChestDataManager>().DataProcess(
+			$"h\n0,J+50,d,{(int)DraIkuseiEnums.TreasureChestRewardType.JCoin},coin_50,s" + DataDownloader.DetachString + "h\n1,r,RandomTreasure_8,true,J+50");
+		ShapePicker(Placeholders.Prefab("RandomTreasureChestPickModal").GetComponent<RandomTreasureChestPickModal>().RandomPickSystem, 1);
+		var done = Act(Square(MasuType.RandomTreasure_8, "KeyChest"));
+		Loop.Run(2);
+		var pick = Object.FindObjectOfType<RandomTreasureChestPickModal>();
+		pick.RandomPickSystem.StartPick();
+		Loop.Run(30);
+		pick.OnStop();
+		Loop.Run(120);
+		pick.DoClose();
+		CloseDialog();
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal(PasswordGutInModal.MODAL_KEY), 120));
+		Assert.Equal(50, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+		Assert.True(gm.isGotSecretCode);
+		Object.FindObjectOfType<PasswordGutInModal>().DoClose();
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("YesNoDialogueModal"), 10));
+		var notice = Object.FindObjectOfType<YesNoDialogueModal>();
+		Loop.Run(110);
+		Assert.Equal(false, notice.ModalResult);
+		Loop.Run(20);
+		Assert.Equal(true, notice.ModalResult);
+		Assert.True(Loop.RunUntil(done, 120)); // the answer's closing animation closes it
+	}
+
+	// The run's character: Hero (id 1, sprite 1, strength growth) at level 1 of the growth sheet, as in the battle tests.
+	static DRAUserData.CharacterIkuseiData Hero()
+	{
+		var chara = Object.Instantiate(Placeholders.Prefab("CharacterDataManager")).GetComponent<CharacterDataManager>();
+		chara.DataProcess(string.Join(DataDownloader.DetachString, "h\n1,Hero,Hero,スポーツ,腕力,,1,1,1,,,,",
+			"h\nh\nh\n1,100,10,2,20,10,10,10,10,10\n2,130,12,2,26,12,11,11,12,11", "h", "h", "h", "h", "h", "h\n1,,,,,,,"));
+		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		ikusei.SetIkuseiCharacter(1);
+		ikusei.Property.BaseProperty.Set(chara.GetGrowthTableByGrowType(ikusei.CharacterInfo.growType)[1]);
+		Object.Instantiate(Placeholders.Prefab("OffScreenArrowMarker"));
+		return ikusei;
+	}
+
+	// The square sheet: one row of the type per rarity (min, max, fragment, event, friend magnifications).
+	static void SquareSheet(string type, float fragment, float ev, float friend)
+	{
+		var rows = string.Concat(Enumerable.Range(0, 4).Select(r => $"\n{r},{type},x,x,1,1,{fragment},{ev},{friend},false,0,0,false,0"));
+		new GameObject("masuList").AddComponent<MasuListManager>().DataProcess("id,type,a,b,min,max,frag,ev,fev,allow,down,amount,sp,spm" + rows);
+	}
+
+	// The event sheet pages, header lines only but for those given and the happening ranks.
+	static void EventSheets(Dictionary<SpreadSheetType, string> rows)
+	{
+		rows[SpreadSheetType.Ssheet_EVENT_HAPPEN_PROPERTY_TABLE] = "rank,prob,add,max\nA,10,1,50\nB,5,1,30\nC,1,1,10\nEaster,0.1,0,1";
+		new GameObject("sheet").AddComponent<EventSheetManager>().DataProcess(string.Join(DataDownloader.DetachString,
+			System.Enum.GetValues(typeof(SpreadSheetType)).Cast<SpreadSheetType>().Select(p => rows.TryGetValue(p, out var r) ? r : "h,h")));
+	}
+
+	static void CloseStatusChange()
+	{
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal(CharacterStatusChangeModal.MODAL_KEY), 120));
+		Browser.CloseModal(CharacterStatusChangeModal.MODAL_KEY);
+	}
+
+	// B3 event: an event square of island 0 plays an island-first event, records it played, and gives its first choice's
+	// stat (5 strength) times the event magnification of the square sheet (2).
+	[Fact]
+	public void EventSquarePlaysIslandEventAndGivesItsStat()
+	{
+		var gm = BoardMaster();
+		Selecter(gm, "e,Event_1,m,false,Event,");
+		var ikusei = Hero();
+		SquareSheet("Event_1", 1, 2, 1);
+		EventSheets(new Dictionary<SpreadSheetType, string> { [SpreadSheetType.Ssheet_EVENT_INDIVIDUAL_TABLE] =
+			$"flag,id,type,result,result2\n1,ind002,1,{(int)IndividualEvent.Results.Str},0" });
+		var done = Act(Square(MasuType.Event_1));
+		CloseStatusChange();
+		Assert.True(Loop.RunUntil(done, 60));
+		Assert.Equal(new[] { "ind002" }, MonoSingleton<EventManager>.Instance.GetIndividualEvents(IndividualEvent.Types.IslandFirst, false).Select(e => e.Id));
+		Assert.Equal(30, ikusei.GetFullPropertyWithoutEquipment().GetStr());
+	}
+
+	// B3 friend: a friend square plays an unplayed friend event of the run's character and gives each appearing character's
+	// sheet stats times the friend magnification (1.5) and its fragments times 1 + the fragment magnification (floored: 2).
+	[Fact]
+	public void FriendSquarePlaysFriendEventAndGivesItsReward()
+	{
+		var gm = BoardMaster();
+		Selecter(gm, "f,Friend_1,m,false,Friend,");
+		var ikusei = Hero();
+		SquareSheet("Friend_1", 1.4f, 1, 1.5f);
+		// friend property sheet: 3 header rows, then per rarity: label, HP, STR, VIT, INT, END, AGI, LCK, red, blue, green (strength type)
+		var property = string.Concat(Enumerable.Range(0, 4).Select(r => "\nr,0,4,2,0,0,0,0,3,0,1"));
+		EventSheets(new Dictionary<SpreadSheetType, string>
+		{
+			[SpreadSheetType.Ssheet_EVENT_FRIEND_TABLE] = "flag,id,title,chars\n1,fri_001,Title,Hero",
+			[SpreadSheetType.Ssheet_EVENT_FRIEND_PROPERTY_TABLE] = "h\nh\nh" + property,
+		});
+		new GameObject("cards").AddComponent<GachaCardAndPresentManager>().DoInit();
+		var done = Act(Square(MasuType.Friend_1));
+		CloseStatusChange();
+		Assert.True(Loop.RunUntil(done, 60));
+		Assert.Empty(MonoSingleton<EventManager>.Instance.GetFriendEvents("1", true));
+		var p = ikusei.GetFullPropertyWithoutEquipment();
+		Assert.Equal(new[] { 26, 13 }, new[] { p.GetStr(), p.GetVit() });
+		Assert.Equal(new[] { 6, 0, 2 }, new[] { FragmentType.Red, FragmentType.Blue, FragmentType.Green }.Select(f => DRACoinManager.Instance.GetDataByEnum(f)));
+	}
+
+	// B3 boss: a boss square fights its group (its table value, here the last island's monokemono role) to its own music,
+	// and a win finishes that boss's mission.
+	[Fact]
+	public void BossSquareWinFinishesItsMission()
+	{
+		var gm = BoardMaster();
+		var role = (int)DraIkuseiEnums.EnemyRole.IKUSEI_ENEMY_ROLE_SHIMA_LAST_MONOKEMONO;
+		Selecter(gm, $"b,BattleBoss_5,m,false,Boss,{role}");
+		Enemies($"1,Boss,b,,1002,,,,,{role},bg_boss");
+		// mission pages: 5 headers, then the run's missions: no, name, -, -, id, money, key; the unlockable equipment (none)
+		DataConvertBase<MissionDataManager>.Instance.DataProcess(string.Join(DataDownloader.DetachString, "h", "h", "h", "h", "h", "h\n1,Boss5,x,x,ikusei_mission_boss5,0,k"));
+		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		ikusei.InitializeMissionLog();
+		Object.Instantiate(Placeholders.Prefab("DraVellalixDataManager"));
+		new GameObject("equip").AddComponent<IkuseiEquipmenetDataManager>().DataProcess("h" + DataDownloader.DetachString + "h\nh");
+		var done = Act(Square(MasuType.BattleBoss_5));
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("BattleModal"), 60));
+		var battle = Object.FindObjectOfType<BattleModalDouble>().Data;
+		Assert.Equal(("wolf", "V3_BGM_081"), (battle.IkuseiEnemyDatas.Single().name, battle.bgmName));
+		Assert.False(ikusei.IsFinishedMission("ikusei_mission_boss5"));
+		WinBattle();
+		Assert.True(Loop.RunUntil(done, 60));
+		Assert.True(ikusei.IsFinishedMission("ikusei_mission_boss5"));
+	}
+
+	// B3 free card: the free card square's roulette over its card table stops on the table's final picks, and both cards go to the bag.
+	[Fact]
+	public void FreeCardSquareGivesPickedCards()
+	{
+		var gm = BoardMaster();
+		Selecter(gm, "f,FreeCard_1,m,false,Free,");
+		var ids = Enumerable.Range(1, 12).ToArray();
+		// card pages: cards, presents (none), square tables: id, -, square, random, -, 12 picks (every other column), final picks
+		Object.Instantiate(Placeholders.Prefab("IkuseiCardDataManager")).GetComponent<IkuseiCardDataManager>().DataProcess(string.Join(DataDownloader.DetachString,
+			"h" + string.Concat(ids.Select(id => $"\n{id},card{id},d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,")), "h",
+			"h\n1,x,FreeCard_1,1,x," + string.Join(",", ids.Select(id => $"card{id},")) + "card3|card5"));
+		ShapePicker(Placeholders.Prefab("RandomPickModal").GetComponent<RandomPickModal>().RandomPickSystem, 12);
+		var done = Act(Square(MasuType.FreeCard_1));
+		Loop.Run(2);
+		var pick = Object.FindObjectOfType<RandomPickModal>();
+		pick.RandomPickSystem.StartPick();
+		Loop.Run(30);
+		pick.OnStop();
+		Loop.Run(60);
+		pick.DoClose();
+		CloseDialog();
+		Assert.True(Loop.RunUntil(done, 60));
+		Assert.Equal(new[] { 3, 5 }, MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.GetCardBag().Select(c => c.m_ID).OrderBy(i => i));
+	}
+
+	// B3 entrance: an entrance square of the main map switches to the map its number names (3: Hospital) and keeps the entrance it came by.
+	[Fact]
+	public void EntranceSquareSwitchesToItsMap()
+	{
+		var gm = BoardMaster();
+		Selecter(gm, "e,Entrance_3,m,false,Entrance,");
+		var done = Act(Square(MasuType.Entrance_3));
+		Assert.True(Loop.RunUntil(done, 120));
+		Assert.Equal((MapName.Hospital, MasuType.Entrance_3), (gm.mapLoader.CurrentMapName, gm.mapLoader.PreviousEntranceType));
+	}
+
+	// B3, the rule every kind rests on: each square kind of the table is laid as its "<Kind>Masu" with its behaviour; and the
+	// start (outside the bug world), road and none squares do nothing when stopped on.
+	[Fact]
+	public void EveryKindIsLaidWithItsActionAndQuietKindsDoNothing()
+	{
+		var gm = BoardMaster();
+		var kinds = System.Enum.GetValues(typeof(MasuType)).Cast<MasuType>().Where(t => t != MasuType.Unknow).ToList();
+		Selecter(gm, kinds.Select(t => $"{t},{t},m,false,{t},0").ToArray());
+		foreach (var kind in kinds)
+		{
+			var masu = Square(kind, kind.ToString());
+			Assert.Equal((kind, kind.ToString().Split('_')[0] + "Masu"), (masu.GetMasuType(), masu.GetType().Name));
+		}
+		foreach (var kind in new[] { MasuType.Start_1, MasuType.Road, MasuType.None })
+		{
+			var done = Act(GameObject.Find(kind.ToString()).GetComponent<Masu>());
+			Loop.Run(2);
+			Assert.True(done());
+		}
+		Assert.Equal(0, Browser.Instance.PageTop.transform.childCount);
+	}
+}
