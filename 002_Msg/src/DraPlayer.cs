@@ -512,6 +512,8 @@ public class DraPlayer : Block<DraPlayerBehavior>
                                                     // not force the stop prompt on boss or entrance
                                                     // tiles.
                                                     isOnBackToLastMasu = true;
+                                                    // The piece has stopped; the step back is a new move.
+                                                    isMoving = false;
                                                     DRAGameMaster.Instance.cameraStep = 0;
                                                     var tempData = ThrowDiceModal.Instance.dPadMoveMasuStack.Pop();
                                                     ThrowDiceModal.Instance.dPadMovedMasuLog.RemoveAt(ThrowDiceModal.Instance.dPadMovedMasuLog.Count - 1);

@@ -44,7 +44,8 @@ public class SimpleAnimplayer : MonoBehaviour
     public void SetAnimationTriggerName(string triggerName)
     {
         animator.SetTrigger(triggerName);
-        waitEnd_ = true;
+        // The idle state loops and has no end; the event waits for the state triggered after it.
+        waitEnd_ = triggerName != "Idle";
     }
 
     public void SetBool_True(string boolName)

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		Material[] m_Materials = new Material[0];
+		[SerializeField] Material[] m_Materials = new Material[0]; // copied by Instantiate, as Unity's renderer keeps its materials
 		bool m_Instanced;
 
 		public bool enabled { get; set; } = true;
