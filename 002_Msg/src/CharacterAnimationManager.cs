@@ -21,7 +21,8 @@ public class CharacterAnimationManager : MonoBehaviour
     public void BindCharacter(SpriteDictionaryTypes dictionaryType ,Texture2D characterTexture, RuntimeAnimatorController animationContorller)
     {
         Animator.runtimeAnimatorController = animationContorller;
-        MainMaterials = Animator.transform.GetComponentInChildren<MeshRenderer>().materials;
+        // Inactive included: a rival moved on the board is bound again while hidden.
+        MainMaterials = Animator.transform.GetComponentInChildren<MeshRenderer>(true).materials;
         CharacterSpriteDictionary.BindNewSpriteDictionary(dictionaryType, characterTexture, MainMaterials);
         isBindCharactered = true;
         DoIdle();
