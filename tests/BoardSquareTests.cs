@@ -14,6 +14,8 @@ public class BoardSquareTests
 		if (Directory.Exists(data_)) Directory.Delete(data_, true);
 		Directory.CreateDirectory(data_);
 		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
+		PlayerPrefs.Reload(); // the coins are kept there and in the save files held in memory
+		SimpleSaveTextFile.saveDataCatcher.Clear();
 		World.Reset();
 		Application.targetFrameRate = 60;
 		// a roulette's music bundle, which cannot load here (none ship), leaves the game's loading flag set for the process

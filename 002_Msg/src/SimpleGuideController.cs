@@ -68,7 +68,8 @@ public class SimpleGuideController : MonoSingleton<SimpleGuideController>
     }
 
     /// <summary>
-    /// Shows the guide of the last page or modal named; one without guide data shows none.
+    /// Shows the guide of the last page or modal named; one without guide data (or with no guide sheet
+    /// loaded at all) shows none.
     /// </summary>
     public void ShowGuide()
     {
@@ -82,7 +83,7 @@ public class SimpleGuideController : MonoSingleton<SimpleGuideController>
             return;
         }
         hideItems();
-        var data = DataConvertBase<DraGuideDataManager>.Instance.GetTargetPageOrModalGuideData(target_);
+        var data = DataConvertBase<DraGuideDataManager>.Instance?.GetTargetPageOrModalGuideData(target_);
         isShowGuide = data != null;
         if (data == null)
         {
