@@ -26,6 +26,7 @@ public class BoardRunTests : System.IDisposable
 		GameSetting.DebugPlatform = RuntimePlatform.WindowsPlayer;
 		// a fresh process: no music bundle load left pending by an earlier test (a missing bundle never clears the flag)
 		typeof(AudioSystem).GetProperty(nameof(AudioSystem.IsLoadingBgmAssetBound)).SetValue(null, false);
+		GameDebugMenuListener.DebugHappenBaseSkill = false; // the debug menu's forced inclination skill, as a fresh process has it
 		Application.logMessageReceived += OnLog;
 		UnityEngine.SceneManagement.SceneManager.sceneLoaded += BuildBoard;
 	}
@@ -73,7 +74,7 @@ public class BoardRunTests : System.IDisposable
 		var master = Object.Instantiate(Placeholders.Prefab("DataManager")).GetComponent<DataManager>();
 		master.SetUpParameterTables();
 		DataDownloader.GetDownloadDataQueue = new Queue<string>(new[] { "GameParameter", "MapTileList", "AudioRenamer", "MainMap" });
-		master.DataProcess(string.Join(DataDownloader.DetachString, "key,type,value\nInclinationType_Sports_Base_Probability,Integer,0", "key,type,material,npc,name,value\n0,None,tile,false,none,0\n1,Start_1,tile,false,start,0",
+		master.DataProcess(string.Join(DataDownloader.DetachString, "key,type,value\nInclinationType_Sports_Base_Probability,Integer,0\nInclinationType_Sports_Increase_Probability,Integer,0", "key,type,material,npc,name,value\n0,None,tile,false,none,0\n1,Start_1,tile,false,start,0",
 			"from,to\nV3_BGM_067,-\nDRA_BGM_000,-"));
 		MonoSingleton<AudioSystem>.Instance.InitAudioFileNameDictionary();
 		Object.Instantiate(Placeholders.Prefab("MapDataManager")).GetComponent<MapDataManager>().DataProcess("None,None,Start_1");
