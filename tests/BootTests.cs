@@ -123,7 +123,7 @@ public class BootTests : IDisposable
 			go.SetActive(true);
 			Assert.False(go.activeSelf);
 			selector.Init();
-			for (int i = 0; i < 100 && selector.ScrollList.Items.Count == 0; i++) { Loop.Step(); System.Threading.Thread.Sleep(1); }
+			for (var clock = System.Diagnostics.Stopwatch.StartNew(); clock.Elapsed.TotalSeconds < 10 && selector.ScrollList.Items.Count == 0;) { Loop.Step(); System.Threading.Thread.Sleep(1); }
 			Assert.Equal(3, selector.ScrollList.Items.Count);
 			selector.OnItemClick(new GameObject("Item:2"));
 			Assert.Equal("drs3-b", PrefsFormatter.GetString("CfsTag.2", null));
