@@ -182,6 +182,7 @@ public class BattleMenuTests : IDisposable
 		Loop.Run(2);
 		var floors = UnityEngine.Object.FindObjectsOfType<DraBattleMenuLevelInfoObj>().Where(r => r.gameObject.activeInHierarchy).ToList();
 		Assert.Equal(new[] { false, true }, floors.Select(f => f.IsLock));
+		menu.SGPC.eventSystem.SetSelectedGameObject(floors[0].gameObject); // the pad's cursor is on the row it decides
 		floors[0].OnClick();
 		Until(() => Browser.ExistModal("DraBattleConfirmModal"));
 		Loop.Run(2);
