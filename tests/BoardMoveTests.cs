@@ -230,10 +230,19 @@ public class BoardMoveTests : IDisposable
 		}
 		if (board.Player != null) Object.DestroyImmediate(board.Player.gameObject); // spawned by the map at run time
 		var gm = Object.Instantiate(board);
+		HudAndHints();
+		var selecter = gm.mapLoader.masuSelecter;
+		selecter.InitMasuSelecter("key,type,material,npc,name,value\n0,None,masu,true,none,0\n1,Entrance_1,masu,false,entrance,0\n"
+			+ "2,Level_1,masu,true,level,0\n3,BattleBoss_10,masu,false,boss,0");
+		return gm;
+	}
+
+	// The board HUD (with its day banner's animator) and the move hints (the reachable-square mark: its mesh two levels down).
+	internal static void HudAndHints()
+	{
 		var hud = Placeholders.Prefab("TalentPlanGame").GetComponent<TalentPlanGame>();
 		if (hud.DayTurnVellalix.GetComponent<Animator>() == null) hud.DayTurnVellalix.AddComponent<Animator>();
 		TalentPlanGame.Instance = Object.Instantiate(hud);
-		// the reachable-square mark: its mesh two levels down
 		var hint = Placeholders.Prefab("CharacterMoveDirectionHint").GetComponent<CharacterMoveDirectionHint>();
 		if (hint.MoveableHintObject.transform.childCount == 0)
 		{
@@ -242,14 +251,10 @@ public class BoardMoveTests : IDisposable
 			new GameObject("mesh").AddComponent<MeshRenderer>().transform.SetParent(mark.transform);
 		}
 		Object.Instantiate(hint);
-		var selecter = gm.mapLoader.masuSelecter;
-		selecter.InitMasuSelecter("key,type,material,npc,name,value\n0,None,masu,true,none,0\n1,Entrance_1,masu,false,entrance,0\n"
-			+ "2,Level_1,masu,true,level,0\n3,BattleBoss_10,masu,false,boss,0");
-		return gm;
 	}
 
 	// A row of squares one unit apart along x (plain ones unless given), typed and linked by the board's selecter.
-	static List<Masu> Row(DRAGameMaster gm, int count, float z, Transform map = null, params MasuType[] types)
+	internal static List<Masu> Row(DRAGameMaster gm, int count, float z, Transform map = null, params MasuType[] types)
 	{
 		var selecter = gm.mapLoader.masuSelecter;
 		var squares = new List<Masu>();

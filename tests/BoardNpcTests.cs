@@ -43,7 +43,7 @@ public class BoardNpcTests : IDisposable
 	public void RivalsSpawnAndMoveWithThePlayersTurn()
 	{
 		var gm = BoardMaster();
-		var row = Row(gm, 15, MasuType.None, MasuType.Level_1);
+		var row = BoardMoveTests.Row(gm, 15, 0, null, MasuType.None, MasuType.Level_1);
 		var player = Player(gm, row[0]);
 
 		player.DoStop();
@@ -77,7 +77,7 @@ public class BoardNpcTests : IDisposable
 	public void StoppingOnRivalGivesItsCardAndGrowth()
 	{
 		var gm = BoardMaster();
-		var row = Row(gm, 15);
+		var row = BoardMoveTests.Row(gm, 15, 0);
 		var player = Player(gm, row[0]);
 		player.DoStop();
 		Assert.True(Loop.RunUntil(() => !player.onMasuEvent, 900));
@@ -141,35 +141,9 @@ public class BoardNpcTests : IDisposable
 			piece.characterObj.AddComponent<MeshRenderer>().sharedMaterials = new Material[2];
 		}
 		var gm = Object.Instantiate(board);
-		var hud = Placeholders.Prefab("TalentPlanGame").GetComponent<TalentPlanGame>();
-		if (hud.DayTurnVellalix.GetComponent<Animator>() == null) hud.DayTurnVellalix.AddComponent<Animator>();
-		TalentPlanGame.Instance = Object.Instantiate(hud);
-		var hint = Placeholders.Prefab("CharacterMoveDirectionHint").GetComponent<CharacterMoveDirectionHint>();
-		if (hint.MoveableHintObject.transform.childCount == 0)
-		{
-			var mark = new GameObject("mark");
-			mark.transform.SetParent(hint.MoveableHintObject.transform);
-			new GameObject("mesh").AddComponent<MeshRenderer>().transform.SetParent(mark.transform);
-		}
-		Object.Instantiate(hint);
+		BoardMoveTests.HudAndHints();
 		gm.mapLoader.masuSelecter.InitMasuSelecter("key,type,material,npc,name,value\n0,None,masu,true,none,0\n1,Level_1,masu,false,level,0");
 		return gm;
-	}
-
-	// A row of squares one unit apart along x (plain ones unless given), typed and linked by the board's selecter.
-	static List<Masu> Row(DRAGameMaster gm, int count, params MasuType[] types)
-	{
-		var selecter = gm.mapLoader.masuSelecter;
-		var squares = new List<Masu>();
-		for (int i = 0; i < count; i++)
-		{
-			var go = new GameObject("masu" + i) { tag = "Masu" };
-			go.transform.position = new Vector3(i, 0, 0);
-			selecter.AddMasuTypeByKey(go, i < types.Length ? types[i] : MasuType.None);
-			squares.Add(go.GetComponent<Masu>());
-		}
-		selecter.SetPath();
-		return squares;
 	}
 
 	// The run's character made from the pool as the map makes it.

@@ -49,14 +49,16 @@ public class BoardRunTests : System.IDisposable
 	const string GrowthSheet = "h\nh\nh\n1,100,10,2,20,10,10,10,10,10";
 
 	// The boot's managers and the master data a run reads.
-	static void Managers()
+	internal static void Managers()
 	{
 		var present = (Sprite)Placeholders.Blank(typeof(Sprite), "present_0");
 		Placeholders.Prefab("IkuseiCardDataManager").GetComponent<IkuseiCardDataManager>().PresentSpritesList = new[] { present };
 		foreach (var t in new[] { "CommonTextManager", "CharacterDataManager", "GameMainParameter", "MissionDataManager", "IkuseiCardDataManager", "DraVellalixDataManager", "IkuseiEquipmenetDataManager", "DraGuideDataManager" })
 			Object.Instantiate(Placeholders.Prefab(t));
-		// present sheet: id, name, title, no, language key, value, rarity, price, effect (card and card-square pages header only)
-		IkuseiCardDataManager.Instance.DataProcess(string.Join(DataDownloader.DetachString, "h", "h\n0,Gift,V1,1,gift,2,0,100,Str_Up", "h"));
+		// card sheet: id, name, desc, effect, type, 6 islands, price, 4 get methods (the rest card, 0); present sheet: id, name,
+		// title, no, language key, value, rarity, price, effect; card-square page header only
+		IkuseiCardDataManager.Instance.DataProcess(string.Join(DataDownloader.DetachString, $"h\n0,rest,d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,",
+			"h\n0,Gift,V1,1,gift,2,0,100,Str_Up", "h"));
 		CharacterDataManager.Instance.DataProcess(string.Join(DataDownloader.DetachString, CharacterSheet, GrowthSheet, "h", "h", "h", "h", "h", "h\n1,,,,,,,"));
 		// run mission sheet (page 6): no, name, -, -, id, money, name key
 		MissionDataManager.Instance.DataProcess(string.Join(DataDownloader.DetachString, "h", "h", "h", "h", "h", "h\n1,m1,x,x,ikusei_mission_boss1,0,m1"));
@@ -83,7 +85,7 @@ public class BoardRunTests : System.IDisposable
 	}
 
 	// The header buttons' canvas groups; the character list's tab, its row template (one card per rarity) and the art arrays indexed by type and rarity.
-	static void ShapeSelectScreens()
+	internal static void ShapeSelectScreens()
 	{
 		var app = Placeholders.Prefab("AppBrowser").GetComponent<AppBrowser>();
 		foreach (var button in new Component[] { app.BackButton.transform, app.MenuButton.transform, app.MapButton, app.ExitButton.transform, app.NextButton.transform })
@@ -110,13 +112,14 @@ public class BoardRunTests : System.IDisposable
 		Placeholders.Fill(card.PresentObjBase.gameObject.AddComponent<SelectBaseCardPresentSelectButton>(), 1);
 	}
 
-	// The board HUD's turn counter, shop guide and character panel parts.
-	static void ShapeHud()
+	// The board HUD's turn counter, day banner, shop guide and character panel parts.
+	internal static void ShapeHud()
 	{
 		var page = Placeholders.Prefab("TalentPlanGame").GetComponent<TalentPlanGame>();
 		foreach (var child in new[] { "Counter", "Day" })
 			new GameObject(child).AddComponent<TMPro.TextMeshProUGUI>().transform.SetParent(page.TimeCounter_Other.transform);
 		page.ShopShortCutGuide.AddComponent<CanvasGroup>();
+		page.DayTurnVellalix.AddComponent<Animator>();
 		foreach (var f in typeof(TalentPlanGame.InGameSimpleCharacterUi).GetFields().Where(f => typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract))
 		{
 			var part = new GameObject(f.Name);
@@ -137,7 +140,7 @@ public class BoardRunTests : System.IDisposable
 
 	// The DraMainGame scene's board as its objects hold it: the main map with one island of three squares in a row
 	// (the start square first), the master holding the map, the pool the player is made from, and the move hints.
-	static void BuildBoard(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+	internal static void BuildBoard(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
 	{
 		if (scene.name != "DraMainGame") return;
 		var map = new GameObject("MainMap");
@@ -171,7 +174,7 @@ public class BoardRunTests : System.IDisposable
 	}
 
 	// The save data read, the managers, the shaped prefabs and the scene objects a run needs, as after the boot (the first-run tutorial seen).
-	static void Boot()
+	internal static void Boot()
 	{
 		SimpleSaveTextFile.ReadSaveData();
 		Managers();
@@ -184,7 +187,7 @@ public class BoardRunTests : System.IDisposable
 	}
 
 	// Picks the N card of the one V1 character and the one gift owned, starts, and plays the board's first entry up to its turn input.
-	static void StartRun()
+	internal static void StartRun()
 	{
 		GachaCardAndPresentManager.Instance.SetOwnedPresentListById(0, 1);
 		Browser.GoTo("SelectCharacter");
