@@ -1,5 +1,6 @@
 // The start: sets the Unity stand-in up, loads the first scene (or the one named on the command line), runs frames,
-// then takes commands from standard input: run N, key K, down K, up K, click PATH, tree, quit.
+// then takes commands from standard input: run N, wait PATH [N], key K, down K, up K, click PATH, tree, quit.
+// Tests run the same: Program.Start(scene), then Program.Command(line) for each command.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -7,49 +8,79 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 
-static class Program
+public static class Program
 {
+	static StandIn.ContentServer.LoopbackContentServer server_;
+
 	static int Main(string[] args)
 	{
 		string scene = args.FirstOrDefault(a => !int.TryParse(a, out _)) ?? "InitializeScene";
 		int frames = args.Select(a => int.TryParse(a, out int n) ? n : -1).FirstOrDefault(n => n >= 0, 300);
 		Console.WriteLine($"[host] data: {Application.persistentDataPath}; scene: {scene}; frames: {frames}");
+		Start(scene);
+		Console.WriteLine($"[host] ran {Loop.Run(frames)} frames");
+		string line;
+		while (!Loop.QuitRequested && (line = Console.ReadLine()) != null) Command(line);
+		if (!Loop.QuitRequested) Application.Quit();
+		return 0;
+	}
+
+	/// <summary>What the start does before its frames: settings, the loopback web hosts, the scene.</summary>
+	public static void Start(string scene)
+	{
 		if (World.FindType(scene) == null) Console.WriteLine($"[host] no component named {scene} is in the build: the scene is empty");
 		// The debug boot selector waits for a click on its scene's toggles and start button, which no scene here has.
 		InitializeScene.TitleSelectorEnabled = false;
 		// Its "UseDLL" setting, saved in PlayerPrefs, still picks the link to the native engine stand-in.
 		GameSetting.DrNativeEnabled = InitializeTitleSelector.GetBoolSavePref("InitializeTitleSelector.UseDLL", false);
+		// The spreadsheets, the server list and the content come from the loopback stand-in over Data/.
+		if (server_ == null || server_.Root != System.IO.Path.GetFullPath(Application.dataPath)) server_ = new StandIn.ContentServer.LoopbackContentServer(Application.dataPath);
+		DataDownloader.url = server_.SheetUrl;
+		GameSetting.CfsUrl = server_.CfsUrl;
+		GameSetting.HostListUrl = server_.BaseUrl + "host_list_drs3.txt";
 		SceneManager.LoadScene(scene);
 		// The boot scene's other objects: a scene here carries only the component named after it.
 		if (scene == "InitializeScene")
 		{
 			foreach (string name in new[] { "UiLoading", "BugWorldEffectManager", "GameManager", "DRACoinManager", "GachaCardAndPresentManager", "CommonTextManager", "DataManager", "GameMainParameter" }) UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
-			// The spreadsheets come from the loopback stand-in over Data/sheets; the text manager's sheet key is a scene value.
-			DataDownloader.url = new StandIn.ContentServer.LoopbackContentServer(Application.dataPath).SheetUrl;
+			// The text manager's sheet key is a scene value.
 			CommonTextManager.Instance.DataLink = "CommonText";
 			UnityEngine.Object.Instantiate(Resources.Load<GameVideoPlayer>("GameVideoPlayer")).VideoPlayer.gameObject.AddComponent<UnityEngine.CanvasGroup>();
 		}
-		Console.WriteLine($"[host] ran {Loop.Run(frames)} frames");
-		string line;
-		while (!Loop.QuitRequested && (line = Console.ReadLine()) != null)
+	}
+
+	/// <summary>Runs one command as typed on standard input; false where a wait ran out or its object is not there.</summary>
+	public static bool Command(string line)
+	{
+		string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return true;
+		string arg = words.Length > 1 ? words[1] : "";
+		switch (words[0])
 		{
-			string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length == 0) continue;
-			string arg = words.Length > 1 ? words[1] : "";
-			switch (words[0])
-			{
-				case "run": Console.WriteLine($"[host] ran {Loop.Run(int.TryParse(arg, out int n) ? n : 1)} frames"); break;
-				case "key": if (Key(arg, out KeyCode k)) InputState.Press(k); break;
-				case "down": if (Key(arg, out k)) { InputState.SetKey(k, true); Loop.Step(); } break;
-				case "up": if (Key(arg, out k)) { InputState.SetKey(k, false); Loop.Step(); } break;
-				case "click": Click(arg); Loop.Step(); break;
-				case "tree": foreach (GameObject g in World.GameObjects.Where(g => g.transform.parent == null && g.activeInHierarchy).ToArray()) Print(g.transform, 0); break;
-				case "quit": Application.Quit(); break;
-				default: Console.WriteLine("[host] commands: run N | key K | down K | up K | click PATH | tree | quit"); break;
-			}
+			case "run": Console.WriteLine($"[host] ran {Loop.Run(int.TryParse(arg, out int n) ? n : 1)} frames"); break;
+			case "wait": return Wait(arg);
+			case "key": if (Key(arg, out KeyCode k)) InputState.Press(k); break;
+			case "down": if (Key(arg, out k)) { InputState.SetKey(k, true); Loop.Step(); } break;
+			case "up": if (Key(arg, out k)) { InputState.SetKey(k, false); Loop.Step(); } break;
+			case "click": Click(arg); Loop.Step(); break;
+			case "tree": foreach (GameObject g in World.GameObjects.Where(g => g.transform.parent == null && g.activeInHierarchy).ToArray()) Print(g.transform, 0); break;
+			case "quit": Application.Quit(); break;
+			default: Console.WriteLine("[host] commands: run N | wait PATH [N] | key K | down K | up K | click PATH | tree | quit"); break;
 		}
-		if (!Loop.QuitRequested) Application.Quit();
-		return 0;
+		return true;
+	}
+
+	// Runs frames until the object at the path is active, at most N (60000 by default).
+	static bool Wait(string arg)
+	{
+		int space = arg.LastIndexOf(' ');
+		if (space < 0 || !int.TryParse(arg.Substring(space + 1), out int max)) { max = 60000; space = arg.Length; }
+		string path = arg.Substring(0, space);
+		int frames = 0;
+		while (GameObject.Find(path) == null && frames < max && !Loop.QuitRequested) { Loop.Step(); frames++; }
+		bool found = GameObject.Find(path) != null;
+		Console.WriteLine($"[host] ran {frames} frames; {path} {(found ? "is active" : "is not active")}");
+		return found;
 	}
 
 	static bool Key(string name, out KeyCode key)
