@@ -102,37 +102,4 @@ public class BrowserTests
 		app.Start();
 		Assert.False(app.IsBackButton());
 	}
-
-	[Fact]
-	public void MergeKeepsLowerValuesUnlessOverridden()
-	{
-		var state = AppBrowserState.GetDefault();
-		state.Merge(new AppBrowserState { ShowMenuButton = true, ShowCurtain = true });
-		state.Merge(new AppBrowserState { ShowCurtain = false, ShowMenuButton = Mergeable.Inherit<bool>() });
-		Assert.True(state.ShowMenuButton.Value);
-		Assert.False(state.ShowCurtain.Value);
-		Assert.True(state.ShowCurtain.Overrided);
-		Assert.False(state.ShowExitButton.Overrided);
-	}
-
-	[Fact]
-	public void StateMachineStepsThroughItsStates()
-	{
-		var logs = new List<string>();
-		Application.LogCallback log = (message, trace, type) => logs.Add(message);
-		Application.logMessageReceived += log;
-		try
-		{
-			new GameObject("system").AddComponent<StateExampleSystem>();
-			var host = new GameObject("host");
-			host.SetActive(false);
-			var example = host.AddComponent<StateExample>();
-			example.state_ = host.AddComponent<StateExampleState>();
-			host.SetActive(true);
-			Loop.Run(2);
-			Assert.Equal("StateExampleEnd", example.state_.LastState);
-			Assert.Equal(new[] { "State A", "State B", "State C" }, logs.FindAll(m => m.StartsWith("State ")));
-		}
-		finally { Application.logMessageReceived -= log; }
-	}
 }

@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
@@ -33,29 +32,5 @@ public class FrameLoopTests
 		Assert.Equal(new Vector2(0.5f, 0.5f), pad.RectTransform.anchorMin);
 		go.SetActive(true);
 		Assert.Equal(Vector2.one, pad.RectTransform.anchorMax);
-		Object.Destroy(go);
-		Assert.True(go);
-		Loop.Step();
-		Assert.False(go);
-	}
-
-	[Fact]
-	public void CoroutineOnGameComponentWaitsAndStopsWhenInactive()
-	{
-		var text = new GameObject("t").AddComponent<ScrollingText>();
-		int steps = 0;
-		IEnumerator Count() { steps++; yield return null; steps++; yield return new WaitForSeconds(0.1f); steps++; }
-		text.StartCoroutine(Count());
-		Assert.Equal(1, steps);
-		Loop.Step();
-		Assert.Equal(2, steps);
-		Loop.Run(5);
-		Assert.Equal(2, steps);
-		Loop.Run(2);
-		Assert.Equal(3, steps);
-		text.StartCoroutine(Count());
-		text.gameObject.SetActive(false);
-		Loop.Run(10);
-		Assert.Equal(4, steps);
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.SceneManagement: a scene loaded by name is a GameObject carrying the game's component of that name,
-// its serialized fields filled with blank placeholders (scenes themselves are not written).
+// its serialized fields filled with blank placeholders and its view (Data/Prefabs/<Scene>.txt) applied; scenes themselves are not written.
 using System;
 using System.Linq;
 using UnityEngine.Events;
@@ -60,7 +60,14 @@ namespace UnityEngine.SceneManagement
 
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 		public static void LoadScene(int sceneBuildIndex) { throw new ArgumentException("Scenes load by name here: " + sceneBuildIndex); }
+		// As in Unity, a load completes at the start of the next frame (the first scene, before any frame, loads at once).
 		public static void LoadScene(string sceneName, LoadSceneMode mode)
+		{
+			if (Loop.Started) new AsyncOperation(() => { Load(sceneName, mode); return true; });
+			else Load(sceneName, mode);
+		}
+
+		static void Load(string sceneName, LoadSceneMode mode)
 		{
 			if (mode == LoadSceneMode.Single)
 				foreach (int h in World.Scenes.Keys.ToArray()) Unload(h);
@@ -72,7 +79,9 @@ namespace UnityEngine.SceneManagement
 			if (type != null)
 			{
 				root.m_ActiveSelf = false;
-				Placeholders.Fill(root.AddComponent(type), 0);
+				Component c = root.AddComponent(type);
+				Placeholders.Fill(c, 0);
+				Placeholders.ApplyView(c, sceneName);
 				root.SetActive(true);
 			}
 			sceneLoaded?.Invoke(new Scene(handle), mode);
@@ -85,7 +94,7 @@ namespace UnityEngine.SceneManagement
 			op = new AsyncOperation(() =>
 			{
 				if (!op.allowSceneActivation) return false;
-				LoadScene(sceneName, mode);
+				Load(sceneName, mode);
 				return true;
 			});
 			return op;

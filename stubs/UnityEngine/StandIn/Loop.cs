@@ -12,12 +12,15 @@ namespace UnityEngine.StandIn
 		internal static readonly List<AsyncOperation> Operations = new List<AsyncOperation>();
 
 		public static bool QuitRequested { get; internal set; }
+		// whether a frame has run since the reset: the first scene loads before any
+		internal static bool Started { get; private set; }
 
 		internal static void ScheduleDestroy(Object obj, float time) { s_Destroys.Add((obj, time)); }
 
 		/// <summary>Runs one frame.</summary>
 		public static void Step()
 		{
+			Started = true;
 			Time.Advance(FrameTime);
 			foreach (AsyncOperation op in Operations.ToArray()) if (op.Poll()) Operations.Remove(op);
 			Behaviour[] all = World.Behaviours.ToArray();
@@ -82,6 +85,7 @@ namespace UnityEngine.StandIn
 			s_Destroys.Clear();
 			Operations.Clear();
 			QuitRequested = false;
+			Started = false;
 		}
 	}
 }
