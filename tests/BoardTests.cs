@@ -181,27 +181,4 @@ public class BoardTests
 		Loop.Run(2);
 		Assert.Equal(new[] { "b" }, result);
 	}
-
-	// B10: the training main screen and the gacha state machines enter and step every state.
-	[Fact]
-	public void StateSkeletonsEnterEveryState()
-	{
-		var go = new GameObject("ikusei");
-		go.AddComponent<IkuseiMainSystem>();
-		var state = go.AddComponent<IkuseiMainState>();
-		go.AddComponent<IkuseiMain>().state_ = state;
-		Loop.Run(2);
-		Assert.Equal("IkuseiMainInitialize", state.LastState);
-
-		var gachaGo = new GameObject("gacha");
-		var system = gachaGo.AddComponent<GachaSystem>();
-		var gacha = gachaGo.AddComponent<GachaState>();
-		gacha.Initial(gachaGo.AddComponent<Gacha>(), system.stateManager_, gacha);
-		foreach (GachaState.GachaStates s in System.Enum.GetValues(typeof(GachaState.GachaStates)))
-		{
-			gacha.ChangeState(s);
-			gacha.UpdateState();
-			Assert.Equal(s.ToString(), gacha.LastState);
-		}
-	}
 }

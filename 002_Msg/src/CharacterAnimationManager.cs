@@ -21,7 +21,8 @@ public class CharacterAnimationManager : MonoBehaviour
     public void BindCharacter(SpriteDictionaryTypes dictionaryType ,Texture2D characterTexture, RuntimeAnimatorController animationContorller)
     {
         Animator.runtimeAnimatorController = animationContorller;
-        // Inactive included: a rival moved on the board is bound again while hidden.
+        // Inactive included: a rival moved on the board is bound again while hidden
+        // (MapDataLoader.ChangeNPCMasu), where the active-only search finds no renderer and throws.
         MainMaterials = Animator.transform.GetComponentInChildren<MeshRenderer>(true).materials;
         CharacterSpriteDictionary.BindNewSpriteDictionary(dictionaryType, characterTexture, MainMaterials);
         isBindCharactered = true;

@@ -224,7 +224,9 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
 
     /// <summary>
     /// Builds a preview of the stats after an event and shows it in a dialog. Stats, fragments and
-    /// the event log are committed only when doSave is true.
+    /// the event log are committed only when doSave is true, the default: the callers that leave it
+    /// out (event square, SR/UR events, surgery, general friend events) show a gain and would give
+    /// nothing; FriendMasu passes false and commits itself.
     /// </summary>
     public IEnumerator CharacterStateChange(EventPropertyData eventProperty, bool doSave = true,
         bool parameterUp = true, string message = "")

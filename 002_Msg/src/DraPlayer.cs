@@ -512,7 +512,9 @@ public class DraPlayer : Block<DraPlayerBehavior>
                                                     // not force the stop prompt on boss or entrance
                                                     // tiles.
                                                     isOnBackToLastMasu = true;
-                                                    // The piece has stopped; the step back is a new move.
+                                                    // The piece has stopped; the step back is a new move
+                                                    // (still moving, AutoSelectNextGoRoadPath ignores it
+                                                    // and the piece stays on the declined square).
                                                     isMoving = false;
                                                     DRAGameMaster.Instance.cameraStep = 0;
                                                     var tempData = ThrowDiceModal.Instance.dPadMoveMasuStack.Pop();

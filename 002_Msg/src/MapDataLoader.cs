@@ -493,9 +493,10 @@ public class MapDataLoader : MonoBehaviour
 
 
             player.SetupPlayer(dra, MonoSingleton<DRAUserData>.Instance.IkuseiData.CharacterInfo.InclinationType, data);
-            // The player goes to StartMasu, or to the saved tile, with the extra flag set, since a
-            // run saved mid-roll has moves left; a saved tile is used once and then cleared so
-            // later switches do not reuse it.
+            // The player goes to StartMasu, or to the saved tile, with the extra flag set: a run
+            // saved mid-roll has moves left, and without the flag the piece is never placed and the
+            // board never loads. A saved tile is used once and then cleared so later switches do
+            // not reuse it.
             if(LoadDataStartMasu==null)
             player.SetToMasuPosition(StartMasu,true);
 

@@ -216,12 +216,12 @@ public class Masu : Block<MasuBehaviorBase>
         }
     }
 
-    //マスのタイプを取得するメソッド。
     protected ModalOption GetModalOption(object param)
     {
         return new ModalOption { Param = param };
     }
 
+    //マスのタイプを取得するメソッド。
     public MasuType GetMasuType()
     {
         return BlockBehavior.getType();

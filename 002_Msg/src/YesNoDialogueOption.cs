@@ -19,7 +19,8 @@ public class YesNoDialogueOption
 
 
     /// <summary>
-    /// Copies every field.
+    /// Copies every field, AutoCloseTime too: the modal reads only this copy, so without it the
+    /// callers' 2-second notices (LevelMasu, RandomTreasureMasu, EventMasu...) never close by themselves.
     /// </summary>
     public void Set(YesNoDialogueOption newValue)
     {
