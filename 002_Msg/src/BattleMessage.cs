@@ -65,7 +65,9 @@ public class BattleMessage
                 results = DoSkillAction();
                 break;
             case ActionType.KAKUSEI:
+                BattleSystem.Instance.isKakuseiPlayerAttacking = turnSet == TurnSet.PLAYER;
                 results = DoKakuseiAction();
+                if (skill != null) currentCharacterProperty.BattleSlot.Property.KakuseiSkillList.Add(new KakuseiSkill(skill));
                 break;
             case ActionType.INCLINATIONSKILL:
                 results = DoBattleInclinationSkillAction();
@@ -322,7 +324,6 @@ public class BattleMessage
     /// </summary>
     public List<Character.BattleSkillCalculateResult> DoKakuseiAction()
     {
-        BattleSystem.Instance.isKakuseiPlayerAttacking = turnSet == TurnSet.PLAYER;
         Character.BattleSkillCalculateResult attackModelValueTmp = new Character.BattleSkillCalculateResult();
 
         Character.SkillState kakuseiSkillState = new Character.SkillState();
@@ -460,7 +461,6 @@ public class BattleMessage
                 currentCharacterProperty.skipCheckHp = true;
                 break;
         }
-        if (skill != null) currentCharacterProperty.BattleSlot.Property.KakuseiSkillList.Add(new KakuseiSkill(skill));
         return ResultGroup;
     }
 }

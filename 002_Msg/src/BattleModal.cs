@@ -227,8 +227,8 @@ public class BattleModal : Modal
         ShowEnemyStatus = Option.GetBoolParam("DebugDetial" ,false);
 
         #region 状態が無かったら、デフォルト
-        // Missing auto-play options are written with defaults. The ikusei setting is manual only
-        // when the general setting is already InstInit, and otherwise auto.
+        // Missing auto-play options are written with defaults. The ikusei setting copies InstInit
+        // only when the general setting is already InstInit, and otherwise uses Troop.
         if (!DRAOptionDataManager.Instance.HasKey("AutoSystemSetting"))
         {
             DRAOptionDataManager.Instance.SetInt("AutoSystemSetting", (int)BattleAutoSystemSettng.Troop, true);
@@ -237,11 +237,11 @@ public class BattleModal : Modal
         {
             if (DRAOptionDataManager.Instance.GetInt("AutoSystemSetting", 0) == (int) BattleAutoSystemSettng.InstInit)
             {
-                DRAOptionDataManager.Instance.SetInt("LastIkuseiBattleAutoSystemSetting", (int)BattleOptionType.MANUAL, true);
+                DRAOptionDataManager.Instance.SetInt("LastIkuseiBattleAutoSystemSetting", (int)BattleAutoSystemSettng.InstInit, true);
             }
             else
             {
-                DRAOptionDataManager.Instance.SetInt("LastIkuseiBattleAutoSystemSetting", (int)BattleOptionType.AUTO, true);
+                DRAOptionDataManager.Instance.SetInt("LastIkuseiBattleAutoSystemSetting", (int)BattleAutoSystemSettng.Troop, true);
             }
         }
         #endregion

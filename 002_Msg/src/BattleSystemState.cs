@@ -154,9 +154,10 @@ public class BattleSystemActionCommandResult : State
                     }
                 }
             }
-            else
+            else if (enemy.Property != null)
             {
-                // Dead enemies are only checked; their statuses are not cleared here.
+                // Dead enemies are only checked; their statuses are not cleared here. A slot left
+                // empty by a wave of fewer than three enemies has nothing to check.
                 enemy.CheckIsDead();
             }
         }
@@ -190,9 +191,8 @@ public class BattleSystemActionCommandResult : State
                         
                         foreach (var dc in CurrentActionData.ActionMessage.CharacterDamageResults)
                         {
-                            // Normal attacks always resolve their targets in the enemy slot list
-                            // by dictionary key. For party attackers, targets already dead are
-                            // skipped silently.
+                            // Each result plays on its target's own slot. For party attackers,
+                            // targets already dead are skipped silently.
                             if (CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.PLAYER && !state_.host_.battleModal.BattleEnemySlots[dc.Key].IsAlive())
                             {
                                 //死人
@@ -200,7 +200,7 @@ public class BattleSystemActionCommandResult : State
                             }
                             else
                             {
-                                var TargetSlot = state_.host_.battleModal.BattleEnemySlots[dc.Key];
+                                var TargetSlot = dc.Value.Item1.TargetNewProperty.BattleSlot;
                                 var Host = CurrentActionData.CharacterSlot;
 
                                 Debug.Log(dc.Value.Item1);
@@ -455,7 +455,7 @@ public class BattleSystemActionCommandResult : State
                         {
                             foreach (var tc in CurrentActionData.ActionMessage.CharacterDamageResults)
                             {
-                                var TargetSlot = BattleSystem.Instance.battleModal.BattleEnemySlots[tc.Key];
+                                var TargetSlot = tc.Value.Item1.TargetNewProperty.BattleSlot;
 
                                 if (CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.PLAYER && !TargetSlot.IsAlive())
                                 {
@@ -560,7 +560,7 @@ public class BattleSystemActionCommandResult : State
 
                                         //BUFF
                                         if ((skillAttribute == DraIkuseiEnums.SkillAttribute.SKILL_ATTRIBUTE_BAD_STATUS ||
-                                            skillAttribute == DraIkuseiEnums.SkillAttribute.SKILL_ATTRIBUTE_BAD_STATUS) &&
+                                            skillAttribute == DraIkuseiEnums.SkillAttribute.SKILL_ATTRIBUTE_STATUS_CHANGE) &&
                                             skillTarget == DraIkuseiEnums.SkillTarget.SKILL_TARGET_ENEMY_ALL) { actionGroup = TargetGroup.ENEMY; }
 
                                         CheckIkuseiMission(tc.Value.Item1);
@@ -727,7 +727,7 @@ public class BattleSystemActionCommandResult : State
                             {
                                 yield return new WaitForSeconds(ShowLogWaitTime);
 
-                                var TargetSlot = state_.host_.battleModal.BattleEnemySlots[t.Key];
+                                var TargetSlot = t.Value.Item1.TargetNewProperty.BattleSlot;
                                 // This starts as the acting character's new properties; both
                                 // branches below replace it with the target's before it is
                                 // applied.
@@ -911,11 +911,8 @@ public class BattleSystemActionCommandResult : State
             #endregion
         }
 
-        // With every enemy down the enemy turn finds no actor and moves on to the next wave or the
-        // result; otherwise the next turn opens, where a wiped party is handled.
-        state_.ChangeState(isAllEnemyDead
-            ? BattleSystemState.BattleSystemStates.BattleSystemEnemyTurn
-            : BattleSystemState.BattleSystemStates.BattleSystemWaitAnyAction);
+        // The enemy turn moves a cleared wave on to the next wave or the result.
+        state_.ChangeState(isAllEnemyDead ? BattleSystemState.BattleSystemStates.BattleSystemEnemyTurn : BattleSystemState.BattleSystemStates.BattleSystemWaitAnyAction);
     }
 
     IEnumerator CheckBaria(CharacterPropertyBase.SkillCalculate CalculateResult, TargetGroup currentTargetGroup, int playerIndex, BattleModal battleModal)
