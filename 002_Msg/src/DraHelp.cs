@@ -41,8 +41,9 @@ public class DraHelp : Modal
         }
 
         LastSelect = Option.GetIntParam("LastSelect", 0);
-        // A LastSelect at or beyond AllButtons.Length throws here.
-        SGPC.BindDefaultButtonAndAutoSelect(AllButtons[LastSelect], 0.5f, true);
+        // -1, from a screen outside the help menu, selects the first button. A LastSelect at or
+        // beyond AllButtons.Length throws here.
+        SGPC.BindDefaultButtonAndAutoSelect(AllButtons[Mathf.Max(LastSelect, 0)], 0.5f, true);
         SGPC.LockGamePadInput();
         Browser.FadeIn(1f)
         .Then(new System.Action(() =>

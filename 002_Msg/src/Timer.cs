@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Named countdowns, in seconds of game time (or unscaled time) or in frames. A key never set, or
-/// removed, reads as ended.
+/// removed, has not ended: a caller that wants an ended timer sets one of length 0.
 /// </summary>
 public class Timer<T>
 {
@@ -67,7 +67,7 @@ public class Timer<T>
 
     public bool IsEndTime(T key)
     {
-        return GetTimeProgress(key) <= 0f;
+        return entries_.ContainsKey(key) && GetTimeProgress(key) <= 0f;
     }
 
     public bool IsEndFrame(T key)

@@ -44,7 +44,8 @@ namespace DraVending
                     res = Singleton<PurchaseManager>.Instance.RestoreTransaction();
                 }
 
-                if (res != PlatformSpecial.Result.Success)
+                // A pending purchase the store never took restores as UserCancel: nothing to finish.
+                if (res == PlatformSpecial.Result.NetworkError)
                 {
                     AudioSystem.Common_ErrorSe();
                     var param = new PurchaseResultParam
