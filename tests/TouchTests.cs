@@ -130,6 +130,8 @@ public class TouchTests
 		Assert.Equal(1.1f, viewer.ImageFullSize.rectTransform.localScale.x, 3);
 		touch.OnDrag(new PointerEventData(null) { pointerId = 1, position = new Vector2(70, 0) });
 		Loop.Step();
-		Assert.Equal(1.2f, viewer.ImageFullSize.rectTransform.localScale.x, 3);
+		touch.OnDrag(new PointerEventData(null) { pointerId = 1, position = new Vector2(71, 0) });
+		Loop.Step();
+		Assert.Equal(1.21f, viewer.ImageFullSize.rectTransform.localScale.x, 3);
 	}
 }

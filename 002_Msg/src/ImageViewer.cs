@@ -233,7 +233,6 @@ public class ImageViewer : MonoBehaviour
             // position untouched this frame.
             if(per > 0.2f || per == 0)
             {
-                nowRate_ = oldSclae;
                 return;
             }
             // Bounds grow with the zoom: at scale 2, x may range over plus or minus the full

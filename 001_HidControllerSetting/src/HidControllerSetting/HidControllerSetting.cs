@@ -153,7 +153,7 @@ namespace HidControllerSetting
 				{
 					// The file length is cast to int, so the whole mapping is read into one array;
 					// reads are capped at 1024 bytes and the loop runs until the full length
-					// arrives or the file ends.
+					// arrives.
 					int size = (int)pFileStream.Length;
 					byte[] bytes = new byte[size];
 					int remain = size;
@@ -162,7 +162,6 @@ namespace HidControllerSetting
 					while (remain > 0)
 					{
 						int readSize = pFileStream.Read(bytes, pos, Mathf.Min(split, remain));
-						if (readSize <= 0) break;
 						pos += readSize;
 						remain -= readSize;
 					}
