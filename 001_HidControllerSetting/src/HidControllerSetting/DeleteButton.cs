@@ -1,0 +1,10 @@
+namespace HidControllerSetting
+{
+    public class DeleteButton : ButtonBase
+    {
+        protected override void OnClick()
+        {
+            HidControllerSetting.Instance.OnDelete();
+        }
+    }
+}
