@@ -160,7 +160,7 @@ public class DebugMenuTests : IDisposable
 	}
 
 	[Fact]
-	public void ShortcutRunsItsActionAndLogKeepsLastLines()
+	public void ShortcutRunsItsAction()
 	{
 		LoadMenu(("Tools", null, null), ("*Log", "DebugLog", "F5"));
 		InitializeDebugMenu.Init();
@@ -176,12 +176,6 @@ public class DebugMenuTests : IDisposable
 		InputState.Press(KeyCode.F5);
 		Assert.NotEqual(shown, logView.activeSelf);
 		Msg.DebugLog.LogEnabled = false;
-
-		for (int i = 0; i < 105; i++) DebugMenu.PutLog("line " + i);
-		var lines = menu.Log.text.Split('\n');
-		Assert.Equal(100, lines.Length);
-		Assert.Equal("line 5", lines[0]);
-		Assert.Equal("line 104", lines[99]);
 	}
 
 	[Fact]

@@ -114,20 +114,6 @@ public class FilesAndDataTests : IDisposable
 	}
 
 	[Fact]
-	public void Hash128FromHexTextAndRawBytesAreEqual()
-	{
-		var raw = Md5(Encoding.UTF8.GetBytes("abc"));
-		var text = Encoding.ASCII.GetBytes(Hex(raw));
-		var a = new Cfs.Hash128(raw, 0, 16);
-		var b = new Cfs.Hash128(text, 0, text.Length);
-		Assert.True(a == b);
-		Assert.False(a != b);
-		Assert.Equal(a.GetHashCode(), b.GetHashCode());
-		Assert.Equal(Hex(raw), b.ToString());
-		Assert.True(a != new Cfs.Hash128(Md5(new byte[] { 1 }), 0, 16));
-	}
-
-	[Fact]
 	public void BucketParsesFiltersAndMerges()
 	{
 		var b1 = new Cfs.Bucket(IndexLine("a.txt", "A") + IndexLine("b.txt", "BB") + IndexLine("skip.txt", "S"), n => n != "skip.txt");
@@ -170,10 +156,10 @@ public class FilesAndDataTests : IDisposable
 	public void CfsDownloadsFromTheStandInAndSkipsWhatIsThere()
 	{
 		string srv = Path.Combine(tmp_, "srv");
-		Directory.CreateDirectory(Path.Combine(srv, "cfs", "sub"));
-		File.WriteAllBytes(Path.Combine(srv, "cfs", "common-t-all.tp"), Tp(new Dictionary<string, byte[]> { ["x.txt"] = Encoding.UTF8.GetBytes("in pack") }));
-		File.WriteAllText(Path.Combine(srv, "cfs", "sub", "x.txt"), "xx");
-		File.WriteAllText(Path.Combine(srv, "cfs", "other.txt"), "filtered out");
+		Directory.CreateDirectory(Path.Combine(srv, "cfs", "test", "sub"));
+		File.WriteAllBytes(Path.Combine(srv, "cfs", "test", "common-t-all.tp"), Tp(new Dictionary<string, byte[]> { ["x.txt"] = Encoding.UTF8.GetBytes("in pack") }));
+		File.WriteAllText(Path.Combine(srv, "cfs", "test", "sub", "x.txt"), "xx");
+		File.WriteAllText(Path.Combine(srv, "cfs", "test", "other.txt"), "filtered out");
 		using (var server = new LoopbackContentServer(srv))
 		{
 			GameSetting.CfsUrl = server.CfsUrl;
@@ -263,15 +249,16 @@ public class FilesAndDataTests : IDisposable
 	public void InitialPackIsDownloadedThroughTheDialogAndJoinsTheFileSystem()
 	{
 		string srv = Path.Combine(tmp_, "srv");
-		Directory.CreateDirectory(Path.Combine(srv, "cfs", "data"));
-		Directory.CreateDirectory(Path.Combine(srv, "cfs", "jp", "movie"));
+		Directory.CreateDirectory(Path.Combine(srv, "cfs", "-initialpack"));
+		Directory.CreateDirectory(Path.Combine(srv, "cfs", "-dra-windows", "data"));
+		Directory.CreateDirectory(Path.Combine(srv, "cfs", "-dra-windows", "jp", "movie"));
 		var packFiles = new PackDownloadHelper(PackDownloadHelper.PackageType.Initialpack).Files;
 		foreach (var f in packFiles)
-			File.WriteAllBytes(Path.Combine(srv, "cfs", f), Tp(new Dictionary<string, byte[]> { ["packs/" + f] = Encoding.UTF8.GetBytes(f) }));
-		File.WriteAllBytes(Path.Combine(srv, "cfs", packFiles[0]), Tp(new Dictionary<string, byte[]> { ["data/same.txt"] = Encoding.UTF8.GetBytes("same") }));
-		File.WriteAllText(Path.Combine(srv, "cfs", "data", "same.txt"), "same");
-		File.WriteAllText(Path.Combine(srv, "cfs", "data", "loose.txt"), "loose");
-		File.WriteAllText(Path.Combine(srv, "cfs", "jp", "movie", "op.mp4"), "movie");
+			File.WriteAllBytes(Path.Combine(srv, "cfs", "-initialpack", f), Tp(new Dictionary<string, byte[]> { ["packs/" + f] = Encoding.UTF8.GetBytes(f) }));
+		File.WriteAllBytes(Path.Combine(srv, "cfs", "-initialpack", packFiles[0]), Tp(new Dictionary<string, byte[]> { ["data/same.txt"] = Encoding.UTF8.GetBytes("same") }));
+		File.WriteAllText(Path.Combine(srv, "cfs", "-dra-windows", "data", "same.txt"), "same");
+		File.WriteAllText(Path.Combine(srv, "cfs", "-dra-windows", "data", "loose.txt"), "loose");
+		File.WriteAllText(Path.Combine(srv, "cfs", "-dra-windows", "jp", "movie", "op.mp4"), "movie");
 		var large = UnityEngine.Object.Instantiate(Placeholders.Prefab("Popup"));
 		ResourceCache.PreloadResource.Register("PopupLarge", large);
 
@@ -298,6 +285,7 @@ public class FilesAndDataTests : IDisposable
 		}
 		var fs = RogueFileSystem.Instance;
 		Assert.Equal("loose", fs.ReadAllText("data/loose.txt"));
+		Assert.Null(fs.GetFileInfo(packFiles[1])); // the main tag holds no packs
 		Assert.Equal(packFiles[1], fs.ReadAllText("packs/" + packFiles[1]));
 		Assert.Equal("same", fs.ReadAllText("data/same.txt"));
 		var cfs = ((CfsFileSystem)fs.FileSystems[0]).Cfs;

@@ -12,6 +12,12 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
     public bool useContinueStart;
     public CharacterIkuseiData IkuseiData;
     public CharacterBattleData BattleData;
+    public PlayerData PlayerData { get { return global::PlayerData.GetInstance(); } }
+
+    public static DRAUserData GetInstance()
+    {
+        return Instance;
+    }
 
     /// <summary>
     /// Creates a random device ID once and keeps it in PlayerPrefs, so later launches read the same

@@ -34,8 +34,6 @@ public class DebugMenu : MonoSingleton<DebugMenu>
     public TextMeshProUGUI TMPLog;
     public TMP_InputField RecoverData;
 
-    private const int maxLogLines_ = 100;
-
     private Item root_;
     private object listener_;
     private List<string> items_ = new List<string>();
@@ -208,12 +206,8 @@ public class DebugMenu : MonoSingleton<DebugMenu>
         Instance.TMPLog.text = "";
     }
 
-    /// <summary>
-    /// Keeps the last maxLogLines_ lines.
-    /// </summary>
     private static string append(string log, string line)
     {
-        var lines = (string.IsNullOrEmpty(log) ? line : log + "\n" + line).Split('\n');
-        return string.Join("\n", lines.Skip(Math.Max(0, lines.Length - maxLogLines_)));
+        return string.IsNullOrEmpty(log) ? line : log + "\n" + line;
     }
 }

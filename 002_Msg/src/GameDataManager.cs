@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Lazy singleton, not thread-safe. The dictionaries start empty.
+/// Lazy singleton, not thread-safe. The dictionaries are never assigned here, so they are null
+/// until a private setter inside the class sets them.
 /// </summary>
 public class GameDataManager
 {
@@ -23,11 +24,7 @@ public class GameDataManager
         }
     }
     private GameDataManager()
-    {
-        VellalixDictionary = new Dictionary<int, int>();
-        TrophyDictionary = new Dictionary<TrophyType, int>();
-        CoinDictionary = new Dictionary<CoinType, int>();
-    }
+    { }
     #region セーブデータ更新処理
 
     public void UpdateVellalixProgressData(int index, int increasingValue)

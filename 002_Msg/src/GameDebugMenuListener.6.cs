@@ -5,6 +5,8 @@ using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using VellalixLaplacianSystem;
+using Google.ProtocolBuffers;
 
 public partial class GameDebugMenuListener
 {
@@ -125,7 +127,8 @@ public partial class GameDebugMenuListener
     }
 
     /// <summary>
-    /// Opens a menu of save-data wipes; OnSaveDataDebugSelected carries out the choice.
+    /// Opens a menu of save-data wipes; every wipe path saves both player data holders and clears
+    /// the on-screen log afterwards.
     /// </summary>
     public static void ScGameDataClear()
     {
@@ -142,7 +145,96 @@ public partial class GameDebugMenuListener
             "古い分散データを全削除".D().Text 
         };
 
-        DebugMenu.OpenTree("SCテスト".D(), items, OnSaveDataDebugSelected);
+        DebugMenu.OpenTree("SCテスト".D(), items, n =>
+        {
+           var item = items[n];
+           switch (item)
+           {
+               case "データを全消去":
+                   DRAUserData.GetInstance().PlayerData.DeleteUserData();
+                   DRAUserData.GetInstance().PlayerData.DoSave();
+                    DRAManager.Instance.PlayerData.DoSave();
+                    DebugMenu.TMClear();
+                   break;
+               case "バトルデータ全消去":
+                   // The boolean flags pick which sections DeleteUserData clears; the entries
+                   // differ only in these flags, and some pass six or eight arguments, leaving the
+                   // rest at their defaults.
+                   DRAUserData.GetInstance().PlayerData.DeleteUserData(true,true,true,false, false, false, false, false, false);
+                    DRAUserData.GetInstance().PlayerData.DoSave();
+                    DRAManager.Instance.PlayerData.DoSave();
+                    DebugMenu.TMClear();
+                               
+                    break;
+               case "キャラデータを全消去":
+                   DRAUserData.GetInstance().PlayerData.DeleteUserData(true,true,true,false, true, true,false, false, false);
+                    DRAUserData.GetInstance().PlayerData.DoSave();
+                    DRAManager.Instance.PlayerData.DoSave();
+                    DebugMenu.TMClear();
+                   break;
+               case "キャラカードデータを全消去":
+                   DRAUserData.GetInstance().PlayerData.DeleteUserData(false, false, false, false, true, false);
+                    DRAUserData.GetInstance().PlayerData.DoSave();
+                    DRAManager.Instance.PlayerData.DoSave();
+                    DebugMenu.TMClear();
+                   break;
+               case "プレゼントデータを全消去":
+                   DRAUserData.GetInstance().PlayerData.DeleteUserData(false, false, false, true, false, false);
+                   // The present list is emptied directly as well as through the delete flag
+                   // before saving.
+                   PlayerData.GetInstance().PresentData.ClearItem();
+                   DRAUserData.GetInstance().PlayerData.DoSave();
+                   DRAManager.Instance.PlayerData.DoSave();
+                   DebugMenu.TMClear();
+                   break;
+               case "育成チュートリアルデータを全消去":
+                   // Every flag passed here is false; the tutorial reset itself is done by
+                   // ClearIkuseiTutorial on the next line.
+                   DRAUserData.GetInstance().PlayerData.DeleteUserData(false, false, false, false, false, false, false, false);
+                   PlayerData.GetInstance().TutorialData.ClearIkuseiTutorial();
+                   DRAUserData.GetInstance().PlayerData.DoSave();
+                   DRAManager.Instance.PlayerData.DoSave();
+                   DebugMenu.TMClear();
+                   break;
+               case "バグ世界記録リセット":
+                   DRAUserData.GetInstance().PlayerData.DeleteUserData(false, false, false, false, false, false, false, true, false);
+                   DRAUserData.GetInstance().PlayerData.DoSave();
+                   DRAManager.Instance.PlayerData.DoSave();
+                   DebugMenu.TMClear();
+                   break;
+               case "古い分散データをまとめて読み込む":
+                   // Only root keys whose file exists are read; each file found adds one more
+                   // table to StateValue, so running this twice adds the same data twice.
+                   foreach (var rootKey in VellalixManager.RootKeys)
+                   {
+                       if(!SimpleFileAccess.IsExist(rootKey)) continue;
+                       // This placeholder table is replaced as soon as the file is parsed.
+                       var data = new StateValueTable(1024);
+                        using (var filestream = new FileStream(rootKey, FileMode.Open, FileAccess.ReadWrite))
+                        {
+                            using (var codedInputStream = new CodedInputStream(filestream))
+                            {
+                                // LimitChunkSize(-1) is set before parsing so that a large file is
+                                // read in one pass.
+                                codedInputStream.LimitChunkSize(-1);
+                                data = new StateValueTable(codedInputStream);
+                            }
+                        }
+                       VellalixManager.Instance.StateValue.Add(data);
+                   }
+                   DebugMenu.TMClear();
+                   break;
+               case "古い分散データを全削除":
+                   // Deletes only the files that exist; loaded StateValue entries stay in memory.
+                   foreach (var rootKey in VellalixManager.RootKeys)
+                   {
+                       if(!SimpleFileAccess.IsExist(rootKey)) continue;
+                         SimpleFileAccess.Delete(rootKey);
+                   }
+                   DebugMenu.TMClear();
+                   break;
+           }
+        });
     }
     
     public static void ScIkuseiData()

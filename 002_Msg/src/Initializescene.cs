@@ -223,6 +223,8 @@ public class InitializeScene : MonoBehaviour {
 			yield return DownloadPanel.DownloadCfs();
 			// reset CFS 
 			Game.G.FileSystem = RogueFileSystem.Instance;
+			Game.G.LoadAll();
+			InitializeDebugMenu.Init();
 			DebugMenu.Instance.Show(GameSetting.DebugMenuEnabled);
 			DebugView.Redraw();
 		}

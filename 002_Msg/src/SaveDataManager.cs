@@ -1,7 +1,6 @@
 using System;
 using ToydeaCabinet;
 using System.IO;
-using System.Linq;
 
 public class SaveDataManager : MonoSingleton<SaveDataManager>
 {
@@ -35,7 +34,7 @@ public class SaveDataManager : MonoSingleton<SaveDataManager>
     public void DeleteAllSaveDate()
     {
         // Deletes every key under prefix "S", committing once after all deletes.
-        foreach(var item in cabinet_.GetPrefixed((CabinetKey)"S").ToArray())
+        foreach(var item in cabinet_.GetPrefixed((CabinetKey)"S"))
         {
             cabinet_.Delete(item.Key);
         }

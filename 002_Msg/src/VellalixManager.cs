@@ -10,6 +10,12 @@ public class VellalixManager
     public Dictionary<int, int> VellalixProgressDictionary { get; private set; }
     public List<VellalixData> VellalixList { get; private set; }
     public List<int> KilledMonokemono { get; private set; }
+    public List<VellalixLaplacianSystem.StateValueTable> StateValue { get; private set; } = new List<VellalixLaplacianSystem.StateValueTable>();
+
+    /// <summary>
+    /// The old distributed save files; this version writes none.
+    /// </summary>
+    public static readonly string[] RootKeys = new string[0];
 
     public static VellalixManager Instance
     {

@@ -14,7 +14,7 @@ namespace StandIn.ContentServer
 {
 	/// <summary>
 	/// Serves Root on http://127.0.0.1:&lt;free port&gt;/ :
-	/// - "cfs/tag/&lt;tag&gt;" gives the hash of one bucket index listing every file under Root/cfs,
+	/// - "cfs/tag/&lt;tag&gt;" gives the hash of one bucket index listing every file under Root/cfs/&lt;tag&gt;,
 	///   "cfs/bucket/&lt;hash&gt;" that index (hash, name, size, name, hash, size, attribute 0; tab-separated lines),
 	///   "cfs/file/&lt;hash&gt;" the file with that MD5. Point GameSetting.CfsUrl at CfsUrl.
 	/// - "spreadsheets/d/&lt;key&gt;/export?format=csv[&amp;gid=&lt;gid&gt;]" gives Root/sheets/&lt;key&gt;.csv or
@@ -66,15 +66,16 @@ namespace StandIn.ContentServer
 			path = Uri.UnescapeDataString(path);
 			if (path.StartsWith("cfs/"))
 			{
-				var files = CfsFiles();
-				string index = string.Concat(files.Select(f => f.Value + "\t" + f.Key + "\t" + new FileInfo(Local(f.Key)).Length + "\t" + f.Key + "\t" + f.Value + "\t" + new FileInfo(Local(f.Key)).Length + "\t0\n"));
-				string indexHash = Md5(Encoding.UTF8.GetBytes(index));
-				if (path.StartsWith("cfs/tag/")) return Encoding.UTF8.GetBytes(indexHash + "\n");
-				if (path == "cfs/bucket/" + indexHash) return Encoding.UTF8.GetBytes(index);
-				if (path.StartsWith("cfs/file/"))
+				string dir = Path.Combine(Root, "cfs");
+				foreach (string tag in Directory.Exists(dir) ? Directory.GetDirectories(dir).Select(Path.GetFileName) : new string[0])
 				{
+					var files = CfsFiles(tag);
+					string index = string.Concat(files.Select(f => f.Value + "\t" + f.Key + "\t" + new FileInfo(Local(tag, f.Key)).Length + "\t" + f.Key + "\t" + f.Value + "\t" + new FileInfo(Local(tag, f.Key)).Length + "\t0\n"));
+					string indexHash = Md5(Encoding.UTF8.GetBytes(index));
+					if (path == "cfs/tag/" + tag) return Encoding.UTF8.GetBytes(indexHash + "\n");
+					if (path == "cfs/bucket/" + indexHash) return Encoding.UTF8.GetBytes(index);
 					var hit = files.FirstOrDefault(f => "cfs/file/" + f.Value == path);
-					return hit.Key == null ? null : File.ReadAllBytes(Local(hit.Key));
+					if (hit.Key != null) return File.ReadAllBytes(Local(tag, hit.Key));
 				}
 				return null;
 			}
@@ -84,14 +85,13 @@ namespace StandIn.ContentServer
 			return full.StartsWith(Root) && File.Exists(full) ? File.ReadAllBytes(full) : null;
 		}
 
-		string Local(string name) { return Path.Combine(Root, "cfs", name); }
+		string Local(string tag, string name) { return Path.Combine(Root, "cfs", tag, name); }
 
-		/// <summary>Name (relative to Root/cfs, '/'-separated) to the MD5 of its bytes.</summary>
-		SortedDictionary<string, string> CfsFiles()
+		/// <summary>Name (relative to Root/cfs/tag, '/'-separated) to the MD5 of its bytes.</summary>
+		SortedDictionary<string, string> CfsFiles(string tag)
 		{
 			var ret = new SortedDictionary<string, string>(StringComparer.Ordinal);
-			string dir = Path.Combine(Root, "cfs");
-			if (!Directory.Exists(dir)) return ret;
+			string dir = Path.Combine(Root, "cfs", tag);
 			foreach (var f in Directory.EnumerateFiles(dir, "*", SearchOption.AllDirectories))
 				ret[Path.GetRelativePath(dir, f).Replace('\\', '/')] = Md5(File.ReadAllBytes(f));
 			return ret;

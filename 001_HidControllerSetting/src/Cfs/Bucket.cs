@@ -105,9 +105,9 @@ namespace Cfs {
         private byte[] byteHash_;
 
         public FileInfo(Hash128 hash, string filename, int size, Hash128 origHash, int origSize, ContentAttr attr) {
-            hash.MakeStringHash();
             Hash = hash;
             
+            hash.MakeStringHash();
             Filename = filename;
             Size = size;
             

@@ -21,8 +21,8 @@ namespace Game
 		public static UnionFileSystem FileSystem = null;
 
 		/// <summary>
-		/// One buffer, 1 MiB (1048576 bytes) at first, is shared by every load and grows to hold
-		/// the largest file read.
+		/// One 1 MiB (1048576-byte) buffer is shared by every load. Each file gets a single Read
+		/// into it, so at most buf_.Length bytes of a file are parsed.
 		/// </summary>
 		private static byte[] buf_ = new byte[1024 * 1024];
 
@@ -433,15 +433,10 @@ namespace Game
 					{	// フィルタにかかったので読み込まない
 						continue;
 					}
-					int readBytes = 0;
+					int readBytes;
 					using (var stream = FileSystem.OpenRead(f))
 					{
-						int n;
-						while ((n = stream.Read(buf_, readBytes, buf_.Length - readBytes)) > 0)
-						{
-							readBytes += n;
-							if (readBytes == buf_.Length) Array.Resize(ref buf_, buf_.Length * 2);
-						}
+						readBytes = stream.Read(buf_, 0, buf_.Length);
 					}
 
 					// readBytes bounds the parse, so stale bytes from an earlier, larger file in

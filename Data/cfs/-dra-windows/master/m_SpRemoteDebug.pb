@@ -1,0 +1,6 @@
+
+
+
+Prologue
+
+	Chapter 1
