@@ -157,7 +157,7 @@ public class ResourceCache : MonoSingleton<ResourceCache>
         ulong offset;
         long size;
         var path = bundlePath(res.Name, out offset, out size);
-        var request = path != null ? AssetBundle.LoadFromFileAsync(path, 0, offset) : null;
+        var request = AssetBundle.LoadFromFileAsync(path ?? PlatformDir() + "/" + res.Name + ".ab", 0, offset);
         if (request != null)
         {
             yield return request;

@@ -1,9 +1,11 @@
 // Stand-in for Unity's animation (Animator and its state and clip info, RuntimeAnimatorController, the legacy Animation, AnimationClip,
 // AnimationCurve): nothing is posed. The Animator keeps its parameters and the state last played, whose time runs on
 // the stand-in's clock at the Animator's speed while it is enabled; states and clips carry no motion data, so they last 0 s
-// (normalizedTime reaches 1 once time has passed) and the Animator has no clip info.
+// (normalizedTime reaches 1 once time has passed) and the Animator has no clip info. A view gives it states (a name, a length
+// in frames, an onEnd event fired when the state, once played, has run its frames) and an entry state played when it is enabled.
 using System;
 using System.Collections.Generic;
+using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -21,7 +23,7 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal int m_FullPathHash, m_ShortNameHash;
-		internal float m_Time;
+		internal float m_Time, m_Length;
 
 		public bool IsName(string name)
 		{
@@ -29,17 +31,29 @@ namespace UnityEngine
 			return h == m_FullPathHash || h == m_ShortNameHash || Animator.StringToHash("Base Layer." + name) == m_FullPathHash;
 		}
 		public int fullPathHash { get { return m_FullPathHash; } }
-		public float length { get { return 0f; } }
-		// a state lasts 0 s: it is at its end once any time has passed in it
-		public float normalizedTime { get { return m_Time > 0f ? 1f : 0f; } }
+		public float length { get { return m_Length; } }
+		// a state of no length is at its end once any time has passed in it
+		public float normalizedTime { get { return m_Length > 0f ? m_Time / m_Length : m_Time > 0f ? 1f : 0f; } }
 	}
 
 	public struct AnimatorClipInfo { }
 
 	public class Animator : Behaviour
 	{
+		[Serializable]
+		public class State
+		{
+			public string name;
+			public int frames;
+			public UnityEvent onEnd = new UnityEvent();
+		}
+
+		sealed class StateEnd : AsyncOperation { public StateEnd(Func<bool> done) : base(done) { } }
+
+		public State[] states = new State[0];
+		public string entryState;
 		readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
-		int m_FullPathHash, m_ShortNameHash;
+		int m_FullPathHash, m_ShortNameHash, m_Run;
 		float m_StateTime, m_Since, m_Speed = 1f;
 		bool m_Running;
 
@@ -58,7 +72,12 @@ namespace UnityEngine
 			if (m_Running) m_StateTime += (Time.time - m_Since) * m_Speed;
 			m_Since = Time.time;
 		}
-		void OnEnable() { m_Running = true; m_Since = Time.time; }
+		void OnEnable()
+		{
+			m_Running = true;
+			m_Since = Time.time;
+			if (!string.IsNullOrEmpty(entryState)) { Rebind(); Play(entryState); }
+		}
 		void OnDisable() { Sync(); m_Running = false; }
 
 		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
@@ -78,7 +97,18 @@ namespace UnityEngine
 			bool same = fullPathHash == m_FullPathHash;
 			m_FullPathHash = fullPathHash;
 			m_ShortNameHash = shortNameHash;
-			if (!same || !float.IsNegativeInfinity(normalizedTime)) m_StateTime = Mathf.Max(normalizedTime, 0f);
+			if (same && float.IsNegativeInfinity(normalizedTime)) return;
+			m_StateTime = Mathf.Max(normalizedTime, 0f);
+			// a state of the view runs its frames (while the animator is enabled), then fires its end, unless another state was played
+			State state = Array.Find(states, s => StringToHash(s.name) == shortNameHash);
+			int run = ++m_Run, left = state?.frames ?? 0;
+			if (state != null) new StateEnd(() =>
+			{
+				if (run != m_Run || this == null) return true;
+				if (!isActiveAndEnabled || --left > 0) return false;
+				state.onEnd.Invoke();
+				return true;
+			});
 		}
 		public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
 		public void SetTrigger(string name) { m_Parameters[name] = true; }
@@ -89,7 +119,8 @@ namespace UnityEngine
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
 			Sync();
-			return new AnimatorStateInfo { m_FullPathHash = m_FullPathHash, m_ShortNameHash = m_ShortNameHash, m_Time = m_StateTime };
+			State state = Array.Find(states, s => StringToHash(s.name) == m_ShortNameHash);
+			return new AnimatorStateInfo { m_FullPathHash = m_FullPathHash, m_ShortNameHash = m_ShortNameHash, m_Time = m_StateTime, m_Length = (state?.frames ?? 0) * StandIn.Loop.FrameTime };
 		}
 		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new AnimatorClipInfo[0]; }
 	}

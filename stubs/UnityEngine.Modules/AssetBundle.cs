@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.AssetBundle and AssetBundleCreateRequest: a bundle is known by its file (it must exist, as in Unity);
-// its assets are the stand-in's blank placeholders, loaded by name through Resources.Load.
+// Stand-in for UnityEngine.AssetBundle and AssetBundleCreateRequest: a bundle is known by its file; missing art, a bundle not on
+// disk loads blank. Its assets are the stand-in's blank placeholders of the asked type and name, loaded through Resources.Load.
 using System.IO;
 using UnityEngine.StandIn;
 
@@ -11,7 +11,6 @@ namespace UnityEngine
 
 		static AssetBundle LoadFromFile(string path)
 		{
-			if (!File.Exists(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
 			return new AssetBundle { name = Path.GetFileName(path) };
 		}
 		public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset)
@@ -20,9 +19,8 @@ namespace UnityEngine
 		}
 
 		public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }
-		// which assets a bundle holds is in its data, which the stand-in does not read: it lists one blank clip,
-		// the asset the game's audio channels take first from their bundles
-		public Object[] LoadAllAssets() { return new[] { Placeholders.Blank(typeof(AudioClip), name) }; }
+		// which assets a bundle holds is in its data, which the stand-in does not read: it lists none
+		public Object[] LoadAllAssets() { return new Object[0]; }
 		public void Unload(bool unloadAllLoadedObjects) { Destroy(this); }
 	}
 

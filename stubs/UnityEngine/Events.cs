@@ -18,20 +18,22 @@ namespace UnityEngine.Events
 		protected readonly List<Delegate> m_Calls = new List<Delegate>();
 		protected void Add(Delegate call) { m_Calls.Add(call); }
 		protected void Remove(Delegate call) { int i = m_Calls.LastIndexOf(call); if (i >= 0) m_Calls.RemoveAt(i); }
-		// A prefab's listeners: an object of the prefab and a method of it, copied and remapped by Instantiate.
-		internal List<KeyValuePair<Object, string>> m_PersistentCalls = new List<KeyValuePair<Object, string>>();
-		// Runs the persistent calls ("Method" taking the event's arguments or none, or "Method(value)"), then gives the
-		// listeners added in code.
+		// A prefab's listeners: an object of the prefab, a method of it, and the object argument of a "Method(@path)" call,
+		// copied and remapped by Instantiate.
+		internal List<(Object target, string method, Object argument)> m_PersistentCalls = new List<(Object, string, Object)>();
+		// Runs the persistent calls ("Method" taking the event's arguments or none, "Method(value)", or "Method(@path)"
+		// taking its object), then gives the listeners added in code.
 		protected Delegate[] Calls(params object[] args)
 		{
 			foreach (var call in m_PersistentCalls.ToArray())
 			{
-				if (call.Key == null) continue;
-				string[] parts = call.Value.TrimEnd(')').Split('(');
-				MethodInfo m = call.Key.GetType().GetMethods().FirstOrDefault(x => x.Name == parts[0] && (parts.Length > 1 ? x.GetParameters().Length == 1 : x.GetParameters().Length <= args.Length));
+				if (call.target == null) continue;
+				string[] parts = call.method.TrimEnd(')').Split('(');
+				MethodInfo m = call.target.GetType().GetMethods().FirstOrDefault(x => x.Name == parts[0] && (parts.Length > 1 ? x.GetParameters().Length == 1 : x.GetParameters().Length <= args.Length));
 				if (m == null) continue;
-				object[] values = parts.Length > 1 ? new[] { Convert.ChangeType(parts[1], m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) } : args;
-				m.Invoke(call.Key, m.GetParameters().Length == 0 ? null : values);
+				object[] values = parts.Length == 1 ? args : parts[1].StartsWith("@") ? new object[] { call.argument }
+					: new[] { Convert.ChangeType(parts[1], m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
+				m.Invoke(call.target, m.GetParameters().Length == 0 ? null : values);
 			}
 			return m_Calls.ToArray();
 		}

@@ -46,7 +46,7 @@ namespace UnityEngine.StandIn
 				case string _: return value;
 				case Events.UnityEventBase e:
 					var ev = (Events.UnityEventBase)Activator.CreateInstance(e.GetType());
-					foreach (var call in e.m_PersistentCalls) ev.m_PersistentCalls.Add(new KeyValuePair<Object, string>((Object)Copy(call.Key, map), call.Value));
+					foreach (var call in e.m_PersistentCalls) ev.m_PersistentCalls.Add(((Object)Copy(call.target, map), call.method, (Object)Copy(call.argument, map)));
 					return ev;
 				case Array a:
 					Array arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
