@@ -1,7 +1,9 @@
 // The start: sets the Unity stand-in up, loads the first scene (or the one named on the command line), runs frames,
-// then takes commands from standard input: run N, wait PATH [N], key K, down K, up K, click PATH, tree, quit.
+// then takes commands from standard input: run N, wait PATH [N], key K, down K, up K, click PATH, press PATH, release PATH,
+// move X Y, axis NAME VALUE, button NAME 0|1, tree, quit.
 // Tests run the same: Program.Start(scene), then Program.Command(line) for each command.
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -11,6 +13,7 @@ using UnityEngine.StandIn;
 public static class Program
 {
 	static StandIn.ContentServer.LoopbackContentServer server_;
+	static GameObject pressed_;
 
 	static int Main(string[] args)
 	{
@@ -63,9 +66,14 @@ public static class Program
 			case "down": if (Key(arg, out k)) { InputState.SetKey(k, true); Loop.Step(); } break;
 			case "up": if (Key(arg, out k)) { InputState.SetKey(k, false); Loop.Step(); } break;
 			case "click": Click(arg); Loop.Step(); break;
+			case "press": return Pointer(arg, true);
+			case "release": return Pointer(arg, false);
+			case "move" when Number(arg, 0, out float x) && Number(arg, 1, out float y): Move(new Vector2(x, y)); break;
+			case "axis" when Number(arg, 1, out float v): InputState.SetAxis(arg.Split(' ')[0], v); Loop.Step(); break;
+			case "button" when Number(arg, 1, out float b): InputState.SetButton(arg.Split(' ')[0], b != 0f); Loop.Step(); break;
 			case "tree": foreach (GameObject g in World.GameObjects.Where(g => g.transform.parent == null && g.activeInHierarchy).ToArray()) Print(g.transform, 0); break;
 			case "quit": Application.Quit(); break;
-			default: Console.WriteLine("[host] commands: run N | wait PATH [N] | key K | down K | up K | click PATH | tree | quit"); break;
+			default: Console.WriteLine("[host] commands: run N | wait PATH [N] | key K | down K | up K | click PATH | press PATH | release PATH | move X Y | axis NAME VALUE | button NAME 0|1 | tree | quit"); break;
 		}
 		return true;
 	}
@@ -98,6 +106,41 @@ public static class Program
 		ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler);
 		ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
 		ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler);
+	}
+
+	// The command's i-th word (of two) as a number.
+	static bool Number(string arg, int i, out float value)
+	{
+		string[] words = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		value = 0f;
+		return words.Length == 2 && float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+	}
+
+	// The mouse's left button goes down on the object (or up, with a click where it went down), then a frame runs.
+	static bool Pointer(string path, bool down)
+	{
+		GameObject go = GameObject.Find(path);
+		if (go == null) { Console.WriteLine("[host] no active object " + path); return false; }
+		var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerId = -1, position = Input.mousePosition };
+		InputState.SetKey(KeyCode.Mouse0, down);
+		if (down) ExecuteEvents.Execute(pressed_ = go, data, ExecuteEvents.pointerDownHandler);
+		else
+		{
+			ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
+			if (go == pressed_) ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler);
+			pressed_ = null;
+		}
+		Loop.Step();
+		return true;
+	}
+
+	// The pointer moves to the screen position (dragging what it pressed), then a frame runs.
+	static void Move(Vector2 to)
+	{
+		var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerId = -1, position = to, delta = to - (Vector2)Input.mousePosition };
+		Input.mousePosition = to;
+		if (pressed_ != null) ExecuteEvents.Execute(pressed_, data, ExecuteEvents.dragHandler);
+		Loop.Step();
 	}
 
 	static void Print(Transform t, int depth)
