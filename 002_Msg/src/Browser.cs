@@ -265,7 +265,7 @@ public class Browser : MonoSingleton<Browser>
             yield return wait(FadeOut(opt.FadeDuration, new Fader.Option { Color = opt.FadeColor }));
             foreach (var listener in listeners)
             {
-                yield return listener.Fadeout(opt);
+                if (listener.Fadeout(opt) is IEnumerator step) yield return step;
             }
         }
 
@@ -279,7 +279,7 @@ public class Browser : MonoSingleton<Browser>
 
         foreach (var listener in listeners)
         {
-            yield return listener.BeforeLoadPage(opt);
+            if (listener.BeforeLoadPage(opt) is IEnumerator step) yield return step;
         }
         var page = create<Page>(name, PageRoot.transform);
         if (page == null)
@@ -293,12 +293,12 @@ public class Browser : MonoSingleton<Browser>
         yield return page.OnLoadPage(opt);
         foreach (var listener in listeners)
         {
-            yield return listener.AfterLoadPage(opt);
+            if (listener.AfterLoadPage(opt) is IEnumerator step) yield return step;
         }
         page.OnActivatePage(opt);
         foreach (var listener in listeners)
         {
-            yield return listener.AfterActivate(opt);
+            if (listener.AfterActivate(opt) is IEnumerator step) yield return step;
         }
         CheckCurtain();
 
@@ -306,7 +306,7 @@ public class Browser : MonoSingleton<Browser>
         {
             foreach (var listener in listeners)
             {
-                yield return listener.Fadein(opt);
+                if (listener.Fadein(opt) is IEnumerator step) yield return step;
             }
             yield return wait(FadeIn(opt.FadeDuration, null));
         }
