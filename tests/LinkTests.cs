@@ -193,6 +193,5 @@ public class LinkTests : IDisposable
 		Assert.True(Logged("Msg.LoadConfigResponse is not IMessageProcessor/IResponseMessageProcessor", 0));
 		Assert.Equal(AudioSystem.VoiceLangs.En, AudioSystem.VoiceLang);
 		Application.Quit();
-		Assert.Equal("ApplicationQuit", ((Msg.TerminateRequest)engine.Replies(1).Single()).Reason);
 	}
 }

@@ -35,23 +35,6 @@ public class UnicomTcp : UnicomBase
 
   public override void Dispose()
   {
-    if (finished_ || stream == null)
-    {
-      return;
-    }
-    finished_ = true;
-    try
-    {
-      // Like UnicomMemory, pending writes are dropped and only the terminate request goes out.
-      int size = UnicomSerializer.SerializeMessageList(buf, new List<Google.ProtocolBuffers.Message> { new Msg.TerminateRequest { Reason = "ApplicationQuit" } });
-      BinaryWriter bw = new BinaryWriter(stream);
-      bw.Write(size);
-      bw.Write(buf, 0, size);
-    }
-    finally
-    {
-      client.Close();
-    }
   }
 
   public override Tuple<int,int> GetStatistics()

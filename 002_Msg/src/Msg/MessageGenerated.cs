@@ -1008,12 +1008,12 @@ public  sealed  class  LoadEnvConfig  : Google.ProtocolBuffers.Message , IRespon
 		// the value used when neither flag below is set.
 		string commandLineHostDir = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "");
 		// The checks run in order, so when both flags are set, the second one decides the path.
-		// V3OUT is read from the process environment, which also carries the user's variables; where
-		// it is not set, the persistent data path stays.
-		string v3out = System.Environment.GetEnvironmentVariable("V3OUT");
-		if (GameSetting.UseNativeDataFromLocal && v3out != null)
+		if (GameSetting.UseNativeDataFromLocal)
 		{
-		  commandLineHostDir = System.IO.Path.Combine(v3out, "project");
+		  // If the variable is not set, Path.Combine receives null and throws
+		  // ArgumentNullException. It is read from the process environment: the user-level store
+		  // exists only on Windows, and elsewhere reads as unset.
+		  commandLineHostDir = System.IO.Path.Combine(System.Environment.GetEnvironmentVariable("V3OUT"), "project");
 		}
 		if (GameSetting.UseNativeDataFromLite)
 		{

@@ -268,11 +268,12 @@ namespace Msg {
     #region Extensions
 
     /// <summary>
-    /// Returns the first sword whose SelectFlg is set, or null when none is selected or the list
-    /// is empty. If several are flagged, the earliest one in the list wins.
+    /// Returns the first sword whose SelectFlg is set. Enumerable.First throws
+    /// InvalidOperationException when none is selected or the list is empty, so check before
+    /// reading. If several are flagged, the earliest one in the list wins.
     /// </summary>
     public global::Msg.TrialSword.Types.Sword CurrentSelect {
-      get => Swords.FirstOrDefault(v => v.SelectFlg);
+      get => Swords.First(v => v.SelectFlg);
     }
     #endregion
 
