@@ -12,6 +12,12 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
     public bool useContinueStart;
     public CharacterIkuseiData IkuseiData;
     public CharacterBattleData BattleData;
+    public PlayerData PlayerData { get { return global::PlayerData.GetInstance(); } }
+
+    public static DRAUserData GetInstance()
+    {
+        return Instance;
+    }
 
     /// <summary>
     /// Creates a random device ID once and keeps it in PlayerPrefs, so later launches read the same
@@ -224,7 +230,9 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
 
     /// <summary>
     /// Builds a preview of the stats after an event and shows it in a dialog. Stats, fragments and
-    /// the event log are committed only when doSave is true.
+    /// the event log are committed only when doSave is true, the default: the callers that leave it
+    /// out (event square, SR/UR events, surgery, general friend events) show a gain and would give
+    /// nothing; FriendMasu passes false and commits itself.
     /// </summary>
     public IEnumerator CharacterStateChange(EventPropertyData eventProperty, bool doSave = true,
         bool parameterUp = true, string message = "")
