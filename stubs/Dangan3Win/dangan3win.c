@@ -315,8 +315,7 @@ static void event_lists(engine_t *e)
 	pb_msg(b, 2, i);
 
 	b = add(e, "Msg.SpriteTextList");
-	pb_codes(i, 1, "font", 1); /* FontInfo.FontName */
-	pb_msg(b, 2, i);
+	pb_bytes(b, 2, "", 0); /* a FontInfo without a name: the dummy font */
 	pb_codes(i, 5, name, 1);
 	for (c = 0; c < n; c++) {
 		pb_int(j, 1, (unsigned char)name[c]);
@@ -330,8 +329,8 @@ static void event_lists(engine_t *e)
 	pb_int(i, 4, -1); /* Scolor */
 	pb_floats(i, 5, pos, 4 * n, 0);
 	pb_floats(i, 6, view, 4, 0);
-	pb_codes(i, 7, name, 1);
-	pb_ints(i, 8, white, 5, 1);
+	pb_ints(i, 7, white, 5, 1); /* Vcolor */
+	pb_codes(i, 8, name, 1);
 	pb_msg(b, 3, i);
 
 	snprintf(path, sizeof path, "%s.spc", name);
