@@ -556,8 +556,7 @@ public class MasuSelecter : MonoBehaviour
 
     /// <summary>
     /// Swaps a tile's behaviour class in place and carries over its uId and state through the
-    /// replace data. Throws if newType has no table row. It also needs ClassType already resolved
-    /// for that entry, which happens when AddTargetMasuTypeToTarget first uses it.
+    /// replace data. Throws if newType has no table row.
     /// </summary>
     public void ReplaceMasu(Masu target, MasuType newType, bool bindToPlayer)
     {
@@ -574,7 +573,9 @@ public class MasuSelecter : MonoBehaviour
 
         target.DestorySelf();
 
-        targetGameObject.AddComponent(convertData.ClassType);
+        // Resolved here too: ClassType is set only once a tile of this kind was laid, and a kind
+        // not laid yet (a treasure turning into a level) added a null type and threw.
+        targetGameObject.AddComponent(convertData.ClassType ?? Type.GetType(newType.ToString().Split('_').First() + "Masu", true));
 
         Debug.Log(JsonUtility.ToJson(oldData));
 
