@@ -33,6 +33,7 @@ public static class Program
 		InitializeScene.TitleSelectorEnabled = false;
 		// Its "UseDLL" setting, saved in PlayerPrefs, still picks the link to the native engine stand-in.
 		GameSetting.DrNativeEnabled = InitializeTitleSelector.GetBoolSavePref("InitializeTitleSelector.UseDLL", false);
+		GameSetting.EnableDownload = InitializeTitleSelector.GetBoolSavePref("InitializeTitleSelector.UseServerData", false);
 		// The spreadsheets, the server list and the content come from the loopback stand-in over Data/.
 		if (server_ == null || server_.Root != System.IO.Path.GetFullPath(Application.dataPath)) server_ = new StandIn.ContentServer.LoopbackContentServer(Application.dataPath);
 		DataDownloader.url = server_.SheetUrl;
