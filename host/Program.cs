@@ -40,14 +40,6 @@ public static class Program
 		GameSetting.CfsUrl = server_.CfsUrl;
 		GameSetting.HostListUrl = server_.BaseUrl + "host_list_drs3.txt";
 		SceneManager.LoadScene(scene);
-		// The boot scene's other objects: a scene here carries only the component named after it.
-		if (scene == "InitializeScene")
-		{
-			foreach (string name in new[] { "UiLoading", "BugWorldEffectManager", "GameManager", "DRACoinManager", "GachaCardAndPresentManager", "CommonTextManager", "DataManager", "GameMainParameter" }) UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
-			// The text manager's sheet key is a scene value.
-			CommonTextManager.Instance.DataLink = "CommonText";
-			UnityEngine.Object.Instantiate(Resources.Load<GameVideoPlayer>("GameVideoPlayer")).VideoPlayer.gameObject.AddComponent<UnityEngine.CanvasGroup>();
-		}
 	}
 
 	/// <summary>Runs one command as typed on standard input; false where a wait ran out or its object is not there.</summary>

@@ -16,6 +16,8 @@ public class BootTests : IDisposable
 	{
 		World.Reset();
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", tmp_);
+		// The shipped Data/ at the repo root: sheets, views, the server list.
+		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(AppContext.BaseDirectory, "../../../../Data"));
 		PlayerPrefs.Reload();
 		InitializeScene.TitleSelectorEnabled = true;
 		DataDownloader.InitializeDownloadQueue.Clear();
@@ -28,51 +30,26 @@ public class BootTests : IDisposable
 		GameSetting.DrNativeEnabled = false;
 		Hid.Enabled = true;
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
 		PlayerPrefs.Reload();
 		if (Directory.Exists(tmp_)) Directory.Delete(tmp_, true);
 	}
 
 	[Fact]
-	public void BootRunsSettingsSaveDataTablesAndManagersThenTheFirstRunOptionsToTheTitle()
+	public void FirstRunStoryToCharacterPickThenLaterRunToMenu()
 	{
-		string url = DataDownloader.url;
-		// The sheets the boot reads, shipped in Data/sheets at the repo root, served as host/Program.cs serves them.
-		using var server = new StandIn.ContentServer.LoopbackContentServer(Path.Combine(AppContext.BaseDirectory, "../../../../Data"));
-		try
-		{
-			DataDownloader.url = server.SheetUrl;
-			InitializeScene.TitleSelectorEnabled = false;
-			SceneManager.LoadScene("InitializeScene");
-			// The boot scene's other objects, as host/Program.cs makes them.
-			foreach (string name in new[] { "UiLoading", "BugWorldEffectManager", "GameManager", "DRACoinManager", "GachaCardAndPresentManager", "CommonTextManager", "DataManager", "GameMainParameter" })
-				UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
-			UnityEngine.Object.Instantiate(Resources.Load<GameVideoPlayer>("GameVideoPlayer")).VideoPlayer.gameObject.AddComponent<CanvasGroup>();
-			CommonTextManager.Instance.DataLink = "CommonText";
-			Loop.Run(300);
-			Assert.False(Hid.Enabled); // the boot keeps input off until its end
-			Assert.True(File.Exists(Path.Combine(tmp_, "DraSaveData.dat")));
-			Assert.True(DRAOptionDataManager.Instance.IsInitFinished);
-			Assert.True(GameVideoPlayer.Instance == null); // the intro movie player is gone
-			// The sheet requests take real time on a worker thread, however many frames pass meanwhile.
-			for (var clock = System.Diagnostics.Stopwatch.StartNew(); clock.Elapsed.TotalSeconds < 60 && !Browser.ExistModal("YesNoDialogueModal");) Loop.Step();
-			Assert.Empty(DataDownloader.InitializeDownloadQueue);
-			Assert.NotNull(DataManager.Instance.GetDataByKey(MasterSubDataKeys.AudioRenamer));
-			Assert.True(Hid.Enabled);
-			// A first run asks "first_start" on the empty page before the first options.
-			Assert.True(Browser.ExistPage("EmptyPage"));
-			Assert.True(Browser.ExistModal("YesNoDialogueModal"));
+		// The first-run question and options; the title's key plays the first-run story and the tutorial battle, then
+		// the character pick.
+		Program.Start("InitializeScene");
+		Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000", "click ApplyingBtn",
+			"wait DraTitle(Clone) 3000", "run 200", "key Space", "wait BattleModal(Clone) 20000", "wait SelectCharacter(Clone) 100000");
+		Assert.True(EventManager.Instance.HasPlayedStoryEvent(StoryEvent.Titles.ChangeIntoSwimsuits));
+		Assert.True(EventManager.Instance.HasPlayedTutorialEvent(TutorialEvent.Titles.TrainMode));
 
-			// A tap anywhere answers; the first options page follows, and applying it saves them and goes to the title.
-			Loop.Run(30); // the dialog's opening frames
-			UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().FullScreenButton.onClick.Invoke();
-			for (int i = 0; i < 600 && !Browser.ExistPage("DraFirstTimeOption"); i++) Loop.Step();
-			Assert.True(Browser.ExistPage("DraFirstTimeOption"));
-			UnityEngine.Object.FindObjectOfType<DraFirstTimeOption>().GetComponentsInChildren<Button>(true).First(b => b.name == "ApplyingBtn").onClick.Invoke();
-			for (int i = 0; i < 600 && !Browser.ExistPage("DraTitle"); i++) Loop.Step();
-			Assert.True(SimpleSaveTextFile.CheckStockTextExists("FirstOptionSettings.dat", SimpleDirRoot.PersistentDataPath));
-			Assert.True(Browser.ExistPage("DraTitle"));
-		}
-		finally { DataDownloader.url = url; }
+		// A later run: the title's key opens the main menu.
+		World.Reset();
+		Program.Start("InitializeScene");
+		Run("wait DraTitle(Clone) 1000000", "run 200", "key Space", "wait DraMenu(Clone) 3000");
 	}
 
 	[Fact]
@@ -131,6 +108,11 @@ public class BootTests : IDisposable
 			Assert.Equal("", PrefsFormatter.GetString("CfsTag.2", null));
 		}
 		finally { GameSetting.HostListUrl = url; }
+	}
+
+	static void Run(params string[] lines)
+	{
+		foreach (string line in lines) Assert.True(Program.Command(line), line);
 	}
 
 	static InitializeTitleSelector TitleSelector()
