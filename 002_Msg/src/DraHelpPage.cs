@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TMPro;
+using UnityEngine.UI;
 
 /// <summary>
 /// A help page opened by name: its texts one at a time. Opened from the help menu it gets the
@@ -10,6 +11,9 @@ public abstract class DraHelpPage : Modal
 {
     public TextMeshProUGUI HelpText;
     public TextMeshProUGUI PageText;
+    public Button NextButton;
+    public Button PrevButton;
+    public Button BackButton;
     public SimpleGamePadCatcher SGPC;
     public int LastSelect;
 
@@ -25,6 +29,9 @@ public abstract class DraHelpPage : Modal
         LastSelect = Option.GetIntParam("LastSelect", -1);
         keys_ = Keys();
         page_ = 0;
+        NextButton.onClick.AddListener(NextPage);
+        PrevButton.onClick.AddListener(PrevPage);
+        BackButton.onClick.AddListener(DoBack);
         SGPC.Cancel_ButtonDownAction = DoBack;
         SGPC.L_ButtonDownAction = PrevPage;
         SGPC.R_ButtonDownAction = NextPage;

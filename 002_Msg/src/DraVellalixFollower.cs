@@ -1,5 +1,6 @@
 using System.Linq;
 using TMPro;
+using UnityEngine.UI;
 
 /// <summary>
 /// The missions page the main menu opens by name: each mission with its progress. The trophies
@@ -9,10 +10,12 @@ using TMPro;
 public class DraVellalixFollower : Page
 {
     public TextMeshProUGUI MissionText;
+    public Button BackButton;
     public SimpleGamePadCatcher SGPC;
 
     public override void OnActivatePage(PageOption opt)
     {
+        BackButton.onClick.AddListener(BackToMenu);
         SGPC.Cancel_ButtonDownAction = BackToMenu;
         ShowMissions();
         if (!VellalixManager.Instance.HavingNewReward()) return;
