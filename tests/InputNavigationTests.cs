@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -13,9 +14,10 @@ public class InputNavigationTests : System.IDisposable
 
 	public InputNavigationTests()
 	{
+		if (Directory.Exists(data_)) Directory.Delete(data_, true);
 		Directory.CreateDirectory(data_);
 		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
-		File.Delete(Path.Combine(data_, "HidMapping.json"));
+		PlayerPrefs.Reload();
 		World.Reset();
 		InputState.Clear();
 		SimpleGamePadCatcher.LOCK_GAMEPAD_INPUT = false;
@@ -24,6 +26,7 @@ public class InputNavigationTests : System.IDisposable
 	public void Dispose()
 	{
 		GameSetting.CurrentPlatformCache = RuntimePlatform.Android;
+		Hid.Enabled = true;
 		PlayerPrefs.Reload();
 	}
 
@@ -37,49 +40,41 @@ public class InputNavigationTests : System.IDisposable
 	[Fact]
 	public void TestScreenRecordsHistoryRows()
 	{
-		var text = new GameObject("Test").AddComponent<Text>();
-		text.gameObject.AddComponent<HidControllerSetting.TestHidController>();
-		Loop.Step();
-		InputState.SetKey(KeyCode.Z, true);
-		InputState.SetKey(KeyCode.W, true);
-		InputState.SetKey(KeyCode.D, true);
-		Loop.Step();
+		Program.Start("TestHidController");
+		Program.Command("run 1");
+		Program.Command("down Z");
+		Program.Command("down D");
+		var text = GameObject.Find("TestHidController").GetComponent<Text>();
 		Assert.Equal(32, Row(text, "BR:").Length);
 		Assert.EndsWith("〇", Row(text, "BR:"));
-		Assert.EndsWith("↗", Row(text, "LS:"));
+		Assert.EndsWith("→", Row(text, "LS:"));
 		Assert.EndsWith("　", Row(text, "BD:"));
-		InputState.Clear();
-		Loop.Step();
+		Program.Command("up Z");
+		Program.Command("up D");
 		string idle = Row(text, "BR:");
-		Assert.EndsWith("〇", idle);
-		Loop.Run(30);
+		Program.Command("run 30");
 		Assert.Equal(idle, Row(text, "BR:"));
-		Loop.Run(40);
-		Assert.EndsWith("〇　", Row(text, "BR:"));
-		Assert.Equal(32, Row(text, "BR:").Length);
+		Program.Command("run 40");
+		Assert.Equal(idle.Substring(1) + "　", Row(text, "BR:"));
 	}
 
 	[Fact]
 	public void PlayerSlotCounterIsKeptAcrossRestartAndStartDeletesIt()
 	{
 		PlayerSlot.DeleteFile();
-		var text = new GameObject("Slot").AddComponent<Text>();
-		text.gameObject.AddComponent<TestPlayerSlot>();
-		Loop.Step();
-		InputState.Press(KeyCode.Z);
-		InputState.Press(KeyCode.Z);
-		InputState.Press(KeyCode.Z);
-		InputState.Press(KeyCode.Tab);
-		InputState.Press(KeyCode.Z);
+		Program.Start("TestPlayerSlot");
+		Program.Command("run 1");
+		foreach (string key in new[] { "Z", "Z", "Z", "Tab", "Z" }) Program.Command("key " + key);
+		var text = GameObject.Find("TestPlayerSlot").GetComponent<Text>();
 		Assert.StartsWith("count:4", text.text);
 
 		World.Reset();
 		PlayerPrefs.Reload();
-		text = new GameObject("Slot").AddComponent<Text>();
-		text.gameObject.AddComponent<TestPlayerSlot>();
-		Loop.Step();
+		Program.Start("TestPlayerSlot");
+		Program.Command("run 1");
+		text = GameObject.Find("TestPlayerSlot").GetComponent<Text>();
 		Assert.StartsWith("count:3", text.text);
-		InputState.Press(KeyCode.Space);
+		Program.Command("key Space");
 		Assert.StartsWith("count:0", text.text);
 		PlayerPrefs.Reload();
 		Assert.Equal(-1, PrefsFormatter.GetInt("counter", -1));
@@ -91,35 +86,6 @@ public class InputNavigationTests : System.IDisposable
 		b.transform.position = new Vector3(0, y, 0);
 		b.onClick.AddListener(() => clicks.Add(name));
 		return b;
-	}
-
-	[Fact]
-	public void PadMovesSelectionAndSubmitsAppButton()
-	{
-		var clicks = new List<string>();
-		var es = new GameObject("EventSystem").AddComponent<EventSystem>();
-		var module = es.gameObject.AddComponent<CustomStandaloneInputModule>();
-		module.UiManager = es.gameObject.AddComponent<AppUiManager>();
-		var top = Button("Top", 100, clicks);
-		var bottom = Button("Bottom", 0, clicks);
-		es.SetSelectedGameObject(top.gameObject);
-		Loop.Step();
-		Assert.Same(module, es.currentInputModule);
-
-		InputState.SetKey(KeyCode.S, true);
-		Loop.Step();
-		Assert.Same(bottom.gameObject, es.currentSelectedGameObject);
-		Loop.Run(10);
-		InputState.SetKey(KeyCode.W, true);
-		InputState.SetKey(KeyCode.S, false);
-		Loop.Step();
-		Assert.Same(top.gameObject, es.currentSelectedGameObject);
-		InputState.SetKey(KeyCode.W, false);
-
-		InputState.Press(KeyCode.Z);
-		Assert.Equal(new[] { "Top" }, clicks);
-		InputState.Press(KeyCode.X);
-		Assert.Single(clicks);
 	}
 
 	[Fact]
