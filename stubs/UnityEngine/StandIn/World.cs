@@ -24,7 +24,9 @@ namespace UnityEngine.StandIn
 		/// <summary>Finds a game class by name (the class a scene, page, modal or prefab of that name carries).</summary>
 		public static Type FindType(string name)
 		{
-			try { System.Reflection.Assembly.Load("Assembly-CSharp"); } catch (System.IO.IOException) { }
+			// the game's assembly and the stand-ins it references, loaded before their first use, as a prefab may name their classes
+			try { foreach (var r in System.Reflection.Assembly.Load("Assembly-CSharp").GetReferencedAssemblies()) System.Reflection.Assembly.Load(r); }
+			catch (System.IO.IOException) { }
 			return AppDomain.CurrentDomain.GetAssemblies()
 				.SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
 				.Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(Component).IsAssignableFrom(t) && (t.Name == name || t.FullName == name))
