@@ -103,11 +103,17 @@ public class LinkTests : IDisposable
 
 	readonly List<string> log_ = new List<string>();
 
+	readonly string tmp_ = Path.Combine(Path.GetTempPath(), "link-tests-" + Guid.NewGuid().ToString("N"));
+
 	public LinkTests()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "link-tests"));
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", tmp_);
 		World.Reset();
+		PlayerPrefs.Reload();
+		DataDownloader.InitializeDownloadQueue.Clear();
+		DataDownloader.InitializeDownloadQueueName.Clear();
 		UnicomBase.TimeoutMilliseconds = 10000;
+		Environment.SetEnvironmentVariable("V3OUT", tmp_); // where LoadEnvConfig finds the engine's data
 		Application.logMessageReceived += OnLog;
 	}
 
@@ -117,6 +123,12 @@ public class LinkTests : IDisposable
 	{
 		Application.logMessageReceived -= OnLog;
 		GameSetting.DrNativeEnabled = false;
+		Hid.Enabled = true;
+		AudioManager.LogEnabled = PkgResourceManager.LogEnabled = CameraCaptureManager.LogEnabled = false;
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("V3OUT", null);
+		PlayerPrefs.Reload();
+		if (Directory.Exists(tmp_)) Directory.Delete(tmp_, true);
 	}
 
 	bool Logged(string text, int waitMs = 5000)
@@ -129,17 +141,43 @@ public class LinkTests : IDisposable
 		}
 	}
 
+	// From the boot with the selector's UseDLL on: the title asks the engine for the drama view, the first run's story
+	// and tutorial events are requested, played (the tutorial battle pauses one) and ended by the engine stand-in, and
+	// each event's lists reach the renderers, audio, video, file access and screen capture.
+	bool LoggedPart(string text) { lock (log_) return log_.Any(m => m.Contains(text)); }
+
 	[Fact]
-	public void NativeLinkRunsFramesToEveryViewAndQuitEndsTheEngine()
+	public void FirstRunStoryPlaysThroughTheEngineAndItsListsReachTheParts()
 	{
-		GameSetting.DrNativeEnabled = true;
-		var gm = GameManager.Instance;
-		gm.Init();
-		var probe = new ViewProbe();
-		gm.GameViews.Add(probe);
-		Loop.Run(3);
-		Assert.Equal(3, probe.Frames.Count);
-		Assert.False(Logged("Release DLL", 0));
+		PlayerPrefs.SetInt("InitializeTitleSelector.UseDLL", 1);
+		AudioManager.LogEnabled = PkgResourceManager.LogEnabled = CameraCaptureManager.LogEnabled = true;
+		Program.Start("InitializeScene");
+		Assert.True(Program.Command("wait FullScreenButton 3000000")); // the sheets come over loopback in real time
+		Program.Command("run 30");
+		Program.Command("click FullScreenButton");
+		Assert.True(Program.Command("wait ApplyingBtn 2000"));
+		Program.Command("click ApplyingBtn");
+		Assert.True(Program.Command("wait StartBtnImg 5000"));
+		Program.Command("run 300"); // the title waits for the engine's drama view
+		Program.Command("key Return");
+		Assert.True(Program.Command("wait Browser(Clone)/PageRoot/SelectCharacter(Clone) 20000"));
+
+		// Each event is recorded under the name the engine ended it with.
+		var events = EventManager.Instance;
+		foreach (var title in new[] { StoryEvent.Titles.BeginningOfTrainingCamp, StoryEvent.Titles.WelcomeToJabberwockIsland, StoryEvent.Titles.MonokumasSteak, StoryEvent.Titles.ChangeIntoSwimsuits })
+			Assert.True(events.HasPlayedStoryEvent(title), title.ToString());
+		Assert.True(events.HasPlayedTutorialEvent(TutorialEvent.Titles.EventBattle));
+		Assert.True(events.HasPlayedTutorialEvent(TutorialEvent.Titles.TrainMode));
+		Assert.False(DraEventDramaView.IsRunEvent);
+		// The last event's lists: drawn objects, its BGM and movie, its file opened, the capture taken.
+		Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<SpriteInfo>().Length); // the sprite and the burst
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<LineInfo>());
+		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandPlay channel:0 filePath:`tut001_bgm`"));
+		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandPlay channel:35 filePath:`tut001_voice`"));
+		Assert.True(LoggedPart("[VideoManager] cmd:MediaItemCommandPlay filePath:`tut001.mp4`"));
+		Assert.True(Logged("[FileAccessOpen] `tut001.spc`", 0));
+		Assert.True(Logged("[ResvMessage][ScreenCaptureRequest] type:2 mode:0", 0));
+		Assert.NotNull(CameraCaptureManager.Instance.ScreenCaptureTexture3D());
 		Application.Quit();
 		Assert.True(Logged("Release DLL"));
 	}
@@ -154,7 +192,7 @@ public class LinkTests : IDisposable
 		link.OnUpdate();
 		var env = link.Sent.OfType<Msg.LoadEnvConfigResponse>().Single();
 		var cfg = link.Sent.OfType<Msg.LoadConfigResponse>().Single();
-		Assert.Equal(Application.persistentDataPath, env.HostPath);
+		Assert.Equal(Path.Combine(tmp_, "project"), env.HostPath); // the game's own data (UseNativeDataFromLocal) under V3OUT
 		Assert.Equal(Application.persistentDataPath, cfg.SaveDataPath);
 		Assert.Equal(AudioSystem.VoiceLangs.Jp, AudioSystem.VoiceLang);
 		link.Dispose();
