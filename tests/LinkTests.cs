@@ -170,8 +170,9 @@ public class LinkTests : IDisposable
 		Assert.True(events.HasPlayedTutorialEvent(TutorialEvent.Titles.TrainMode));
 		Assert.False(DraEventDramaView.IsRunEvent);
 		// The last event's lists: drawn objects, its BGM and movie, its file opened, the capture taken.
-		Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<SpriteInfo>().Length); // the sprite and the burst
-		Assert.Single(UnityEngine.Object.FindObjectsOfType<LineInfo>());
+		Assert.Single(SpriteManager.Instance.ObjectPlaces.GetComponentsInChildren<SpriteInfo>());
+		Assert.Single(SpriteBurstManager.Instance.breakRootObject.GetComponentsInChildren<SpriteInfo>());
+		Assert.Single(LineManager.Instance.ObjectPlaces.GetComponentsInChildren<LineInfo>());
 		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandPlay channel:0 filePath:`tut001_bgm`"));
 		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandPlay channel:35 filePath:`tut001_voice`"));
 		Assert.True(LoggedPart("[VideoManager] cmd:MediaItemCommandPlay filePath:`tut001.mp4`"));
