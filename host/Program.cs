@@ -33,20 +33,13 @@ public static class Program
 		InitializeScene.TitleSelectorEnabled = false;
 		// Its "UseDLL" setting, saved in PlayerPrefs, still picks the link to the native engine stand-in.
 		GameSetting.DrNativeEnabled = InitializeTitleSelector.GetBoolSavePref("InitializeTitleSelector.UseDLL", false);
+		GameSetting.EnableDownload = InitializeTitleSelector.GetBoolSavePref("InitializeTitleSelector.UseServerData", false);
 		// The spreadsheets, the server list and the content come from the loopback stand-in over Data/.
 		if (server_ == null || server_.Root != System.IO.Path.GetFullPath(Application.dataPath)) server_ = new StandIn.ContentServer.LoopbackContentServer(Application.dataPath);
 		DataDownloader.url = server_.SheetUrl;
 		GameSetting.CfsUrl = server_.CfsUrl;
 		GameSetting.HostListUrl = server_.BaseUrl + "host_list_drs3.txt";
 		SceneManager.LoadScene(scene);
-		// The boot scene's other objects: a scene here carries only the component named after it.
-		if (scene == "InitializeScene")
-		{
-			foreach (string name in new[] { "UiLoading", "BugWorldEffectManager", "GameManager", "DRACoinManager", "GachaCardAndPresentManager", "CommonTextManager", "DataManager", "GameMainParameter" }) UnityEngine.Object.Instantiate(Resources.Load<GameObject>(name));
-			// The text manager's sheet key is a scene value.
-			CommonTextManager.Instance.DataLink = "CommonText";
-			UnityEngine.Object.Instantiate(Resources.Load<GameVideoPlayer>("GameVideoPlayer")).VideoPlayer.gameObject.AddComponent<UnityEngine.CanvasGroup>();
-		}
 	}
 
 	/// <summary>Runs one command as typed on standard input; false where a wait ran out or its object is not there.</summary>
