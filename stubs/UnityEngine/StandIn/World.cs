@@ -24,7 +24,8 @@ namespace UnityEngine.StandIn
 		/// <summary>Finds a game class by name (the class a scene, page, modal or prefab of that name carries).</summary>
 		public static Type FindType(string name)
 		{
-			try { System.Reflection.Assembly.Load("Assembly-CSharp"); } catch (System.IO.IOException) { }
+			// The game's assembly and the plug-ins it references (a component may live in a plug-in's stand-in).
+			try { foreach (var r in System.Reflection.Assembly.Load("Assembly-CSharp").GetReferencedAssemblies()) System.Reflection.Assembly.Load(r); } catch (System.IO.IOException) { }
 			return AppDomain.CurrentDomain.GetAssemblies()
 				.SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
 				.Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(Component).IsAssignableFrom(t) && (t.Name == name || t.FullName == name))
