@@ -38,18 +38,33 @@ public class BootTests : IDisposable
 	[Fact]
 	public void FirstRunStoryToCharacterPickThenLaterRunToMenu()
 	{
-		// The first-run question and options; the title's key plays the first-run story and the tutorial battle, then
-		// the character pick.
-		Program.Start("InitializeScene");
-		Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000", "click ApplyingBtn",
-			"wait DraTitle(Clone) 3000", "run 200", "key Space", "wait BattleModal(Clone) 20000", "wait SelectCharacter(Clone) 100000");
-		Assert.True(EventManager.Instance.HasPlayedStoryEvent(StoryEvent.Titles.ChangeIntoSwimsuits));
-		Assert.True(EventManager.Instance.HasPlayedTutorialEvent(TutorialEvent.Titles.TrainMode));
+		var exceptions = new System.Collections.Generic.List<string>();
+		Application.LogCallback log = (message, stack, type) => { if (type == LogType.Exception) exceptions.Add(message); };
+		Application.logMessageReceived += log;
+		try
+		{
+			// The first-run question and options; the title's key plays the first-run story up to the tutorial battle.
+			Program.Start("InitializeScene");
+			Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000", "click ApplyingBtn",
+				"wait DraTitle(Clone) 3000", "run 200", "key Space", "wait BattleModal(Clone) 20000");
+			Assert.True(EventManager.Instance.HasPlayedTutorialEvent(TutorialEvent.Titles.EventBattle));
+			Assert.False(EventManager.Instance.HasPlayedStoryEvent(StoryEvent.Titles.MonokumasSteak));
+			// The battle won by attacks; the rest of the story, then the character pick.
+			const string battle = "Browser(Clone)/PageTop/BattleModal(Clone)";
+			for (int round = 0; round < 30 && GameObject.Find(battle) != null; round++)
+				foreach (string line in new[] { "run 60", "click " + battle + "/ConsoleCommands/ConsoleNormalAttackBtn", "click " + battle + "/TouchNormalAttackBtn", "run 60",
+					"click " + battle + "/Enemy0/SelectArea", "click " + battle + "/Enemy1/SelectArea", "click " + battle + "/Enemy2/SelectArea" })
+					Program.Command(line);
+			Run("wait SelectCharacter(Clone) 3000");
+			Assert.True(EventManager.Instance.HasPlayedTutorialEvent(TutorialEvent.Titles.TrainMode));
 
-		// A later run: the title's key opens the main menu.
-		World.Reset();
-		Program.Start("InitializeScene");
-		Run("wait DraTitle(Clone) 1000000", "run 200", "key Space", "wait DraMenu(Clone) 3000");
+			// A later run: the title's key opens the main menu.
+			World.Reset();
+			Program.Start("InitializeScene");
+			Run("wait DraTitle(Clone) 1000000", "run 200", "key Space", "wait DraMenu(Clone) 3000");
+			Assert.Empty(exceptions);
+		}
+		finally { Application.logMessageReceived -= log; }
 	}
 
 	[Fact]
