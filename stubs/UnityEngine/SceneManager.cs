@@ -76,10 +76,10 @@ namespace UnityEngine.SceneManagement
 			if (mode == LoadSceneMode.Single || World.Scenes.Count == 1) World.ActiveScene = handle;
 			var root = new GameObject(sceneName) { m_Scene = handle };
 			Type type = World.FindType(sceneName);
-			// A scene not named after a class names its root component on its view's first line, "+= Type", as a prefab does.
-			string view = System.IO.Path.Combine(Application.dataPath, "Prefabs", sceneName + ".txt");
-			string first = type == null && System.IO.File.Exists(view) ? System.IO.File.ReadLines(view).FirstOrDefault(l => l.Trim().Length > 0 && l.Trim()[0] != '#') : null;
-			if (first != null && first.Trim().StartsWith("+=")) type = World.FindType(first.Trim().Substring(2).Trim());
+			// A scene not named after a class names its root component on its view's first line, "+= Type", as a prefab
+			// does: its objects are that prefab's.
+			if (type == null && Placeholders.Prefab(sceneName).GetComponents<Component>().Length > 1)
+				Object.Instantiate(Placeholders.Prefab(sceneName), root.transform, false);
 			if (type != null)
 			{
 				root.m_ActiveSelf = false;
