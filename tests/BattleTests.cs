@@ -56,8 +56,6 @@ public class BattleTests : IDisposable
 		Commands("run 30", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton",
 			"wait Browser(Clone)/PageRoot/DraFirstTimeOption(Clone) 3000", "run 60", "click Browser(Clone)/PageRoot/DraFirstTimeOption(Clone)/ApplyingBtn",
 			"wait Browser(Clone)/PageRoot/DraTitle(Clone) 60000", "run 900");
-		// the battle keeps the name of the music that played before it (the title's), which no content here holds
-		MonoSingleton<AudioSystem>.Instance.Bgm.clip = (AudioClip)Placeholders.Blank(typeof(AudioClip), "DRA_BGM_001");
 		Commands("key Return", $"wait {Battle} 6000");
 		var states = new List<string>();
 		var allyHurt = false;
