@@ -5,123 +5,144 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
+// The menu's jobs run from the host's boot with the shipped Data/: a first run (question, options, title, story,
+// character pick) is made once, then each test boots a later run in a copy of it, whose title key opens the menu.
+static class MenuStart
+{
+	static readonly string firstRun_ = Path.Combine(Path.GetTempPath(), "menu-first-run-" + Guid.NewGuid().ToString("N"));
+	static bool made_;
+
+	public static void ToMenu(string data)
+	{
+		if (!made_)
+		{
+			Reset(firstRun_);
+			Program.Start("InitializeScene");
+			Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000", "click ApplyingBtn",
+				"wait DraTitle(Clone) 3000", "run 200", "key Space", "wait SelectCharacter(Clone) 100000");
+			made_ = true;
+		}
+		Directory.CreateDirectory(data);
+		foreach (string f in Directory.GetFiles(firstRun_, "*", SearchOption.AllDirectories))
+		{
+			string to = Path.Combine(data, Path.GetRelativePath(firstRun_, f));
+			Directory.CreateDirectory(Path.GetDirectoryName(to));
+			File.Copy(f, to, true);
+		}
+		Restart(data);
+	}
+
+	// A later start in the same folder: the title's key opens the main menu.
+	public static void Restart(string data)
+	{
+		Reset(data);
+		Program.Start("InitializeScene");
+		Run("wait DraTitle(Clone) 1000000", "run 200", "key Space", "wait DraMenu(Clone) 3000", "run 100");
+	}
+
+	static void Reset(string data)
+	{
+		World.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data);
+		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(AppContext.BaseDirectory, "../../../../Data"));
+		PlayerPrefs.Reload();
+		SimpleSaveTextFile.saveDataCatcher.Clear();
+		DataDownloader.InitializeDownloadQueue.Clear();
+		DataDownloader.InitializeDownloadQueueName.Clear();
+		// The game's plain singletons read their saves once, on first use.
+		foreach (var t in new[] { typeof(VellalixManager), typeof(EventGalleryManager) })
+			t.GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		typeof(Singleton<EventGallerySaveData>).GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		typeof(Singleton<DraVending.PurchaseManager>).GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+	}
+
+	public static void Run(params string[] lines)
+	{
+		foreach (string line in lines) Assert.True(Program.Command(line), line);
+	}
+
+	public static void Done()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
+		PlayerPrefs.Reload();
+	}
+
+	public static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+}
+
 public class OptionsMenuGalleryTests : IDisposable
 {
 	readonly string data_ = Path.Combine(Path.GetTempPath(), "options-tests-" + Guid.NewGuid().ToString("N"));
-	readonly RuntimePlatform platform_ = GameSetting.CurrentPlatformCache;
-	readonly bool native_ = GameSetting.DrNativeEnabled;
-
-	public OptionsMenuGalleryTests()
-	{
-		World.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
-		SimpleSaveTextFile.saveDataCatcher.Clear();
-		PlayerPrefs.DeleteAll();
-		GameSetting.CurrentPlatformCache = Application.platform;
-		new GameObject("CommonTextManager").AddComponent<CommonTextManager>();
-		new GameObject("DraGuideDataManager").AddComponent<DraGuideDataManager>();
-	}
 
 	public void Dispose()
 	{
-		GameSetting.CurrentPlatformCache = platform_;
-		GameSetting.DrNativeEnabled = native_;
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		MenuStart.Done();
 		if (Directory.Exists(data_)) Directory.Delete(data_, true);
 	}
 
-	static void Answer(bool yes)
-	{
-		Assert.True(Loop.RunUntil(() => Browser.ExistModal("YesNoDialogueModal"), 300));
-		UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().ModalResult = yes;
-		Browser.CloseModal("YesNoDialogueModal");
-	}
-
-	static System.Reflection.FieldInfo Field(object o, string name) => o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-
 	[Fact]
-	public void OptionsAreAppliedSavedAndReset()
+	public void MenuOpensEachEntryUnlessBugWorldLocksIt()
 	{
-		var store = MonoSingleton<DRAOptionDataManager>.Instance;
-		store.DoInit();
-		MonoSingleton<AudioSystem>.Instance.mainBGMVolume = 0.25f;
-		Loop.Step();
-		// The prefab's wiring: the voice and move-speed buttons animate.
-		var prefab = Placeholders.Prefab("DraOption").GetComponent<DraOption>();
-		foreach (var name in new[] { "monokumaVoiceBtnV12", "monokumaVoiceBtnV3", "ikuseiMoveSpeedHigh", "ikuseiMoveSpeedNormal" })
-		{
-			var button = (Component)Field(prefab, name).GetValue(prefab);
-			button.gameObject.AddComponent<UnityEngine.UI.Button>();
-			button.gameObject.AddComponent<UIPlayable>();
-		}
-		Func<UnityEngine.UI.Button> btn = () => new GameObject("btn").AddComponent<UnityEngine.UI.Button>();
-		Field(prefab, "resolutionBtns").SetValue(prefab, new[] { new DraOption.ResolutionBtn { btn = btn(), resolutionValue = 720 }, new DraOption.ResolutionBtn { btn = btn(), resolutionValue = 1080 } });
-		Field(prefab, "frameRateBtns").SetValue(prefab, new[] { new DraOption.FrameRateBtn { btn = btn(), frameRateValue = 30 }, new DraOption.FrameRateBtn { btn = btn(), frameRateValue = 60 } });
-		Field(prefab, "SelectableBtnList").SetValue(prefab, Enumerable.Range(0, 9).Select(i => btn()).ToArray());
-		Browser.ShowModal("DraOption");
-		var option = DraOption.Instance;
-		option.PanelAdd("BGM");
-		option.PanelAdd("BGM");
-		option.ApplySetting(false);
-		Loop.Run(5);
-		float volume = MonoSingleton<AudioSystem>.Instance.mainBGMVolume;
-		Assert.Equal(0.625f, volume);
-		Assert.Equal(volume, store.GetFloat("mainBGMVolume"));
-
-		var reloaded = new GameObject("DRAOptionDataManager").AddComponent<DRAOptionDataManager>();
-		reloaded.LoadDataFile();
-		Assert.Equal(volume, reloaded.GetFloat("mainBGMVolume"));
-
-		option.Initiallizing();
-		Answer(true);
-		Loop.Run(5);
-		Assert.Equal(0.25f, MonoSingleton<AudioSystem>.Instance.mainBGMVolume);
-		Assert.Equal(0.25f, store.GetFloat("mainBGMVolume"));
-	}
-
-	[Fact]
-	public void GalleryListsCharactersEventsAndReplaysOne()
-	{
-		GameSetting.DrNativeEnabled = false;
-		var chara = new GameObject("CharacterDataManager").AddComponent<CharacterDataManager>();
-		chara.DataProcess("id,name,short,type,grow,card,tag,sprite,faces,p1,p2,p3,p4\n1,A,A,,,,1,7,0,,,,\n2,B,B,,,,1,8,0,,,,");
-		var events = MonoSingleton<EventManager>.Instance;
-		events.FriendTable = "flag,id,title,chara\n1,F_007_008,t1,007\n1,F_008_009,t2,008\n1,F_007_010,t3,007";
-		events.DanranTable = "flag,id,title,chara";
-		events.InitializeFriendEvent();
-
-		EventGalleryManager.Instance.Search(chara.GetCharacterById(1));
-		var list = EventGalleryManager.Instance.SearchedData;
-		Assert.Equal(new[] { "F_007_008", "F_007_010" }, list.Select(e => e.scriptNumber));
-		Assert.All(list, e => Assert.False(e.CanView));
-
-		bool done = false;
-		DraEventDramaView.PlayEventRequest("F_007_010").Then(r => done = r == DraEventDramaView.RequestResult.DrNativeDisabled);
-		Assert.True(done);
-		EventGalleryManager.Instance.Search(chara.GetCharacterById(1));
-		Assert.Equal(new[] { false, true }, EventGalleryManager.Instance.SearchedData.Select(e => e.CanView));
-	}
-
-	static void Until(Func<bool> done) { Assert.True(Loop.RunUntil(done, 600)); }
-
-	[Fact]
-	public void MainMenuRoutesToGalleryUnlessBugWorldLocksIt()
-	{
-		new GameObject("DRACoinManager").AddComponent<DRACoinManager>().DoInit();
-		new GameObject("CharacterDataManager").AddComponent<CharacterDataManager>().DataProcess("id,name,short,type,grow,card,tag,sprite,faces,p1,p2,p3,p4\n1,A,A,,,,1,7,0,,,,");
-		new GameObject("GachaCardAndPresentManager").AddComponent<GachaCardAndPresentManager>().DoInit();
-		new GameObject("DraVellalixDataManager").AddComponent<DraVellalixDataManager>();
-		new GameObject("BugWorldEffectManager").AddComponent<BugWorldEffectManager>();
-		Browser.GoTo("DraMenu");
-		Until(() => Browser.ExistPage("DraMenu") && DraMenu.Instance != null);
+		MenuStart.ToMenu(data_);
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "run 300");
+		Assert.False(Browser.ExistModal("DraOption"));
+		MenuStart.Run("run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/HelpButton", "wait HelpCredit(Clone) 600", "run 100", "click Browser(Clone)/PageTop/HelpCredit(Clone)/BackButton", "run 300");
+		Assert.False(Browser.ExistModal("HelpCredit"));
 
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = true;
-		DraMenu.Instance.GoToEventGallery();
-		Loop.Run(120);
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "run 120");
 		Assert.True(Browser.ExistPage("DraMenu"));
-
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = false;
-		DraMenu.Instance.GoToEventGallery();
-		Until(() => Browser.ExistPage("DraEventGalleryMenu"));
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100");
+		DraEventGalleryMenu.FindObjectOfType<DraEventGalleryMenu>().GoToDraMenu();
+		MenuStart.Run("wait DraMenu(Clone) 600", "run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait DraVellalixFollower(Clone) 600", "run 100",
+			"click Browser(Clone)/PageRoot/DraVellalixFollower(Clone)/BackButton", "wait DraMenu(Clone) 600", "run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000");
+	}
+
+	[Fact]
+	public void OptionsAreAppliedAndKeptAfterARestart()
+	{
+		MenuStart.ToMenu(data_);
+		float volume = MonoSingleton<AudioSystem>.Instance.mainBGMVolume;
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100", "click Browser(Clone)/PageTop/DraOption(Clone)/BgmPlusBtn",
+			"click Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleNextBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "run 300");
+		float raised = MonoSingleton<AudioSystem>.Instance.mainBGMVolume;
+		Assert.True(raised > volume);
+		string auto = CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.OutGameAll, "auto_001");
+
+		MenuStart.Restart(data_);
+		Assert.Equal(raised, MonoSingleton<AudioSystem>.Instance.mainBGMVolume);
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100");
+		Assert.Equal(auto, MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText").text);
+
+		// Reset asks first; Yes puts the defaults back.
+		MenuStart.Run("click Browser(Clone)/PageTop/DraOption(Clone)/ReSetBtn", "wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton", "run 120");
+		Assert.NotEqual(auto, MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText").text);
+	}
+
+	[Fact]
+	public void GalleryReplaysAnEventOncePlayedThroughTheDramaView()
+	{
+		MenuStart.ToMenu(data_);
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100", "click cardPool(Clone)",
+			"wait DraEventGalleryView(Clone) 600", "run 100");
+		Assert.Equal("Hero", MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageRoot/DraEventGalleryView(Clone)/searchName").text);
+		Assert.False(MenuStart.Find<UnityEngine.UI.Button>("Browser(Clone)/PageRoot/DraEventGalleryView(Clone)/ViewButton").interactable);
+
+		// The board's friend square plays the event; the gallery then owns it and replays it.
+		bool played = false;
+		DraEventDramaView.PlayEventRequest("fri_001").Then(r => played = true);
+		Assert.True(played);
+		DraEventGalleryMenu.FindObjectOfType<DraEventGalleryView>().GoToDraEventGalleryMenu();
+		MenuStart.Run("wait DraEventGalleryMenu(Clone) 600", "run 100", "click cardPool(Clone)", "wait DraEventGalleryView(Clone) 600", "run 100",
+			"click Browser(Clone)/PageRoot/DraEventGalleryView(Clone)/ViewButton", "run 120");
+		// The replay ran and ended: the list takes input again, and the drama view's back action (armed 1.5 s after the
+		// replay starts) is on.
+		var view = UnityEngine.Object.FindObjectOfType<DraEventGalleryView>();
+		Assert.False(view.isPlaying);
+		Assert.True(view.Canvas.interactable);
+		Assert.True(DraEventDramaView.IsBackActionEnable);
+		DraEventDramaView.IsBackActionEnable = false;
 	}
 }
