@@ -28,7 +28,7 @@ public class RewardsHelpTests : IDisposable
 		CommonTextManager.CurrentUseLanguage = LanguageKey.JP;
 		GameSetting.CurrentPlatformCache = platform_;
 		NewVellalixManager();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		MenuStart.Done();
 		if (Directory.Exists(data_)) Directory.Delete(data_, true);
 	}
 
@@ -38,42 +38,25 @@ public class RewardsHelpTests : IDisposable
 	static void Until(Func<bool> done) { Assert.True(Loop.RunUntil(done, 600)); }
 
 	[Fact]
-	public void MenuMarksReachedMissionsWhoseRewardsAreCreditedAndKept()
+	public void MissionRewardsAreCreditedOnceThroughTheMissionsPage()
 	{
-		// Missions of group 1 (owned cards): id, -, text, goal, trophy (1 bronze .. 4 platinum), coin (1 monokuma,
-		// 2 gold, 3 monomi), coin count, name key.
-		new GameObject("DraVellalixDataManager").AddComponent<DraVellalixDataManager>().DataProcess(
-			"id,x,text,goal,trophy,coin,count,key\n1001,,own 1,1,1,3,5,v1\n1002,,own 5,5,3,2,2,v2\n1003,,own 10,10,4,1,9,v3");
-		new GameObject("CharacterDataManager").AddComponent<CharacterDataManager>().DataProcess("id,name,short,type,grow,card,tag,sprite,faces,p1,p2,p3,p4\n1,A,A,,,,1,7,0,,,,");
-		new GameObject("GachaCardAndPresentManager").AddComponent<GachaCardAndPresentManager>().DoInit();
-		new GameObject("BugWorldEffectManager").AddComponent<BugWorldEffectManager>();
-
-		// The menu counts the five cards a new player owns: two missions are reached.
-		Browser.GoTo("DraMenu");
-		Until(() => Browser.ExistPage("DraMenu") && DraMenu.Instance != null);
+		// A new player owns five cards: the shipped missions 1001 (one card: bronze, 11 monokuma coins) and 1002 (five
+		// cards: silver, 3 gold coins) are reached, and the menu marks them.
+		MenuStart.ToMenu(data_);
 		Assert.True(DraMenu.Instance.ExclamationMarkImg.enabled);
-		Assert.Equal(5, DraVellalixDataManager.Instance.GetVellalixProgressRecord()[1]);
-
-		var rewards = VellalixManager.Instance.GetNewVellalixRewards();
-		var option = new TrophyAndCoinRewardModalOption();
-		option.SetRewardCount(TrophyType.Bronze, rewards.Sum(r => r.Trophy_Bronze));
-		option.SetRewardCount(TrophyType.Gold, rewards.Sum(r => r.Trophy_Gold));
-		option.SetRewardCount(TrophyType.Platinum, rewards.Sum(r => r.Trophy_Platinum));
-		option.SetRewardCount(CoinType.Monomi, rewards.Sum(r => r.Coin_Monomi));
-		option.SetRewardCount(CoinType.GoldMonokuma, rewards.Sum(r => r.Coin_GoldMonokuma));
-		Browser.ShowModal("TrophyAndCoinRewardModal", new ModalOption { Param = option });
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait TrophyAndCoinRewardModal(Clone) 600", "run 60");
 		var modal = UnityEngine.Object.FindObjectOfType<TrophyAndCoinRewardModal>();
-		Assert.Equal(new[] { "X1", "X1", "X0", "X5", "X2" }, new[] { modal.BronzeTrophyCount, modal.GoldTrophyCount, modal.PlatinumTrophyCount, modal.MonomiMedalCount, modal.GoldMonokumaMedalCount }.Select(t => t.text));
-		Browser.CloseModal("TrophyAndCoinRewardModal");
-		DraVellalixDataManager.Instance.UpdateVellalixFile();
+		Assert.Equal(new[] { "X1", "X1", "X0", "X11", "X3", "X0" }, new[] { modal.BronzeTrophyCount, modal.SilverTrophyCount, modal.GoldTrophyCount, modal.MonokumaMedalCount, modal.GoldMonokumaMedalCount, modal.MonomiMedalCount }.Select(t => t.text));
+		MenuStart.Run("click Browser(Clone)/PageTop/TrophyAndCoinRewardModal(Clone)/OkButton", "run 100", "click Browser(Clone)/PageRoot/DraVellalixFollower(Clone)/BackButton", "wait DraMenu(Clone) 600", "run 60");
+		Assert.False(Browser.ExistModal("TrophyAndCoinRewardModal"));
+		Assert.Equal("11", DraMenu.Instance.MonokumaShirubaCoin.text);
 
-		var coins = new GameObject("DRACoinManager").AddComponent<DRACoinManager>();
-		coins.DoInit();
-		Assert.Equal(new[] { 1, 1, 0, 5, 2 }, new[] { coins.GetDataByEnum(TrophyType.Bronze), coins.GetDataByEnum(TrophyType.Gold), coins.GetDataByEnum(TrophyType.Platinum), coins.GetDataByEnum(CoinType.Monomi), coins.GetDataByEnum(CoinType.GoldMonokuma) });
-		NewVellalixManager();
-		Assert.Equal(new[] { 1001, 1002 }, VellalixManager.Instance.VellalixList.Where(v => v.RewardBeenGetted).Select(v => v.ID).OrderBy(i => i));
-		Assert.False(VellalixManager.Instance.HavingNewReward());
-		Assert.Equal(5, VellalixManager.Instance.VellalixList.Single(v => v.ID == 1003).NowProgress);
+		// Kept after a restart, and not given again.
+		MenuStart.Restart(data_);
+		Assert.False(DraMenu.Instance.ExclamationMarkImg.enabled);
+		Assert.Equal(new[] { 11, 3, 1, 1 }, new[] { DRACoinManager.Instance.GetDataByEnum(CoinType.Monokuma), DRACoinManager.Instance.GetDataByEnum(CoinType.GoldMonokuma), DRACoinManager.Instance.GetDataByEnum(TrophyType.Bronze), DRACoinManager.Instance.GetDataByEnum(TrophyType.Sliver) });
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait DraVellalixFollower(Clone) 600", "run 100");
+		Assert.False(Browser.ExistModal("TrophyAndCoinRewardModal"));
 	}
 
 	[Fact]
@@ -105,42 +88,24 @@ public class RewardsHelpTests : IDisposable
 		Assert.Equal(new[] { 3, 7 }, VellalixManager.Instance.KilledMonokemono);
 	}
 
-	// The help page itself (a modal named after its help-menu button) is not in the source; it stands here as a bare
-	// modal, registered the way the preloaded help views are.
-	public class HelpPage : Modal
-	{
-		public int LastSelect;
-		public override void OnActivateWidget(ModalOption Option) { LastSelect = Option.GetIntParam("LastSelect", -9); }
-	}
-
 	[Fact]
-	public void HelpMenuOpensTheChosenPageWithItsTextsInTheLanguage()
+	public void HelpMenuOpensItsPagesAndTheCredits()
 	{
-		// Three sheets (training, battle, shop): key, then JP, US, CN.
-		var texts = new GameObject("HelpCommonTextManager").AddComponent<HelpCommonTextManager>();
-		string d = DataDownloader.DetachString;
-		texts.DataProcess("key,jp,us,cn\nikusei_help01,育成,Training<comma> first\\nthen more,培育" + d + "key,jp,us,cn\nbattle_help01,a,b,c\nbattle_help02,d,e,f\nbattle_help12,g,h,i" + d + "key,jp,us,cn\nkoubaibu_help01,j,k,l");
+		MenuStart.ToMenu(data_);
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/HelpButton", "wait HelpCredit(Clone) 600", "run 100",
+			"click Browser(Clone)/PageTop/HelpCredit(Clone)/HelpBattle", "wait HelpBattle(Clone) 600", "run 60");
+		var page = UnityEngine.Object.FindObjectOfType<HelpBattle>();
+		Assert.Equal(1, page.LastSelect);
+		Assert.Equal(HelpCommonTextManager.Instance.GetBattleHelp("battle_help01"), page.HelpText.text);
+		// The touch variant (battle_help12) is left out on a pad.
+		MenuStart.Run("click Browser(Clone)/PageTop/HelpBattle(Clone)/NextButton", "click Browser(Clone)/PageTop/HelpBattle(Clone)/NextButton");
+		Assert.Equal("2/2", page.PageText.text);
 
-		var prefab = Placeholders.Prefab("DraHelp").GetComponent<DraHelp>();
-		prefab.AllButtons = new[] { "HelpIkusei", "HelpBattle" }.Select(n => { var b = new GameObject(n).AddComponent<Button>(); b.transform.SetParent(prefab.transform, false); return b; }).ToArray();
-		var page = new GameObject("HelpIkusei").AddComponent<HelpPage>();
-		ResourceCache.PreloadResource.Register("HelpIkusei", page.gameObject);
-
-		Browser.ShowModal("DraHelp?LastSelect=1");
-		var help = UnityEngine.Object.FindObjectOfType<DraHelp>();
-		Assert.Equal(1, help.LastSelect);
-		help.AllButtons[0].onClick.Invoke();
-		help.AllButtons[1].onClick.Invoke();
-		Until(() => Browser.ExistModal("HelpIkusei"));
-		Assert.Equal(0, UnityEngine.Object.FindObjectsOfType<HelpPage>().Single(p => p.gameObject.activeInHierarchy).LastSelect);
+		// Back goes to the help menu with the page's button selected, and on to the credits.
+		MenuStart.Run("click Browser(Clone)/PageTop/HelpBattle(Clone)/BackButton", "wait HelpCredit(Clone) 600", "run 100");
 		Assert.False(Browser.ExistModal("HelpBattle"));
-
-		CommonTextManager.CurrentUseLanguage = LanguageKey.US;
-		Assert.Equal("Training,  first\nthen more", texts.GetLanguageDataByGroupAndKey(HelpLanguageDataGroup.IkuseiHelp, "ikusei_help01"));
-		// On a touch device the touch variant takes the second key's place.
-		GameSetting.CurrentPlatformCache = RuntimePlatform.Android;
-		Assert.Equal(new[] { "battle_help01", "battle_help12" }, texts.GetAllBattleHelpDicKeys());
-		Assert.Equal("k", texts.GetLanguageDataByGroupAndKey(HelpLanguageDataGroup.KoubaibuHelp, "koubaibu_help01"));
-
+		Assert.Equal(1, UnityEngine.Object.FindObjectOfType<HelpCredit>().LastSelect);
+		MenuStart.Run("click Browser(Clone)/PageTop/HelpCredit(Clone)/DraCredit", "wait DraCredit(Clone) 600", "run 60");
+		Assert.Equal(CreditCommonTextManager.Instance.getCaster(), UnityEngine.Object.FindObjectOfType<DraCredit>().HelpText.text);
 	}
 }
