@@ -35,7 +35,7 @@ public class ShopTests : IDisposable
 
 	public void Dispose()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		MenuStart.Done();
 		if (Directory.Exists(data_)) Directory.Delete(data_, true);
 	}
 
@@ -174,5 +174,35 @@ public class ShopTests : IDisposable
 		Assert.False(machine.CheckCostMedalIsEnough(GachaType.monoYasine, 10));
 		// Every card drawn is owned now: the one starting card of a listed character plus eleven new ones.
 		Assert.Equal(12, GachaCardAndPresentManager.Instance.GetOwnedCardTotalCount());
+	}
+
+	[Fact]
+	public void CardShopBuysACardOnYesAndNothingOnNoWithHistory()
+	{
+		MenuStart.ToMenu(data_);
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200",
+			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300");
+		var shop = DraVendingMachineModal.Instance.CharacterVendingMachine;
+		var card = shop.TopThreeCard[0];
+		int chara = CharacterDataManager.Instance.GetCharacterBySpriteId(card.uId).m_ID;
+		Assert.False(card.IsUnlock);
+
+		// A rarity card's buy button (the view format binds no call outside the modal's root, so the test makes it):
+		// the store prompt, the one-time notice, then the store's own question, answered No.
+		shop.OnTopThreeCardSelect(card);
+		MenuStart.Run("wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn",
+			"wait DraVendingPurchaseResultModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton",
+			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareButtons/NoButton", "run 300");
+		Assert.False(card.IsUnlock);
+		Assert.DoesNotContain(chara, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(card.Rarity));
+
+		// Yes: the store records it, says so, and the card is the player's, with its history.
+		shop.OnTopThreeCardSelect(card);
+		MenuStart.Run("wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn",
+			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 120",
+			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "wait DraVendingPurchaseResultModal(Clone) 300");
+		Assert.True(card.IsUnlock);
+		Assert.Contains(chara, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(card.Rarity));
+		Assert.Equal(new[] { chara }, Singleton<PurchaseManager>.Instance.LoadHistory().Select(h => h.CharaId));
 	}
 }
