@@ -80,6 +80,35 @@ public class InputNavigationTests : System.IDisposable
 		Assert.Equal(-1, PrefsFormatter.GetInt("counter", -1));
 	}
 
+	[Fact]
+	public void FirstOptionsAreMovedByArrowsAndAppliedByReturn()
+	{
+		Program.Start("InitializeScene");
+		Assert.True(Program.Command("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 60000"));
+		Program.Command("run 60");
+		Program.Command("key Return");
+		Assert.True(Program.Command("wait Browser(Clone)/PageRoot/DraFirstTimeOption(Clone) 600"));
+		Program.Command("run 30");
+		var page = Object.FindObjectOfType<DraFirstTimeOption>();
+		var rows = page.GetComponentsInChildren<Button>().Where(b => b.name == "SelectableBtnList").ToArray();
+		Assert.Same(page.SGPC.defaultSelectButton.gameObject, EventSystem.current.currentSelectedGameObject);
+		Program.Command("key DownArrow");
+		Assert.Same(rows[0].gameObject, EventSystem.current.currentSelectedGameObject);
+		Program.Command("run 10");
+		// the voice language row is hidden with only Japanese voices: down goes to the announcer's voice
+		Program.Command("key DownArrow");
+		Assert.Same(rows[1].gameObject, EventSystem.current.currentSelectedGameObject);
+		Program.Command("run 10");
+		Program.Command("key LeftArrow");
+		Program.Command("run 10");
+		Program.Command("key DownArrow");
+		Assert.Equal("ApplyingBtn", EventSystem.current.currentSelectedGameObject.name);
+		Program.Command("run 10");
+		Program.Command("key Return");
+		Assert.True(Program.Command("wait Browser(Clone)/PageRoot/DraTitle(Clone) 600"));
+		Assert.Equal((int)AudioSystem.MonokumaVoiceTypes.Ohyama, DRAOptionDataManager.Instance.GetInt("MonokumaVoiceType", -1));
+	}
+
 	static AppButton Button(string name, float y, List<string> clicks)
 	{
 		var b = new GameObject(name, typeof(RectTransform)).AddComponent<AppButton>();
