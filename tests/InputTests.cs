@@ -1,6 +1,5 @@
 using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
@@ -13,6 +12,7 @@ public class InputTests
 	public InputTests()
 	{
 		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
+		File.Delete(Path.Combine(data_, "HidMapping.json"));
 		World.Reset();
 		InputState.Clear();
 		HidController.UseKeyboard = false;
@@ -40,60 +40,58 @@ public class InputTests
 		Hid.Enabled = true;
 	}
 
-	static GameObject Row(string name)
-	{
-		var go = new GameObject(name);
-		go.AddComponent<Toggle>();
-		new GameObject("Label", typeof(Text)).transform.SetParent(go.transform, false);
-		new GameObject("Label (1)", typeof(Text)).transform.SetParent(go.transform, false);
-		go.AddComponent<HidControllerSetting.InputInfo>();
-		return go;
-	}
-
 	[Fact]
-	public void MappingScreenLearnsSavesAndLoadsBack()
+	public void MappingScreenLearnsSavesLoadsAndDeletesThroughItsButtons()
 	{
 		string file = Path.Combine(data_, "HidMapping.json");
-		File.Delete(file);
-		SceneManager.LoadScene("HidControllerSetting");
-		Row("A01");
-		Row("B01");
-		var init = new GameObject("Initialize").AddComponent<HidControllerSetting.InitializeButton>();
-		var save = new GameObject("Save").AddComponent<HidControllerSetting.SaveButton>();
-		InputState.SetAxis("A01", 0.05f);
-		Loop.Step();
+		Program.Start("HidControllerSetting");
+		Program.Command("axis A01 0.05");
+		Program.Command("run 2");
 		Setting s = Setting.Instance;
 		Assert.False(s.IsInitialized);
-		init.GetComponent<Button>().onClick.Invoke();
-		Loop.Step();
+		Program.Command("click HidControllerSetting/Initialize");
 		Assert.True(s.IsInitialized);
-		s.OnClick("LeftStick/Right");
-		InputState.SetAxis("A01", 1f);
-		Loop.Step();
-		Assert.False(s.IfNotSet("LeftStick/Right"));
-		InputState.SetAxis("A01", 0.05f);
-		Loop.Step();
-		s.OnClick("RightButtons/Right");
-		InputState.SetButton("B01", true);
-		Loop.Step();
-		Assert.True(s.IsChecked("B01") && s.IsDarty);
-		save.GetComponent<Button>().onClick.Invoke();
-		Loop.Step();
-		Assert.True(File.Exists(file));
+		// a target waits for the input that changes, and learns it with its direction and range
+		Program.Command("click HidControllerSetting/LeftStick/Right");
+		Assert.True(s.IfSelected("LeftStick/Right"));
+		Program.Command("axis A01 1");
+		Program.Command("run 1");
+		Assert.False(s.IfNotSet("LeftStick/Right") || s.IfSelected("LeftStick/Right"));
+		Assert.Equal("1.000", Text("A01/Label (1)").Replace("<color=green>", "").Replace("</color>", ""));
+		Program.Command("click HidControllerSetting/RightButtons/Right");
+		Program.Command("button B01 1");
+		Program.Command("run 1");
+		Assert.True(s.IsDarty && !s.IfNotSet("RightButtons/Right"));
+		Program.Command("click HidControllerSetting/LeftAxis/LeftRight");
+		Program.Command("click HidControllerSetting/Save");
 		Assert.False(s.IsDarty);
+		string json = File.ReadAllText(file);
+		Assert.Contains("\"LeftAxisRight\":\"A01\"", json);
+		Assert.Contains("\"AxisMaxValue\":[0,1,", json);
+		Assert.Contains("\"BoostLeftAxisLeftRight\":3", json);
 
+		// a restart loads it: the learned inputs drive the pad, the boost shows and applies
 		World.Reset();
-		SceneManager.LoadScene("HidControllerSetting");
-		Loop.Step();
+		InputState.Clear();
+		Program.Start("HidControllerSetting");
+		Program.Command("axis A01 0.05");
+		Program.Command("run 2");
 		s = Setting.Instance;
-		Assert.True(s.IsInitialized && !s.IfNotSet("RightButtons/Right") && s.IfNotSet("LeftStick/Up"));
-		HidController.Instance.ReloadSetting();
-		InputState.SetButton("B01", false);
-		Loop.Step();
-		InputState.SetButton("B01", true);
-		Loop.Step();
-		Assert.True(Hid.Enter);
-		s.OnDelete();
+		Assert.True(s.IsInitialized);
+		Assert.False(s.IfNotSet("LeftStick/Right"));
+		Assert.True(s.IfNotSet("LeftStick/Up"));
+		Assert.True(GameObject.Find("HidControllerSetting/LeftAxis/LeftRight").GetComponent<Toggle>().isOn);
+		Assert.False(Hid.Enter);
+		Program.Command("axis A01 1");
+		Program.Command("button B01 1");
+		Assert.True(s.IfDown("LeftStick/Right") && Hid.Enter);
+		Assert.Equal(1f, Hid.LeftStick.AxisX); // 0.95 from the centre, boosted
+		Program.Command("click HidControllerSetting/Delete");
 		Assert.False(File.Exists(file));
+	}
+
+	static string Text(string path)
+	{
+		return GameObject.Find("HidControllerSetting/" + path).GetComponent<Text>().text;
 	}
 }
