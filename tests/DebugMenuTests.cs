@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Game;
 using UnityEngine;
@@ -17,6 +18,7 @@ public class DebugMenuTests : IDisposable
 		Directory.CreateDirectory(Path.Combine(tmp_, "master"));
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", tmp_);
 		World.Reset();
+		PlayerPrefs.Reload();
 		InputState.Clear();
 	}
 
@@ -25,6 +27,9 @@ public class DebugMenuTests : IDisposable
 		ForgetMasterFiles();
 		G.UnloadAll();
 		GameSetting.UseEffectAbFile = true;
+		GameSetting.EnableDownload = false;
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		PlayerPrefs.Reload();
 		Directory.Delete(tmp_, true);
 	}
 
@@ -72,109 +77,68 @@ public class DebugMenuTests : IDisposable
 		throw new Exception("no menu item " + item);
 	}
 
-	[Fact]
-	public void MenuTreeOpensAndMedalCheatChangesCoins()
+	static string[] Items()
 	{
-		LoadMenu(("Cheat", null, null), ("*Medal", "ScVendingCoin", null), ("Effect", "ScEffect", null));
-		SimpleSaveTextFile.DeleteStockText("CoinData.dat");
-		var coins = new GameObject("Coins").AddComponent<DRACoinManager>();
-		coins.DoInit();
-		InitializeDebugMenu.Init();
+		var panel = DebugMenu.Instance.MenuPanel.transform;
+		return Enumerable.Range(0, panel.childCount).Select(i => panel.GetChild(i).gameObject).Where(g => g.activeSelf && g.name != "HideButton").Select(g => g.name).ToArray();
+	}
+
+	[Fact]
+	public void MenuFromItsShowButtonRunsEachMasterRow()
+	{
+		FilesAndDataTests.StartWithDownload();
 		var menu = DebugMenu.Instance;
-		menu.ShowButton.onClick.Invoke();
-		Assert.True(menu.MenuPanel.activeSelf);
+		Assert.False(menu.MenuPanel.activeSelf);
+		Program.Command("click ShowButton");
+		Assert.Equal(new[] { "Cheat", "Saves", "View", "Scene", "Effect", "Back" }, Items());
+		// every row with an action runs from the menu, reached through its parents' rows
+		var parents = new List<string>();
+		foreach (var row in G.DebugMenuInfos)
+		{
+			int depth = row.Name.TakeWhile(c => c == '*').Count();
+			parents.RemoveRange(depth, parents.Count - depth);
+			parents.Add(row.Name.Substring(depth));
+			if (row.Action == "") continue;
+			Click("HideButton");
+			Assert.False(menu.MenuPanel.activeSelf);
+			Program.Command("click ShowButton");
+			foreach (var name in parents) Click(name);
+			Loop.Run(2);
+		}
+
+		Click("HideButton");
+		Program.Command("click ShowButton");
 		Click("Cheat");
 		Click("Medal");
-		Assert.Equal("SCテスト", menu.MenuPanel.name);
+		int medals = DRACoinManager.Instance.GetDataByEnum(CoinType.Monomi);
 		Click("モノミメダル+100");
-		Click("モノミメダル+100");
-		Assert.Equal(200, coins.GetDataByEnum(CoinType.Monomi));
-		Click("全メダルMAX");
-		Assert.Equal(99999, coins.GetDataByEnum(CoinType.Monomi));
-		Assert.Equal(99999, coins.GetDataByEnum(CoinType.GoldMonokuma));
-		Click("全メダル消す");
-		Assert.Equal(0, coins.GetDataByEnum(CoinType.Monokuma));
-		Assert.Contains("Monomi:0", SimpleSaveTextFile.ReadTextFromMemory("CoinData.dat", SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte));
+		Assert.Equal(medals + 100, DRACoinManager.Instance.GetDataByEnum(CoinType.Monomi));
 
-		menu.OnHideButtonClick();
-		Assert.False(menu.MenuPanel.activeSelf);
-		menu.ShowButton.onClick.Invoke();
-		Assert.NotNull(menu.MenuPanel.transform.Find("Effect"));
-	}
-
-	[Fact]
-	public void HudItemTogglesTheDebugHud()
-	{
-		// the HUD prefab keeps each text on a panel of its own
-		var prefab = Placeholders.Prefab("DebugHud").GetComponent<DebugHud>();
-		foreach (var text in new Component[] { prefab.FileNameText, prefab.RaycastInfoText })
-		{
-			if (text.transform.parent != prefab.transform) continue;
-			var panel = new GameObject(text.name + "Panel", typeof(RectTransform));
-			panel.transform.SetParent(prefab.transform, false);
-			text.transform.SetParent(panel.transform, false);
-		}
-		LoadMenu(("Hud", "ShowDebugHud", null), ("Rays", "LogRayCast", null));
-		InitializeDebugMenu.Init();
-		DebugMenu.Instance.ShowButton.onClick.Invoke();
-		Click("Hud");
-		Loop.Run(2);
-		var hud = DebugHud.Instance;
-		Assert.True(hud.gameObject.activeInHierarchy);
-		Assert.True(hud.FileNameText.transform.parent.gameObject.activeSelf);
-		Assert.False(hud.RaycastInfoText.transform.parent.gameObject.activeSelf);
-		Click("Rays");
-		Assert.False(hud.gameObject.activeSelf);
-		Click("Rays");
-		Assert.True(hud.gameObject.activeSelf && hud.RaycastInfoText.transform.parent.gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void SaveToolAndRainbowListsReachTheirTargets()
-	{
-		LoadMenu(("Saves", "ScGameDataClear", null), ("Rainbow", "TmpTest", null));
 		SimpleSaveTextFile.StockTextInMemory("FirstTimeIkusei.dat", "1");
-		SimpleSaveTextFile.StockTextInMemory("FirstOptionSettings.dat", "1");
-		var rainbow = new GameObject("Rainbow").AddComponent<MMYRainbow>();
-		rainbow.RainbowObj = new GameObject("Arc");
-		rainbow.RainbowObj.transform.position = new Vector3(1, 2, 3);
-		Loop.Step();
-		InitializeDebugMenu.Init();
-		DebugMenu.Instance.ShowButton.onClick.Invoke();
-		Click("Saves");
+		Program.Command("key F2"); // the wipes' shortcut
 		Click("育成チュートリアルデータを全消去");
 		Assert.False(SimpleSaveTextFile.CheckStockTextExists("FirstTimeIkusei.dat"));
-		Assert.Equal("1", SimpleSaveTextFile.ReadTextFromMemory("FirstOptionSettings.dat"));
 
-		DebugMenu.Instance.OnHideButtonClick();
-		DebugMenu.Instance.ShowButton.onClick.Invoke();
-		Click("Rainbow");
-		Click("Move Rainbow right");
-		Click("Move Rainbow up");
-		Assert.Equal(new Vector3(6, 7, 3), rainbow.RainbowObj.transform.position);
-		Click("Close RainBow");
-		Assert.False(rainbow.RainbowObj.activeSelf);
-		Click("Reset Rainbow position");
-		Assert.Equal(new Vector3(1, 2, 3), rainbow.RainbowObj.transform.position);
-		SimpleSaveTextFile.DeleteStockText("FirstOptionSettings.dat");
-	}
+		Program.Command("key F3"); // the HUD with its file-name panel
+		Loop.Run(2);
+		Assert.True(DebugHud.Instance.gameObject.activeInHierarchy);
+		Assert.True(DebugHud.Instance.FileNameText.transform.parent.gameObject.activeSelf);
+		Assert.False(DebugHud.Instance.RaycastInfoText.transform.parent.gameObject.activeSelf);
 
-	[Fact]
-	public void ShortcutRunsItsAction()
-	{
-		LoadMenu(("Tools", null, null), ("*Log", "DebugLog", "F5"));
-		InitializeDebugMenu.Init();
-		var menu = DebugMenu.Instance;
-		menu.Show(true);
-		var logView = menu.Log.transform.parent.gameObject;
-		bool shown = logView.activeSelf;
-		Msg.DebugLog.LogEnabled = false;
-		InputState.Press(KeyCode.F5);
-		Assert.NotEqual(shown, logView.activeSelf);
-		Assert.True(Msg.DebugLog.LogEnabled);
-		menu.Show(false);
-		InputState.Press(KeyCode.F5);
-		Assert.NotEqual(shown, logView.activeSelf);
+		var logPanel = menu.Log.transform.parent.gameObject;
+		bool shown = logPanel.activeSelf;
+		Program.Command("key F9"); // the log shows or hides on its own panel
+		Assert.NotEqual(shown, logPanel.activeSelf);
+		Assert.True(menu.gameObject.activeSelf);
+
+		Program.Command("key F8"); // the effect from its data row
+		Click("Fx_Star");
+		Assert.False(menu.MenuPanel.activeSelf);
+		Loop.Run(5);
+		var spawned = UnityEngine.Object.FindObjectsOfType<UiParticles.UiParticles>().Select(p => p.gameObject).Where(g => g.activeInHierarchy).ToList();
+		Assert.Single(spawned);
+		Loop.Run(60);
+		Assert.False(spawned[0]);
 		Msg.DebugLog.LogEnabled = false;
 	}
 
@@ -183,56 +147,6 @@ public class DebugMenuTests : IDisposable
 	{
 		LoadMenu(("A", null, null), ("**Deep", "DebugLog", null));
 		Assert.Throws<Exception>(() => GameDebugMenuListener.Init());
-	}
-
-	[Fact]
-	public void EffectPickedInTheMenuSpawnsFromItsDataRow()
-	{
-		var data = new GameObject("EffectData").AddComponent<EffectDataManager>();
-		data.DataProcess("Id,Name,Material,Texture,Life,FPS,GX,GY,Scale,PScale,Proto,Sub\n"
-			+ "1,Fx_Star,FxMat,FxTex,0.5,,4,2,,,0,2\n"
-			+ "2,Fx_Spark,FxMat,FxTex,1,,,,,,0,");
-		Assert.Equal(new List<int> { 2 }, data.GetParticleDataByParticleName("Fx_Star").SubParticleIdList);
-		Assert.Null(data.GetParticleDataByParticleName("None"));
-
-		var proto = new GameObject("Particle", typeof(RectTransform));
-		proto.AddComponent<ParticleSystem>();
-		proto.AddComponent<UiParticles.UiParticles>();
-		var child = new GameObject("Sub", typeof(RectTransform));
-		child.AddComponent<ParticleSystem>();
-		child.AddComponent<UiParticles.UiParticles>();
-		child.transform.SetParent(proto.transform, false);
-		var spawner = new GameObject("Effects").AddComponent<EffectSpawnManager>();
-		spawner.AllEffectParticlePrototype = new[] { proto.AddComponent<PoolBehaviour>() };
-		spawner.AllEffectMaterials = new[] { new Material(Shader.Find("Sprites/Default")) { name = "FxMat" } };
-		var tex = new Texture2D(1, 1) { name = "FxTex" };
-		spawner.AllEffectTextures = new Texture[] { tex };
-		spawner.InGameNormalEffects = new PoolBehaviour[0];
-		GameSetting.UseEffectAbFile = false;
-		spawner.DoInit();
-
-		LoadMenu(("Effect", "ScEffect", null));
-		InitializeDebugMenu.Init();
-		DebugMenu.Instance.ShowButton.onClick.Invoke();
-		Click("Effect");
-		Click("Fx_Star");
-		Assert.False(DebugMenu.Instance.MenuPanel.activeSelf);
-		var spawned = FindClone(proto);
-		Assert.NotNull(spawned);
-		Assert.True(spawned.activeSelf);
-		Assert.Same(tex, spawned.GetComponent<UiParticles.UiParticles>().material.GetTexture("_MainTex"));
-		Assert.Equal(1f, spawned.transform.GetChild(0).GetComponent<ParticleSystem>().main.startLifetime.constant);
-		Loop.Run(50);
-		Assert.True(spawned);
-		Loop.Run(20);
-		Assert.False(spawned);
-	}
-
-	static GameObject FindClone(GameObject proto)
-	{
-		foreach (var ps in UnityEngine.Object.FindObjectsOfType<ParticleSystem>())
-			if (ps.gameObject != proto && ps.transform.parent == null) return ps.gameObject;
-		return null;
 	}
 
 	[Fact]

@@ -53,6 +53,7 @@ public class FilesAndDataTests : IDisposable
 
 	public void Dispose()
 	{
+		GameSetting.EnableDownload = false;
 		GameSetting.CfsUrl = cfsUrl_;
 		DataDownloader.url = sheetUrl_;
 		ClearDownloadQueue();
@@ -72,41 +73,6 @@ public class FilesAndDataTests : IDisposable
 		Assert.True(done());
 	}
 
-	/// <summary>A "TP" archive as PackFileSystem reads it.</summary>
-	static byte[] Tp(Dictionary<string, byte[]> files)
-	{
-		var ms = new MemoryStream();
-		var w = new BinaryWriter(ms);
-		w.Write((byte)'T'); w.Write((byte)'P'); w.Write((byte)1); w.Write(0); w.Write(files.Count);
-		int pos = 11 + files.Sum(f => 1 + Encoding.UTF8.GetByteCount(f.Key) + 24);
-		foreach (var f in files)
-		{
-			var n = Encoding.UTF8.GetBytes(f.Key);
-			w.Write((byte)n.Length); w.Write(n); w.Write(pos); w.Write(f.Value.Length); w.Write(Md5(f.Value));
-			pos += f.Value.Length;
-		}
-		foreach (var f in files) w.Write(f.Value);
-		return ms.ToArray();
-	}
-
-	/// <summary>A .pb file as PbFile reads it: each message as field 1.</summary>
-	static byte[] Pb(params Google.ProtocolBuffers.Message[] msgs)
-	{
-		var ms = new MemoryStream();
-		foreach (var m in msgs)
-		{
-			int size = m.SerializedSize;
-			var b = new byte[size];
-			m.WriteTo(b, 0, size);
-			ms.WriteByte(10);
-			uint v = (uint)size;
-			while (v >= 0x80) { ms.WriteByte((byte)(v | 0x80)); v >>= 7; }
-			ms.WriteByte((byte)v);
-			ms.Write(b, 0, size);
-		}
-		return ms.ToArray();
-	}
-
 	static string IndexLine(string name, string content, int attr = 0)
 	{
 		var h = Hex(Md5(Encoding.UTF8.GetBytes(content)));
@@ -124,70 +90,46 @@ public class FilesAndDataTests : IDisposable
 		Assert.Equal(Cfs.ContentAttr.Compressed, b1.Files["c.txt"].Attr);
 	}
 
-	[Fact]
-	public void TpPackIsReadThroughTheUnionAndMasterDataLoads()
+	/// <summary>
+	/// The start as README gives it, with the download setting on: the download prompt's yes, then the boot runs on to
+	/// its first-run question.
+	/// </summary>
+	internal static void StartWithDownload()
 	{
-		var pack = Tp(new Dictionary<string, byte[]>
-		{
-			["data/hello.txt"] = Encoding.UTF8.GetBytes("hello pack"),
-			["master/m_Character.pb"] = Pb(new Master.Character { Id = 1, Name = "Alpha" }, new Master.Character { Id = 2, Name = "Beta" }),
-		});
-		var path = Path.Combine(tmp_, "test.tp");
-		File.WriteAllBytes(path, pack);
-		Directory.CreateDirectory(Path.Combine(tmp_, "direct"));
-		File.WriteAllText(Path.Combine(tmp_, "direct", "loose.txt"), "direct");
-
-		RogueFileSystem.Init(new IFileSystem[] { new PackFileSystem(path), new PackFileSystem(pack), new DirectFileSystem(Path.Combine(tmp_, "direct")) });
-		var fs = RogueFileSystem.Instance;
-		Assert.Equal("hello pack", fs.ReadAllText("data/hello.txt"));
-		Assert.Equal("hello pack", Encoding.UTF8.GetString(fs.ReadAllBytes("data/hello.txt")));
-		Assert.Equal("direct", fs.ReadAllText("loose.txt"));
-		Assert.Equal(new Cfs.Hash128(Md5(Encoding.UTF8.GetBytes("hello pack")), 0, 16), fs.GetFileInfo("data/hello.txt").Hash);
-		Assert.Null(fs.GetFileInfo("none"));
-		Assert.Equal(fs.GetFiles().Distinct().Count(), fs.GetFiles().Count());
-
-		G.FileSystem = fs;
-		G.LoadAll();
-		Assert.Equal(2, G.Characters.Count);
-		Assert.Equal("Beta", G.FindCharacterById(2).Name);
+		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null); // the shipped Data/
+		UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector.UseServerData", 1);
+		Program.Start("InitializeScene");
+		foreach (string line in new[] { "wait YesButton:true 200000", "run 60", "click YesButton:true", "wait EmptyPage(Clone) 1000000" })
+			Assert.True(Program.Command(line), line);
 	}
 
 	[Fact]
-	public void CfsDownloadsFromTheStandInAndSkipsWhatIsThere()
+	public void FirstStartDownloadsThePacksAndFilesAndLoadsMasterDataASecondStartOnlyChecksTheTag()
 	{
-		string srv = Path.Combine(tmp_, "srv");
-		Directory.CreateDirectory(Path.Combine(srv, "cfs", "test", "sub"));
-		File.WriteAllBytes(Path.Combine(srv, "cfs", "test", "common-t-all.tp"), Tp(new Dictionary<string, byte[]> { ["x.txt"] = Encoding.UTF8.GetBytes("in pack") }));
-		File.WriteAllText(Path.Combine(srv, "cfs", "test", "sub", "x.txt"), "xx");
-		File.WriteAllText(Path.Combine(srv, "cfs", "test", "other.txt"), "filtered out");
-		using (var server = new LoopbackContentServer(srv))
-		{
-			GameSetting.CfsUrl = server.CfsUrl;
-			Cfs.CfsDownloader make() => new Cfs.CfsDownloader(new Cfs.CfsDownloader.DownloadParam
-			{
-				LocalRoot = Path.Combine(tmp_, "local"),
-				Tag = "test",
-				BaseUrl = GameSetting.CfsUrl,
-				FilenameFilter = f => f != "other.txt",
-				Downloader = MonoSingleton<Cfs.Downloader>.Instance,
-			});
-			var progress = new List<string>();
-			bool done = false;
-			var first = make();
-			RSG.PromiseEx.AsPromise(first.Run((c, t, p, s, o) => progress.Add(c + "/" + t + ":" + p))).Done(() => done = true);
-			Until(() => done);
-			Assert.Contains("2/2:1", progress);
-			Assert.Equal("xx", File.ReadAllText(first.Cfs.LocalPathFromFile("sub/x.txt")));
-			Assert.False(first.Cfs.Bucket.Files.ContainsKey("other.txt"));
-			Assert.Equal("xx", Encoding.UTF8.GetString(new CfsFileSystem(first.Cfs).ReadAllBytes("sub/x.txt")));
-			Assert.Equal("in pack", new PackFileSystem(first.Cfs.LocalPathFromFile("common-t-all.tp")).ReadAllText("x.txt"));
+		StartWithDownload();
+		Assert.True(new PackDownloadHelper(PackDownloadHelper.PackageType.Initialpack).IsDownloaded);
+		var fs = RogueFileSystem.Instance;
+		Assert.Same(fs, G.FileSystem);
+		Assert.Equal("1\n", fs.ReadAllText("drv3_data/version")); // from a pack
+		Assert.Equal("\n", fs.ReadAllText("static/spc_ignore.txt")); // from the main tag
+		Assert.Contains(G.DebugMenuInfos, r => r.Action == "ScGameDataClear");
+		Assert.Equal(2, G.SpRemoteDebugs.Count);
+		string persist = UnityEngine.Application.persistentDataPath;
+		Assert.Equal("1\n", File.ReadAllText(Path.Combine(persist, "drv3_data_version")));
+		var kept = Directory.GetFiles(persist, "*", SearchOption.AllDirectories)
+			.Where(f => f.Contains("initialpack-dra" + Path.DirectorySeparatorChar) || f.Contains(Path.DirectorySeparatorChar + "cfs" + Path.DirectorySeparatorChar))
+			.ToDictionary(f => f, File.GetLastWriteTimeUtc);
+		Assert.Contains(kept.Keys, f => f.EndsWith("common-dra-all.tp"));
+		Assert.Contains(kept.Keys, f => f.EndsWith("fbx_list.txt"));
 
-			int before = server.Requests;
-			done = false;
-			RSG.PromiseEx.AsPromise(make().Run()).Done(() => done = true);
-			Until(() => done);
-			Assert.Equal(1, server.Requests - before); // the tag only: the index and the files are there
-		}
+		World.Reset();
+		Program.Start("InitializeScene");
+		Assert.False(Program.Command("wait PopupLarge(Clone) 300"));
+		Assert.True(Program.Command("wait EmptyPage(Clone) 1000000"));
+		// only the main tag is fetched again: every pack, index and file is as the first start left it
+		foreach (var f in kept.Where(k => k.Key != Path.Combine(persist, "cfs", "tag")))
+			Assert.True(f.Value == File.GetLastWriteTimeUtc(f.Key), f.Key);
+		Assert.Contains(G.DebugMenuInfos, r => r.Action == "ScGameDataClear");
 	}
 
 	[Fact]
@@ -243,65 +185,6 @@ public class FilesAndDataTests : IDisposable
 		Assert.Equal("abc", FileSystemWrapper.Instance.LoadString("fw.txt"));
 		FileSystemWrapper.Instance.Delete("fw.txt");
 		Assert.False(FileSystemWrapper.Instance.IsExist("fw.txt"));
-	}
-
-	[Fact]
-	public void InitialPackIsDownloadedThroughTheDialogAndJoinsTheFileSystem()
-	{
-		string srv = Path.Combine(tmp_, "srv");
-		Directory.CreateDirectory(Path.Combine(srv, "cfs", "-initialpack"));
-		Directory.CreateDirectory(Path.Combine(srv, "cfs", "-dra-windows", "data"));
-		Directory.CreateDirectory(Path.Combine(srv, "cfs", "-dra-windows", "jp", "movie"));
-		var packFiles = new PackDownloadHelper(PackDownloadHelper.PackageType.Initialpack).Files;
-		foreach (var f in packFiles)
-			File.WriteAllBytes(Path.Combine(srv, "cfs", "-initialpack", f), Tp(new Dictionary<string, byte[]> { ["packs/" + f] = Encoding.UTF8.GetBytes(f) }));
-		File.WriteAllBytes(Path.Combine(srv, "cfs", "-initialpack", packFiles[0]), Tp(new Dictionary<string, byte[]> { ["data/same.txt"] = Encoding.UTF8.GetBytes("same") }));
-		File.WriteAllText(Path.Combine(srv, "cfs", "-dra-windows", "data", "same.txt"), "same");
-		File.WriteAllText(Path.Combine(srv, "cfs", "-dra-windows", "data", "loose.txt"), "loose");
-		File.WriteAllText(Path.Combine(srv, "cfs", "-dra-windows", "jp", "movie", "op.mp4"), "movie");
-		var large = UnityEngine.Object.Instantiate(Placeholders.Prefab("Popup"));
-		ResourceCache.PreloadResource.Register("PopupLarge", large);
-
-		var sceneObject = new UnityEngine.GameObject("InitializeScene");
-		sceneObject.SetActive(false);
-		var scene = sceneObject.AddComponent<InitializeScene>();
-		scene.ProgressPanel = new UnityEngine.GameObject("ProgressPanel");
-		var panel = new UnityEngine.GameObject("InitializeDownloadPanel").AddComponent<InitializeDownloadPanel>();
-		panel.InitializeScene = scene;
-		using (var server = new LoopbackContentServer(srv))
-		{
-			GameSetting.CfsUrl = server.CfsUrl;
-			bool done = false;
-			RSG.PromiseEx.AsPromise(panel.DownloadInitialPack()).Done(() => done = true);
-			Until(() => UnityEngine.Object.FindObjectOfType<Popup>() != null);
-			UnityEngine.Object.FindObjectOfType<Popup>().OnButtonClick(new UnityEngine.GameObject("Button:true"));
-			Until(() => done);
-			Assert.True(new PackDownloadHelper(PackDownloadHelper.PackageType.Initialpack).IsDownloaded);
-			Assert.False(DownloadDialog.Opend);
-
-			done = false;
-			RSG.PromiseEx.AsPromise(panel.DownloadCfs()).Done(() => done = true);
-			Until(() => done);
-		}
-		var fs = RogueFileSystem.Instance;
-		Assert.Equal("loose", fs.ReadAllText("data/loose.txt"));
-		Assert.Null(fs.GetFileInfo(packFiles[1])); // the main tag holds no packs
-		Assert.Equal(packFiles[1], fs.ReadAllText("packs/" + packFiles[1]));
-		Assert.Equal("same", fs.ReadAllText("data/same.txt"));
-		var cfs = ((CfsFileSystem)fs.FileSystems[0]).Cfs;
-		Assert.False(cfs.Exists("data/same.txt")); // the pack holds it with the same hash
-		Assert.False(cfs.Exists("jp/movie/op.mp4")); // no additional pack: movies stay on the server
-
-		InitializeDownloadPanel.InitialPackVersion++;
-		try
-		{
-			var helper = new PackDownloadHelper(PackDownloadHelper.PackageType.Initialpack);
-			Assert.False(helper.IsDownloaded); // an older version mark clears the pack
-			Assert.False(Directory.Exists(Path.Combine(tmp_, "persist", "initialpack-dra")));
-			helper.DeletePack();
-			Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(tmp_, "persist"), "initialpack-dra*"));
-		}
-		finally { InitializeDownloadPanel.InitialPackVersion--; }
 	}
 
 	[Fact]

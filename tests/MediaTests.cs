@@ -9,13 +9,20 @@ using Cmd = Msg.MediaList.Types.MediaItemCommand;
 
 public class MediaTests : IDisposable
 {
-	readonly FakeEngine engine_;
+	readonly string tmp_ = Path.Combine(Path.GetTempPath(), "media-tests-" + Guid.NewGuid().ToString("N"));
+	FakeEngine engine_;
 
 	public MediaTests()
 	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "media-tests"));
-		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(Path.GetTempPath(), "media-tests", "Data"));
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", tmp_);
 		World.Reset();
+		PlayerPrefs.Reload();
+	}
+
+	/// <summary>The engine's link, with the game's views, as GameManager opens it.</summary>
+	void Link()
+	{
+		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(tmp_, "Data"));
 		UnicomBase.TimeoutMilliseconds = 10000;
 		engine_ = new FakeEngine();
 		GameManager.Instance.Init();
@@ -25,9 +32,29 @@ public class MediaTests : IDisposable
 	public void Dispose()
 	{
 		Application.Quit();
-		engine_.Dispose();
+		engine_?.Dispose();
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+		PlayerPrefs.Reload();
 		ResourceCache.EnableLoadDirect = false;
+		if (Directory.Exists(tmp_)) Directory.Delete(tmp_, true);
+	}
+
+	[Fact]
+	public void IntroMovieTitleBgmAndAKeysSePlayFromTheStart()
+	{
+		Program.Start("InitializeScene");
+		var movie = UnityEngine.Object.FindObjectOfType<GameVideoPlayer>().VideoPlayer.GetComponent<UnityEngine.Video.VideoPlayer>();
+		foreach (string line in new[] { "wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000",
+			"click ApplyingBtn", "wait DraTitle(Clone) 3000", "run 200" })
+			Assert.True(Program.Command(line), line);
+		Assert.Equal(Path.Combine(Application.streamingAssetsPath, "opening.mp4"), movie.url);
+		var audio = AudioSystem.Instance;
+		Assert.Equal("DRA_BGM_001", audio.Bgm.clip.name);
+		Assert.True(audio.Bgm.isPlaying);
+		Program.Command("key Space");
+		Program.Command("run 2");
+		Assert.Contains(audio.GameSe, s => s.clip != null && s.clip.name == "DRA_SE_001"); // V3_SE_001 through its AudioRenamer row
 	}
 
 	static MediaList.Types.MediaInfo Media(int channel, Cmd command, string file = "")
@@ -38,6 +65,7 @@ public class MediaTests : IDisposable
 	[Fact]
 	public void EngineMediaListReachesAudioChannelsAndVideoAndChangesAreReported()
 	{
+		Link();
 		// The sound bundles, read straight from the data folder.
 		ResourceCache.EnableLoadDirect = true;
 		foreach (var bundle in new[] { "all/sound/bgm/bgm_001", "all/sound/se/100/v3_se_100", "jp/sound/voice/c00_000_001" })
@@ -85,6 +113,7 @@ public class MediaTests : IDisposable
 	[Fact]
 	public void RendererListsBuildTheirObjectsAndACaptureRequestIsAnswered()
 	{
+		Link();
 		SceneObject<CameraManager>(m => { m.Camera3D = new[] { Cam("Camera3D") }; m.Camera2D = Cam("Camera2D"); });
 		SceneObject<SpriteManager>(m => m.ObjectProjectionSplit = new[] { new GameObject("0"), new GameObject("1"), new GameObject("2") });
 		var sprites = new SpriteList();
