@@ -74,20 +74,10 @@ namespace UnityEngine.SceneManagement
 			int handle = World.NextScene++;
 			World.Scenes[handle] = sceneName;
 			if (mode == LoadSceneMode.Single || World.Scenes.Count == 1) World.ActiveScene = handle;
-			var root = new GameObject(sceneName) { m_Scene = handle };
-			Type type = World.FindType(sceneName);
-			// A scene not named after a class names its root component on its view's first line, "+= Type", as a prefab does.
-			string view = System.IO.Path.Combine(Application.dataPath, "Prefabs", sceneName + ".txt");
-			string first = type == null && System.IO.File.Exists(view) ? System.IO.File.ReadLines(view).FirstOrDefault(l => l.Trim().Length > 0 && l.Trim()[0] != '#') : null;
-			if (first != null && first.Trim().StartsWith("+=")) type = World.FindType(first.Trim().Substring(2).Trim());
-			if (type != null)
-			{
-				root.m_ActiveSelf = false;
-				Component c = root.AddComponent(type);
-				Placeholders.Fill(c, 0);
-				Placeholders.ApplyView(c, sceneName);
-				root.SetActive(true);
-			}
+			// its root component, filled and shaped by its view, wakes once the scene is made
+			var root = new GameObject(sceneName) { m_Scene = handle, m_ActiveSelf = false };
+			Placeholders.Root(root, sceneName);
+			root.SetActive(true);
 			sceneLoaded?.Invoke(new Scene(handle), mode);
 		}
 
