@@ -74,10 +74,18 @@ namespace UnityEngine.SceneManagement
 			int handle = World.NextScene++;
 			World.Scenes[handle] = sceneName;
 			if (mode == LoadSceneMode.Single || World.Scenes.Count == 1) World.ActiveScene = handle;
-			// its root component, filled and shaped by its view, wakes once the scene is made
-			var root = new GameObject(sceneName) { m_Scene = handle, m_ActiveSelf = false };
-			Placeholders.Root(root, sceneName);
-			root.SetActive(true);
+			var root = new GameObject(sceneName) { m_Scene = handle };
+			Type type = World.FindType(sceneName);
+			// A scene not named after a class names its root component on its view's first line, "+= Type", as a prefab
+			// does: its objects are that prefab's.
+			if (type == null && Placeholders.Prefab(sceneName).GetComponents<Component>().Length > 1)
+				Object.Instantiate(Placeholders.Prefab(sceneName), root.transform, false);
+			if (type != null)
+			{
+				root.m_ActiveSelf = false;
+				Placeholders.Root(root, sceneName);
+				root.SetActive(true);
+			}
 			sceneLoaded?.Invoke(new Scene(handle), mode);
 		}
 
