@@ -161,28 +161,12 @@ public class BoardSquareTests
 		Cards();
 		Object.Instantiate(Placeholders.Prefab("CharacterDataManager"));
 		new GameObject("guide").AddComponent<DraGuideDataManager>();
-		var prefab = Placeholders.Prefab("IkuseEquipmentShopModal").GetComponent<IkuseEquipmentShopModal>();
-		for (int i = 0; i < 2; i++) new GameObject("btn" + i).transform.SetParent(prefab.NormalBtns.transform);
-		prefab.Tabs = new[] { new GameObject("buy"), new GameObject("sell") };
-		prefab.FrontTabs = new[] { new GameObject("buyFront"), new GameObject("sellFront") };
-		Placeholders.Fill(prefab.equipInfo.gameObject.AddComponent<IkuseEquipmentInfo>(), 0);
-		prefab.BuyBtn.gameObject.AddComponent<UIPlayable>();
 		var done = Act(Square(MasuType.EquipmentShop_3));
 		Loop.Run(2);
 		Assert.Equal(new[] { "300" }, Object.FindObjectsOfType<IkuseEquipmentInfo>().Where(r => r.gameObject.activeInHierarchy).Select(r => r.Price.text));
 		Assert.False(done());
 		Browser.CloseModal("IkuseEquipmentShopModal");
 		Assert.True(Loop.RunUntil(done, 10));
-	}
-
-	// The roulette's slot row as the pick prefabs lay it out.
-	static void ShapePicker(RandomPickSystem system, int slots)
-	{
-		var info = system.SlotBaseObj.gameObject.AddComponent<RandomPickInfo>();
-		Placeholders.Fill(info, 0);
-		info.BgSprites = info.HightLightBgSprites = new Sprite[2];
-		for (int i = 0; i < slots; i++)
-			system.SlotLayoutPosList.Add(new GameObject("pos" + i, typeof(RectTransform)).GetComponent<RectTransform>());
 	}
 
 	// B3 random treasure: the "key" chest of RandomTreasure_8 gives the coins its roulette stops on, then hands over the secret
@@ -194,7 +178,6 @@ public class BoardSquareTests
 		Selecter(gm, "r,RandomTreasure_8,m,false,Random,");
 		new GameObject("chest").AddComponent<TreasureChestDataManager>().DataProcess(
 			$"h\n0,J+50,d,{(int)DraIkuseiEnums.TreasureChestRewardType.JCoin},coin_50,s" + DataDownloader.DetachString + "h\n1,r,RandomTreasure_8,true,J+50");
-		ShapePicker(Placeholders.Prefab("RandomTreasureChestPickModal").GetComponent<RandomTreasureChestPickModal>().RandomPickSystem, 1);
 		var done = Act(Square(MasuType.RandomTreasure_8, "KeyChest"));
 		Loop.Run(2);
 		var pick = Object.FindObjectOfType<RandomTreasureChestPickModal>();
@@ -331,7 +314,6 @@ public class BoardSquareTests
 		Object.Instantiate(Placeholders.Prefab("IkuseiCardDataManager")).GetComponent<IkuseiCardDataManager>().DataProcess(string.Join(DataDownloader.DetachString,
 			"h" + string.Concat(ids.Select(id => $"\n{id},card{id},d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,")), "h",
 			"h\n1,x,FreeCard_1,1,x," + string.Join(",", ids.Select(id => $"card{id},")) + "card3|card5"));
-		ShapePicker(Placeholders.Prefab("RandomPickModal").GetComponent<RandomPickModal>().RandomPickSystem, 12);
 		var done = Act(Square(MasuType.FreeCard_1));
 		Loop.Run(2);
 		var pick = Object.FindObjectOfType<RandomPickModal>();

@@ -23,7 +23,6 @@ public class BoardTests
 	public void BackpackUsesCardFoundByName()
 	{
 		var gm = BoardMaster();
-		ShapeBackpack();
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
 		ikusei.CurrentHp = 1;
 		var card = new IkuseiCardList.SimpleCard { m_ID = (int)DraIkuseiEnums.Card.IKUSEI_CARD_HpRecover, CardType = DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE };
@@ -35,23 +34,6 @@ public class BoardTests
 		Loop.Run(60);
 		Assert.Empty(ikusei.CardBag.GetCardBag());
 		Assert.Equal(ikusei.MaxHp, ikusei.CurrentHp);
-	}
-
-	// The backpack prefab's card row (image, button, label, animation) and use button (label, animation).
-	static void ShapeBackpack()
-	{
-		var prefab = Placeholders.Prefab("CardItemBackpackModal").GetComponent<CardItemBackpackModal>();
-		prefab.CardItemObj.gameObject.AddComponent<UnityEngine.UI.Image>();
-		prefab.CardItemObj.gameObject.AddComponent<UnityEngine.UI.Button>();
-		AddText(prefab.CardItemObj);
-		AddText(prefab.DoUseCardButton);
-		prefab.CardItemObj.gameObject.AddComponent<UIPlayable>();
-		prefab.DoUseCardButton.gameObject.AddComponent<UIPlayable>();
-	}
-
-	static void AddText(Component c)
-	{
-		new GameObject("text").AddComponent<TMPro.TextMeshProUGUI>().transform.SetParent(c.transform);
 	}
 
 	static DRAGameMaster BoardMaster()
@@ -106,7 +88,6 @@ public class BoardTests
 		foreach (var child in new[] { "Counter", "Day" })
 			new GameObject(child).AddComponent<TMPro.TextMeshProUGUI>().transform.SetParent(page.TimeCounter_Other.transform);
 		page.ShopShortCutGuide.AddComponent<CanvasGroup>();
-		ShapeBackpack();
 		foreach (var f in typeof(TalentPlanGame.InGameSimpleCharacterUi).GetFields().Where(f => typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract))
 		{
 			var part = new GameObject(f.Name);
@@ -158,13 +139,6 @@ public class BoardTests
 	[Fact]
 	public void RouletteStopsOnPresetResult()
 	{
-		var prefab = Placeholders.Prefab("RandomPickModal").GetComponent<RandomPickModal>();
-		var system = prefab.RandomPickSystem;
-		var info = system.SlotBaseObj.gameObject.AddComponent<RandomPickInfo>();
-		Placeholders.Fill(info, 0);
-		info.BgSprites = info.HightLightBgSprites = new Sprite[2];
-		for (int i = 0; i < 3; i++)
-			system.SlotLayoutPosList.Add(new GameObject("pos" + i, typeof(RectTransform)).GetComponent<RectTransform>());
 		var param = new RandomPickSystem.RandomPickParam { WantRandomPick = true, WantPickAmount = 1 };
 		param.PickDatas.AddRange(new[] { "a", "b", "c" }.Select(t => new RandomPickSystem.PickData { Text = t }));
 		param.SpecifiedResults.Add("b");

@@ -28,13 +28,11 @@ public class BoardTurnTests : System.IDisposable
 		typeof(AudioSystem).GetProperty(nameof(AudioSystem.IsLoadingBgmAssetBound)).SetValue(null, false);
 		GameDebugMenuListener.DebugHappenBaseSkill = false; // the debug menu's forced inclination skill, as a fresh process has it
 		Application.logMessageReceived += OnLog;
-		UnityEngine.SceneManagement.SceneManager.sceneLoaded += BoardRunTests.BuildBoard;
 	}
 
 	public void Dispose()
 	{
 		Application.logMessageReceived -= OnLog;
-		UnityEngine.SceneManagement.SceneManager.sceneLoaded -= BoardRunTests.BuildBoard;
 		GameSetting.UseDebugPlatform = debugPlatform_;
 		GameSetting.DebugPlatform = platform_;
 	}
@@ -44,15 +42,12 @@ public class BoardTurnTests : System.IDisposable
 		if (type == LogType.Exception) exceptions_.Add(type + ": " + message + "\n" + stack);
 	}
 
-	// Boot as far as a run needs, then the run started from the character pick up to the board's first turn input.
+	// A run started from the host's boot up to the board's first turn input.
 	static (DRAGameMaster, TalentPlanGame) StartRun()
 	{
-		BoardRunTests.Boot();
-		DataConvertBase<DraGuideDataManager>.Instance = null; // no pad-guide sheet, as in the host's boot
-		BoardRunTests.StartRun();
-		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit, 600));
+		var gm = BoardRunTests.StartRun();
 		Loop.Run(60);
-		return (DRAGameMaster.Instance, TalentPlanGame.Instance);
+		return (gm, TalentPlanGame.Instance);
 	}
 
 	// Presses a button of the open yes/no dialog and waits for it to close (the end of its closing animation).
@@ -71,7 +66,7 @@ public class BoardTurnTests : System.IDisposable
 	public void StopAndRestEndTurnsAndNextTurnStarts()
 	{
 		var (gm, hud) = StartRun();
-		gm.Player.SetToMasuPosition(MasuSelecter.Instance.GetAllMasuList().Single(m => m.GetPosition().x == 2));
+		gm.Player.SetToMasuPosition(MasuSelecter.Instance.GetAllMasuList().Single(m => m.GetPosition().x == 20));
 		gm.Player.DoStop();
 		Assert.True(Loop.RunUntil(() => hud.onStartChecking, 120));
 		Assert.True(Loop.RunUntil(() => !hud.onStartChecking, 600));
@@ -101,7 +96,7 @@ public class BoardTurnTests : System.IDisposable
 	public void QuitSavesRunAndGoesBackToMenu()
 	{
 		var (gm, hud) = StartRun();
-		var far = MasuSelecter.Instance.GetAllMasuList().Single(m => m.GetPosition().x == 2);
+		var far = MasuSelecter.Instance.GetAllMasuList().Single(m => m.GetPosition().x == 20);
 		gm.Player.SetToMasuPosition(far);
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
 		ikusei.CurrentHp = 7;
@@ -123,19 +118,6 @@ public class BoardTurnTests : System.IDisposable
 	public void LastTurnLeadsToEnding()
 	{
 		var (gm, hud) = StartRun();
-		// the end result's art arrays, indexed by type and rarity, and its weapon and armour slots' buttons
-		var result = Placeholders.Prefab("CharacterStatusModal").GetComponent<CharacterStatusModal>();
-		foreach (var f in typeof(CharacterStatusModal).GetFields().Where(f => f.FieldType == typeof(Sprite[]) || f.FieldType == typeof(Color[])))
-			f.SetValue(result, System.Array.CreateInstance(f.FieldType.GetElementType(), 4));
-		foreach (var slot in new[] { result.WeaponSlot, result.ArmSlot })
-		{
-			var button = new GameObject(slot.name + "Button", typeof(UnityEngine.UI.Image), typeof(UnityEngine.UI.Button));
-			button.transform.SetParent(result.transform);
-			slot.transform.SetParent(button.transform);
-		}
-		object icon = result.CurrentIkuseiCharacter; // the character's icon images, in a struct the placeholder leaves empty
-		Placeholders.Fill(icon, 1, result);
-		result.CurrentIkuseiCharacter = (CharacterStatusModal.CharacterImagePack)icon;
 		gm.SetRemainTurn(1);
 		hud.SleepAction();
 		Answer(d => d.Rectangle.YesButton);
