@@ -15,6 +15,7 @@ public class BoardRunTests : System.IDisposable
 	{
 		if (Directory.Exists(data_)) Directory.Delete(data_, true);
 		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
+		System.Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(System.AppContext.BaseDirectory, "../../../../Data"));
 		World.Reset();
 		PlayerPrefs.Reload();
 		SimpleSaveTextFile.saveDataCatcher.Clear();
@@ -25,6 +26,7 @@ public class BoardRunTests : System.IDisposable
 	public void Dispose()
 	{
 		Application.logMessageReceived -= OnLog;
+		System.Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
 	}
 
 	void OnLog(string message, string stack, LogType type)
@@ -41,6 +43,8 @@ public class BoardRunTests : System.IDisposable
 	// so the run goes on from the main menu a later run's title key opens.
 	internal static void BootToMenu()
 	{
+		DataDownloader.InitializeDownloadQueue.Clear();
+		DataDownloader.InitializeDownloadQueueName.Clear();
 		Program.Start("InitializeScene");
 		Run("wait EmptyPage(Clone) 1000000", "run 60");
 		Browser.CloseModal("YesNoDialogueModal");
