@@ -30,7 +30,7 @@ public class ShopAndGrowthTests : System.IDisposable
 		new GameObject("text").AddComponent<CommonTextManager>();
 		new GameObject("coin").AddComponent<DRACoinManager>().DoInit();
 		Object.Instantiate(Placeholders.Prefab("GameMainParameter"));
-		var gm = Object.Instantiate(Placeholders.Prefab("DRAGameMaster")).GetComponent<DRAGameMaster>();
+		Object.Instantiate(Placeholders.Prefab("DRAGameMaster"));
 		TalentPlanGame.Instance = Object.Instantiate(Placeholders.Prefab("TalentPlanGame")).GetComponent<TalentPlanGame>();
 		return gm;
 	}
@@ -95,14 +95,17 @@ public class ShopAndGrowthTests : System.IDisposable
 	[Fact]
 	public void ExpLevelsUpByGrowthTable()
 	{
-		BoardMaster();
-		new GameObject("mission").AddComponent<MissionDataManager>();
-		var chara = Object.Instantiate(Placeholders.Prefab("CharacterDataManager")).GetComponent<CharacterDataManager>();
-		// the character and growth sheets of BattleTests: level, HP, CP, CP recovery, STR, VIT, INT, END, AGI, LCK
-		chara.DataProcess(string.Join(DataDownloader.DetachString, "h\n1,Hero,Hero,スポーツ,腕力,,1,1,1,,,,",
-			"h\nh\nh\n1,100,10,2,20,10,10,10,10,10\n2,130,12,2,26,12,11,11,12,11\n3,160,,,32,14,12,12,14,12", "h", "h", "h", "h", "h", "h\n1,,,,,,,"));
+		// the shipped character and growth sheets, as the host's boot loads them
+		DataDownloader.InitializeDownloadQueue.Clear();
+		DataDownloader.InitializeDownloadQueueName.Clear();
+		Program.Start("InitializeScene");
+		Assert.True(Program.Command("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300000"));
+		Browser.CloseModal("YesNoDialogueModal");
+		Object.Instantiate(Placeholders.Prefab("DRAGameMaster"));
+		TalentPlanGame.Instance = Object.Instantiate(Placeholders.Prefab("TalentPlanGame")).GetComponent<TalentPlanGame>();
+		var chara = CharacterDataManager.Instance;
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
-		ikusei.SetIkuseiCharacter(1);
+		ikusei.SetIkuseiCharacter(101);
 		ikusei.Property.BaseProperty.Set(chara.GetGrowthTableByGrowType(ikusei.CharacterInfo.growType)[1]);
 		// square sheet: one Level_1 row per rarity, exp rolls 2 (x100)
 		var rows = string.Concat(Enumerable.Range(0, 4).Select(r => $"\n{r},Level_1,x,x,2,3,1,1,1,false,0,0,false,0"));
