@@ -30,7 +30,7 @@ public class ShopAndGrowthTests : System.IDisposable
 		new GameObject("text").AddComponent<CommonTextManager>();
 		new GameObject("coin").AddComponent<DRACoinManager>().DoInit();
 		Object.Instantiate(Placeholders.Prefab("GameMainParameter"));
-		Object.Instantiate(Placeholders.Prefab("DRAGameMaster"));
+		var gm = Object.Instantiate(Placeholders.Prefab("DRAGameMaster")).GetComponent<DRAGameMaster>();
 		TalentPlanGame.Instance = Object.Instantiate(Placeholders.Prefab("TalentPlanGame")).GetComponent<TalentPlanGame>();
 		return gm;
 	}
