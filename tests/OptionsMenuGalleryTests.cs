@@ -19,7 +19,14 @@ static class MenuStart
 			Reset(firstRun_);
 			Program.Start("InitializeScene");
 			Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000", "click ApplyingBtn",
-				"wait DraTitle(Clone) 3000", "run 200", "key Space", "wait SelectCharacter(Clone) 100000");
+				"wait DraTitle(Clone) 3000", "run 200", "key Space", "wait BattleModal(Clone) 20000");
+			// The tutorial battle, won by attacks, then the character pick.
+			const string battle = "Browser(Clone)/PageTop/BattleModal(Clone)";
+			for (int round = 0; round < 30 && GameObject.Find(battle) != null; round++)
+				foreach (string line in new[] { "run 60", "click " + battle + "/ConsoleCommands/ConsoleNormalAttackBtn", "click " + battle + "/TouchNormalAttackBtn", "run 60",
+					"click " + battle + "/Enemy0/SelectArea", "click " + battle + "/Enemy1/SelectArea", "click " + battle + "/Enemy2/SelectArea" })
+					Program.Command(line);
+			Run("wait SelectCharacter(Clone) 3000");
 			made_ = true;
 		}
 		Directory.CreateDirectory(data);
@@ -105,11 +112,15 @@ public class OptionsMenuGalleryTests : IDisposable
 	{
 		MenuStart.ToMenu(data_);
 		float volume = MonoSingleton<AudioSystem>.Instance.mainBGMVolume;
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100", "click Browser(Clone)/PageTop/DraOption(Clone)/BgmPlusBtn",
-			"click Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleNextBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "run 300");
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100");
+		var autoText = MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText");
+		string before = autoText.text;
+		MenuStart.Run("click Browser(Clone)/PageTop/DraOption(Clone)/BgmPlusBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleNextBtn");
+		string auto = autoText.text;
+		Assert.NotEqual(before, auto);
+		MenuStart.Run("click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "run 300");
 		float raised = MonoSingleton<AudioSystem>.Instance.mainBGMVolume;
 		Assert.True(raised > volume);
-		string auto = CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.OutGameAll, "auto_001");
 
 		MenuStart.Restart(data_);
 		Assert.Equal(raised, MonoSingleton<AudioSystem>.Instance.mainBGMVolume);
@@ -118,15 +129,17 @@ public class OptionsMenuGalleryTests : IDisposable
 
 		// Reset asks first; Yes puts the defaults back.
 		MenuStart.Run("click Browser(Clone)/PageTop/DraOption(Clone)/ReSetBtn", "wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton", "run 120");
-		Assert.NotEqual(auto, MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText").text);
+		Assert.Equal(volume, MonoSingleton<AudioSystem>.Instance.mainBGMVolume);
 	}
 
 	[Fact]
 	public void GalleryReplaysAnEventOncePlayedThroughTheDramaView()
 	{
 		MenuStart.ToMenu(data_);
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100", "click cardPool(Clone)",
-			"wait DraEventGalleryView(Clone) 600", "run 100");
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100");
+		// Hero's card (the cards share one name, so the test clicks it through its handler).
+		Hero().CardClick();
+		MenuStart.Run("wait DraEventGalleryView(Clone) 600", "run 100");
 		Assert.Equal("Hero", MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageRoot/DraEventGalleryView(Clone)/searchName").text);
 		Assert.False(MenuStart.Find<UnityEngine.UI.Button>("Browser(Clone)/PageRoot/DraEventGalleryView(Clone)/ViewButton").interactable);
 
@@ -135,8 +148,9 @@ public class OptionsMenuGalleryTests : IDisposable
 		DraEventDramaView.PlayEventRequest("fri_001").Then(r => played = true);
 		Assert.True(played);
 		DraEventGalleryMenu.FindObjectOfType<DraEventGalleryView>().GoToDraEventGalleryMenu();
-		MenuStart.Run("wait DraEventGalleryMenu(Clone) 600", "run 100", "click cardPool(Clone)", "wait DraEventGalleryView(Clone) 600", "run 100",
-			"click Browser(Clone)/PageRoot/DraEventGalleryView(Clone)/ViewButton", "run 120");
+		MenuStart.Run("wait DraEventGalleryMenu(Clone) 600", "run 100");
+		Hero().CardClick();
+		MenuStart.Run("wait DraEventGalleryView(Clone) 600", "run 100", "click Browser(Clone)/PageRoot/DraEventGalleryView(Clone)/ViewButton", "run 120");
 		// The replay ran and ended: the list takes input again, and the drama view's back action (armed 1.5 s after the
 		// replay starts) is on.
 		var view = UnityEngine.Object.FindObjectOfType<DraEventGalleryView>();
@@ -145,4 +159,6 @@ public class OptionsMenuGalleryTests : IDisposable
 		Assert.True(DraEventDramaView.IsBackActionEnable);
 		DraEventDramaView.IsBackActionEnable = false;
 	}
+
+	static DraEventGalleryCharacterCard Hero() => UnityEngine.Object.FindObjectsOfType<DraEventGalleryCharacterCard>().First(c => c.characterData.Name == "Hero");
 }
