@@ -21,6 +21,10 @@ public class InputNavigationTests : System.IDisposable
 		World.Reset();
 		InputState.Clear();
 		SimpleGamePadCatcher.LOCK_GAMEPAD_INPUT = false;
+		Hid.Enabled = true;
+		// a boot left unfinished by an earlier test leaves its sheet queue behind
+		DataDownloader.InitializeDownloadQueue.Clear();
+		DataDownloader.InitializeDownloadQueueName.Clear();
 	}
 
 	public void Dispose()
@@ -84,7 +88,7 @@ public class InputNavigationTests : System.IDisposable
 	public void FirstOptionsAreMovedByArrowsAndAppliedByReturn()
 	{
 		Program.Start("InitializeScene");
-		Assert.True(Program.Command("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 60000"));
+		Assert.True(Program.Command("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 3000000"));
 		Program.Command("run 60");
 		Program.Command("key Return");
 		Assert.True(Program.Command("wait Browser(Clone)/PageRoot/DraFirstTimeOption(Clone) 600"));

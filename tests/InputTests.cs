@@ -16,6 +16,10 @@ public class InputTests
 		World.Reset();
 		InputState.Clear();
 		HidController.UseKeyboard = false;
+		Hid.Enabled = true;
+		// a boot left unfinished by an earlier test leaves its sheet queue behind
+		DataDownloader.InitializeDownloadQueue.Clear();
+		DataDownloader.InitializeDownloadQueueName.Clear();
 	}
 
 	[Fact]
@@ -88,6 +92,35 @@ public class InputTests
 		Assert.Equal(1f, Hid.LeftStick.AxisX); // 0.95 from the centre, boosted
 		Program.Command("click HidControllerSetting/Delete");
 		Assert.False(File.Exists(file));
+	}
+
+	[Fact]
+	public void TouchGesturesReachTheGameTouchArea()
+	{
+		const string Area = "DataManager/GameManager/TouchArea";
+		Program.Start("InitializeScene");
+		Program.Command("run 3");
+		TouchArea area = SerializedMonoSingleton<GameManager>.Instance.TouchArea;
+		Program.Command("move 10 20");
+		Program.Command("press " + Area);
+		Assert.True(area.Pushing && area.Pushed);
+		Program.Command("release " + Area);
+		Assert.True(area.Taped && area.Released);
+		// a quick swipe right is a drag and a flick
+		Program.Command("run 5");
+		Program.Command("press " + Area);
+		Program.Command("move 40 20");
+		Program.Command("move 90 20");
+		Assert.True(area.Dragging && area.IsSlideRight);
+		Program.Command("release " + Area);
+		Assert.True(area.Flicked && area.IsFlickedRight && area.Dragged);
+		// a long press is no tap
+		Program.Command("run 5");
+		Program.Command("press " + Area);
+		Program.Command("run 15");
+		Assert.True(area.LongTaped);
+		Program.Command("release " + Area);
+		Assert.False(area.Taped);
 	}
 
 	static string Text(string path)

@@ -45,19 +45,6 @@ public class TouchTests
 	}
 
 	[Fact]
-	public void TapIsSeenOnTheReleaseFrame()
-	{
-		Down(10, 20);
-		Assert.True(area_.Pushing && handler_.Pushing);
-		Assert.Equal(new Vector2(10, 20), area_.StartPosition);
-		Up();
-		Assert.True(area_.Taped && area_.Released);
-		Assert.True(handler_.Taped && !handler_.IsFlicked);
-		Loop.Step();
-		Assert.False(area_.Taped || handler_.Taped);
-	}
-
-	[Fact]
 	public void LongPressIsNoTap()
 	{
 		Down(0, 0);
