@@ -32,7 +32,7 @@ public class BoardMoveTests : IDisposable
 		GameSetting.CurrentPlatformCache = platform_;
 	}
 
-	// B2: a roll of 2 from the middle of a row marks the two squares 2 steps away; the one picked is walked to square by
+	// a roll of 2 from the middle of a row marks the two squares 2 steps away; the one picked is walked to square by
 	// square, the dice modal closes with the roll, and the stop ends the turn.
 	[Fact]
 	public void DiceRollMovesPlayerToReachableSquare()
@@ -56,7 +56,7 @@ public class BoardMoveTests : IDisposable
 		Assert.False(player.onMasuEvent);
 	}
 
-	// B2, on a pad: a step back onto the square just left refunds its step; declining to stop when the steps run out takes
+	// on a pad: a step back onto the square just left refunds its step; declining to stop when the steps run out takes
 	// the player one square back with that step refunded.
 	[Fact]
 	public void StepBackAndDeclinedStopRefundSteps()
@@ -88,7 +88,7 @@ public class BoardMoveTests : IDisposable
 		Assert.Equal(50, gm.RemainTurn);
 	}
 
-	// B7 (with B3's entrance): stopping on the main map's entrance to map 1 loads that map's scene, builds its squares from
+	// stopping on the main map's entrance to map 1 loads that map's scene, builds its squares from
 	// the map sheet's page, and puts the player on the new map's matching entrance.
 	[Fact]
 	public void EntranceSwitchesMapAndPlacesPlayerOnItsEntrance()
@@ -135,7 +135,7 @@ public class BoardMoveTests : IDisposable
 		Assert.Equal(49, gm.RemainTurn);
 	}
 
-	// B7: leaving a map through its entrance rebuilds the main map; a boss the run has beaten (island 1's, recorded in the
+	// leaving a map through its entrance rebuilds the main map; a boss the run has beaten (island 1's, recorded in the
 	// save) has its square turned into a level square, its fog over island 2 lifted and that island counted as open.
 	[Fact]
 	public void ReturnToMainMapReflectsBeatenBoss()

@@ -35,7 +35,7 @@ public class BoardNpcTests : IDisposable
 		AudioSystem.UseAssetboundleFile = true;
 	}
 
-	// B7: a stop spends the turn and the game's rivals (two, the parameter's count) are dealt to random squares where rivals
+	// a stop spends the turn and the game's rivals (two, the parameter's count) are dealt to random squares where rivals
 	// may stand (not the level square) within 6 steps of the player, each a different character of the table but the
 	// player's, its square holding that character's NPC row; the next turn, from far along the row, the same two are moved
 	// to squares near the player.
@@ -70,7 +70,7 @@ public class BoardNpcTests : IDisposable
 		Assert.Empty(exceptions_);
 	}
 
-	// B7: stopping on a rival's square meets it: the gift card of its NPC row (at the rarity of the player's cards of that
+	// stopping on a rival's square meets it: the gift card of its NPC row (at the rarity of the player's cards of that
 	// character: none owned, N) goes into the bag, its growth is added to the character's stats, the meeting is logged, and
 	// the turn ends with the rivals dealt again.
 	[Fact]

@@ -70,7 +70,7 @@ public class BoardRunTests : System.IDisposable
 		return DRAGameMaster.Instance;
 	}
 
-	// B1 from the start: the run starts on the start square of the shipped board with all its turns, saved as the one in
+	// From the start: the run starts on the start square of the shipped board with all its turns, saved as the one in
 	// progress; the board's quit (pad start, yes) saves it and opens the menu, and the training menu's continue loads it
 	// back on that square with the turns left, after a restart of the program.
 	[Fact]
@@ -100,7 +100,7 @@ public class BoardRunTests : System.IDisposable
 		Assert.Empty(exceptions_);
 	}
 
-	// B1: a run saved right after a roll (two moves left) continues on its square with the dice reopened for those moves
+	// a run saved right after a roll (two moves left) continues on its square with the dice reopened for those moves
 	// (the saved square was placed only when no moves were left, so the player stayed unplaced and the board never loaded).
 	[Fact]
 	public void RunSavedMidRollContinuesWithItsMoves()

@@ -84,7 +84,7 @@ public class BoardSquareTests
 			"h" + string.Concat(ids.Select(id => $"\n{id},card{id},d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,")));
 	}
 
-	// B3 treasure: a treasure square gives the card of each chest listed for it, then becomes the level square of its number.
+	// treasure: a treasure square gives the card of each chest listed for it, then becomes the level square of its number.
 	[Fact]
 	public void TreasureSquareGivesChestCardsAndTurnsToLevel()
 	{
@@ -122,7 +122,7 @@ public class BoardSquareTests
 		Browser.CloseModal("BattleModal");
 	}
 
-	// B3 zako and kyouteki battles: the square's table value names the enemy group; the battle opens with that group's enemies, scene and music and the player, and ends the square when won.
+	// zako and kyouteki battles: the square's table value names the enemy group; the battle opens with that group's enemies, scene and music and the player, and ends the square when won.
 	[Fact]
 	public void BattleSquaresStartBattleOfTheirGroup()
 	{
@@ -143,7 +143,7 @@ public class BoardSquareTests
 		}
 	}
 
-	// B3 card shop and equipment shop: the card shop square opens its page by its table name; the equipment shop square opens
+	// card shop and equipment shop: the card shop square opens its page by its table name; the equipment shop square opens
 	// the shop of the island its type names (island 3's weapon, not island 0's) and ends when the shop closes.
 	[Fact]
 	public void ShopSquaresOpenTheirShops()
@@ -169,7 +169,7 @@ public class BoardSquareTests
 		Assert.True(Loop.RunUntil(done, 10));
 	}
 
-	// B3 random treasure: the "key" chest of RandomTreasure_8 gives the coins its roulette stops on, then hands over the secret
+	// random treasure: the "key" chest of RandomTreasure_8 gives the coins its roulette stops on, then hands over the secret
 	// code: the password scene and the boss notice, which closes by itself after its 2 seconds.
 	[Fact]
 	public void KeyRandomTreasureGivesCoinsAndSecretCode()
@@ -234,7 +234,7 @@ public class BoardSquareTests
 		Browser.CloseModal(CharacterStatusChangeModal.MODAL_KEY);
 	}
 
-	// B3 event: an event square of island 0 plays an island-first event, records it played, and gives its first choice's
+	// event: an event square of island 0 plays an island-first event, records it played, and gives its first choice's
 	// stat (5 strength) times the event magnification of the square sheet (2).
 	[Fact]
 	public void EventSquarePlaysIslandEventAndGivesItsStat()
@@ -252,7 +252,7 @@ public class BoardSquareTests
 		Assert.Equal(30, ikusei.GetFullPropertyWithoutEquipment().GetStr());
 	}
 
-	// B3 friend: a friend square plays an unplayed friend event of the run's character and gives each appearing character's
+	// friend: a friend square plays an unplayed friend event of the run's character and gives each appearing character's
 	// sheet stats times the friend magnification (1.5) and its fragments times 1 + the fragment magnification (floored: 2).
 	[Fact]
 	public void FriendSquarePlaysFriendEventAndGivesItsReward()
@@ -278,7 +278,7 @@ public class BoardSquareTests
 		Assert.Equal(new[] { 6, 0, 2 }, new[] { FragmentType.Red, FragmentType.Blue, FragmentType.Green }.Select(f => DRACoinManager.Instance.GetDataByEnum(f)));
 	}
 
-	// B3 boss: a boss square fights its group (its table value, here the last island's monokemono role) to its own music,
+	// boss: a boss square fights its group (its table value, here the last island's monokemono role) to its own music,
 	// and a win finishes that boss's mission.
 	[Fact]
 	public void BossSquareWinFinishesItsMission()
@@ -303,7 +303,7 @@ public class BoardSquareTests
 		Assert.True(ikusei.IsFinishedMission("ikusei_mission_boss5"));
 	}
 
-	// B3 free card: the free card square's roulette over its card table stops on the table's final picks, and both cards go to the bag.
+	// free card: the free card square's roulette over its card table stops on the table's final picks, and both cards go to the bag.
 	[Fact]
 	public void FreeCardSquareGivesPickedCards()
 	{
@@ -327,7 +327,7 @@ public class BoardSquareTests
 		Assert.Equal(new[] { 3, 5 }, MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.GetCardBag().Select(c => c.m_ID).OrderBy(i => i));
 	}
 
-	// B3 entrance: an entrance square of the main map switches to the map its number names (3: Hospital) and keeps the entrance it came by.
+	// entrance: an entrance square of the main map switches to the map its number names (3: Hospital) and keeps the entrance it came by.
 	[Fact]
 	public void EntranceSquareSwitchesToItsMap()
 	{
@@ -338,7 +338,7 @@ public class BoardSquareTests
 		Assert.Equal((MapName.Hospital, MasuType.Entrance_3), (gm.mapLoader.CurrentMapName, gm.mapLoader.PreviousEntranceType));
 	}
 
-	// B3, the rule every kind rests on: each square kind of the table is laid as its "<Kind>Masu" with its behaviour; and the
+	// The rule every kind rests on: each square kind of the table is laid as its "<Kind>Masu" with its behaviour; and the
 	// start (outside the bug world), road and none squares do nothing when stopped on.
 	[Fact]
 	public void EveryKindIsLaidWithItsActionAndQuietKindsDoNothing()

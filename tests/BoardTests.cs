@@ -18,7 +18,7 @@ public class BoardTests
 		Application.targetFrameRate = 60;
 	}
 
-	// B4: a card used from the backpack leaves the bag and its action, found by name, runs.
+	// a card used from the backpack leaves the bag and its action, found by name, runs.
 	[Fact]
 	public void BackpackUsesCardFoundByName()
 	{
@@ -58,7 +58,7 @@ public class BoardTests
 			.Select(p => rows.TryGetValue(p, out var r) ? r : "h,h"));
 	}
 
-	// B3: a double-ability square opens the fragment pick with the power of the run's rarity row (3.6 rounds to 4), and ends when it closes.
+	// a double-ability square opens the fragment pick with the power of the run's rarity row (3.6 rounds to 4), and ends when it closes.
 	[Fact]
 	public void AbilityDoubleSquareGivesTablePower()
 	{
@@ -79,7 +79,7 @@ public class BoardTests
 		Assert.True(done);
 	}
 
-	// B8: the board's bag button opens the backpack; closing it unused gives the board its pad input back.
+	// the board's bag button opens the backpack; closing it unused gives the board its pad input back.
 	[Fact]
 	public void BagButtonOpensBackpackAndReturnsInput()
 	{
@@ -111,7 +111,7 @@ public class BoardTests
 		Assert.False(Browser.ExistModal("CardItemBackpackModal") || hud.SGPC.IsOnLockInput);
 	}
 
-	// B6: an individual event from the sheet is picked, recorded as played, and stays played after a restart.
+	// an individual event from the sheet is picked, recorded as played, and stays played after a restart.
 	[Fact]
 	public void PlayedEventSurvivesRestart()
 	{
@@ -135,7 +135,7 @@ public class BoardTests
 		Assert.Equal("ind002", events.GetRandomIndividualEvent(IndividualEvent.Types.IslandFirst).Id);
 	}
 
-	// B9: the roulette lays out one slot per entry, and after stopping returns the preset result.
+	// the roulette lays out one slot per entry, and after stopping returns the preset result.
 	[Fact]
 	public void RouletteStopsOnPresetResult()
 	{

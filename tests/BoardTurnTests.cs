@@ -59,7 +59,7 @@ public class BoardTurnTests : System.IDisposable
 		Assert.True(Loop.RunUntil(() => dialog == null, 90));
 	}
 
-	// B8 turn flow: a stop on a square ends the turn and the next turn's start hands the board back; the rest then asked
+	// turn flow: a stop on a square ends the turn and the next turn's start hands the board back; the rest then asked
 	// for and answered yes restores the HP, gives the rest card (card 0) and spends a turn, and after its result the board
 	// takes input again on the dice button. (The boot here loads no pad-guide sheet, as the host's does not.)
 	[Fact]
@@ -90,7 +90,7 @@ public class BoardTurnTests : System.IDisposable
 		Assert.Empty(exceptions_);
 	}
 
-	// B8 back to title: the pad's start button asks to quit; yes saves the run as it stands (square, HP), leaves the board
+	// back to title: the pad's start button asks to quit; yes saves the run as it stands (square, HP), leaves the board
 	// scene and opens the menu.
 	[Fact]
 	public void QuitSavesRunAndGoesBackToMenu()
@@ -112,7 +112,7 @@ public class BoardTurnTests : System.IDisposable
 		Assert.Empty(exceptions_);
 	}
 
-	// B8 ending: a rest on the last turn spends it; the board plays the hope-fragment story event (recorded as played) and
+	// ending: a rest on the last turn spends it; the board plays the hope-fragment story event (recorded as played) and
 	// then shows the run's end result.
 	[Fact]
 	public void LastTurnLeadsToEnding()

@@ -7,7 +7,7 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-// S1 the boot scene, S2 its title and server selectors.
+// The boot scene, its title and server selectors.
 public class BootTests : IDisposable
 {
 	readonly string tmp_ = Path.Combine(Path.GetTempPath(), "boot-tests-" + Guid.NewGuid().ToString("N"));

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// S6: pages and modals through Browser, the header state AppBrowser merges, ScreenLocker; and a state machine (issue 4).
+// pages and modals through Browser, the header state AppBrowser merges, ScreenLocker; and a state machine (issue 4).
 public class BrowserTests
 {
 	public BrowserTests()

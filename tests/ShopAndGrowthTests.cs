@@ -43,7 +43,7 @@ public class ShopAndGrowthTests : System.IDisposable
 		Loop.Run(10);
 	}
 
-	// B5 (touch: a tap picks a row, the buy button confirms): at island 0's shop a weapon (price 100) is bought and equipped, then a card from the bag is sold for a fifth of its price.
+	// By touch (a tap picks a row, the buy button confirms): at island 0's shop a weapon (price 100) is bought and equipped, then a card from the bag is sold for a fifth of its price.
 	[Fact]
 	public void EquipmentShopBuysAndSells()
 	{
@@ -91,7 +91,7 @@ public class ShopAndGrowthTests : System.IDisposable
 		Assert.Empty(ikusei.CardBag.GetCardBag());
 	}
 
-	// T6: a level square's 200 exp lifts a level-1 character two levels, to the strength growth table's level-3 row.
+	// a level square's 200 exp lifts a level-1 character two levels, to the strength growth table's level-3 row.
 	[Fact]
 	public void ExpLevelsUpByGrowthTable()
 	{

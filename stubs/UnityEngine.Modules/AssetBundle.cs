@@ -19,8 +19,9 @@ namespace UnityEngine
 		}
 
 		public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }
-		// which assets a bundle holds is in its data, which the stand-in does not read: it lists none
-		public Object[] LoadAllAssets() { return new Object[0]; }
+		// which assets a bundle holds is in its data, which the stand-in does not read: it lists one blank clip named after
+		// the bundle, the asset the game's audio channels take first from their sound bundles
+		public Object[] LoadAllAssets() { return new[] { Placeholders.Blank(typeof(AudioClip), name) }; }
 		public void Unload(bool unloadAllLoadedObjects) { Destroy(this); }
 	}
 
