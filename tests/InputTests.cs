@@ -12,6 +12,7 @@ public class InputTests
 	public InputTests()
 	{
 		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
+		Directory.CreateDirectory(data_);
 		File.Delete(Path.Combine(data_, "HidMapping.json"));
 		World.Reset();
 		InputState.Clear();
