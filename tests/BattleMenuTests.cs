@@ -53,6 +53,7 @@ public class BattleMenuTests : IDisposable
 		var c = new DRAUserData.CharacterIkuseiData();
 		c.SetIkuseiCharacter(id);
 		c.Property.BaseProperty.Set(CharacterDataManager.Instance.GetGrowthTableByGrowType(c.CharacterInfo.growType)[3]);
+		foreach (int skill in new[] { 1, 211 }) c.LearnedSkills.LeranedSkills.Add(SkillDataManager.Instance.GetSkillBySkillId((DraIkuseiEnums.SkillId)skill).GetNamePack());
 		c.DoSave(false);
 	}
 

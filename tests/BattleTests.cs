@@ -176,7 +176,7 @@ public class BattleTests : IDisposable
 		Assert.Equal(190, b.Property.GetBP().GetCurrentHp());
 
 		// the Venom skill's status from the status sheet: poison level 1 takes 10% of current HP for 3 turns
-		var c4 = new CPB.SkillCalculate(SkillDataManager.Instance.GetSkillBySkillId((DraIkuseiEnums.SkillId)41).GetNamePack());
+		var c4 = new CPB.SkillCalculate(SkillDataManager.Instance.GetSkillBySkillId((DraIkuseiEnums.SkillId)211).GetNamePack());
 		c4.ActiveSkill(b.Property, a.Property);
 		Assert.Equal(DraIkuseiEnums.StatusEffectKind.STATUS_EFFECT_KIND_ID_POISON, c4.skillState.statusEffectKind);
 		Assert.Equal(-19, c4.skillState.property_for_Calculate.GetCurrentHp());
