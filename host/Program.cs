@@ -32,10 +32,6 @@ public static class Program
 	public static void Start(string scene)
 	{
 		if (World.FindType(scene) == null) Console.WriteLine($"[host] no component named {scene} is in the build: the scene is empty");
-		// The debug boot selector waits for a click on its scene's toggles and start button, which no scene here has.
-		InitializeScene.TitleSelectorEnabled = false;
-		// Its "UseDLL" setting, saved in PlayerPrefs, still picks the link to the native engine stand-in.
-		GameSetting.DrNativeEnabled = InitializeTitleSelector.GetBoolSavePref("InitializeTitleSelector.UseDLL", false);
 		GameSetting.EnableDownload = InitializeTitleSelector.GetBoolSavePref("InitializeTitleSelector.UseServerData", false);
 		// The spreadsheets, the server list and the content come from the loopback stand-in over Data/.
 		if (server_ == null || server_.Root != System.IO.Path.GetFullPath(Application.dataPath)) server_ = new StandIn.ContentServer.LoopbackContentServer(Application.dataPath);

@@ -44,6 +44,7 @@ public class BattleTests : IDisposable
 	static void BootToSheets()
 	{
 		Program.Start("InitializeScene");
+		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
 		Commands("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300000");
 	}
 

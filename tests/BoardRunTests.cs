@@ -46,6 +46,7 @@ public class BoardRunTests : System.IDisposable
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		Program.Start("InitializeScene");
+		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
 		Run("wait EmptyPage(Clone) 1000000", "run 60");
 		Browser.CloseModal("YesNoDialogueModal");
 		Browser.GoTo("DraMenu");

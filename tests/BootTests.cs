@@ -19,14 +19,12 @@ public class BootTests : IDisposable
 		// The shipped Data/ at the repo root: sheets, views, the server list.
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(AppContext.BaseDirectory, "../../../../Data"));
 		PlayerPrefs.Reload();
-		InitializeScene.TitleSelectorEnabled = true;
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
 	}
 
 	public void Dispose()
 	{
-		InitializeScene.TitleSelectorEnabled = true;
 		GameSetting.DrNativeEnabled = false;
 		Hid.Enabled = true;
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
@@ -45,6 +43,7 @@ public class BootTests : IDisposable
 		{
 			// The first-run question and options; the title's key plays the first-run story up to the tutorial battle.
 			Program.Start("InitializeScene");
+			foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
 			Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000", "click ApplyingBtn",
 				"wait DraTitle(Clone) 3000", "run 200", "key Space", "wait BattleModal(Clone) 20000");
 			Assert.True(EventManager.Instance.HasPlayedTutorialEvent(TutorialEvent.Titles.EventBattle));
@@ -61,6 +60,7 @@ public class BootTests : IDisposable
 			// A later run: the title's key opens the main menu.
 			World.Reset();
 			Program.Start("InitializeScene");
+			foreach (string line in new[] { "run 120", "click StartButton" }) Program.Command(line); // the boot selector keeps its toggles
 			Run("wait DraTitle(Clone) 1000000", "run 200", "key Space", "wait DraMenu(Clone) 3000");
 			Assert.Empty(exceptions);
 		}
@@ -68,79 +68,36 @@ public class BootTests : IDisposable
 	}
 
 	[Fact]
-	public void TitleSelectorAutostartsFromPrefsAndSavesItsToggles()
+	public void TitleSelectorHoldsTheBootSavesItsTogglesAndAutostartsALaterRun()
 	{
-		PlayerPrefs.SetInt("InitializeTitleSelector.Autostart", 1);
-		PlayerPrefs.SetInt("InitializeTitleSelector.UseDLL", 1);
-		var selector = TitleSelector();
-		Loop.Run(90); // past InitializeTitleSelector.Timeout
-		Assert.True(selector.AutostartToggle.isOn);
-		Assert.False(selector.Locked);
-		Assert.False(selector.gameObject.activeSelf);
-		Assert.True(GameSetting.DrNativeEnabled);
-
-		World.Reset();
-		PlayerPrefs.SetInt("InitializeTitleSelector.Autostart", 0);
-		selector = TitleSelector();
-		Loop.Run(120);
+		Program.Start("InitializeScene");
+		Run("run 120");
+		var selector = UnityEngine.Object.FindObjectOfType<InitializeTitleSelector>();
 		Assert.True(selector.Locked);
-		selector.UsePadToggle.isOn = true;
-		selector.UseDLLToggle.isOn = false;
-		selector.OnStartButtonClick();
+		Assert.Null(GameObject.Find("EmptyPage(Clone)"));
+		Run("click UsePadToggle", "click AutostartToggle", "click StartButton");
 		Assert.False(selector.Locked);
 		Assert.Equal(1, PlayerPrefs.GetInt("InitializeTitleSelector.UsePad"));
-		Assert.False(GameSetting.DrNativeEnabled);
-		Assert.False(GameSetting.HidePadUi);
+		Assert.False(GameSetting.HidePadUi || GameSetting.DrNativeEnabled);
+
+		// a later run starts by itself once its timeout has passed untouched
+		World.Reset();
+		Program.Start("InitializeScene");
+		Run("run 90");
+		Assert.False(UnityEngine.Object.FindObjectOfType<InitializeTitleSelector>(true).Locked);
 	}
 
 	[Fact]
-	public void ServerSelectorStoresTheChosenTagAsCfsTag()
+	public void ServerSelectorListsTheShippedServersAndStoresTheChosenTagAsCfsTag()
 	{
-		string list = Path.Combine(tmp_, "host_list_drs3.txt");
-		Directory.CreateDirectory(tmp_);
-		File.WriteAllText(list, "first,a\n\nsecond,b\n");
-		string url = GameSetting.HostListUrl;
-		GameSetting.HostListUrl = new Uri(list).AbsoluteUri;
-		try
-		{
-			var go = new GameObject("ServerSelector");
-			go.SetActive(false);
-			var selector = go.AddComponent<InitializeServerSelector>();
-			Placeholders.Fill(selector, 0);
-			selector.ScrollList.Owner = go;
-			selector.ScrollList.ScrollRect.content = new GameObject("Content", typeof(RectTransform)).GetComponent<RectTransform>();
-			// The scene's list item: an image with a text.
-			selector.ItemPool.gameObject.AddComponent<Image>();
-			new GameObject("Text").AddComponent<TMPro.TextMeshProUGUI>().transform.SetParent(selector.ItemPool.transform, false);
-			go.SetActive(true);
-			Assert.False(go.activeSelf);
-			selector.Init();
-			for (var clock = System.Diagnostics.Stopwatch.StartNew(); clock.Elapsed.TotalSeconds < 10 && selector.ScrollList.Items.Count == 0;) { Loop.Step(); System.Threading.Thread.Sleep(1); }
-			Assert.Equal(3, selector.ScrollList.Items.Count);
-			selector.OnItemClick(new GameObject("Item:2"));
-			Assert.Equal("drs3-b", PrefsFormatter.GetString("CfsTag.2", null));
-			selector.OnItemClick(new GameObject("Item:0"));
-			Assert.Equal("", PrefsFormatter.GetString("CfsTag.2", null));
-		}
-		finally { GameSetting.HostListUrl = url; }
+		Program.Start("InitializeScene");
+		Run("run 120", "click ServerButton", "wait Item:1", "click Item:1", "click CloseButton");
+		Assert.Equal("drs3-a", PrefsFormatter.GetString("CfsTag.2", null));
+		Assert.False(UnityEngine.Object.FindObjectOfType<InitializeServerSelector>(true).gameObject.activeSelf);
 	}
 
 	static void Run(params string[] lines)
 	{
 		foreach (string line in lines) Assert.True(Program.Command(line), line);
-	}
-
-	static InitializeTitleSelector TitleSelector()
-	{
-		var go = new GameObject("TitleSelector");
-		go.SetActive(false);
-		var selector = go.AddComponent<InitializeTitleSelector>();
-		Placeholders.Fill(selector, 0);
-		// The scene's region, resolution and platform choices.
-		selector.RegionToggles = new[] { new GameObject("Region:0").AddComponent<Toggle>() };
-		selector.ResolutionToggles = new[] { new GameObject("Resolution:0").AddComponent<Toggle>() };
-		selector.PlatformToggles = new[] { new GameObject("Platform:0").AddComponent<Toggle>() };
-		go.SetActive(true);
-		return selector;
 	}
 }

@@ -99,6 +99,7 @@ public class FilesAndDataTests : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null); // the shipped Data/
 		UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector.UseServerData", 1);
 		Program.Start("InitializeScene");
+		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
 		foreach (string line in new[] { "wait YesButton:true 200000", "run 60", "click YesButton:true", "wait EmptyPage(Clone) 1000000" })
 			Assert.True(Program.Command(line), line);
 	}
@@ -124,6 +125,7 @@ public class FilesAndDataTests : IDisposable
 
 		World.Reset();
 		Program.Start("InitializeScene");
+		foreach (string line in new[] { "run 120", "click StartButton" }) Program.Command(line); // the boot selector keeps its toggles
 		Assert.False(Program.Command("wait PopupLarge(Clone) 300"));
 		Assert.True(Program.Command("wait EmptyPage(Clone) 1000000"));
 		// only the main tag is fetched again: every pack, index and file is as the first start left it

@@ -100,6 +100,7 @@ public class InputTests
 	{
 		const string Area = "DataManager/GameManager/TouchArea";
 		Program.Start("InitializeScene");
+		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
 		Program.Command("run 3");
 		TouchArea area = SerializedMonoSingleton<GameManager>.Instance.TouchArea;
 		Program.Command("move 10 20");

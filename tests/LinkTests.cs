@@ -152,6 +152,7 @@ public class LinkTests : IDisposable
 		PlayerPrefs.SetInt("InitializeTitleSelector.UseDLL", 1);
 		AudioManager.LogEnabled = PkgResourceManager.LogEnabled = CameraCaptureManager.LogEnabled = true;
 		Program.Start("InitializeScene");
+		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
 		Assert.True(Program.Command("wait FullScreenButton 3000000")); // the sheets come over loopback in real time
 		Program.Command("run 30");
 		Program.Command("click FullScreenButton");

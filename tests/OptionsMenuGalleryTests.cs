@@ -18,6 +18,7 @@ static class MenuStart
 		{
 			Reset(firstRun_);
 			Program.Start("InitializeScene");
+			foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
 			Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000", "click ApplyingBtn",
 				"wait DraTitle(Clone) 3000", "run 200", "key Space", "wait BattleModal(Clone) 20000");
 			// The tutorial battle, won by attacks, then the character pick.
@@ -44,6 +45,7 @@ static class MenuStart
 	{
 		Reset(data);
 		Program.Start("InitializeScene");
+		foreach (string line in new[] { "run 120", "click StartButton" }) Program.Command(line); // the boot selector keeps its toggles
 		Run("wait DraTitle(Clone) 1000000", "run 200", "key Space", "wait DraMenu(Clone) 3000", "run 100");
 	}
 

@@ -99,6 +99,7 @@ public class ShopAndGrowthTests : System.IDisposable
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		Program.Start("InitializeScene");
+		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
 		Assert.True(Program.Command("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300000"));
 		Browser.CloseModal("YesNoDialogueModal");
 		Object.Instantiate(Placeholders.Prefab("DRAGameMaster"));
