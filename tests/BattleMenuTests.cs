@@ -61,36 +61,81 @@ public class BattleMenuTests : IDisposable
 	const string Menu = "Browser(Clone)/PageTop/DraBattleMenu(Clone)";
 	const string Battle = "Browser(Clone)/PageTop/BattleModal(Clone)";
 
-	[Fact] // from the start with a trained character: the menu's battle entry, the party page picks it, the tower's first floor fights its two waves by clicks, and the win raises the highest floor to 2
-	public void TowerFloorFromTheMenuWithPickedParty()
+	// The menu's battle entry from the title, with a trained character in the party.
+	static void MenuWithParty()
 	{
-		BootToTitle();
 		FinishedBoardRun(101);
 		Commands("key Return", "wait Browser(Clone)/PageRoot/DraMenu(Clone) 3000", "run 120", "click Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton",
 			$"wait {Menu} 3000", "run 120", $"click {Menu}/TeamButton", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120",
 			"click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ChangeMemberButton", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)/CharacterButton(Clone)/Rare0Button", "run 120");
 		Assert.Equal(new[] { 101 }, MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
-		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/BackButton", "run 120", $"click {Menu}/TabInfoObjPool(Clone)", "run 60");
+		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/BackButton", "run 120");
+	}
+
+	[Fact] // from the start with a trained character: the tower's first floor by the pad's Enter on the attack, a skill from the list, awakening once the
+	// attacks have filled its gauge, then auto; two waves to the result screen, which counts the floor's missions and the drops, and the win opens floor 2
+	public void TowerFloorFromTheMenuWithPickedParty()
+	{
+		BootToTitle();
+		MenuWithParty();
+		Commands($"click {Menu}/TabInfoObjPool(Clone)", "run 60");
 		Assert.Equal(new[] { false, true }, UnityEngine.Object.FindObjectsOfType<DraBattleMenuLevelInfoObj>().Where(r => r.gameObject.activeInHierarchy).Select(f => f.IsLock));
 		Commands($"click {Menu}/LevelInfoObjPool(Clone)", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600");
+		var battle = BattleSystem.Instance;
 		var states = new List<string>();
-		for (int round = 0; round < 60 && GameObject.Find(Battle) != null && exceptions_.Count == 0; round++)
+		bool skill = false, awakening = false;
+		int gauge = 0;
+		for (int round = 0; round < 20 && !awakening && exceptions_.Count == 0; round++)
 		{
-			Program.Command("run 60");
-			Program.Command($"click {Battle}/ConsoleNormalAttackBtn");
-			Program.Command("run 60");
+			Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200), states.LastOrDefault());
+			if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState);
+			if (round == 0) Commands("key Return");
+			else if (round == 1)
+			{
+				Commands($"click {Battle}/ConsoleSkillBtn", "run 30", $"click {Battle}/SkillGroup/SkillSlotObj(Clone)");
+				skill = battle.CurrentActionData.ActionMessage.actionType == ActionType.SKILL;
+			}
+			else if (battle.battleModal.KakuseiBtn.interactable)
+			{
+				gauge = battle.battleModal.BattleCharacterSlots[0].Property.GetBP().GetKakusei();
+				Commands($"click {Battle}/ConsoleKakuseiBtn", "run 30");
+				awakening = battle.CurrentActionData.ActionMessage.currentCharacterProperty.isKakusei;
+				Commands($"click {Battle}/ConsoleNormalAttackBtn");
+			}
+			else Commands($"click {Battle}/ConsoleNormalAttackBtn");
+			Assert.Equal("BattleSystemSelectTarget", battle.state_.LastState);
+			Commands("run 30");
 			for (int i = 0; i < 3; i++) Program.Command($"click {Battle}/Enemy{i}/SelectArea");
-			Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn");
-			var state = BattleSystem.Instance?.state_?.LastState;
-			if (state != null && states.LastOrDefault() != state) states.Add(state);
 		}
-		Assert.Empty(exceptions_);
+		Assert.True(skill && awakening && gauge >= 50);
+		Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200));
+		Assert.True(battle.battleModal.BattleCharacterSlots[0].Property.GetBP().GetKakusei() < gauge); // awakening spent the gauge
+		Commands($"click {Battle}/ManualButton");
+		Assert.True(Loop.RunUntil(() => { if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState); return GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null; }, 6000));
+		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); } // the result screen's OK
 		Assert.Null(GameObject.Find(Battle));
+		Assert.Empty(exceptions_);
 		Assert.Contains("BattleSystemWaveChange", states);
 		Assert.Equal("BattleSystemShowResult", states.Last());
-		Assert.True(Loop.RunUntil(() => MonoSingleton<DRAUserData>.Instance.BattleData.HighestBattleLevel == 2, 600));
+		var data = MonoSingleton<DRAUserData>.Instance.BattleData;
+		Assert.Equal(new[] { true, false, false }, data.GetBattleMissionRecord(1)); // won in at most ten turns: mission 1001
+		Assert.True(data.GetElementCount(1) > 0); // the slimes' stone
+		Assert.True(Loop.RunUntil(() => data.HighestBattleLevel == 2, 600));
+	}
+
+	[Fact] // with the tower's third tab reached, the tougi tab lists its match; the start opens its battle with its own enemy
+	public void TougiOpensAndStarts()
+	{
+		BootToTitle();
+		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(101);
+		MenuWithParty();
+		Commands($"click {Menu}/TougiTab", "run 60", $"click {Menu}/TougiInfoObjPool(Clone)", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
+			"click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600", "run 120");
+		Assert.Empty(exceptions_);
+		Assert.Equal(201, BattleSystem.Instance.battleModal.BattleData.hierarchyID);
+		Assert.Equal(new[] { 2 }, BattleSystem.Instance.battleModal.BattleData.EnemyDatas.Select(e => e.m_ID));
 	}
 
 	[Fact] // on the skill screen the shipped sports skill is raised two levels; the fragments of both levels are paid and the skill is saved at level 2

@@ -167,6 +167,7 @@ public class BattleSystemActionCommandResult : State
         {
             #region Check Now Attacker
             var CurrentActionData = actionData.Dequeue();
+            var enemiesAlive = state_.host_.battleModal.BattleEnemySlots.Where(e => e.IsAlive()).ToList();
 
             // A dead party member's action is replaced by a death message and skipped. Dead
             // enemies are not filtered by this check.
@@ -909,6 +910,15 @@ public class BattleSystemActionCommandResult : State
                 }
             }
             #endregion
+
+            // An enemy of the battle's own table that fell in this action may drop an element, counted at the result.
+            foreach (var enemy in enemiesAlive.Where(e => !e.IsAlive() && state_.host_.battleModal.BattleData.IkuseiEnemyDatas.Count == 0))
+            {
+                int elementID = GetFallenItemsList(enemy.EnemyData.id);
+                if (elementID == -1) continue;
+                state_.host_.battleModal.BattleData.GotElements.Add(elementID);
+                yield return ShowItemLog(elementID, state_.host_.battleModal);
+            }
         }
 
         // The enemy turn moves a cleared wave on to the next wave or the result.
