@@ -17,6 +17,7 @@ public class BattleTests : IDisposable
 	{
 		if (Directory.Exists(data_)) Directory.Delete(data_, true);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
+		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(AppContext.BaseDirectory, "../../../../Data"));
 		World.Reset();
 		PlayerPrefs.Reload();
 		DataDownloader.InitializeDownloadQueue.Clear();
@@ -28,6 +29,7 @@ public class BattleTests : IDisposable
 	public void Dispose()
 	{
 		Application.logMessageReceived -= OnLog;
+		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
 	}
 
 	void OnLog(string message, string stack, LogType type)
@@ -77,6 +79,43 @@ public class BattleTests : IDisposable
 		Assert.True(allyHurt); // the enemies' AI acted on the allies
 		Assert.False(MonoSingleton<DRAUserData>.Instance.StoryBattle);
 		Commands("wait Browser(Clone)/PageRoot/SelectCharacter(Clone) 3000");
+	}
+
+	[Fact] // a board run's kyouteki square from the start: the inclination skill and attacks win over its wolf; its exp, coins and fragment,
+	// and the level the exp reaches by the growth table, shown on the status change
+	public void BoardBattleGivesExpDropsAndLevel()
+	{
+		var gm = BoardRunTests.StartRun();
+		var user = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		int level = user.Property.BaseProperty.GetLv(), coins = DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei);
+		gm.Player.SetToMasuPosition(MasuSelecter.Instance.GetAllMasuList().First(m => m is BattleKyoutekiMasu));
+		gm.Player.StartCoroutine(gm.Player.DoStopMove());
+		Commands($"wait {Battle} 1200");
+		var battle = BattleSystem.Instance;
+		for (int round = 0; round < 20 && GameObject.Find(Battle) != null && battle.state_.LastState != "BattleSystemShowResult" && exceptions_.Count == 0; round++)
+		{
+			Loop.RunUntil(() => battle.IsAllowSelectCommandAction() || battle.state_.LastState == "BattleSystemShowResult", 1200);
+			if (battle.state_.LastState == "BattleSystemShowResult") break;
+			if (round == 0) Commands($"click {Battle}/ConsoleInclinationSkillBtn", "run 30");
+			else Commands($"click {Battle}/ConsoleNormalAttackBtn", "run 30");
+			for (int i = 0; i < 3; i++) Program.Command($"click {Battle}/Enemy{i}/SelectArea");
+		}
+		bool statusChange = false;
+		for (int i = 0; i < 100 && (GameObject.Find(Battle) != null || Browser.ExistModal("YesNoDialogueModal") || Browser.ExistModal("CharacterStatusChangeModal")); i++)
+		{
+			statusChange |= Browser.ExistModal("CharacterStatusChangeModal");
+			Program.Command("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton");
+			Program.Command("key Return");
+			Program.Command("run 30");
+		}
+		Assert.Empty(exceptions_);
+		Assert.False(battle.battleModal.BattleCharacterSlots[0].isCanUseInclinationSkill); // used once a battle
+		Assert.True(statusChange);
+		Assert.Equal(coins + 5, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+		Assert.Equal(level + 1, user.Property.BaseProperty.GetLv()); // 100 exp: one level
+		Assert.Equal(0, user.Property.BaseProperty.GetExp());
+		Assert.Equal(CharacterDataManager.Instance.GetGrowthTableByGrowType(user.CharacterInfo.growType)[level + 1].eHp, user.Property.BaseProperty.GetHp());
+		Assert.Equal(2, user.EquipmentInfo.Weapon.m_ID); // the wolf's fragment: the second equipment, an axe
 	}
 
 	static CPB.CharacterBaseProperty Stats(int hp, int str, int vit, int intl, int end, int agi, int lck)

@@ -71,6 +71,8 @@ public class BattleMessage
                 break;
             case ActionType.INCLINATIONSKILL:
                 results = DoBattleInclinationSkillAction();
+                // the playback finds the skill the inclination used among the awakening skills
+                currentCharacterProperty.BattleSlot.Property.KakuseiSkillList.Add(new KakuseiSkill(skill));
                 break;
         }
 
