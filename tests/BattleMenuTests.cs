@@ -73,8 +73,9 @@ public class BattleMenuTests : IDisposable
 		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/BackButton", "run 120");
 	}
 
-	[Fact] // from the start with a trained character: the tower's first floor by the pad's Enter on the attack, a skill from the list, awakening once the
-	// attacks have filled its gauge, then auto; two waves to the result screen, which counts the floor's missions and the drops, and the win opens floor 2
+	[Fact] // from the start with a trained character: the tower's first floor by the pad's Enter on the attack, Seiken and Venom from the skill list, awakening
+	// once the attacks have filled its gauge, then auto; the poison ticks, two waves to the result screen, which counts the floor's missions and the drops,
+	// and the win opens floor 2
 	public void TowerFloorFromTheMenuWithPickedParty()
 	{
 		BootToTitle();
@@ -85,7 +86,7 @@ public class BattleMenuTests : IDisposable
 			"click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600");
 		var battle = BattleSystem.Instance;
 		var states = new List<string>();
-		bool skill = false, awakening = false;
+		bool skill = false, awakening = false, poison = false;
 		int gauge = 0;
 		for (int round = 0; round < 20 && !awakening && exceptions_.Count == 0; round++)
 		{
@@ -96,6 +97,11 @@ public class BattleMenuTests : IDisposable
 			{
 				Commands($"click {Battle}/ConsoleSkillBtn", "run 30", $"click {Battle}/SkillGroup/SkillSlotObj(Clone)");
 				skill = battle.CurrentActionData.ActionMessage.actionType == ActionType.SKILL;
+			}
+			else if (round == 2)
+			{
+				Commands($"click {Battle}/ConsoleSkillBtn", "run 30");
+				UnityEngine.Object.FindObjectsOfType<BattleCharacterSkillInfo>().Single(r => r.gameObject.activeInHierarchy && r.Name.text == "Venom").Self.onClick.Invoke();
 			}
 			else if (battle.battleModal.KakuseiBtn.interactable)
 			{
@@ -113,12 +119,13 @@ public class BattleMenuTests : IDisposable
 		Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200));
 		Assert.True(battle.battleModal.BattleCharacterSlots[0].Property.GetBP().GetKakusei() < gauge); // awakening spent the gauge
 		Commands($"click {Battle}/ManualButton");
-		Assert.True(Loop.RunUntil(() => { if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState); return GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null; }, 6000));
+		Assert.True(Loop.RunUntil(() => { if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState); poison |= battle.battleModal.BattleLogMessage.Any(m => m.Contains("poison_damage")); return GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null; }, 6000));
 		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); } // the result screen's OK
 		Assert.Null(GameObject.Find(Battle));
 		Assert.Empty(exceptions_);
 		Assert.Contains("BattleSystemWaveChange", states);
 		Assert.Equal("BattleSystemShowResult", states.Last());
+		Assert.True(poison); // Venom's poison ticked at a turn's end
 		var data = MonoSingleton<DRAUserData>.Instance.BattleData;
 		Assert.Equal(new[] { true, false, false }, data.GetBattleMissionRecord(1)); // won in at most ten turns: mission 1001
 		Assert.True(data.GetElementCount(1) > 0); // the slimes' stone
