@@ -64,13 +64,37 @@ public class BattleMenuTests : IDisposable
 	// The menu's battle entry from the title, with a trained character in the party.
 	static void MenuWithParty()
 	{
-		FinishedBoardRun(101);
-		Commands("key Return", "wait Browser(Clone)/PageRoot/DraMenu(Clone) 3000", "run 120", "click Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton",
-			$"wait {Menu} 3000", "run 120", $"click {Menu}/TeamButton", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120",
+		BattleMenu();
+		Commands($"click {Menu}/TeamButton", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120",
 			"click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ChangeMemberButton", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)/CharacterButton(Clone)/Rare0Button", "run 120");
 		Assert.Equal(new[] { 101 }, MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
 		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/BackButton", "run 120");
+	}
+
+	// The menu's battle entry from the title, after a board run.
+	static void BattleMenu()
+	{
+		FinishedBoardRun(101);
+		Commands("key Return", "wait Browser(Clone)/PageRoot/DraMenu(Clone) 3000", "run 120", "click Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton",
+			$"wait {Menu} 3000", "run 120");
+	}
+
+	[Fact] // the battle menu's create page lists the equipment the highest floor opens; the pad's selection picks the first, and the stone a tower floor
+	// dropped makes it
+	public void CreatePageMakesEquipmentFromElements()
+	{
+		BootToTitle();
+		MonoSingleton<DRAUserData>.Instance.BattleData.AddElement(1);
+		BattleMenu();
+		Commands($"click {Menu}/CreateButton", "wait Browser(Clone)/PageTop/DraBattleCreatePage(Clone) 600", "run 120",
+			"click Browser(Clone)/PageTop/DraBattleCreatePage(Clone)/CreateBtn", "wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 600", "run 60");
+		UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.YesButton.onClick.Invoke();
+		Commands("run 60");
+		Assert.Empty(exceptions_);
+		var data = MonoSingleton<DRAUserData>.Instance.BattleData;
+		Assert.Equal(new[] { 1 }, data.EquipmentBag.Select(e => e.m_ID));
+		Assert.Equal(0, data.GetElementCount(1));
 	}
 
 	[Fact] // from the start with a trained character: the tower's first floor by the pad's Enter on the attack, Seiken and Venom from the skill list, awakening
