@@ -65,11 +65,17 @@ public class BattleMenuTests : IDisposable
 	static void MenuWithParty()
 	{
 		BattleMenu();
+		PartyPage();
+		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/BackButton", "run 120");
+	}
+
+	// The menu's party page, with the trained character picked into the party.
+	static void PartyPage()
+	{
 		Commands($"click {Menu}/TeamButton", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120",
 			"click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ChangeMemberButton", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)/CharacterButton(Clone)/Rare0Button", "run 120");
 		Assert.Equal(new[] { 101 }, MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
-		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/BackButton", "run 120");
 	}
 
 	// The menu's battle entry from the title, after a board run.
@@ -81,8 +87,8 @@ public class BattleMenuTests : IDisposable
 	}
 
 	[Fact] // the battle menu's create page lists the equipment the highest floor opens; the pad's selection picks the first, and the stone a tower floor
-	// dropped makes it
-	public void CreatePageMakesEquipmentFromElements()
+	// dropped makes it; on the party page the weapon line's equipment modal puts it on the picked character
+	public void CreatedEquipmentIsWornFromThePartyPage()
 	{
 		BootToTitle();
 		MonoSingleton<DRAUserData>.Instance.BattleData.AddElement(1);
@@ -95,6 +101,13 @@ public class BattleMenuTests : IDisposable
 		var data = MonoSingleton<DRAUserData>.Instance.BattleData;
 		Assert.Equal(new[] { 1 }, data.EquipmentBag.Select(e => e.m_ID));
 		Assert.Equal(0, data.GetElementCount(1));
+		Commands("click Browser(Clone)/PageTop/DraBattleCreatePage(Clone)/BackButton", "run 120");
+		PartyPage();
+		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/WeaponButton", "wait Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone) 600", "run 60",
+			"click Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)/EquipmentInfo(Clone)", "run 60");
+		Assert.Empty(exceptions_);
+		Assert.False(Browser.ExistModal("DraBattleEquipmentModal"));
+		Assert.Equal(1, data.GetLastSelectParty()[0].EquipmentInfo.Weapon.m_ID);
 	}
 
 	[Fact] // from the start with a trained character: the tower's first floor by the pad's Enter on the attack, Seiken and Venom from the skill list, awakening
