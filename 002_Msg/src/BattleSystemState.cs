@@ -911,8 +911,8 @@ public class BattleSystemActionCommandResult : State
             }
             #endregion
 
-            // An enemy of the battle's own table that fell in this action may drop an element, counted at the result.
-            foreach (var enemy in enemiesAlive.Where(e => !e.IsAlive() && state_.host_.battleModal.BattleData.IkuseiEnemyDatas.Count == 0))
+            // An enemy of a battle menu floor that fell in this action may drop an element, counted at the result.
+            foreach (var enemy in enemiesAlive.Where(e => !e.IsAlive() && state_.host_.battleModal.BattleData.hierarchyID > 0))
             {
                 int elementID = GetFallenItemsList(enemy.EnemyData.id);
                 if (elementID == -1) continue;
