@@ -52,7 +52,8 @@ public class BattleTests : IDisposable
 
 	const string Battle = "Browser(Clone)/PageTop/BattleModal(Clone)";
 
-	[Fact] // the first run's tutorial battle of story sto001, from the start: two waves of the shipped training enemies, by attack command and target, to its result and on to the character select
+	[Fact] // the first run's tutorial battle of story sto001, from the start: two waves of the shipped training enemies, by the pad's Enter on the attack and
+	// a target, to its result and on to the character select
 	public void TutorialBattleFromTheStart()
 	{
 		BootToSheets();
@@ -60,19 +61,17 @@ public class BattleTests : IDisposable
 			"wait Browser(Clone)/PageRoot/DraFirstTimeOption(Clone) 3000", "run 60", "click Browser(Clone)/PageRoot/DraFirstTimeOption(Clone)/ApplyingBtn",
 			"wait Browser(Clone)/PageRoot/DraTitle(Clone) 60000", "run 900");
 		Commands("key Return", $"wait {Battle} 6000");
+		var battle = BattleSystem.Instance;
 		var states = new List<string>();
 		var allyHurt = false;
-		for (int round = 0; round < 60 && GameObject.Find(Battle) != null && exceptions_.Count == 0; round++)
+		bool Ready() // each command's turn, with the states passed on the way and the allies' HP
 		{
-			Program.Command("run 60");
-			Program.Command($"click {Battle}/ConsoleCommands/ConsoleNormalAttackBtn");
-			Program.Command($"click {Battle}/TouchNormalAttackBtn");
-			Program.Command("run 60");
-			for (int i = 0; i < 3; i++) Program.Command($"click {Battle}/Enemy{i}/SelectArea");
-			var state = BattleSystem.Instance?.state_?.LastState;
-			if (state != null && states.LastOrDefault() != state) states.Add(state);
-			allyHurt |= BattleSystem.Instance != null && BattleSystem.Instance.battleModal.BattleCharacterSlots.Any(s => s.Property.GetBP().GetCurrentHp() < s.Property.GetBP().GetHp());
+			if (battle.state_.LastState != states.LastOrDefault()) states.Add(battle.state_.LastState);
+			allyHurt |= battle.battleModal.BattleCharacterSlots.Any(s => s.Property.GetBP().GetCurrentHp() < s.Property.GetBP().GetHp());
+			return GameObject.Find(Battle) == null || battle.IsAllowSelectCommandAction();
 		}
+		for (int round = 0; round < 30 && Loop.RunUntil(Ready, 1200) && GameObject.Find(Battle) != null && exceptions_.Count == 0; round++)
+			Commands("run 30", "key Return", "run 30", $"click {Battle}/Enemy{battle.battleModal.BattleEnemySlots.FindIndex(e => e.IsAlive())}/SelectArea"); // the pad's Enter on the focused attack, a target
 		Assert.Empty(exceptions_);
 		Assert.Null(GameObject.Find(Battle));
 		Assert.Contains("BattleSystemWaveChange", states);
