@@ -46,7 +46,10 @@ public class BoardRunTests : System.IDisposable
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
+		Program.Command("run 120");
+		// the boot selector: online sheets (a later run keeps the toggle off)
+		if (Object.FindObjectOfType<InitializeTitleSelector>().UseOfflineDataToggle.isOn) Program.Command("click UseOfflineDataToggle");
+		Program.Command("click StartButton");
 		Run("wait EmptyPage(Clone) 1000000", "run 60");
 		Browser.CloseModal("YesNoDialogueModal");
 		Browser.GoTo("DraMenu");

@@ -16,6 +16,9 @@ namespace UnityEngine
 		public static int frameCount { get; private set; }
 		public static int captureFramerate { get; set; }
 
+		// a new start's clock: the frame loop's reset, as when the program starts again
+		internal static void Reset() { time = unscaledTime = 0f; frameCount = 0; }
+
 		internal static void Advance(float dt)
 		{
 			frameCount++;

@@ -86,6 +86,7 @@ namespace UnityEngine.StandIn
 			Operations.Clear();
 			QuitRequested = false;
 			Started = false;
+			Time.Reset();
 		}
 	}
 }
