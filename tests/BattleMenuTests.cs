@@ -153,8 +153,8 @@ public class BattleMenuTests : IDisposable
 			for (int i = 0; i < 3; i++) Program.Command($"click {Battle}/Enemy{i}/SelectArea");
 		}
 		Assert.True(skill && awakening && gauge >= 50);
+		Assert.True(Loop.RunUntil(() => battle.battleModal.BattleCharacterSlots[0].Property.GetBP().GetKakusei() < gauge, 600)); // the awakened action spent the gauge
 		Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200));
-		Assert.True(battle.battleModal.BattleCharacterSlots[0].Property.GetBP().GetKakusei() < gauge); // awakening spent the gauge
 		Commands($"click {Battle}/ManualButton");
 		Assert.True(Loop.RunUntil(() => { if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState); poison |= battle.battleModal.BattleLogMessage.Any(m => m.Contains("poison_damage")); return GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null; }, 6000));
 		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); } // the result screen's OK
