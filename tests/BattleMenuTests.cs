@@ -9,17 +9,20 @@ using Xunit;
 public class BattleMenuTests : IDisposable
 {
 	readonly List<string> exceptions_ = new List<string>();
-	readonly string data_ = Path.Combine(Path.GetTempPath(), "battle-menu-tests");
+	readonly string data_ = Path.Combine(Path.GetTempPath(), "battle-menu-tests-" + Guid.NewGuid());
 
 	public BattleMenuTests()
 	{
-		if (Directory.Exists(data_)) Directory.Delete(data_, true);
+		Directory.CreateDirectory(data_);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
 		World.Reset();
 		PlayerPrefs.Reload();
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		SimpleSaveTextFile.saveDataCatcher.Clear();
+		Time.timeScale = 1; // a fresh start's clock, platform and pad lock, whatever an earlier test left
+		GameSetting.UseDebugPlatform = false;
+		SimpleGamePadCatcher.LOCK_GAMEPAD_INPUT = false;
 		UnityEngine.Random.InitState(5);
 		Application.logMessageReceived += OnLog;
 	}
@@ -129,6 +132,7 @@ public class BattleMenuTests : IDisposable
 		{
 			Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200), states.LastOrDefault());
 			if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState);
+			Commands("run 30"); // the pad's cursor comes back to the attack
 			if (round == 0) Commands("key Return");
 			else if (round == 1)
 			{
@@ -148,7 +152,7 @@ public class BattleMenuTests : IDisposable
 				Commands($"click {Battle}/ConsoleNormalAttackBtn");
 			}
 			else Commands($"click {Battle}/ConsoleNormalAttackBtn");
-			Assert.Equal("BattleSystemSelectTarget", battle.state_.LastState);
+			Assert.True(battle.state_.LastState == "BattleSystemSelectTarget", $"round {round}: {battle.state_.LastState}, focus {UnityEngine.EventSystems.EventSystem.current?.currentSelectedGameObject?.name}");
 			Commands("run 30");
 			for (int i = 0; i < 3; i++) Program.Command($"click {Battle}/Enemy{i}/SelectArea");
 		}

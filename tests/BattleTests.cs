@@ -11,17 +11,21 @@ using CPB = CharacterPropertyBase;
 public class BattleTests : IDisposable
 {
 	readonly List<string> exceptions_ = new List<string>();
-	readonly string data_ = Path.Combine(Path.GetTempPath(), "battle-tests");
+	readonly string data_ = Path.Combine(Path.GetTempPath(), "battle-tests-" + Guid.NewGuid());
 
 	public BattleTests()
 	{
-		if (Directory.Exists(data_)) Directory.Delete(data_, true);
+		Directory.CreateDirectory(data_);
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(AppContext.BaseDirectory, "../../../../Data"));
 		World.Reset();
 		PlayerPrefs.Reload();
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
+		SimpleSaveTextFile.saveDataCatcher.Clear();
+		Time.timeScale = 1; // a fresh start's clock, platform and pad lock, whatever an earlier test left
+		GameSetting.UseDebugPlatform = false;
+		SimpleGamePadCatcher.LOCK_GAMEPAD_INPUT = false;
 		UnityEngine.Random.InitState(9);
 		Application.logMessageReceived += OnLog;
 	}
