@@ -141,9 +141,10 @@ public class LinkTests : IDisposable
 		}
 	}
 
-	// From the boot with the selector's UseDLL on: the title asks the engine for the drama view, the first run's story
-	// and tutorial events are requested, played (the tutorial battle pauses one) and ended by the engine stand-in, and
-	// each event's lists reach the renderers, audio, video, file access and screen capture.
+	// From the boot with the selector's UseDLL and server data on: the title asks the engine for the drama view, the first
+	// run's story and tutorial events are requested, played (the tutorial battle pauses one) and ended by the engine
+	// stand-in; each event's file opens its art (the shipped map lists, blank bundles) and its lists reach the renderers,
+	// audio, video and screen capture.
 	bool LoggedPart(string text) { lock (log_) return log_.Any(m => m.Contains(text)); }
 
 	[Fact]
@@ -151,8 +152,7 @@ public class LinkTests : IDisposable
 	{
 		PlayerPrefs.SetInt("InitializeTitleSelector.UseDLL", 1);
 		AudioManager.LogEnabled = PkgResourceManager.LogEnabled = CameraCaptureManager.LogEnabled = true;
-		Program.Start("InitializeScene");
-		Assert.True(Program.Command("wait FullScreenButton 3000000")); // the sheets come over loopback in real time
+		FilesAndDataTests.StartWithDownload();
 		Program.Command("run 30");
 		Program.Command("click FullScreenButton");
 		Assert.True(Program.Command("wait ApplyingBtn 2000"));
@@ -178,7 +178,13 @@ public class LinkTests : IDisposable
 		Assert.False(DraEventDramaView.IsRunEvent);
 		// The last event's lists: drawn objects, its BGM and movie, its file opened, the capture taken.
 		Assert.Single(SpriteManager.Instance.ObjectPlaces.GetComponentsInChildren<SpriteInfo>());
+		Assert.Single(Sprite3dManager.Instance.ObjectPlaces.GetComponentsInChildren<Sprite3dInfo>());
 		Assert.Single(SpriteBurstManager.Instance.breakRootObject.GetComponentsInChildren<SpriteInfo>());
+		Assert.Single(SpriteMojiManager.Instance.ObjectPlaces.GetComponentsInChildren<SpriteTextInfo>());
+		Assert.Equal(6, SpriteTextManager.Instance.ObjectPlaces.GetComponentsInChildren<SpriteTextInfo>().Length); // "tut001"
+		Assert.Equal(6, TextManager.Instance.ObjectPlaces.GetComponentsInChildren<TextInfo>().Length);
+		Assert.Equal("tut001.spc/tut001", Assert.Single(ModelManager.Instance.ObjectPlaces.GetComponentsInChildren<ModelInfo>()).name);
+		Assert.NotNull(GameObject.Find("RscMapSpriteManager(Clone)/m_root/RscMapSprite:0x1"));
 		Assert.Single(LineManager.Instance.ObjectPlaces.GetComponentsInChildren<LineInfo>());
 		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandPlay channel:0 filePath:`tut001_bgm`"));
 		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandPlay channel:35 filePath:`tut001_voice`"));

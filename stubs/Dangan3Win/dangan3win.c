@@ -208,7 +208,7 @@ typedef struct {
 	const event_t *ev; /* the event running */
 	int frames; /* its frames left */
 	int battle; /* 1: StartBattle due, 2: waiting for EventEndBattleReq */
-	int started; /* its lists are sent */
+	int started; /* 1: its file is opened, 2: Unity answered the open, 3: its lists are sent */
 	const event_t *played; /* ended: the next frame is Ready with its name */
 	int count;
 	msg_t m[MAX_MSGS];
@@ -245,12 +245,22 @@ static void load_config(engine_t *e)
 	pb_str(b, 2, "ja");
 }
 
-static void event_lists(engine_t *e);
+/* An event first opens its file, <name>.spc; the art it draws is loaded for it. */
+static void event_open(engine_t *e)
+{
+	char path[96];
+	buf_t *b = add(e, "Msg.FileAccessList"), *i = &e->t[0];
+	snprintf(path, sizeof path, "%s.spc", e->ev->name);
+	pb_int(i, 1, 1); /* FileAccessOpen */
+	pb_str(i, 2, path);
+	pb_msg(b, 1, i);
+	trace("event %s opens %s", e->ev->name, path);
+}
 
-/* One list of each kind a plain engine shows while an event runs, named after the event: a sprite,
-   a 3D sprite, a burst, a moji, a sprite text and a text of the event's name, a model, a line, a map
-   sprite, a camera, a post effect, a filter, the event's BGM, voice and movie, its file opened and a
-   screen capture. */
+/* Once Unity has answered the open: one list of each kind a plain engine shows while an event runs,
+   named after the event: a sprite, a 3D sprite, a burst, a moji, a sprite text and a text of the
+   event's name, a model, a line, a map sprite, a camera, a post effect, a filter, the event's BGM,
+   voice and movie, and a screen capture. */
 static void event_lists(engine_t *e)
 {
 	static const float quad[16] = { 0, 0, 0, 0, 0, 100, 0, 1, 100, 0, 1, 0, 100, 100, 1, 1 };
@@ -262,7 +272,7 @@ static void event_lists(engine_t *e)
 	const char *name = e->ev->name;
 	char path[96];
 	buf_t *b, *i = &e->t[0], *j = &e->t[1], *k = &e->t[2];
-	int n = (int)strlen(name), c, r;
+	int n = (int)strlen(name), c, r, colors[2 * 64];
 	float pos[4 * 64];
 
 	snprintf(path, sizeof path, "%s.srd", name);
@@ -329,16 +339,13 @@ static void event_lists(engine_t *e)
 	pb_int(i, 4, -1); /* Scolor */
 	pb_floats(i, 5, pos, 4 * n, 0);
 	pb_floats(i, 6, view, 4, 0);
-	pb_ints(i, 7, white, 5, 1); /* Vcolor */
+	for (c = 0; c < 2 * n; c++)
+		colors[c] = -1;
+	pb_ints(i, 7, colors, 2 * n, 1); /* Vcolor: two a character */
 	pb_codes(i, 8, name, 1);
 	pb_msg(b, 3, i);
 
 	snprintf(path, sizeof path, "%s.spc", name);
-	b = add(e, "Msg.FileAccessList");
-	pb_int(i, 1, 1); /* FileAccessOpen */
-	pb_str(i, 2, path);
-	pb_msg(b, 1, i);
-
 	b = add(e, "Msg.ModelList");
 	pb_str(i, 2, path); /* SrdPath */
 	pb_str(i, 3, name); /* FilePath */
@@ -455,6 +462,9 @@ static void frame(engine_t *e, int no)
 		update_frame(e);
 	if (e->ev && !e->started) {
 		e->started = 1;
+		event_open(e);
+	} else if (e->ev && e->started == 2) {
+		e->started = 3;
 		event_lists(e);
 	}
 	if (e->ev && e->battle != 2 && --e->frames <= 0) {
@@ -491,6 +501,11 @@ static unsigned long long rd_varint(const unsigned char *p, int len, int *pos)
 static void request(engine_t *e, const char *name, int n, const unsigned char *p, int len)
 {
 	int pos = 0, jump = n == 25 && memcmp(name, "Msg.DebugSceneJumpRequest", 25) == 0;
+	if (n == 39 && memcmp(name, "Msg.FileAccessList+Types+FileAccessInfo", 39) == 0) {
+		if (e->ev && e->started == 1)
+			e->started = 2; /* the event's file is open */
+		return;
+	}
 	if (!jump && !(n == 24 && memcmp(name, "Msg.DraEventDramaRequest", 24) == 0))
 		return;
 	while (pos < len) {

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.AssetBundle and AssetBundleCreateRequest: a bundle is known by its file; missing art, a bundle not on
-// disk loads blank. Its assets are the stand-in's blank placeholders of the asked type and name, loaded through Resources.Load.
+// disk loads blank. Its assets are the stand-in's blank placeholders of the asked type and name, loaded through Resources.Load;
+// all of them at once, one blank asset named after the bundle, of the kind its folder holds (a sound under sound/, else a texture).
 using System.IO;
 using UnityEngine.StandIn;
 
@@ -9,9 +10,11 @@ namespace UnityEngine
 	{
 		AssetBundle() { }
 
+		string m_Path;
+
 		static AssetBundle LoadFromFile(string path)
 		{
-			return new AssetBundle { name = Path.GetFileName(path) };
+			return new AssetBundle { name = Path.GetFileName(path), m_Path = path };
 		}
 		public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset)
 		{
@@ -19,9 +22,11 @@ namespace UnityEngine
 		}
 
 		public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }
-		// which assets a bundle holds is in its data, which the stand-in does not read: it lists one blank clip named after
-		// the bundle, the asset the game's audio channels take first from their sound bundles
-		public Object[] LoadAllAssets() { return new[] { Placeholders.Blank(typeof(AudioClip), name) }; }
+		public Object[] LoadAllAssets()
+		{
+			var type = m_Path.Contains("/sound/") ? typeof(AudioClip) : typeof(Texture2D);
+			return new[] { Placeholders.Blank(type, Path.GetFileNameWithoutExtension(name)) };
+		}
 		public void Unload(bool unloadAllLoadedObjects) { Destroy(this); }
 	}
 
