@@ -122,7 +122,7 @@ public class LinkTests : IDisposable
 	public void Dispose()
 	{
 		Application.logMessageReceived -= OnLog;
-		GameSetting.DrNativeEnabled = false;
+		GameSetting.DrNativeEnabled = GameSetting.EnableDownload = false;
 		Hid.Enabled = true;
 		AudioManager.LogEnabled = PkgResourceManager.LogEnabled = CameraCaptureManager.LogEnabled = false;
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);

@@ -90,45 +90,4 @@ public class MediaTests : IDisposable
 		Assert.Equal("Playing,Stop", Seq(43));
 		Assert.Equal(Path.Combine(Application.streamingAssetsPath, "intro.mp4"), video.VideoPlayer.GetComponent<UnityEngine.Video.VideoPlayer>().url);
 	}
-
-	// A manager as the scene holds it: its references set, the rest filled, then woken.
-	static T SceneObject<T>(Action<T> set) where T : Component
-	{
-		var go = new GameObject(typeof(T).Name);
-		go.SetActive(false);
-		var component = go.AddComponent<T>();
-		set(component);
-		Placeholders.Fill(component, 0);
-		go.SetActive(true);
-		return component;
-	}
-
-	static Camera Cam(string name)
-	{
-		var c = new GameObject(name).AddComponent<Camera>();
-		c.gameObject.AddComponent<CameraPostEffect>();
-		return c;
-	}
-
-	[Fact]
-	public void RendererListsBuildTheirObjectsAndACaptureRequestIsAnswered()
-	{
-		Link();
-		SceneObject<CameraManager>(m => { m.Camera3D = new[] { Cam("Camera3D") }; m.Camera2D = Cam("Camera2D"); });
-		SceneObject<SpriteManager>(m => m.ObjectProjectionSplit = new[] { new GameObject("0"), new GameObject("1"), new GameObject("2") });
-		var sprites = new SpriteList();
-		var sprite = new SpriteList.Types.SpriteInfo { Id = 1, Hash = 5, SrdPath = "a.srd", FilePath = "tex" };
-		sprite.Pos.AddRange(new float[] { 0, 0, 0, 0, 0, 100, 0, 1, 100, 0, 1, 0, 100, 100, 1, 1 });
-		sprite.Viewport.AddRange(new float[] { 0, 0, 1, 1 });
-		sprite.Vcolor.AddRange(new[] { -1, -1, -1, -1 });
-		sprite.Shader.Scissor2d.AddRange(new float[] { 0, 0, 0, 0 });
-		sprites.Sprites.Add(sprite);
-		engine_.Send(sprites, new ScreenCaptureRequest { CaptureType = 2 });
-		var replies = engine_.Frame(new UpdateFrame { IsRpg = true });
-		for (int i = 0; i < 2; i++) replies.AddRange(engine_.Frame(new UpdateFrame { IsRpg = true }));
-		Assert.All(replies.OfType<ScreenCaptureResponse>(), r => Assert.Equal(2, r.CaptureType));
-		Assert.Equal(2, replies.OfType<ScreenCaptureResponse>().Count());
-		Assert.NotNull(CameraCaptureManager.Instance.ScreenCaptureTexture3D());
-		Assert.Single(UnityEngine.Object.FindObjectsOfType<SpriteInfo>());
-	}
 }

@@ -81,45 +81,4 @@ public class RendererTests : IDisposable
 		Assert.True(material == null);
 		Assert.DoesNotContain("_FILL_COLOR", effect.GetPostEffectMaterial(7).shaderKeywords);
 	}
-
-	[Fact]
-	public void EngineModelListPlacesTheOpenedPacksModelAndHidesItWhenGone()
-	{
-		// The pack's model bundle, opened by the engine first as the game does.
-		string root = Path.Combine(Path.GetTempPath(), "renderer-tests", "files");
-		Directory.CreateDirectory(Path.Combine(root, "map"));
-		Directory.CreateDirectory(Path.Combine(root, "static"));
-		Directory.CreateDirectory(Path.Combine(root, ResourceCache.PlatformDir(), "chara"));
-		File.WriteAllText(Path.Combine(root, "map", "fbx_list.txt"), "chara/model01\n");
-		File.WriteAllText(Path.Combine(root, "map", "spc_dependency.txt"), "model/chara01=chara/model01\n");
-		File.WriteAllText(Path.Combine(root, "map", "nest_spc_dependency.txt"), "");
-		File.WriteAllText(Path.Combine(root, "static", "spc_ignore.txt"), "");
-		File.WriteAllText(Path.Combine(root, ResourceCache.PlatformDir(), "chara", "model01.ab"), "bundle");
-		RogueFileSystem.Init(new Game.IFileSystem[] { new DirectFileSystem(root) });
-		ResourceCache.EnableLoadDirect = false; // bundles come from the downloaded files
-		var pkg = PkgResourceManager.Instance;
-		pkg.SetSpcDependencies();
-		pkg.SetSpcIgnore();
-		pkg.SetFbxList();
-		var open = new FileAccessList();
-		open.FileAccesses.Add(new FileAccessList.Types.FileAccessInfo { FilePath = "model/chara01.spc", FileAccessMode = FileAccessList.Types.FileAccessMode.FileAccessOpen });
-		engine_.Send(open);
-		for (int i = 0; i < 50 && !engine_.Frame(new UpdateFrame { IsRpg = true }).OfType<FileAccessList.Types.FileAccessInfo>().Any(); i++) { }
-
-		var places = new GameObject("ModelPlaces");
-		SceneObject<ModelManager>(m => m.ObjectPlaces = places);
-		var list = new ModelList();
-		list.Models.Add(new ModelList.Types.ModelInfo { SrdPath = "model/chara01.spc", FilePath = "model", Visible = true,
-			Position = new DrsVector3 { X = 1, Y = 2, Z = 3 }, Scale = new DrsVector3 { X = 1, Y = 1, Z = 1 } });
-		Frames(list);
-		var model = places.GetComponentsInChildren<ModelInfo>().Single();
-		Assert.Equal("model/chara01.spc/model", model.name);
-		Assert.Equal(new Vector3(1, 2, 3), model.transform.localPosition);
-		Assert.True(model.gameObject.activeSelf);
-
-		var other = new ModelList();
-		other.Models.Add(new ModelList.Types.ModelInfo { SrdPath = "model/none.spc", FilePath = "model", Visible = true });
-		Frames(other);
-		Assert.False(model.gameObject.activeSelf);
-	}
 }

@@ -9,8 +9,9 @@
  * library: one name a line, "battle" after a name whose event starts a battle), again on
  * EventsDataReq. DraEventDramaRequest.EventPlayReq runs the event RUN_FRAMES frames (RunEvent; a
  * battle event stops at StartBattle until EventEndBattleReq), then Ready with PlayedEventName;
- * EventEndReq and EventDramaCloseReq end it at once. On its first frame the event sends one list of
- * each kind a plain engine shows, named after the event.
+ * EventEndReq and EventDramaCloseReq end it at once. On its first frame the event opens its file
+ * (FileAccessList <name>.spc); once Unity answers the open it sends one list of each kind a plain
+ * engine shows, named after the event.
  * DllTest runs it over the shared buffer, ServeTcp/StartTcp on 127.0.0.1:12000 for UnicomTcp.
  * Build: gcc -shared -fPIC -O2 -o libDangan3Win.so dangan3win.c -lpthread -ldl (Dangan3Win.targets).
  * DANGAN3WIN_LOG=1 prints the exchanges to stderr.
