@@ -17,6 +17,8 @@ public class MediaTests : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", tmp_);
 		World.Reset();
 		PlayerPrefs.Reload();
+		DataDownloader.InitializeDownloadQueue.Clear(); // the boot's sheets only
+		DataDownloader.InitializeDownloadQueueName.Clear();
 	}
 
 	/// <summary>The engine's link, with the game's views, as GameManager opens it.</summary>
