@@ -113,6 +113,7 @@ public class LinkTests : IDisposable
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		UnicomBase.TimeoutMilliseconds = 10000;
+		GameSetting.UseNativeDataFromLocal = true; // as the selector leaves it without server data
 		Environment.SetEnvironmentVariable("V3OUT", tmp_); // where LoadEnvConfig finds the engine's data
 		Application.logMessageReceived += OnLog;
 	}
