@@ -48,8 +48,6 @@ public class ShopTests : IDisposable
 		return r;
 	}
 
-	static T[] Three<T>(Func<int, T> make) => Enumerable.Range(0, 3).Select(make).ToArray();
-
 	static PurchaseItemData Card(string sprite, RewardType r, int waku = -1) => new PurchaseItemData { uId = sprite, Rarity = (int)r, WakuId = waku };
 
 	static void CloseNotice()
@@ -141,39 +139,47 @@ public class ShopTests : IDisposable
 	}
 
 	[Fact]
-	public void GachaDrawsOneAndTenPayingTheMachinesCoin()
+	public void CoinGachaDrawsOneAndTenWithTheMissionsCoinsAndShowsTheResults()
 	{
-		var perf = new GameObject("GachaPerformanceDataManager").AddComponent<GachaPerformanceDataManager>();
-		string show = "h\n1,x,,,100,100,100,100,100,100,100,100#|#";
-		perf.DataProcess(show + show + show + "type,N,R,S,U,W,WR,P,PR\nMMY,40,30,20,10,0,0,0,0\nMMM,40,30,20,10,0,0,0,0\nGMM,0,0,50,50,0,0,0,0");
-		new GameObject("IkuseiCardDataManager").AddComponent<IkuseiCardDataManager>();
-		foreach (var sprite in Enumerable.Range(11, 12)) GachaCardAndPresentManager.Instance.WrCardIndexDic[sprite] = "1";
+		// The first missions' reward gives 11 Monokuma coins; the Monokuma machine takes one a draw.
+		MenuStart.ToMenu(data_);
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait TrophyAndCoinRewardModal(Clone) 600", "run 60",
+			"click Browser(Clone)/PageTop/TrophyAndCoinRewardModal(Clone)/OkButton", "run 100", "click Browser(Clone)/PageRoot/DraVellalixFollower(Clone)/BackButton",
+			"wait DraMenu(Clone) 600", "run 60", "click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200");
 		var coins = DRACoinManager.Instance;
+		Assert.Equal(11, coins.GetDataByEnum(CoinType.Monokuma));
+		var drawn = Draw("oneTurnBtn");
+		Assert.Single(drawn);
+		Assert.Equal(10, coins.GetDataByEnum(CoinType.Monokuma));
+		drawn.AddRange(Draw("tenTurnBtn"));
+		Assert.Equal(11, drawn.Count);
+		Assert.Equal(0, coins.GetDataByEnum(CoinType.Monokuma));
 
-		// The machine screen, wired as its prefab is: three of each counter and picture.
-		var prefab = Placeholders.Prefab("DraGachaMachineModal").GetComponent<DraGachaMachineModal>();
-		prefab.CoinCountTM = Three(i => new GameObject("c").AddComponent<TMPro.TextMeshProUGUI>());
-		prefab.CoinCountObj = Three(i => new GameObject("o"));
-		prefab.GachaBtnSprites = prefab.GachaCoinSprites = prefab.TurnBtnCommonSprites = prefab.TurnBtnFocuseSprites = Three(i => (Sprite)Placeholders.Blank(typeof(Sprite), "s"));
-		prefab.GachaMultilingualData = Three(i => new DraGachaMachineModal.MultilingualData { MultilingualTitleSprites = Three(j => (Sprite)Placeholders.Blank(typeof(Sprite), "s")) }).ToList();
-		prefab.BannerController.BannerSprites = Three(i => new GachaBannerController.MutilingualSprites { BannerMutilingualSprites = new System.Collections.Generic.List<SimpleImageLanguageSwaper.ImageLanguageInfo>() }).ToList();
-		coins.SetDataByEnum(CoinType.GoldMonokuma, 25);
-		Browser.ShowModal("DraGachaMachineModal?gachaType=2", new ModalOption { ClearHistory = true });
-		var modal = UnityEngine.Object.FindObjectOfType<DraGachaMachineModal>();
-		modal.OnTurnBtnSelect(10);
-		var confirm = UnityEngine.Object.FindObjectOfType<DraGachaMachineConfirmationModal>();
-		confirm.ModalResult = true;
-		Browser.CloseModal("DraGachaMachineConfirmationModal");
-		Assert.Equal(15, coins.GetDataByEnum(CoinType.GoldMonokuma));
+		// Each card drawn is the player's now, none twice; the rest are presents.
+		var cards = drawn.Where(r => r.isCard).ToList();
+		Assert.All(cards, r => Assert.Contains(r.RewardID, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(r.Rarity)));
+		Assert.Equal(cards.Count, cards.Select(r => (r.Rarity, r.RewardID)).Distinct().Count());
+		Assert.All(drawn.Except(cards), r => Assert.Equal(RewardType.REWARD_PRESENT, r.Rarity));
 
-		var machine = modal.gacha.GachaMachine;
-		coins.SetDataByEnum(CoinType.Monomi, 10);
-		Assert.True(machine.CheckCostMedalIsEnough(GachaType.monoYasine, 10));
-		Assert.Single(machine.DrowCard(GachaType.monoYasine, 1));
-		Assert.Equal(9, coins.GetDataByEnum(CoinType.Monomi));
-		Assert.False(machine.CheckCostMedalIsEnough(GachaType.monoYasine, 10));
-		// Every card drawn is owned now: the one starting card of a listed character plus eleven new ones.
-		Assert.Equal(12, GachaCardAndPresentManager.Instance.GetOwnedCardTotalCount());
+		// With no coin left the machine says so and draws nothing.
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/MMMButton:2", "wait DraGachaMachineModal(Clone) 600", "run 200",
+			"click Browser(Clone)/PageTop/DraGachaMachineModal(Clone)/oneTurnBtn", "wait DraGachaMachineConfirmationModal(Clone) 300", "run 60",
+			"click Browser(Clone)/PageTop/DraGachaMachineConfirmationModal(Clone)/YesBtn", "wait DraVendingPurchaseResultModal(Clone) 300");
+		Assert.False(Browser.ExistModal("DraGachaMachineRewardResultsModal"));
+	}
+
+	// The Monokuma machine from the shop: a one or ten draw, answered Yes; the results' rewards, then back to the shop.
+	static System.Collections.Generic.List<Reward> Draw(string button)
+	{
+		const string modal = "Browser(Clone)/PageTop/";
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/MMMButton:2", "wait DraGachaMachineModal(Clone) 600", "run 200",
+			"click " + modal + "DraGachaMachineModal(Clone)/" + button, "wait DraGachaMachineConfirmationModal(Clone) 300", "run 60",
+			"click " + modal + "DraGachaMachineConfirmationModal(Clone)/YesBtn", "wait DraGachaMachineRewardResultsModal(Clone) 1200", "run 120");
+		var results = UnityEngine.Object.FindObjectOfType<DraGachaMachineRewardResultsModal>();
+		var rewards = results.RewardBaseList.Where(r => r.gameObject.activeSelf).Select(r => r.reward).ToList();
+		MenuStart.Run("click " + modal + "DraGachaMachineRewardResultsModal(Clone)/BackBtn", "wait DraVendingPage(Clone) 600", "run 300");
+		Assert.False(Browser.ExistModal("DraGachaMachineModal"));
+		return rewards;
 	}
 
 	[Fact]
@@ -187,18 +193,16 @@ public class ShopTests : IDisposable
 		int chara = CharacterDataManager.Instance.GetCharacterBySpriteId(card.uId).m_ID;
 		Assert.False(card.IsUnlock);
 
-		// A rarity card's buy button (the view format binds no call outside the modal's root, so the test makes it):
-		// the store prompt, the one-time notice, then the store's own question, answered No.
-		shop.OnTopThreeCardSelect(card);
-		MenuStart.Run("wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn",
+		// The first rarity card's buy button: the store prompt, the one-time notice, then the store's own question, answered No.
+		const string buy = "click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/CharaCard_:1/BuyBtn";
+		MenuStart.Run(buy, "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn",
 			"wait DraVendingPurchaseResultModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton",
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareButtons/NoButton", "run 300");
 		Assert.False(card.IsUnlock);
 		Assert.DoesNotContain(chara, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(card.Rarity));
 
 		// Yes: the store records it, says so, and the card is the player's, with its history.
-		shop.OnTopThreeCardSelect(card);
-		MenuStart.Run("wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn",
+		MenuStart.Run(buy, "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn",
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 120",
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "wait DraVendingPurchaseResultModal(Clone) 300");
 		Assert.True(card.IsUnlock);
