@@ -12,7 +12,7 @@ static class MenuStart
 	static readonly string firstRun_ = Path.Combine(Path.GetTempPath(), "menu-first-run-" + Guid.NewGuid().ToString("N"));
 	static bool made_;
 
-	public static void ToMenu(string data)
+	public static void ToMenu(string data, params string[] selector)
 	{
 		if (!made_)
 		{
@@ -37,15 +37,16 @@ static class MenuStart
 			Directory.CreateDirectory(Path.GetDirectoryName(to));
 			File.Copy(f, to, true);
 		}
-		Restart(data);
+		Restart(data, selector);
 	}
 
-	// A later start in the same folder: the title's key opens the main menu.
-	public static void Restart(string data)
+	// A later start in the same folder (the selector's toggles clicked first, such as UseDLLToggle): the title's key opens
+	// the main menu.
+	public static void Restart(string data, params string[] selector)
 	{
 		Reset(data);
 		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click StartButton" }) Program.Command(line); // the boot selector keeps its toggles
+		foreach (string line in new[] { "run 120" }.Concat(selector).Append("click StartButton")) Program.Command(line); // the boot selector keeps its toggles
 		Run("wait DraTitle(Clone) 1000000", "run 200", "key Space", "wait DraMenu(Clone) 3000", "run 100");
 	}
 
@@ -75,6 +76,7 @@ static class MenuStart
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
 		PlayerPrefs.Reload();
+		GameSetting.DrNativeEnabled = false;
 	}
 
 	public static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
@@ -103,9 +105,7 @@ public class OptionsMenuGalleryTests : IDisposable
 		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "run 120");
 		Assert.True(Browser.ExistPage("DraMenu"));
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = false;
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100");
-		DraEventGalleryMenu.FindObjectOfType<DraEventGalleryMenu>().GoToDraMenu();
-		MenuStart.Run("wait DraMenu(Clone) 600", "run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait DraVellalixFollower(Clone) 600", "run 100",
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100", "key Escape", "wait DraMenu(Clone) 600", "run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait DraVellalixFollower(Clone) 600", "run 100",
 			"click Browser(Clone)/PageRoot/DraVellalixFollower(Clone)/BackButton", "wait DraMenu(Clone) 600", "run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000");
 	}
 
@@ -137,30 +137,27 @@ public class OptionsMenuGalleryTests : IDisposable
 	[Fact]
 	public void GalleryReplaysAnEventOncePlayedThroughTheDramaView()
 	{
-		MenuStart.ToMenu(data_);
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100");
-		// Hero's card (the cards share one name, so the test clicks it through its handler).
-		Hero().CardClick();
-		MenuStart.Run("wait DraEventGalleryView(Clone) 600", "run 100");
-		Assert.Equal("Hero", MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageRoot/DraEventGalleryView(Clone)/searchName").text);
-		Assert.False(MenuStart.Find<UnityEngine.UI.Button>("Browser(Clone)/PageRoot/DraEventGalleryView(Clone)/ViewButton").interactable);
+		// With the engine link on: the first card is Other's, whose friend event is not yet played.
+		MenuStart.ToMenu(data_, "click UseDLLToggle");
+		const string view = "Browser(Clone)/PageRoot/DraEventGalleryView(Clone)";
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100",
+			"click Browser(Clone)/PageRoot/DraEventGalleryMenu(Clone)/cardPool(Clone)", "wait DraEventGalleryView(Clone) 600", "run 100");
+		Assert.Equal("Other", MenuStart.Find<TMPro.TextMeshProUGUI>(view + "/searchName").text);
+		Assert.False(MenuStart.Find<UnityEngine.UI.Button>(view + "/ViewButton").interactable);
 
-		// The board's friend square plays the event; the gallery then owns it and replays it.
+		// The board's friend square plays it through the engine; the gallery then owns it and replays it the same way.
 		bool played = false;
-		DraEventDramaView.PlayEventRequest("fri_001").Then(r => played = true);
-		Assert.True(played);
-		DraEventGalleryMenu.FindObjectOfType<DraEventGalleryView>().GoToDraEventGalleryMenu();
-		MenuStart.Run("wait DraEventGalleryMenu(Clone) 600", "run 100");
-		Hero().CardClick();
-		MenuStart.Run("wait DraEventGalleryView(Clone) 600", "run 100", "click Browser(Clone)/PageRoot/DraEventGalleryView(Clone)/ViewButton", "run 120");
-		// The replay ran and ended: the list takes input again, and the drama view's back action (armed 1.5 s after the
-		// replay starts) is on.
-		var view = UnityEngine.Object.FindObjectOfType<DraEventGalleryView>();
-		Assert.False(view.isPlaying);
-		Assert.True(view.Canvas.interactable);
-		Assert.True(DraEventDramaView.IsBackActionEnable);
-		DraEventDramaView.IsBackActionEnable = false;
+		DraEventDramaView.PlayEventRequest("fri_003").Then(r => played = r == DraEventDramaView.RequestResult.Success);
+		Assert.True(Loop.RunUntil(() => played, 3000));
+		MenuStart.Run("key Escape", "wait DraEventGalleryMenu(Clone) 600", "run 100",
+			"click Browser(Clone)/PageRoot/DraEventGalleryMenu(Clone)/cardPool(Clone)", "wait DraEventGalleryView(Clone) 600", "run 100",
+			"click " + view + "/ViewButton");
+		var gallery = UnityEngine.Object.FindObjectOfType<DraEventGalleryView>();
+		Assert.True(gallery.isPlaying);
+		Assert.True(Loop.RunUntil(() => DraEventDramaView.IsRunEvent, 600));
+		Assert.True(Loop.RunUntil(() => !gallery.isPlaying, 3000));
+		Assert.True(gallery.Canvas.interactable);
+		Assert.False(DraEventDramaView.IsEventGallery);
+		Application.Quit();
 	}
-
-	static DraEventGalleryCharacterCard Hero() => UnityEngine.Object.FindObjectsOfType<DraEventGalleryCharacterCard>().First(c => c.characterData.Name == "Hero");
 }
