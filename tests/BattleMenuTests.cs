@@ -64,12 +64,12 @@ public class BattleMenuTests : IDisposable
 	public void TowerFloorFromTheMenuWithPickedParty()
 	{
 		BootToTitle();
-		FinishedBoardRun(101);
+		FinishedBoardRun(2);
 		Commands("key Return", "wait Browser(Clone)/PageRoot/DraMenu(Clone) 3000", "run 120", "click Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton",
 			$"wait {Menu} 3000", "run 120", $"click {Menu}/TeamButton", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120",
 			"click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ChangeMemberButton", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)/CharacterButton(Clone)/Rare0Button", "run 120");
-		Assert.Equal(new[] { 101 }, MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
+		Assert.Equal(new[] { 2 }, MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
 		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/BackButton", "run 120", $"click {Menu}/TabInfoObjPool(Clone)", "run 60");
 		Assert.Equal(new[] { false, true }, UnityEngine.Object.FindObjectsOfType<DraBattleMenuLevelInfoObj>().Where(r => r.gameObject.activeInHierarchy).Select(f => f.IsLock));
 		Commands($"click {Menu}/LevelInfoObjPool(Clone)", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
@@ -97,7 +97,7 @@ public class BattleMenuTests : IDisposable
 	{
 		BootToTitle();
 		foreach (var (type, amount) in new[] { (FragmentType.Red, 10), (FragmentType.Blue, 4), (FragmentType.Green, 0) }) DRACoinManager.Instance.SetDataByEnum(type, amount);
-		MonoSingleton<DRAUserData>.Instance.IkuseiData.SetIkuseiCharacter(101);
+		MonoSingleton<DRAUserData>.Instance.IkuseiData.SetIkuseiCharacter(2);
 		Browser.ShowModal("CharacterSkillModal");
 		Loop.Run(2);
 		var modal = UnityEngine.Object.FindObjectOfType<CharacterSkillModal>();

@@ -106,7 +106,7 @@ public class ShopAndGrowthTests : System.IDisposable
 		TalentPlanGame.Instance = Object.Instantiate(Placeholders.Prefab("TalentPlanGame")).GetComponent<TalentPlanGame>();
 		var chara = CharacterDataManager.Instance;
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
-		ikusei.SetIkuseiCharacter(101);
+		ikusei.SetIkuseiCharacter(2);
 		ikusei.Property.BaseProperty.Set(chara.GetGrowthTableByGrowType(ikusei.CharacterInfo.growType)[1]);
 		// square sheet: one Level_1 row per rarity, exp rolls 2 (x100)
 		var rows = string.Concat(Enumerable.Range(0, 4).Select(r => $"\n{r},Level_1,x,x,2,3,1,1,1,false,0,0,false,0"));

@@ -24,9 +24,9 @@ public class ShopTests : IDisposable
 		PlatformSpecial.ShowConfirmFunc = m => Promise<bool>.Resolved(answer_);
 		PlatformSpecial.CreateInstance();
 
-		// Twelve characters (ids 1..12, sprite ids 11..22) as the character sheet gives them.
+		// The shipped characters: ids 1..4 with sprites 1 (Hero), 4 (Ace), 3 (Other) and 2 (Bolt).
 		var chara = new GameObject("CharacterDataManager").AddComponent<CharacterDataManager>();
-		chara.DataProcess("id,name,short,type,grow,card,tag,sprite,faces,p1,p2,p3,p4" + string.Concat(Enumerable.Range(1, 12).Select(i => $"\n{i},C{i},C{i},,,,1,{i + 10},0,,,,")));
+		chara.DataProcess(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "../../../../Data/sheets/CharacterData.0.csv")));
 		new GameObject("CommonTextManager").AddComponent<CommonTextManager>();
 		new GameObject("DraGuideDataManager").AddComponent<DraGuideDataManager>();
 		new GameObject("GachaCardAndPresentManager").AddComponent<GachaCardAndPresentManager>().DoInit();
@@ -59,7 +59,7 @@ public class ShopTests : IDisposable
 	public void CardShopModalFinishesInterruptedPurchaseOnOpen()
 	{
 		// The store took the payment for a card, then the game stopped before the commit.
-		Singleton<PurchaseManager>.Instance.BeginTransaction(new PurchaseManager.Transaction { Pattern = UnifiedPattern.One, Rewards = new[] { Card("12", RewardType.REWARD_CARD_S) } });
+		Singleton<PurchaseManager>.Instance.BeginTransaction(new PurchaseManager.Transaction { Pattern = UnifiedPattern.One, Rewards = new[] { Card("4", RewardType.REWARD_CARD_S) } });
 		PlayerPrefs.SetString("ConsumableItems", "0");
 
 		// The prefab's wiring: its coin counters.
@@ -81,10 +81,10 @@ public class ShopTests : IDisposable
 		Wait(PlatformSpecial.Instance.InitializeConsumable());
 		answer_ = true;
 
-		Assert.Equal(PlatformSpecial.Result.Success, Wait(pm.Purchase(new PurchaseManager.Transaction { Pattern = UnifiedPattern.One, Rewards = new[] { Card("11", RewardType.REWARD_CARD_R) } }), CloseNotice));
+		Assert.Equal(PlatformSpecial.Result.Success, Wait(pm.Purchase(new PurchaseManager.Transaction { Pattern = UnifiedPattern.One, Rewards = new[] { Card("1", RewardType.REWARD_CARD_R) } }), CloseNotice));
 		Assert.Equal(new[] { 1 }, g.GetOwnedCardListByRarity(RewardType.REWARD_CARD_R));
 
-		var bundle = new[] { Card("12", RewardType.REWARD_CARD_U), Card("13", RewardType.REWARD_CARD_U), Card("13", RewardType.REWARD_WAKU_CARD, 4) };
+		var bundle = new[] { Card("4", RewardType.REWARD_CARD_U), Card("3", RewardType.REWARD_CARD_U), Card("3", RewardType.REWARD_WAKU_CARD, 4) };
 		Assert.Equal(PlatformSpecial.Result.Success, Wait(pm.Purchase(new PurchaseManager.Transaction { Pattern = UnifiedPattern.Three, Rewards = bundle })));
 		Assert.Equal(new[] { 2, 3 }, g.GetOwnedCardListByRarity(RewardType.REWARD_CARD_U));
 		Assert.Contains(4, g.GetOwnedWakuCardById(3));
@@ -105,7 +105,7 @@ public class ShopTests : IDisposable
 		var pm = Singleton<PurchaseManager>.Instance;
 		var g = GachaCardAndPresentManager.Instance;
 		Wait(PlatformSpecial.Instance.InitializeConsumable());
-		var t = new PurchaseManager.Transaction { Pattern = UnifiedPattern.One, Rewards = new[] { Card("11", RewardType.REWARD_CARD_R) } };
+		var t = new PurchaseManager.Transaction { Pattern = UnifiedPattern.One, Rewards = new[] { Card("1", RewardType.REWARD_CARD_R) } };
 		answer_ = false;
 		Assert.Equal(PlatformSpecial.Result.UserCancel, Wait(pm.Purchase(t), CloseNotice));
 		PlatformSpecial.DebugEmulatedError = 2;
