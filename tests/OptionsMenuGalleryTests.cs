@@ -105,7 +105,8 @@ public class OptionsMenuGalleryTests : IDisposable
 		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "run 120");
 		Assert.True(Browser.ExistPage("DraMenu"));
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = false;
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100", "key Escape", "wait DraMenu(Clone) 600", "run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait DraVellalixFollower(Clone) 600", "run 100",
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100", "key Escape", "wait DraMenu(Clone) 600",
+			"run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait DraVellalixFollower(Clone) 600", "run 100",
 			"click Browser(Clone)/PageRoot/DraVellalixFollower(Clone)/BackButton", "wait DraMenu(Clone) 600", "run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000");
 	}
 
