@@ -33,6 +33,7 @@ public class RandomPickModal : Modal
         // Option.Param must be a RandomPickParam or the cast throws.
         RandomPickSystem.RandomPickParam param = (RandomPickSystem.RandomPickParam)Option.Param;
         RandomPickSystem.SetPickedDataByParam(param);
+        RandomPickSystem.StartPick();
 
         SimpleGuideController.Instance.ShowGuide();
     }

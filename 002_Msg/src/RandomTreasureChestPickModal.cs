@@ -24,6 +24,7 @@ public class RandomTreasureChestPickModal : Modal
         disableSpStopButtonInteractable();
         RandomPickSystem.RandomPickParam param = (RandomPickSystem.RandomPickParam)Option.Param;
         RandomPickSystem.SetPickedDataByParam(param);
+        RandomPickSystem.StartPick();
         
         SimpleGuideController.Instance.ShowGuide();
     }
