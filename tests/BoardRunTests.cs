@@ -70,6 +70,113 @@ public class BoardRunTests : System.IDisposable
 		return DRAGameMaster.Instance;
 	}
 
+	// The open yes/no dialog answered yes (its full-screen button where a dialog shows no buttons), up to its close.
+	internal static void Yes()
+	{
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("YesNoDialogueModal"), 600));
+		Loop.Run(2);
+		var dialog = Object.FindObjectOfType<YesNoDialogueModal>();
+		(dialog.FullScreenButton.gameObject.activeInHierarchy ? dialog.FullScreenButton : dialog.Square.YesButton).onClick.Invoke();
+		Assert.True(Loop.RunUntil(() => dialog == null, 120));
+	}
+
+	// Waits for the board's command input, then the dice button, a throw (the pad's decide button), steps along the row
+	// (the pad's left: toward higher x) and yes to the stop.
+	static void Roll(DRAGameMaster gm, int face, int steps, int toward = 1)
+	{
+		WaitForInput(gm);
+		gm.DebugDiceResult = face;
+		Run("click DiceButton");
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("ThrowDiceModal"), 600));
+		Throw(gm, steps, toward);
+	}
+
+	static void Throw(DRAGameMaster gm, int steps, int toward)
+	{
+		Loop.Run(20);
+		ThrowDiceModal.Instance.SGPC.Enter_ButtonDownAction();
+		Loop.Run(120);
+		for (int i = 0; i < steps; i++) { ThrowDiceModal.Instance.SGPC.Axis_ButtonAction(new Vector2(-toward, 0)); Loop.Run(60); }
+		Yes();
+		Loop.Run(120);
+	}
+
+	static void WaitForInput(DRAGameMaster gm)
+	{
+		var hud = TalentPlanGame.Instance;
+		Assert.True(Loop.RunUntil(() => hud.operationsCanvasGroup.interactable && !gm.Player.onMasuEvent && !hud.onStartChecking && !gm.AnyPopView(), 900));
+		Loop.Run(30);
+	}
+
+	// From the start, a run along the shipped main map's row (start at x 0, then level, card shop, event, treasure, double
+	// ability, friend, zako, equipment shop, free card, random treasure, ability, kyouteki, entrance, boss): the dice to
+	// the card shop (its message), on to the treasure (its chests' cards 5 and 7, then a level square), to the random
+	// treasure (its roulette's 50 coins), back to the equipment shop (a card bought for 50); the bag's card 5 (Susumu_5)
+	// used throws a 5 to the entrance, which switches to the cottage map; each stop spends a turn. A rest on the last
+	// turn ends the run: the hope-fragment story, the end result, its end button and the menu.
+	[Fact]
+	public void RunFromTheHostsBootPlaysTheBoardToItsEnd()
+	{
+		var gm = StartRun();
+		Random.InitState(2); // the run's character's inclination skill (a random extra move) stays quiet on these throws
+		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		float X() => gm.Player.currentStopMasu.GetPosition().x;
+		Roll(gm, 2, 2);
+		Assert.Equal("CardShop_1 に止まりました", Object.FindObjectOfType<MasuModal>().Title.text);
+		Run("click " + Top + "MasuModal(Clone)/CloseButton");
+		Roll(gm, 2, 2);
+		Yes();
+		WaitForInput(gm);
+		Assert.Equal((4f, 48), (X(), gm.RemainTurn));
+		Assert.IsType<LevelMasu>(gm.Player.currentStopMasu);
+		Assert.Equal(new[] { 5, 7 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+
+		Roll(gm, 6, 6);
+		Assert.Equal((10f, 0), (X(), gm.canMoveAmount));
+		Loop.Run(60);
+		Run("click " + Top + "RandomTreasureChestPickModal(Clone)/StopButton", "run 200");
+		Yes();
+		WaitForInput(gm);
+		Assert.Equal(50, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+		Roll(gm, 2, 2, -1);
+		Assert.Equal((8f, 47), (X(), gm.RemainTurn));
+		var row = Object.FindObjectsOfType<IkuseEquipmentInfo>().First(r => r.gameObject.activeInHierarchy && r.Price.text == "50");
+		UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(row.gameObject); // the pad's selection
+		Run("run 2");
+		row.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+		Yes();
+		Assert.Equal(0, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+		Assert.Equal(new[] { 5, 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+		Run("click " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn");
+		Yes();
+
+		WaitForInput(gm);
+		Assert.Equal(46, gm.RemainTurn);
+		Run("click CardButton", "run 60");
+		Object.FindObjectOfType<CardItemBackpackModal>().buttons[0].onClick.Invoke();
+		Run("run 10", "click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton");
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("ThrowDiceModal"), 300));
+		Assert.Equal(new[] { 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+		Throw(gm, 5, 1);
+		Loop.Run(300);
+		Assert.Equal((MapName.Cottage, "C1", 45), (gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.name, gm.RemainTurn));
+		Assert.False(gm.mapLoader.Maps[0].activeSelf);
+
+		WaitForInput(gm);
+		gm.SetRemainTurn(1);
+		ikusei.CurrentHp = 1;
+		Run("click SleepButton");
+		Yes();
+		Yes(); // the rest's result
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("CharacterStatusModal"), 900));
+		Assert.Equal((0, ikusei.MaxHp), (gm.RemainTurn, ikusei.CurrentHp));
+		Assert.True(MonoSingleton<EventManager>.Instance.HasPlayedStoryEvent(StoryEvent.Titles.FragmentOfHope));
+		Run("run 60", "click " + Top + "CharacterStatusModal(Clone)/GameEndContainer/EndButton");
+		Yes();
+		Run("wait DraMenu(Clone) 3000");
+		Assert.Empty(exceptions_);
+	}
+
 	// From the start: the run starts on the start square of the shipped board with all its turns, saved as the one in
 	// progress; the board's quit (pad start, yes) saves it and opens the menu, and the training menu's continue loads it
 	// back on that square with the turns left, after a restart of the program.
