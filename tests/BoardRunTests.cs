@@ -46,6 +46,10 @@ public class BoardRunTests : System.IDisposable
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		Program.Start("InitializeScene");
+		Program.Command("run 120");
+		// the boot selector: online sheets (a later run keeps the toggle off)
+		if (Object.FindObjectOfType<InitializeTitleSelector>().UseOfflineDataToggle.isOn) Program.Command("click UseOfflineDataToggle");
+		Program.Command("click StartButton");
 		Run("wait EmptyPage(Clone) 1000000", "run 60");
 		Browser.CloseModal("YesNoDialogueModal");
 		Browser.GoTo("DraMenu");
