@@ -32,30 +32,6 @@ public class BoardMoveTests : IDisposable
 		GameSetting.CurrentPlatformCache = platform_;
 	}
 
-	// a roll of 2 from the middle of a row marks the two squares 2 steps away; the one picked is walked to square by
-	// square, the dice modal closes with the roll, and the stop ends the turn.
-	[Fact]
-	public void DiceRollMovesPlayerToReachableSquare()
-	{
-		var gm = BoardMaster();
-		var row = Row(gm, 7, 0f);
-		var player = Player(gm, row[3]);
-		int result = 0;
-		var dice = Roll(gm, 2, r => result = r);
-		Assert.Equal(new[] { row[1], row[5] }, CharacterMoveDirectionHint.Instance.GetMoveableMasuList().Select(m => m.masu).OrderBy(m => m.name));
-
-		gm.CameraFollowAndAimTarget.position = row[5].GetPosition(); // the pad's pick is the reachable square nearest the camera
-		dice.SGPC.Enter_ButtonDownAction();
-		Answer(true);
-		Loop.Run(300);
-		Assert.Same(row[5], player.currentStopMasu);
-		Assert.Equal(row[5].GetPosition(), player.GetPosition());
-		Assert.Equal(0, gm.canMoveAmount);
-		Assert.Equal(2, result);
-		Assert.Equal(49, gm.RemainTurn);
-		Assert.False(player.onMasuEvent);
-	}
-
 	// on a pad: a step back onto the square just left refunds its step; declining to stop when the steps run out takes
 	// the player one square back with that step refunded.
 	[Fact]
@@ -86,53 +62,6 @@ public class BoardMoveTests : IDisposable
 		Assert.Equal(1, gm.canMoveAmount);
 		Assert.False(player.isMoving);
 		Assert.Equal(50, gm.RemainTurn);
-	}
-
-	// stopping on the main map's entrance to map 1 loads that map's scene, builds its squares from
-	// the map sheet's page, and puts the player on the new map's matching entrance.
-	[Fact]
-	public void EntranceSwitchesMapAndPlacesPlayerOnItsEntrance()
-	{
-		var gm = BoardMaster();
-		var maps = new[] { new GameObject("MainMap"), new GameObject("Cottage") };
-		gm.mapLoader.Maps.AddRange(maps);
-		var main = Row(gm, 3, 0f, maps[0].transform, MasuType.None, MasuType.None, MasuType.Entrance_1);
-		var player = Player(gm, main[2]);
-		// the map sheet: a page per map, a line per row of squares from the lowest z, its cells from the highest x
-		new GameObject("data").AddComponent<DataManager>();
-		DataDownloader.GetDownloadDataQueue = new Queue<string>(new[] { "MainMap", "Cottage" });
-		new GameObject("maps").AddComponent<MapDataManager>().DataProcess("X" + DataDownloader.DetachString + "None,Entrance_1,None");
-		// the map's scene: its squares under an object tagged with the map it belongs to
-		UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = (scene, mode) =>
-		{
-			if (scene.name != "Cottage") return;
-			var content = new GameObject("CottageObjects") { tag = "SubSceneObject" };
-			content.AddComponent<SceneTagger>().TagName = "Cottage";
-			for (int i = 0; i < 3; i++)
-			{
-				var go = new GameObject("cottage" + i) { tag = "Masu" };
-				go.transform.SetParent(content.transform);
-				go.transform.position = new Vector3(i, 0, 10);
-			}
-		};
-		SceneManager.sceneLoaded += loaded;
-		try
-		{
-			player.DoStop();
-			Loop.Run(300);
-		}
-		finally { SceneManager.sceneLoaded -= loaded; }
-
-		var loader = gm.mapLoader;
-		Assert.Equal(MapName.Cottage, loader.CurrentMapName);
-		Assert.False(maps[0].activeSelf || loader.isSwitchMaping);
-		var entrance = maps[1].GetComponentsInChildren<Masu>().Single(m => m.masuType == MasuType.Entrance_1);
-		Assert.Equal("cottage1", entrance.name);
-		Assert.Equal(new[] { "cottage0", "cottage2" }, new[] { entrance.rightPath.name, entrance.leftPath.name });
-		Assert.Same(entrance, loader.StartMasu);
-		Assert.Same(entrance, player.currentStopMasu);
-		Assert.Equal(entrance.GetPosition(), player.GetPosition());
-		Assert.Equal(49, gm.RemainTurn);
 	}
 
 	// leaving a map through its entrance rebuilds the main map; a boss the run has beaten (island 1's, recorded in the

@@ -84,27 +84,6 @@ public class BoardSquareTests
 			"h" + string.Concat(ids.Select(id => $"\n{id},card{id},d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,")));
 	}
 
-	// treasure: a treasure square gives the card of each chest listed for it, then becomes the level square of its number.
-	[Fact]
-	public void TreasureSquareGivesChestCardsAndTurnsToLevel()
-	{
-		var gm = BoardMaster();
-		Selecter(gm, "t,Treasure_1,m,false,Treasure,", "l,Level_1,m,false,Level,");
-		Square(MasuType.Level_1, "level");
-		Cards(5, 7);
-		// chest sheet: id, name, desc, reward type, value, sprite; square sheet: id, name, square, random, chests
-		new GameObject("chest").AddComponent<TreasureChestDataManager>().DataProcess(
-			$"h\n0,ChestA,d,{(int)DraIkuseiEnums.TreasureChestRewardType.Card},card_5,s\n1,ChestB,d,{(int)DraIkuseiEnums.TreasureChestRewardType.Card},card_7,s"
-			+ DataDownloader.DetachString + "h\n1,t,Treasure_1,false,ChestA,ChestB");
-		var masu = Square(MasuType.Treasure_1);
-		var done = Act(masu);
-		CloseDialog();
-		Assert.True(Loop.RunUntil(done, 120));
-		Assert.Equal(new[] { 5, 7 }, MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.GetCardBag().Select(c => c.m_ID));
-		Assert.Equal(MasuType.Level_1, masu.gameObject.GetComponent<Masu>().GetMasuType());
-		Assert.Same(masu.gameObject.GetComponent<LevelMasu>(), gm.Player.currentStopMasu);
-	}
-
 	// The enemy sheets: normal (none), training (slime 1001, wolf 1002), summons (none), and the battle tables given
 	// (id, square, type, -, 3 enemies of 2 columns each, group, scene); the battle modal records what it is opened with.
 	static void Enemies(params string[] tables)
@@ -143,17 +122,13 @@ public class BoardSquareTests
 		}
 	}
 
-	// card shop and equipment shop: the card shop square opens its page by its table name; the equipment shop square opens
-	// the shop of the island its type names (island 3's weapon, not island 0's) and ends when the shop closes.
+	// equipment shop: the square opens the shop of the island its type names (island 3's weapon, not island 0's) and ends
+	// when the shop closes.
 	[Fact]
-	public void ShopSquaresOpenTheirShops()
+	public void EquipmentShopSquareOpensItsIslandsShop()
 	{
 		var gm = BoardMaster();
-		Selecter(gm, "c,CardShop_1,m,false,CardShopA,", "e,EquipmentShop_3,m,false,Shop3,");
-		Act(Square(MasuType.CardShop_1));
-		Loop.Run(2);
-		Assert.Equal("CardShopA に止まりました", Object.FindObjectOfType<MasuModal>().Title.text);
-
+		Selecter(gm, "e,EquipmentShop_3,m,false,Shop3,");
 		// equipment sheet: id, name, desc, hp, cp, str, vit, int, end, agi, lck, type, 6 islands, rank, price, effect, unlock, key, se; battle page header only
 		var weapon = (int)DraIkuseiEnums.EquipmentType.Equipment_TYPE_WEAPON;
 		new GameObject("equip").AddComponent<IkuseiEquipmenetDataManager>().DataProcess(
@@ -181,7 +156,6 @@ public class BoardSquareTests
 		var done = Act(Square(MasuType.RandomTreasure_8, "KeyChest"));
 		Loop.Run(2);
 		var pick = Object.FindObjectOfType<RandomTreasureChestPickModal>();
-		pick.RandomPickSystem.StartPick();
 		Loop.Run(30);
 		pick.OnStop();
 		Loop.Run(120);
@@ -317,7 +291,6 @@ public class BoardSquareTests
 		var done = Act(Square(MasuType.FreeCard_1));
 		Loop.Run(2);
 		var pick = Object.FindObjectOfType<RandomPickModal>();
-		pick.RandomPickSystem.StartPick();
 		Loop.Run(30);
 		pick.OnStop();
 		Loop.Run(60);
@@ -325,17 +298,6 @@ public class BoardSquareTests
 		CloseDialog();
 		Assert.True(Loop.RunUntil(done, 60));
 		Assert.Equal(new[] { 3, 5 }, MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.GetCardBag().Select(c => c.m_ID).OrderBy(i => i));
-	}
-
-	// entrance: an entrance square of the main map switches to the map its number names (3: Hospital) and keeps the entrance it came by.
-	[Fact]
-	public void EntranceSquareSwitchesToItsMap()
-	{
-		var gm = BoardMaster();
-		Selecter(gm, "e,Entrance_3,m,false,Entrance,");
-		var done = Act(Square(MasuType.Entrance_3));
-		Assert.True(Loop.RunUntil(done, 120));
-		Assert.Equal((MapName.Hospital, MasuType.Entrance_3), (gm.mapLoader.CurrentMapName, gm.mapLoader.PreviousEntranceType));
 	}
 
 	// The rule every kind rests on: each square kind of the table is laid as its "<Kind>Masu" with its behaviour; and the

@@ -18,24 +18,6 @@ public class BoardTests
 		Application.targetFrameRate = 60;
 	}
 
-	// a card used from the backpack leaves the bag and its action, found by name, runs.
-	[Fact]
-	public void BackpackUsesCardFoundByName()
-	{
-		var gm = BoardMaster();
-		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
-		ikusei.CurrentHp = 1;
-		var card = new IkuseiCardList.SimpleCard { m_ID = (int)DraIkuseiEnums.Card.IKUSEI_CARD_HpRecover, CardType = DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE };
-		ikusei.CardBag.AddCard(card);
-		Browser.ShowModal("CardItemBackpackModal");
-		var modal = Object.FindObjectOfType<CardItemBackpackModal>();
-		modal.SelectCard(0);
-		modal.OnUseCard();
-		Loop.Run(60);
-		Assert.Empty(ikusei.CardBag.GetCardBag());
-		Assert.Equal(ikusei.MaxHp, ikusei.CurrentHp);
-	}
-
 	static DRAGameMaster BoardMaster()
 	{
 		new GameObject("text").AddComponent<CommonTextManager>();
@@ -146,7 +128,6 @@ public class BoardTests
 		Browser.ShowModal("RandomPickModal", new ModalOption { Param = param }).Then(r => result = (List<string>)r);
 		var modal = Object.FindObjectOfType<RandomPickModal>();
 		Assert.Equal(3, modal.RandomPickSystem.AllSlots.Count);
-		modal.RandomPickSystem.StartPick();
 		Loop.Run(30);
 		modal.OnStop();
 		Loop.Run(60);

@@ -63,12 +63,6 @@ public class ShopAndGrowthTests : System.IDisposable
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
 		ikusei.CardBag.AddCard(new IkuseiCardList.SimpleCard { m_ID = (int)DraIkuseiEnums.Card.IKUSEI_CARD_HpRecover, CardType = DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE });
 
-		var prefab = Placeholders.Prefab("IkuseEquipmentShopModal").GetComponent<IkuseEquipmentShopModal>();
-		for (int i = 0; i < 2; i++) new GameObject("btn" + i).transform.SetParent(prefab.NormalBtns.transform);
-		prefab.Tabs = new[] { new GameObject("buy"), new GameObject("sell") };
-		prefab.FrontTabs = new[] { new GameObject("buyFront"), new GameObject("sellFront") };
-		Placeholders.Fill(prefab.equipInfo.gameObject.AddComponent<IkuseEquipmentInfo>(), 0);
-		prefab.BuyBtn.gameObject.AddComponent<UIPlayable>();
 		Browser.ShowModal("IkuseEquipmentShopModal", new ModalOption());
 		Loop.Run(2);
 		var shop = Object.FindObjectOfType<IkuseEquipmentShopModal>();
