@@ -27,6 +27,7 @@ public class BoardRunTests : System.IDisposable
 	{
 		Application.logMessageReceived -= OnLog;
 		System.Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
+		Random.InitState(System.Environment.TickCount); // the run's seed is its own: later tests draw as before
 	}
 
 	void OnLog(string message, string stack, LogType type)
