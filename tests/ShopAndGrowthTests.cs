@@ -93,7 +93,10 @@ public class ShopAndGrowthTests : System.IDisposable
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
+		Program.Command("run 120");
+		// the boot selector: online sheets (the toggle a run before in this process left off stays off)
+		if (Object.FindObjectOfType<InitializeTitleSelector>().UseOfflineDataToggle.isOn) Program.Command("click UseOfflineDataToggle");
+		Program.Command("click StartButton");
 		Assert.True(Program.Command("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300000"));
 		Browser.CloseModal("YesNoDialogueModal");
 		Object.Instantiate(Placeholders.Prefab("DRAGameMaster"));
