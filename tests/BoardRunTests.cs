@@ -117,12 +117,16 @@ public class BoardRunTests : System.IDisposable
 	// ability, friend, zako, equipment shop, free card, random treasure, ability, kyouteki, entrance, boss): the dice to
 	// the card shop (its message), on to the treasure (its chests' cards 5 and 7, then a level square), to the random
 	// treasure (its roulette's 50 coins), back to the equipment shop (a card bought for 50); the bag's card 5 (Susumu_5)
-	// used throws a 5 to the entrance, which switches to the cottage map; each stop spends a turn. A rest on the last
-	// turn ends the run: the hope-fragment story, the end result, its end button and the menu.
+	// used throws a 5 to the entrance, which switches to the cottage map; each stop spends a turn. The quit saves the run,
+	// the continue after a restart resumes it there. A rest on the last turn ends the run: the hope-fragment story, the end
+	// result, its end button and the menu.
 	[Fact]
 	public void RunFromTheHostsBootPlaysTheBoardToItsEnd()
 	{
 		var gm = StartRun();
+		Assert.IsType<StartMasu>(gm.Player.currentStopMasu);
+		Assert.Equal((50, 41), (gm.RemainTurn, MasuSelecter.Instance.GetAllMasuList().Count));
+		Assert.Equal("ikusei_card_rarity_n_1", SimpleSaveTextFile.ReadTextFromMemory("CurrentIkuseiCharacter.dat", SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte));
 		Random.InitState(2); // the run's character's inclination skill (a random extra move) stays quiet on these throws
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
 		float X() => gm.Player.currentStopMasu.GetPosition().x;
@@ -167,6 +171,24 @@ public class BoardRunTests : System.IDisposable
 		Assert.Equal((MapName.Cottage, "C1", 45), (gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.name, gm.RemainTurn));
 		Assert.False(gm.mapLoader.Maps[0].activeSelf);
 
+		// the pad's start asks to quit; yes saves the run and opens the menu; after a restart the training menu's continue
+		// loads it back on the cottage's entrance with its turns and bag
+		WaitForInput(gm);
+		TalentPlanGame.Instance.SGPC.Option_Start_ButtonDownUpAction();
+		Yes();
+		Run("wait DraMenu(Clone) 6000");
+		World.Reset();
+		PlayerPrefs.Reload();
+		SimpleSaveTextFile.saveDataCatcher.Clear();
+		BootToMenu();
+		Run("click IkuseiButton", "wait " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining 600", "run 30",
+			"click " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining");
+		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance != null && DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit, 6000));
+		gm = DRAGameMaster.Instance;
+		ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		Assert.Equal((MapName.Cottage, "C1", 45), (gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.name, gm.RemainTurn));
+		Assert.Equal(new[] { 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+
 		WaitForInput(gm);
 		gm.SetRemainTurn(1);
 		ikusei.CurrentHp = 1;
@@ -179,36 +201,6 @@ public class BoardRunTests : System.IDisposable
 		Run("run 60", "click " + Top + "CharacterStatusModal(Clone)/GameEndContainer/EndButton");
 		Yes();
 		Run("wait DraMenu(Clone) 3000");
-		Assert.Empty(exceptions_);
-	}
-
-	// From the start: the run starts on the start square of the shipped board with all its turns, saved as the one in
-	// progress; the board's quit (pad start, yes) saves it and opens the menu, and the training menu's continue loads it
-	// back on that square with the turns left, after a restart of the program.
-	[Fact]
-	public void RunFromTheHostsBootQuitsAndContinues()
-	{
-		var gm = StartRun();
-		Assert.IsType<StartMasu>(gm.Player.currentStopMasu);
-		Assert.Equal((50, 41), (gm.RemainTurn, MasuSelecter.Instance.GetAllMasuList().Count));
-		Assert.Equal("ikusei_card_rarity_n_1", SimpleSaveTextFile.ReadTextFromMemory("CurrentIkuseiCharacter.dat", SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte));
-		var far = MasuSelecter.Instance.GetAllMasuList().Single(m => m.GetPosition().x == 20);
-		gm.Player.SetToMasuPosition(far);
-		TalentPlanGame.Instance.SGPC.Option_Start_ButtonDownUpAction();
-		Assert.True(Loop.RunUntil(() => Browser.ExistModal("YesNoDialogueModal"), 600));
-		Loop.Run(30);
-		Object.FindObjectOfType<YesNoDialogueModal>().Square.YesButton.onClick.Invoke();
-		Run("wait DraMenu(Clone) 6000");
-
-		World.Reset();
-		PlayerPrefs.Reload();
-		SimpleSaveTextFile.saveDataCatcher.Clear();
-		BootToMenu();
-		Run("click IkuseiButton", "wait " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining 600", "run 30",
-			"click " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining");
-		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance != null && DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit, 6000));
-		gm = DRAGameMaster.Instance;
-		Assert.Equal((50, 20f), (gm.RemainTurn, gm.Player.currentStopMasu.GetPosition().x));
 		Assert.Empty(exceptions_);
 	}
 
