@@ -20,8 +20,7 @@ public class BattleMenuTests : IDisposable
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		SimpleSaveTextFile.saveDataCatcher.Clear();
-		Time.timeScale = 1; // a fresh start's clock, platform and pad lock, whatever an earlier test left
-		GameSetting.UseDebugPlatform = false;
+		GameSetting.UseDebugPlatform = false; // a fresh start's platform and pad lock, whatever an earlier test left
 		SimpleGamePadCatcher.LOCK_GAMEPAD_INPUT = false;
 		UnityEngine.Random.InitState(5);
 		Application.logMessageReceived += OnLog;

@@ -23,8 +23,7 @@ public class BattleTests : IDisposable
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		SimpleSaveTextFile.saveDataCatcher.Clear();
-		Time.timeScale = 1; // a fresh start's clock, platform and pad lock, whatever an earlier test left
-		GameSetting.UseDebugPlatform = false;
+		GameSetting.UseDebugPlatform = false; // a fresh start's platform and pad lock, whatever an earlier test left
 		SimpleGamePadCatcher.LOCK_GAMEPAD_INPUT = false;
 		UnityEngine.Random.InitState(9);
 		Application.logMessageReceived += OnLog;

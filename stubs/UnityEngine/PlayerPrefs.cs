@@ -9,6 +9,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, JsonElement> s_Values;
+		static string s_Path;
 
 		static string FilePath
 		{
@@ -23,8 +24,12 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (s_Values == null)
-					s_Values = File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath)) : new Dictionary<string, JsonElement>();
+				// the prefs of the file at the current path: a start in another persistent folder reads that folder's
+				if (s_Values == null || s_Path != FilePath)
+				{
+					s_Path = FilePath;
+					s_Values = File.Exists(s_Path) ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(s_Path)) : new Dictionary<string, JsonElement>();
+				}
 				return s_Values;
 			}
 		}

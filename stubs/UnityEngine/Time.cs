@@ -17,7 +17,7 @@ namespace UnityEngine
 		public static int captureFramerate { get; set; }
 
 		// a new start's clock: the frame loop's reset, as when the program starts again
-		internal static void Reset() { time = unscaledTime = 0f; frameCount = 0; }
+		internal static void Reset() { time = unscaledTime = 0f; frameCount = 0; timeScale = 1f; }
 
 		internal static void Advance(float dt)
 		{
