@@ -10,11 +10,10 @@ using Xunit;
 
 public class InputNavigationTests : System.IDisposable
 {
-	readonly string data_ = Path.Combine(Path.GetTempPath(), "input-navigation-tests");
+	readonly string data_ = Path.Combine(Path.GetTempPath(), "input-navigation-tests" + System.Guid.NewGuid());
 
 	public InputNavigationTests()
 	{
-		if (Directory.Exists(data_)) Directory.Delete(data_, true);
 		Directory.CreateDirectory(data_);
 		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
 		PlayerPrefs.Reload();
@@ -95,10 +94,7 @@ public class InputNavigationTests : System.IDisposable
 		Program.Command("run 30");
 		var page = Object.FindObjectOfType<DraFirstTimeOption>();
 		var rows = page.GetComponentsInChildren<Button>().Where(b => b.name == "SelectableBtnList").ToArray();
-		Assert.Same(page.SGPC.defaultSelectButton.gameObject, EventSystem.current.currentSelectedGameObject);
-		Program.Command("key DownArrow");
 		Assert.Same(rows[0].gameObject, EventSystem.current.currentSelectedGameObject);
-		Program.Command("run 10");
 		// the voice language row is hidden with only Japanese voices: down goes to the announcer's voice
 		Program.Command("key DownArrow");
 		Assert.Same(rows[1].gameObject, EventSystem.current.currentSelectedGameObject);

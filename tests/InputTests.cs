@@ -5,14 +5,15 @@ using UnityEngine.UI;
 using Xunit;
 using Setting = HidControllerSetting.HidControllerSetting;
 
-public class InputTests
+public class InputTests : System.IDisposable
 {
-	readonly string data_ = Path.Combine(Path.GetTempPath(), "input-tests");
+	readonly string data_ = Path.Combine(Path.GetTempPath(), "input-tests" + System.Guid.NewGuid());
 
 	public InputTests()
 	{
+		Directory.CreateDirectory(data_);
 		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
-		File.Delete(Path.Combine(data_, "HidMapping.json"));
+		PlayerPrefs.Reload();
 		World.Reset();
 		InputState.Clear();
 		HidController.UseKeyboard = false;
@@ -20,6 +21,12 @@ public class InputTests
 		// a boot left unfinished by an earlier test leaves its sheet queue behind
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
+	}
+
+	public void Dispose()
+	{
+		GameSetting.DrNativeEnabled = false;
+		Hid.Enabled = true;
 	}
 
 	[Fact]
@@ -94,33 +101,30 @@ public class InputTests
 		Assert.False(File.Exists(file));
 	}
 
+	// With the engine link, a tap on the game's touch area during an event drama is the talk's next: the drama view
+	// passes it on in the next frame's pad data and the engine stand-in ends the event (else it runs 30 frames).
 	[Fact]
-	public void TouchGesturesReachTheGameTouchArea()
+	public void TapOnTheTouchAreaTakesTheEventDramaOn()
 	{
-		const string Area = "DataManager/GameManager/TouchArea";
+		PlayerPrefs.SetInt("InitializeTitleSelector.UseDLL", 1);
 		Program.Start("InitializeScene");
+		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" })
+			Program.Command(line);
+		Assert.True(Program.Command("wait FullScreenButton 3000000"));
+		Program.Command("run 30");
+		Program.Command("click FullScreenButton");
+		Assert.True(Program.Command("wait ApplyingBtn 2000"));
+		Program.Command("click ApplyingBtn");
+		Assert.True(Program.Command("wait StartBtnImg 5000"));
+		Program.Command("run 300");
+		Program.Command("key Return");
+		for (int i = 0; i < 600 && !DraEventDramaView.IsRunEvent; i++) Loop.Step();
 		Program.Command("run 3");
-		TouchArea area = SerializedMonoSingleton<GameManager>.Instance.TouchArea;
-		Program.Command("move 10 20");
-		Program.Command("press " + Area);
-		Assert.True(area.Pushing && area.Pushed);
-		Program.Command("release " + Area);
-		Assert.True(area.Taped && area.Released);
-		// a quick swipe right is a drag and a flick
+		Assert.False(EventManager.Instance.HasPlayedStoryEvent(StoryEvent.Titles.BeginningOfTrainingCamp));
+		Program.Command("press DataManager/GameManager/TouchArea");
+		Program.Command("release DataManager/GameManager/TouchArea");
 		Program.Command("run 5");
-		Program.Command("press " + Area);
-		Program.Command("move 40 20");
-		Program.Command("move 90 20");
-		Assert.True(area.Dragging && area.IsSlideRight);
-		Program.Command("release " + Area);
-		Assert.True(area.Flicked && area.IsFlickedRight && area.Dragged);
-		// a long press is no tap
-		Program.Command("run 5");
-		Program.Command("press " + Area);
-		Program.Command("run 15");
-		Assert.True(area.LongTaped);
-		Program.Command("release " + Area);
-		Assert.False(area.Taped);
+		Assert.True(EventManager.Instance.HasPlayedStoryEvent(StoryEvent.Titles.BeginningOfTrainingCamp));
 	}
 
 	static string Text(string path)

@@ -9,7 +9,8 @@
  * library: one name a line, "battle" after a name whose event starts a battle), again on
  * EventsDataReq. DraEventDramaRequest.EventPlayReq runs the event RUN_FRAMES frames (RunEvent; a
  * battle event stops at StartBattle until EventEndBattleReq), then Ready with PlayedEventName;
- * EventEndReq and EventDramaCloseReq end it at once. On its first frame the event sends one list of
+ * EventEndReq and EventDramaCloseReq end it at once. A running event is one talk message waiting
+ * (EventChoice Ready): the talk's next or skip in Unity's UpdateFrameData (pad ○ or ×) ends it. On its first frame the event sends one list of
  * each kind a plain engine shows, named after the event.
  * DllTest runs it over the shared buffer, ServeTcp/StartTcp on 127.0.0.1:12000 for UnicomTcp.
  * Build: gcc -shared -fPIC -O2 -o libDangan3Win.so dangan3win.c -lpthread -ldl (Dangan3Win.targets).
@@ -439,6 +440,10 @@ static void update_frame(engine_t *e)
 		trace("event %s ends", e->played->name);
 		e->played = NULL;
 	}
+	if (e->ev && e->battle != 2) {
+		pb_int(&e->t[3], 1, 1); /* EventChoice Mode Ready */
+		pb_msg(d, 4, &e->t[3]);
+	}
 	if (e->ev && e->battle == 1) {
 		pb_int(d, 7, 1); /* StartBattle */
 		e->battle = 2;
@@ -491,6 +496,15 @@ static unsigned long long rd_varint(const unsigned char *p, int len, int *pos)
 static void request(engine_t *e, const char *name, int n, const unsigned char *p, int len)
 {
 	int pos = 0, jump = n == 25 && memcmp(name, "Msg.DebugSceneJumpRequest", 25) == 0;
+	if (n == 19 && memcmp(name, "Msg.UpdateFrameData", 19) == 0) {
+		/* PadData bits 5 and 6: the talk's next and skip */
+		pos = 1;
+		if (len > 1 && p[0] == 8 && (rd_varint(p, len, &pos) & 0x60) && e->ev && e->battle != 2) {
+			e->frames = 1;
+			trace("event %s: talk next", e->ev->name);
+		}
+		return;
+	}
 	if (!jump && !(n == 24 && memcmp(name, "Msg.DraEventDramaRequest", 24) == 0))
 		return;
 	while (pos < len) {
