@@ -108,8 +108,7 @@ public class InputTests : System.IDisposable
 	{
 		PlayerPrefs.SetInt("InitializeTitleSelector.UseDLL", 1);
 		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" })
-			Program.Command(line);
+		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
 		Assert.True(Program.Command("wait FullScreenButton 3000000"));
 		Program.Command("run 30");
 		Program.Command("click FullScreenButton");
