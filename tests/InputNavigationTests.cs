@@ -31,6 +31,7 @@ public class InputNavigationTests : System.IDisposable
 		GameSetting.CurrentPlatformCache = RuntimePlatform.Android;
 		Hid.Enabled = true;
 		PlayerPrefs.Reload();
+		Directory.Delete(data_, true);
 	}
 
 	static string Row(Text text, string head)

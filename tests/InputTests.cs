@@ -27,6 +27,7 @@ public class InputTests : System.IDisposable
 	{
 		GameSetting.DrNativeEnabled = false;
 		Hid.Enabled = true;
+		Directory.Delete(data_, true);
 	}
 
 	[Fact]

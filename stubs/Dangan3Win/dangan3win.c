@@ -10,8 +10,8 @@
  * EventsDataReq. DraEventDramaRequest.EventPlayReq runs the event RUN_FRAMES frames (RunEvent; a
  * battle event stops at StartBattle until EventEndBattleReq), then Ready with PlayedEventName;
  * EventEndReq and EventDramaCloseReq end it at once. A running event is one talk message waiting
- * (EventChoice Ready): the talk's next or skip in Unity's UpdateFrameData (pad ○ or ×) ends it. On its first frame the event sends one list of
- * each kind a plain engine shows, named after the event.
+ * (EventChoice Ready): the talk's next or skip in Unity's UpdateFrameData (pad ○ or ×) ends it.
+ * On its first frame the event sends one list of each kind a plain engine shows, named after the event.
  * DllTest runs it over the shared buffer, ServeTcp/StartTcp on 127.0.0.1:12000 for UnicomTcp.
  * Build: gcc -shared -fPIC -O2 -o libDangan3Win.so dangan3win.c -lpthread -ldl (Dangan3Win.targets).
  * DANGAN3WIN_LOG=1 prints the exchanges to stderr.
