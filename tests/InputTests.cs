@@ -125,6 +125,14 @@ public class InputTests : System.IDisposable
 		Program.Command("release DataManager/GameManager/TouchArea");
 		Program.Command("run 5");
 		Assert.True(EventManager.Instance.HasPlayedStoryEvent(StoryEvent.Titles.BeginningOfTrainingCamp));
+		// The run goes on to its tutorial battle, won by attacks, so that no event is left running for the next start.
+		const string battle = "Browser(Clone)/PageTop/BattleModal(Clone)";
+		Assert.True(Program.Command("wait " + battle + " 20000"));
+		for (int round = 0; round < 30 && GameObject.Find(battle) != null; round++)
+			foreach (string line in new[] { "run 60", "click " + battle + "/ConsoleCommands/ConsoleNormalAttackBtn", "click " + battle + "/TouchNormalAttackBtn", "run 60",
+				"click " + battle + "/Enemy0/SelectArea", "click " + battle + "/Enemy1/SelectArea", "click " + battle + "/Enemy2/SelectArea" })
+				Program.Command(line);
+		Assert.True(Program.Command("wait Browser(Clone)/PageRoot/SelectCharacter(Clone) 3000"));
 	}
 
 	static string Text(string path)
