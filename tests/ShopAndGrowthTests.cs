@@ -63,12 +63,6 @@ public class ShopAndGrowthTests : System.IDisposable
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
 		ikusei.CardBag.AddCard(new IkuseiCardList.SimpleCard { m_ID = (int)DraIkuseiEnums.Card.IKUSEI_CARD_HpRecover, CardType = DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE });
 
-		var prefab = Placeholders.Prefab("IkuseEquipmentShopModal").GetComponent<IkuseEquipmentShopModal>();
-		for (int i = 0; i < 2; i++) new GameObject("btn" + i).transform.SetParent(prefab.NormalBtns.transform);
-		prefab.Tabs = new[] { new GameObject("buy"), new GameObject("sell") };
-		prefab.FrontTabs = new[] { new GameObject("buyFront"), new GameObject("sellFront") };
-		Placeholders.Fill(prefab.equipInfo.gameObject.AddComponent<IkuseEquipmentInfo>(), 0);
-		prefab.BuyBtn.gameObject.AddComponent<UIPlayable>();
 		Browser.ShowModal("IkuseEquipmentShopModal", new ModalOption());
 		Loop.Run(2);
 		var shop = Object.FindObjectOfType<IkuseEquipmentShopModal>();
@@ -99,7 +93,10 @@ public class ShopAndGrowthTests : System.IDisposable
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
+		Program.Command("run 120");
+		// the boot selector: online sheets (the toggle a run before in this process left off stays off)
+		if (Object.FindObjectOfType<InitializeTitleSelector>().UseOfflineDataToggle.isOn) Program.Command("click UseOfflineDataToggle");
+		Program.Command("click StartButton");
 		Assert.True(Program.Command("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300000"));
 		Browser.CloseModal("YesNoDialogueModal");
 		Object.Instantiate(Placeholders.Prefab("DRAGameMaster"));
