@@ -42,6 +42,7 @@ namespace UnityEngine.StandIn
 			Scenes[0] = "Main";
 			ActiveScene = 0;
 			Loop.Reset();
+			InputState.Clear(); // no key or touch is held at a start
 		}
 	}
 }
