@@ -15,7 +15,7 @@ using static BattleCharacterSlot;
 /// <summary>
 /// Battleシステムメッセージ
 /// </summary>
-public class BattleMessage
+public partial class BattleMessage
 {
     //======= constオブジェクト =======//
     public BattleSystem system;   //battleシステム
@@ -76,20 +76,7 @@ public class BattleMessage
                 break;
         }
 
-        // An attack or skill feeds the awakening gauges of the allies acting and hit, granted at turn end.
-        if (actionType == ActionType.ATTACK || actionType == ActionType.SKILL)
-        {
-            bool attack = actionType == ActionType.ATTACK;
-            foreach (var result in results.Where(r => r.HostNewProperty != null && r.TargetNewProperty != r.HostNewProperty))
-            {
-                if (result.HostNewProperty.BattleSlot.CharacterGroup == TurnSet.PLAYER)
-                    result.HostNewProperty.AddBattkeKakusei(!result.AttackResult ? (attack ? Character.BattleProperty.AddKakuseiStates.NormalAttackFail : Character.BattleProperty.AddKakuseiStates.SkillAttackFail)
-                        : result.isCriticalDamage ? Character.BattleProperty.AddKakuseiStates.CriticalAttackSuccessed : attack ? Character.BattleProperty.AddKakuseiStates.NormalAttackSuccessed : Character.BattleProperty.AddKakuseiStates.SkillAttackSuccessed, true);
-                if (result.TargetNewProperty.BattleSlot.CharacterGroup == TurnSet.PLAYER)
-                    result.TargetNewProperty.AddBattkeKakusei(!result.AttackResult ? (attack ? Character.BattleProperty.AddKakuseiStates.DodgeNormalAttack : Character.BattleProperty.AddKakuseiStates.DodgeSkillAttack)
-                        : result.isCriticalDamage ? Character.BattleProperty.AddKakuseiStates.OnCriticalAttack : attack ? Character.BattleProperty.AddKakuseiStates.OnNormalAttack : Character.BattleProperty.AddKakuseiStates.OnSkillAttack);
-            }
-        }
+        FeedAwakeningGauges(actionType, results);
 
         CharacterDamageResults = results.Select(result =>
             new KeyValuePair<int, Tuple<Character.BattleSkillCalculateResult, ActionLog>>(

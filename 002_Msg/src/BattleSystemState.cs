@@ -66,7 +66,7 @@ public class BattleSystemActionCommand : State
         var state_ = (BattleSystemState)setter;
     }
 }
-public class BattleSystemActionCommandResult : State
+public partial class BattleSystemActionCommandResult : State
 {
 	private float ShowLogWaitTime => BattleSystem.Instance.ShowLogWaitTime;
 	private float OneSecWaitTime => BattleSystem.Instance.OneSecWaitTime;
@@ -910,15 +910,7 @@ public class BattleSystemActionCommandResult : State
                 }
             }
             #endregion
-
-            // An enemy of a battle menu floor that fell in this action may drop an element, counted at the result.
-            foreach (var enemy in enemiesAlive.Where(e => !e.IsAlive() && state_.host_.battleModal.BattleData.hierarchyID > 0))
-            {
-                int elementID = GetFallenItemsList(enemy.EnemyData.id);
-                if (elementID == -1) continue;
-                state_.host_.battleModal.BattleData.GotElements.Add(elementID);
-                yield return ShowItemLog(elementID, state_.host_.battleModal);
-            }
+            yield return DropFallenEnemiesElements(enemiesAlive, state_.host_.battleModal);
         }
 
         // The enemy turn moves a cleared wave on to the next wave or the result.
