@@ -25,6 +25,7 @@ public class InputTests : System.IDisposable
 
 	public void Dispose()
 	{
+		Application.Quit(); // ends an engine link the run opened, as the program's quit does
 		GameSetting.DrNativeEnabled = false;
 		Hid.Enabled = true;
 		Directory.Delete(data_, true);
