@@ -123,6 +123,7 @@ public class BattleMenuTests : IDisposable
 		Assert.Equal(new[] { false, true }, UnityEngine.Object.FindObjectsOfType<DraBattleMenuLevelInfoObj>().Where(r => r.gameObject.activeInHierarchy).Select(f => f.IsLock));
 		Commands($"click {Menu}/LevelInfoObjPool(Clone)", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600");
+		UnityEngine.Random.InitState(5); // the battle's own draws, however many frames the boot's downloads took
 		var battle = BattleSystem.Instance;
 		var states = new List<string>();
 		bool skill = false, awakening = false, poison = false;

@@ -64,6 +64,7 @@ public class BattleTests : IDisposable
 			"wait Browser(Clone)/PageRoot/DraFirstTimeOption(Clone) 3000", "run 60", "click Browser(Clone)/PageRoot/DraFirstTimeOption(Clone)/ApplyingBtn",
 			"wait Browser(Clone)/PageRoot/DraTitle(Clone) 60000", "run 900");
 		Commands("key Return", $"wait {Battle} 6000");
+		UnityEngine.Random.InitState(9); // the battle's own draws, however many frames the boot's downloads took
 		var battle = BattleSystem.Instance;
 		var states = new List<string>();
 		var allyHurt = false;
