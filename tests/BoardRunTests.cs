@@ -44,17 +44,35 @@ public class BoardRunTests : System.IDisposable
 	// so the run goes on from the main menu a later run's title key opens.
 	internal static void BootToMenu()
 	{
-		DataDownloader.InitializeDownloadQueue.Clear();
-		DataDownloader.InitializeDownloadQueueName.Clear();
-		Program.Start("InitializeScene");
-		Program.Command("run 120");
-		// the boot selector: online sheets (a later run keeps the toggle off)
-		if (Object.FindObjectOfType<InitializeTitleSelector>().UseOfflineDataToggle.isOn) Program.Command("click UseOfflineDataToggle");
-		Program.Command("click StartButton");
+		BootPastSelector();
 		Run("wait EmptyPage(Clone) 1000000", "run 60");
 		Browser.CloseModal("YesNoDialogueModal");
 		Browser.GoTo("DraMenu");
 		Run("wait IkuseiButton 600");
+	}
+
+	// The host's start past its boot selector, with online sheets (a later run keeps the toggle off).
+	internal static void BootPastSelector()
+	{
+		DataDownloader.InitializeDownloadQueue.Clear();
+		DataDownloader.InitializeDownloadQueueName.Clear();
+		Program.Start("InitializeScene");
+		Program.Command("run 120");
+		if (Object.FindObjectOfType<InitializeTitleSelector>().UseOfflineDataToggle.isOn) Program.Command("click UseOfflineDataToggle");
+		Program.Command("click StartButton");
+	}
+
+	// A restart of the program, the menu's training button and its continue: the saved run loaded back.
+	static DRAGameMaster RestartAndContinue()
+	{
+		World.Reset();
+		PlayerPrefs.Reload();
+		SimpleSaveTextFile.saveDataCatcher.Clear();
+		BootToMenu();
+		Run("click IkuseiButton", "wait " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining 600", "run 30",
+			"click " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining");
+		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance != null && DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit, 6000));
+		return DRAGameMaster.Instance;
 	}
 
 	// The menu's training button, a new run, the first character's N card, no gift, the confirmation; the start banner and
@@ -177,14 +195,7 @@ public class BoardRunTests : System.IDisposable
 		TalentPlanGame.Instance.SGPC.Option_Start_ButtonDownUpAction();
 		Yes();
 		Run("wait DraMenu(Clone) 6000");
-		World.Reset();
-		PlayerPrefs.Reload();
-		SimpleSaveTextFile.saveDataCatcher.Clear();
-		BootToMenu();
-		Run("click IkuseiButton", "wait " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining 600", "run 30",
-			"click " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining");
-		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance != null && DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit, 6000));
-		gm = DRAGameMaster.Instance;
+		gm = RestartAndContinue();
 		ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
 		Assert.Equal((MapName.Cottage, "C1", 45), (gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.name, gm.RemainTurn));
 		Assert.Equal(new[] { 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
@@ -215,14 +226,7 @@ public class BoardRunTests : System.IDisposable
 		gm.canMoveAmount = 2;
 		MonoSingleton<DRAUserData>.Instance.IkuseiData.DoSave(true);
 
-		World.Reset();
-		PlayerPrefs.Reload();
-		SimpleSaveTextFile.saveDataCatcher.Clear();
-		BootToMenu();
-		Run("click IkuseiButton", "wait " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining 600", "run 30",
-			"click " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining");
-		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance != null && DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit, 6000));
-		gm = DRAGameMaster.Instance;
+		gm = RestartAndContinue();
 		Assert.Equal(20f, gm.Player.currentStopMasu.GetPosition().x);
 		Assert.Equal((2, 2), (gm.canMoveAmount, gm.lastThrowDiceNumber));
 		Assert.True(Browser.ExistModal("ThrowDiceModal"));

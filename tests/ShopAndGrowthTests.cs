@@ -90,13 +90,7 @@ public class ShopAndGrowthTests : System.IDisposable
 	public void ExpLevelsUpByGrowthTable()
 	{
 		// the shipped character and growth sheets, as the host's boot loads them
-		DataDownloader.InitializeDownloadQueue.Clear();
-		DataDownloader.InitializeDownloadQueueName.Clear();
-		Program.Start("InitializeScene");
-		Program.Command("run 120");
-		// the boot selector: online sheets (the toggle a run before in this process left off stays off)
-		if (Object.FindObjectOfType<InitializeTitleSelector>().UseOfflineDataToggle.isOn) Program.Command("click UseOfflineDataToggle");
-		Program.Command("click StartButton");
+		BoardRunTests.BootPastSelector();
 		Assert.True(Program.Command("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300000"));
 		Browser.CloseModal("YesNoDialogueModal");
 		Object.Instantiate(Placeholders.Prefab("DRAGameMaster"));
