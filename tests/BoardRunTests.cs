@@ -63,7 +63,7 @@ public class BoardRunTests : System.IDisposable
 	}
 
 	// A restart of the program, the menu's training button and its continue: the saved run loaded back.
-	static DRAGameMaster RestartAndContinue()
+	internal static DRAGameMaster RestartAndContinue()
 	{
 		World.Reset();
 		PlayerPrefs.Reload();
@@ -105,7 +105,7 @@ public class BoardRunTests : System.IDisposable
 
 	// Waits for the board's command input, then the dice button, a throw (the pad's decide button), steps along the row
 	// (the pad's left: toward higher x) and yes to the stop.
-	static void Roll(DRAGameMaster gm, int face, int steps, int toward = 1)
+	internal static void Roll(DRAGameMaster gm, int face, int steps, int toward = 1)
 	{
 		WaitForInput(gm);
 		gm.DebugDiceResult = face;
@@ -114,7 +114,7 @@ public class BoardRunTests : System.IDisposable
 		Throw(gm, steps, toward);
 	}
 
-	static void Throw(DRAGameMaster gm, int steps, int toward)
+	internal static void Throw(DRAGameMaster gm, int steps, int toward)
 	{
 		Loop.Run(20);
 		ThrowDiceModal.Instance.SGPC.Enter_ButtonDownAction();
@@ -124,7 +124,7 @@ public class BoardRunTests : System.IDisposable
 		Loop.Run(120);
 	}
 
-	static void WaitForInput(DRAGameMaster gm)
+	internal static void WaitForInput(DRAGameMaster gm)
 	{
 		var hud = TalentPlanGame.Instance;
 		Assert.True(Loop.RunUntil(() => hud.operationsCanvasGroup.interactable && !gm.Player.onMasuEvent && !hud.onStartChecking && !gm.AnyPopView(), 900));
