@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// A help page opened by name: its texts one at a time. Opened from the help menu it gets the
 /// menu button's index (LastSelect) and goes back to the menu with it; opened from another screen
-/// with -1, it just closes.
+/// with -1, it closes and gives that screen its pad back.
 /// </summary>
 public abstract class DraHelpPage : Modal
 {
@@ -69,6 +69,14 @@ public abstract class DraHelpPage : Modal
         {
             Browser.CloseModal("HelpCredit");
             Browser.ShowModal("HelpCredit?LastSelect=" + LastSelect);
+        }
+        else
+        {
+            // Opened by another screen's pad or help button, which locked its pad: as the help menu's back does,
+            // whichever of those screens exists gets its pad back.
+            if (DraVending.DraVendingPage.Instance != null) DraVending.DraVendingPage.Instance.SGPC.UnlockGamePadInput(0.15f);
+            if (DraBattleMenu.Instance != null) DraBattleMenu.Instance.SGPC.UnlockGamePadInput(0.15f);
+            if (CharacterStatusModal.Instance != null) CharacterStatusModal.Instance.SGPC.UnlockGamePadInput(0.15f);
         }
     }
 }
