@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
+using static BoardRunTests;
 
 // The boot scene, its title and server selectors.
 public class BootTests : IDisposable
@@ -14,23 +15,36 @@ public class BootTests : IDisposable
 
 	public BootTests()
 	{
-		World.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", tmp_);
-		// The shipped Data/ at the repo root: sheets, views, the server list.
-		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(AppContext.BaseDirectory, "../../../../Data"));
-		PlayerPrefs.Reload();
-		DataDownloader.InitializeDownloadQueue.Clear();
-		DataDownloader.InitializeDownloadQueueName.Clear();
+		MenuStart.Reset(tmp_);
 	}
 
 	public void Dispose()
 	{
-		GameSetting.DrNativeEnabled = false;
+		MenuStart.Done();
 		Hid.Enabled = true;
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
-		PlayerPrefs.Reload();
 		if (Directory.Exists(tmp_)) Directory.Delete(tmp_, true);
+	}
+
+	// A first run from the host's boot in a fresh folder: past the selector with online sheets, the first-start question
+	// and options, up to the title.
+	internal static void FirstRunToTitle()
+	{
+		BootPastSelector();
+		Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000", "click ApplyingBtn",
+			"wait DraTitle(Clone) 3000", "run 200");
+	}
+
+	// The first run's tutorial battle won as README plays it (the pad's Enter on the focused attack, then a target), up to
+	// the character pick.
+	internal static void WinTutorialBattle()
+	{
+		const string battle = "Browser(Clone)/PageTop/BattleModal(Clone)";
+		Run("wait " + battle + " 20000");
+		for (int round = 0; round < 30 && GameObject.Find(battle) != null; round++)
+			foreach (string line in new[] { "run 120", "key Return", "run 30", "click " + battle + "/Enemy0/SelectArea", "click " + battle + "/Enemy1/SelectArea",
+				"click " + battle + "/Enemy2/SelectArea" })
+				Program.Command(line);
+		Run("wait Browser(Clone)/PageRoot/SelectCharacter(Clone) 3000");
 	}
 
 	[Fact]
@@ -42,26 +56,16 @@ public class BootTests : IDisposable
 		try
 		{
 			// The first-run question and options; the title's key plays the first-run story up to the tutorial battle.
-			Program.Start("InitializeScene");
-			foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
-			Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000", "click ApplyingBtn",
-				"wait DraTitle(Clone) 3000", "run 200", "key Space", "wait BattleModal(Clone) 20000");
+			FirstRunToTitle();
+			Run("key Space", "wait BattleModal(Clone) 20000");
 			Assert.True(EventManager.Instance.HasPlayedTutorialEvent(TutorialEvent.Titles.EventBattle));
 			Assert.False(EventManager.Instance.HasPlayedStoryEvent(StoryEvent.Titles.MonokumasSteak));
-			// The battle won by attacks; the rest of the story, then the character pick.
-			const string battle = "Browser(Clone)/PageTop/BattleModal(Clone)";
-			for (int round = 0; round < 30 && GameObject.Find(battle) != null; round++)
-				foreach (string line in new[] { "run 60", "click " + battle + "/ConsoleCommands/ConsoleNormalAttackBtn", "click " + battle + "/TouchNormalAttackBtn", "run 60",
-					"click " + battle + "/Enemy0/SelectArea", "click " + battle + "/Enemy1/SelectArea", "click " + battle + "/Enemy2/SelectArea" })
-					Program.Command(line);
-			Run("wait SelectCharacter(Clone) 3000");
+			// The battle won; the rest of the story, then the character pick.
+			WinTutorialBattle();
 			Assert.True(EventManager.Instance.HasPlayedTutorialEvent(TutorialEvent.Titles.TrainMode));
 
 			// A later run: the title's key opens the main menu.
-			World.Reset();
-			Program.Start("InitializeScene");
-			foreach (string line in new[] { "run 120", "click StartButton" }) Program.Command(line); // the boot selector keeps its toggles
-			Run("wait DraTitle(Clone) 1000000", "run 200", "key Space", "wait DraMenu(Clone) 3000");
+			MenuStart.Restart(tmp_);
 			Assert.Empty(exceptions);
 		}
 		finally { Application.logMessageReceived -= log; }
@@ -94,10 +98,5 @@ public class BootTests : IDisposable
 		Run("run 120", "click ServerButton", "wait Item:1", "click Item:1", "click CloseButton");
 		Assert.Equal("drs3-a", PrefsFormatter.GetString("CfsTag.2", null));
 		Assert.False(UnityEngine.Object.FindObjectOfType<InitializeServerSelector>(true).gameObject.activeSelf);
-	}
-
-	static void Run(params string[] lines)
-	{
-		foreach (string line in lines) Assert.True(Program.Command(line), line);
 	}
 }

@@ -109,15 +109,7 @@ public class InputTests : System.IDisposable
 	public void TapOnTheTouchAreaTakesTheEventDramaOn()
 	{
 		PlayerPrefs.SetInt("InitializeTitleSelector.UseDLL", 1);
-		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
-		Assert.True(Program.Command("wait FullScreenButton 3000000"));
-		Program.Command("run 30");
-		Program.Command("click FullScreenButton");
-		Assert.True(Program.Command("wait ApplyingBtn 2000"));
-		Program.Command("click ApplyingBtn");
-		Assert.True(Program.Command("wait StartBtnImg 5000"));
-		Program.Command("run 300");
+		BootTests.FirstRunToTitle();
 		Program.Command("key Return");
 		for (int i = 0; i < 600 && !DraEventDramaView.IsRunEvent; i++) Loop.Step();
 		Program.Command("run 3");
@@ -126,14 +118,8 @@ public class InputTests : System.IDisposable
 		Program.Command("release DataManager/GameManager/TouchArea");
 		Program.Command("run 5");
 		Assert.True(EventManager.Instance.HasPlayedStoryEvent(StoryEvent.Titles.BeginningOfTrainingCamp));
-		// The run goes on to its tutorial battle, won by attacks, so that no event is left running for the next start.
-		const string battle = "Browser(Clone)/PageTop/BattleModal(Clone)";
-		Assert.True(Program.Command("wait " + battle + " 20000"));
-		for (int round = 0; round < 30 && GameObject.Find(battle) != null; round++)
-			foreach (string line in new[] { "run 60", "click " + battle + "/ConsoleCommands/ConsoleNormalAttackBtn", "click " + battle + "/TouchNormalAttackBtn", "run 60",
-				"click " + battle + "/Enemy0/SelectArea", "click " + battle + "/Enemy1/SelectArea", "click " + battle + "/Enemy2/SelectArea" })
-				Program.Command(line);
-		Assert.True(Program.Command("wait Browser(Clone)/PageRoot/SelectCharacter(Clone) 3000"));
+		// The run goes on to its tutorial battle, won, so that no event is left running for the next start.
+		BootTests.WinTutorialBattle();
 	}
 
 	static string Text(string path)

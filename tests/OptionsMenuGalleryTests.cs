@@ -17,17 +17,9 @@ static class MenuStart
 		if (!made_)
 		{
 			Reset(firstRun_);
-			Program.Start("InitializeScene");
-			foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
-			Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000", "click ApplyingBtn",
-				"wait DraTitle(Clone) 3000", "run 200", "key Space", "wait BattleModal(Clone) 20000");
-			// The tutorial battle, won by attacks, then the character pick.
-			const string battle = "Browser(Clone)/PageTop/BattleModal(Clone)";
-			for (int round = 0; round < 30 && GameObject.Find(battle) != null; round++)
-				foreach (string line in new[] { "run 60", "click " + battle + "/ConsoleCommands/ConsoleNormalAttackBtn", "click " + battle + "/TouchNormalAttackBtn", "run 60",
-					"click " + battle + "/Enemy0/SelectArea", "click " + battle + "/Enemy1/SelectArea", "click " + battle + "/Enemy2/SelectArea" })
-					Program.Command(line);
-			Run("wait SelectCharacter(Clone) 3000");
+			BootTests.FirstRunToTitle();
+			Run("key Space");
+			BootTests.WinTutorialBattle();
 			made_ = true;
 		}
 		Directory.CreateDirectory(data);
@@ -50,7 +42,7 @@ static class MenuStart
 		Run("wait DraTitle(Clone) 1000000", "run 200", "key Space", "wait DraMenu(Clone) 3000", "run 100");
 	}
 
-	static void Reset(string data)
+	internal static void Reset(string data)
 	{
 		World.Reset();
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data);
@@ -59,17 +51,19 @@ static class MenuStart
 		SimpleSaveTextFile.saveDataCatcher.Clear();
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
-		// The game's plain singletons read their saves once, on first use.
-		foreach (var t in new[] { typeof(VellalixManager), typeof(EventGalleryManager) })
-			t.GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		typeof(Singleton<EventGallerySaveData>).GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		typeof(Singleton<DraVending.PurchaseManager>).GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		ForgetSingletons();
 	}
 
-	public static void Run(params string[] lines)
+	// The game's plain singletons read their saves once, on first use: the next use reads them again.
+	internal static void ForgetSingletons()
 	{
-		foreach (string line in lines) Assert.True(Program.Command(line), line);
+		foreach (var t in new[] { typeof(VellalixManager), typeof(EventGalleryManager) })
+			t.GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		foreach (var t in new[] { typeof(Singleton<EventGallerySaveData>), typeof(Singleton<DraVending.PurchaseManager>) })
+			t.GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 	}
+
+	public static void Run(params string[] lines) => BoardRunTests.Run(lines);
 
 	public static void Done()
 	{
@@ -77,6 +71,7 @@ static class MenuStart
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
 		PlayerPrefs.Reload();
 		GameSetting.DrNativeEnabled = false;
+		CommonTextManager.CurrentUseLanguage = LanguageKey.JP;
 	}
 
 	public static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
@@ -119,16 +114,19 @@ public class OptionsMenuGalleryTests : IDisposable
 		var autoText = MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText");
 		string before = autoText.text;
 		MenuStart.Run("click Browser(Clone)/PageTop/DraOption(Clone)/BgmPlusBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleNextBtn");
-		string auto = autoText.text;
-		Assert.NotEqual(before, auto);
-		MenuStart.Run("click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "run 300");
+		Assert.NotEqual(before, autoText.text);
+		// A new language asks for the restart in that language.
+		MenuStart.Run("click Browser(Clone)/PageTop/DraOption(Clone)/LanguageNextBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "wait YesNoDialogueModal(Clone) 300", "run 60");
+		var texts = CommonTextManager.Instance.OutGameAllDic;
+		Assert.Equal(texts["option_reboot"][LanguageKey.ZH], MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareMessage/Message").text);
+		MenuStart.Run("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 300");
 		float raised = MonoSingleton<AudioSystem>.Instance.mainBGMVolume;
 		Assert.True(raised > volume);
 
 		MenuStart.Restart(data_);
 		Assert.Equal(raised, MonoSingleton<AudioSystem>.Instance.mainBGMVolume);
 		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100");
-		Assert.Equal(auto, MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText").text);
+		Assert.Equal(texts["auto_002"][LanguageKey.ZH], MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText").text);
 
 		// Reset asks first; Yes puts the defaults back.
 		MenuStart.Run("click Browser(Clone)/PageTop/DraOption(Clone)/ReSetBtn", "wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton", "run 120");

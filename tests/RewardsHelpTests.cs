@@ -17,7 +17,7 @@ public class RewardsHelpTests : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
 		SimpleSaveTextFile.saveDataCatcher.Clear();
 		PlayerPrefs.DeleteAll();
-		NewVellalixManager();
+		MenuStart.ForgetSingletons();
 		new GameObject("CommonTextManager").AddComponent<CommonTextManager>();
 		new GameObject("DraGuideDataManager").AddComponent<DraGuideDataManager>();
 		new GameObject("DRACoinManager").AddComponent<DRACoinManager>().DoInit();
@@ -25,15 +25,11 @@ public class RewardsHelpTests : IDisposable
 
 	public void Dispose()
 	{
-		CommonTextManager.CurrentUseLanguage = LanguageKey.JP;
 		GameSetting.CurrentPlatformCache = platform_;
-		NewVellalixManager();
+		MenuStart.ForgetSingletons();
 		MenuStart.Done();
 		if (Directory.Exists(data_)) Directory.Delete(data_, true);
 	}
-
-	// The missions' manager is a plain singleton: the next access reads the save files again.
-	static void NewVellalixManager() => typeof(VellalixManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 
 	static void Until(Func<bool> done) { Assert.True(Loop.RunUntil(done, 600)); }
 
@@ -81,7 +77,7 @@ public class RewardsHelpTests : IDisposable
 		user.VellalixRecorder.CheckIkuseiVellalix(true);
 
 		Assert.True(VellalixManager.Instance.HavingNewReward());
-		NewVellalixManager();
+		MenuStart.ForgetSingletons();
 		var progress = VellalixManager.Instance.VellalixProgressDictionary;
 		Assert.Equal(new[] { (8, 1), (17, 1), (19, 1), (20, 3), (22, 1), (104, 2) }, progress.Select(p => (p.Key, p.Value)).OrderBy(p => p.Key));
 		Assert.Equal(new[] { 2, 1, 2 }, VellalixManager.Instance.VellalixList.OrderBy(v => v.ID).Select(v => v.NowProgress));
@@ -107,5 +103,12 @@ public class RewardsHelpTests : IDisposable
 		Assert.Equal(1, UnityEngine.Object.FindObjectOfType<HelpCredit>().LastSelect);
 		MenuStart.Run("click Browser(Clone)/PageTop/HelpCredit(Clone)/DraCredit", "wait DraCredit(Clone) 600", "run 60");
 		Assert.Equal(CreditCommonTextManager.Instance.getCaster(), UnityEngine.Object.FindObjectOfType<DraCredit>().HelpText.text);
+
+		// The shop's pad start opens its help page; closed, the shop has its pad back and opens it again.
+		MenuStart.Run("click Browser(Clone)/PageTop/DraCredit(Clone)/BackButton", "wait HelpCredit(Clone) 600", "run 100", "click Browser(Clone)/PageTop/HelpCredit(Clone)/BackButton",
+			"wait DraMenu(Clone) 600", "run 200", "click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200");
+		for (int i = 0; i < 2; i++)
+			MenuStart.Run("key Space", "wait HelpVending(Clone) 300", "run 60", "click Browser(Clone)/PageTop/HelpVending(Clone)/BackButton", "run 200");
+		Assert.False(Browser.ExistModal("HelpVending"));
 	}
 }

@@ -18,7 +18,7 @@ public class ShopTests : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
 		SimpleSaveTextFile.saveDataCatcher.Clear();
 		PlayerPrefs.DeleteAll();
-		typeof(Singleton<PurchaseManager>).GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		MenuStart.ForgetSingletons();
 		PlatformSpecial.DebugEmulatedError = 0;
 		PlatformSpecial.ShowDialogFunc = m => Promise.Resolved();
 		PlatformSpecial.ShowConfirmFunc = m => Promise<bool>.Resolved(answer_);
@@ -95,7 +95,7 @@ public class ShopTests : IDisposable
 		Assert.False(pm.IsOnetimePackPurchased());
 
 		// What was written is read back by a fresh start.
-		typeof(Singleton<PurchaseManager>).GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		MenuStart.ForgetSingletons();
 		Assert.Equal(4, Singleton<PurchaseManager>.Instance.LoadHistory().Count);
 	}
 
