@@ -9,29 +9,18 @@ using Xunit;
 public class RewardsHelpTests : IDisposable
 {
 	readonly string data_ = Path.Combine(Path.GetTempPath(), "rewards-help-tests-" + Guid.NewGuid().ToString("N"));
-	readonly RuntimePlatform platform_ = GameSetting.CurrentPlatformCache;
 
 	public RewardsHelpTests()
 	{
-		World.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
-		SimpleSaveTextFile.saveDataCatcher.Clear();
-		PlayerPrefs.DeleteAll();
-		MenuStart.ForgetSingletons();
-		new GameObject("CommonTextManager").AddComponent<CommonTextManager>();
-		new GameObject("DraGuideDataManager").AddComponent<DraGuideDataManager>();
-		new GameObject("DRACoinManager").AddComponent<DRACoinManager>().DoInit();
+		MenuStart.Reset(data_);
 	}
 
 	public void Dispose()
 	{
-		GameSetting.CurrentPlatformCache = platform_;
 		MenuStart.ForgetSingletons();
 		MenuStart.Done();
 		if (Directory.Exists(data_)) Directory.Delete(data_, true);
 	}
-
-	static void Until(Func<bool> done) { Assert.True(Loop.RunUntil(done, 600)); }
 
 	[Fact]
 	public void MissionRewardsAreCreditedOnceThroughTheMissionsPage()
@@ -58,6 +47,9 @@ public class RewardsHelpTests : IDisposable
 	[Fact]
 	public void RunRecordsMergeIntoMissionsAtTheRunsEndWithoutCountingTwice()
 	{
+		new GameObject("CommonTextManager").AddComponent<CommonTextManager>();
+		new GameObject("DraGuideDataManager").AddComponent<DraGuideDataManager>();
+		new GameObject("DRACoinManager").AddComponent<DRACoinManager>().DoInit();
 		new GameObject("DraVellalixDataManager").AddComponent<DraVellalixDataManager>().DataProcess(
 			"id,x,text,goal,trophy,coin,count,key\n20001,,bosses,2,1,3,1,v1\n22001,,never,1,2,3,1,v2\n104001,,monokemono,2,1,3,1,v3");
 		new GameObject("IkuseiEquipmenetDataManager").AddComponent<IkuseiEquipmenetDataManager>();

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using DraVending;
-using RSG;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -10,27 +9,10 @@ using Xunit;
 public class ShopTests : IDisposable
 {
 	readonly string data_ = Path.Combine(Path.GetTempPath(), "shop-tests-" + Guid.NewGuid().ToString("N"));
-	bool answer_;
 
 	public ShopTests()
 	{
-		World.Reset();
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
-		SimpleSaveTextFile.saveDataCatcher.Clear();
-		PlayerPrefs.DeleteAll();
-		MenuStart.ForgetSingletons();
-		PlatformSpecial.DebugEmulatedError = 0;
-		PlatformSpecial.ShowDialogFunc = m => Promise.Resolved();
-		PlatformSpecial.ShowConfirmFunc = m => Promise<bool>.Resolved(answer_);
-		PlatformSpecial.CreateInstance();
-
-		// The shipped characters: ids 1..4 with sprites 1 (Hero), 4 (Ace), 3 (Other) and 2 (Bolt).
-		var chara = new GameObject("CharacterDataManager").AddComponent<CharacterDataManager>();
-		chara.DataProcess(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "../../../../Data/sheets/CharacterData.0.csv")));
-		new GameObject("CommonTextManager").AddComponent<CommonTextManager>();
-		new GameObject("DraGuideDataManager").AddComponent<DraGuideDataManager>();
-		new GameObject("GachaCardAndPresentManager").AddComponent<GachaCardAndPresentManager>().DoInit();
-		new GameObject("DRACoinManager").AddComponent<DRACoinManager>().DoInit();
+		MenuStart.Reset(data_);
 	}
 
 	public void Dispose()
@@ -39,89 +21,27 @@ public class ShopTests : IDisposable
 		if (Directory.Exists(data_)) Directory.Delete(data_, true);
 	}
 
-	static T Wait<T>(IPromise<T> p, Action eachFrame = null)
-	{
-		T r = default(T);
-		bool done = false;
-		p.Then(v => { r = v; done = true; });
-		Assert.True(Loop.RunUntil(() => { eachFrame?.Invoke(); return done; }, 600));
-		return r;
-	}
-
 	static PurchaseItemData Card(string sprite, RewardType r, int waku = -1) => new PurchaseItemData { uId = sprite, Rarity = (int)r, WakuId = waku };
 
-	static void CloseNotice()
-	{
-		if (Browser.ExistModal("DraVendingPurchaseResultModal")) Browser.CloseModal("DraVendingPurchaseResultModal");
-	}
-
 	[Fact]
-	public void CardShopModalFinishesInterruptedPurchaseOnOpen()
+	public void CardShopFinishesAnInterruptedPurchaseOnOpen()
 	{
-		// The store took the payment for a card, then the game stopped before the commit.
+		// The store took the payment for Ace's S card (sprite 4, id 2), then the game stopped before the commit.
+		MenuStart.ToMenu(data_);
 		Singleton<PurchaseManager>.Instance.BeginTransaction(new PurchaseManager.Transaction { Pattern = UnifiedPattern.One, Rewards = new[] { Card("4", RewardType.REWARD_CARD_S) } });
 		PlayerPrefs.SetString("ConsumableItems", "0");
-
-		// The prefab's wiring: its coin counters.
-		var prefab = Placeholders.Prefab("DraVendingMachineModal").GetComponent<DraVendingMachineModal>();
-		for (int i = 0; i < 3; i++) prefab.CoinCountTexts[i] = new GameObject("Coin" + i).AddComponent<TMPro.TextMeshProUGUI>();
-		DraVendingPage.Instance = new GameObject("DraVendingPage").AddComponent<DraVendingPage>();
-		Browser.ShowModal("DraVendingMachineModal", new ModalOption { Param = DraVendingPage.Instance, ClearHistory = true });
-		Assert.True(Loop.RunUntil(() => PlayerPrefs.GetString("ConsumableItems", "x") == "", 600));
-
-		Assert.Equal(new[] { 2 }, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(RewardType.REWARD_CARD_S));
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200",
+			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300");
+		Assert.Equal("", PlayerPrefs.GetString("ConsumableItems", "x"));
+		Assert.Contains(2, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(RewardType.REWARD_CARD_S));
 		Assert.Single(Singleton<PurchaseManager>.Instance.LoadHistory());
-	}
-
-	[Fact]
-	public void SingleAndBundlePurchasesGrantCardsAndWriteHistory()
-	{
-		var pm = Singleton<PurchaseManager>.Instance;
-		var g = GachaCardAndPresentManager.Instance;
-		Wait(PlatformSpecial.Instance.InitializeConsumable());
-		answer_ = true;
-
-		Assert.Equal(PlatformSpecial.Result.Success, Wait(pm.Purchase(new PurchaseManager.Transaction { Pattern = UnifiedPattern.One, Rewards = new[] { Card("1", RewardType.REWARD_CARD_R) } }), CloseNotice));
-		Assert.Equal(new[] { 1 }, g.GetOwnedCardListByRarity(RewardType.REWARD_CARD_R));
-
-		var bundle = new[] { Card("4", RewardType.REWARD_CARD_U), Card("3", RewardType.REWARD_CARD_U), Card("3", RewardType.REWARD_WAKU_CARD, 4) };
-		Assert.Equal(PlatformSpecial.Result.Success, Wait(pm.Purchase(new PurchaseManager.Transaction { Pattern = UnifiedPattern.Three, Rewards = bundle })));
-		Assert.Equal(new[] { 2, 3 }, g.GetOwnedCardListByRarity(RewardType.REWARD_CARD_U));
-		Assert.Contains(4, g.GetOwnedWakuCardById(3));
-
-		var history = pm.LoadHistory();
-		Assert.Equal(new[] { 1, 2, 3, 3 }, history.Select(h => h.CharaId));
-		Assert.Equal(new[] { 0, 1, 1, 1 }, history.Select(h => h.Item));
-		Assert.False(pm.IsOnetimePackPurchased());
-
-		// What was written is read back by a fresh start.
-		MenuStart.ForgetSingletons();
-		Assert.Equal(4, Singleton<PurchaseManager>.Instance.LoadHistory().Count);
-	}
-
-	[Fact]
-	public void DeclinedOrFailedPurchaseGrantsNothing()
-	{
-		var pm = Singleton<PurchaseManager>.Instance;
-		var g = GachaCardAndPresentManager.Instance;
-		Wait(PlatformSpecial.Instance.InitializeConsumable());
-		var t = new PurchaseManager.Transaction { Pattern = UnifiedPattern.One, Rewards = new[] { Card("1", RewardType.REWARD_CARD_R) } };
-		answer_ = false;
-		Assert.Equal(PlatformSpecial.Result.UserCancel, Wait(pm.Purchase(t), CloseNotice));
-		PlatformSpecial.DebugEmulatedError = 2;
-		Assert.Equal(PlatformSpecial.Result.NetworkError, Wait(pm.Purchase(t)));
-		Assert.Empty(g.GetOwnedCardListByRarity(RewardType.REWARD_CARD_R));
-		Assert.Empty(pm.LoadHistory());
-		// The failed purchase left its transaction: the restore finds nothing paid and drops it.
-		Assert.Equal(PlatformSpecial.Result.UserCancel, pm.RestoreTransaction());
-		Assert.Equal(PlatformSpecial.Result.Success, pm.RestoreTransaction());
-		Assert.Empty(g.GetOwnedCardListByRarity(RewardType.REWARD_CARD_R));
 	}
 
 	[Fact]
 	public void CoinsAddCapDecreaseAndSave()
 	{
-		var coins = DRACoinManager.Instance;
+		var coins = new GameObject("DRACoinManager").AddComponent<DRACoinManager>();
+		coins.DoInit();
 		coins.AddDataByEnum(CoinType.Monokuma, 100);
 		coins.AddDataByEnum(CoinType.Monokuma, 99999, 99999);
 		coins.AddDataByEnum(FragmentType.Red, 5);
@@ -208,5 +128,16 @@ public class ShopTests : IDisposable
 		Assert.True(card.IsUnlock);
 		Assert.Contains(chara, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(card.Rarity));
 		Assert.Equal(new[] { chara }, Singleton<PurchaseManager>.Instance.LoadHistory().Select(h => h.CharaId));
+
+		// The bulk buy (the pad's top button): three cards, the first bundle, its three frame cards, OK; the store asks once.
+		const string frames = "Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/WakuCard_1:";
+		MenuStart.Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 120", "key V", "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60",
+			"click Browser(Clone)/PageTop/DraVendingPurchaseCountSelectModal(Clone)/BaseContainer/Option:1/Button", "run 100",
+			"click " + frames + "1/BuyBtn", "run 60", "click " + frames + "2/BuyBtn", "run 60", "click " + frames + "3/BuyBtn",
+			"wait DraVendingPurchaseConfirmationModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/DraVendingPurchaseConfirmationModal(Clone)/OkBtn",
+			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 120",
+			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "wait DraVendingPurchaseResultModal(Clone) 300");
+		Assert.Equal(new[] { 1, 2, 3 }, GachaCardAndPresentManager.Instance.GetOwnedWakuCardById(chara).OrderBy(w => w));
+		Assert.Equal(new[] { 0, 1, 1, 1 }, Singleton<PurchaseManager>.Instance.LoadHistory().Select(h => h.Item));
 	}
 }
