@@ -87,22 +87,16 @@ public class OptionsMenuGalleryTests : IDisposable
 		if (Directory.Exists(data_)) Directory.Delete(data_, true);
 	}
 
+	// The options, help, missions and shop entries are opened by their own tests.
 	[Fact]
-	public void MenuOpensEachEntryUnlessBugWorldLocksIt()
+	public void BugWorldLocksTheGalleryEntry()
 	{
 		MenuStart.ToMenu(data_);
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "run 300");
-		Assert.False(Browser.ExistModal("DraOption"));
-		MenuStart.Run("run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/HelpButton", "wait HelpCredit(Clone) 600", "run 100", "click Browser(Clone)/PageTop/HelpCredit(Clone)/BackButton", "run 300");
-		Assert.False(Browser.ExistModal("HelpCredit"));
-
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = true;
 		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "run 120");
 		Assert.True(Browser.ExistPage("DraMenu"));
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = false;
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100", "key Escape", "wait DraMenu(Clone) 600",
-			"run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait DraVellalixFollower(Clone) 600", "run 100",
-			"click Browser(Clone)/PageRoot/DraVellalixFollower(Clone)/BackButton", "wait DraMenu(Clone) 600", "run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000");
+		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100", "key Escape", "wait DraMenu(Clone) 600");
 	}
 
 	[Fact]
