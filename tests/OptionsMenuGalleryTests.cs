@@ -51,6 +51,7 @@ static class MenuStart
 		SimpleSaveTextFile.saveDataCatcher.Clear();
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
+		SimpleGamePadCatcher.LOCK_GAMEPAD_INPUT = false; // an event left playing by an earlier start locked every pad catcher
 		ForgetSingletons();
 	}
 
