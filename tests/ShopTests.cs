@@ -24,7 +24,7 @@ public class ShopTests : IDisposable
 	static PurchaseItemData Card(string sprite, RewardType r, int waku = -1) => new PurchaseItemData { uId = sprite, Rarity = (int)r, WakuId = waku };
 
 	[Fact]
-	public void CardShopFinishesAnInterruptedPurchaseOnOpen()
+	public void CardShopFinishesAnInterruptedPurchaseOnOpenAndGrantsNothingOnAFailure()
 	{
 		// The store took the payment for Ace's S card (sprite 4, id 2), then the game stopped before the commit.
 		MenuStart.ToMenu(data_);
@@ -34,6 +34,18 @@ public class ShopTests : IDisposable
 			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300");
 		Assert.Equal("", PlayerPrefs.GetString("ConsumableItems", "x"));
 		Assert.Contains(2, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(RewardType.REWARD_CARD_S));
+		Assert.Single(Singleton<PurchaseManager>.Instance.LoadHistory());
+
+		// A store that fails (the debug menu's network error): the one-time notice, the store's error, then the connection
+		// error; nothing is granted.
+		PlatformSpecial.DebugEmulatedError = 2;
+		MenuStart.Run("click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/CharaCard_:1/BuyBtn", "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30",
+			"click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn", "wait DraVendingPurchaseResultModal(Clone) 300", "run 30",
+			"click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "wait YesNoDialogueModal(Clone) 300", "run 60",
+			"click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton", "wait DraVendingPurchaseResultModal(Clone) 300");
+		Assert.Equal(CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.Purchase, "connection_error"),
+			MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/Message").text);
+		Assert.Empty(GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(RewardType.REWARD_CARD_R));
 		Assert.Single(Singleton<PurchaseManager>.Instance.LoadHistory());
 	}
 
