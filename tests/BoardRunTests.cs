@@ -80,6 +80,12 @@ public class BoardRunTests : System.IDisposable
 	internal static DRAGameMaster StartRun()
 	{
 		BootToMenu();
+		return NewRun();
+	}
+
+	// From the main menu: the training button's new run, up to the board's first turn input.
+	internal static DRAGameMaster NewRun()
+	{
 		Run("click IkuseiButton", "wait " + Top + "TalentPlanMenuModal(Clone)/defaultButton 600", "run 30",
 			"click " + Top + "TalentPlanMenuModal(Clone)/defaultButton",
 			"wait " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button 600", "run 30",

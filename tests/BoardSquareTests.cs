@@ -174,84 +174,6 @@ public class BoardSquareTests
 		Assert.True(Loop.RunUntil(done, 120)); // the answer's closing animation closes it
 	}
 
-	// The run's character: Hero (id 1, sprite 1, strength growth) at level 1 of the growth sheet, as in the battle tests.
-	static DRAUserData.CharacterIkuseiData Hero()
-	{
-		var chara = Object.Instantiate(Placeholders.Prefab("CharacterDataManager")).GetComponent<CharacterDataManager>();
-		chara.DataProcess(string.Join(DataDownloader.DetachString, "h\n1,Hero,Hero,スポーツ,腕力,,1,1,1,,,,",
-			"h\nh\nh\n1,100,10,2,20,10,10,10,10,10\n2,130,12,2,26,12,11,11,12,11", "h", "h", "h", "h", "h", "h\n1,,,,,,,"));
-		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
-		ikusei.SetIkuseiCharacter(1);
-		ikusei.Property.BaseProperty.Set(chara.GetGrowthTableByGrowType(ikusei.CharacterInfo.growType)[1]);
-		Object.Instantiate(Placeholders.Prefab("OffScreenArrowMarker"));
-		return ikusei;
-	}
-
-	// The square sheet: one row of the type per rarity (min, max, fragment, event, friend magnifications).
-	static void SquareSheet(string type, float fragment, float ev, float friend)
-	{
-		var rows = string.Concat(Enumerable.Range(0, 4).Select(r => $"\n{r},{type},x,x,1,1,{fragment},{ev},{friend},false,0,0,false,0"));
-		new GameObject("masuList").AddComponent<MasuListManager>().DataProcess("id,type,a,b,min,max,frag,ev,fev,allow,down,amount,sp,spm" + rows);
-	}
-
-	// The event sheet pages, header lines only but for those given and the happening ranks.
-	static void EventSheets(Dictionary<SpreadSheetType, string> rows)
-	{
-		rows[SpreadSheetType.Ssheet_EVENT_HAPPEN_PROPERTY_TABLE] = "rank,prob,add,max\nA,10,1,50\nB,5,1,30\nC,1,1,10\nEaster,0.1,0,1";
-		new GameObject("sheet").AddComponent<EventSheetManager>().DataProcess(string.Join(DataDownloader.DetachString,
-			System.Enum.GetValues(typeof(SpreadSheetType)).Cast<SpreadSheetType>().Select(p => rows.TryGetValue(p, out var r) ? r : "h,h")));
-	}
-
-	static void CloseStatusChange()
-	{
-		Assert.True(Loop.RunUntil(() => Browser.ExistModal(CharacterStatusChangeModal.MODAL_KEY), 120));
-		Browser.CloseModal(CharacterStatusChangeModal.MODAL_KEY);
-	}
-
-	// event: an event square of island 0 plays an island-first event, records it played, and gives its first choice's
-	// stat (5 strength) times the event magnification of the square sheet (2).
-	[Fact]
-	public void EventSquarePlaysIslandEventAndGivesItsStat()
-	{
-		var gm = BoardMaster();
-		Selecter(gm, "e,Event_1,m,false,Event,");
-		var ikusei = Hero();
-		SquareSheet("Event_1", 1, 2, 1);
-		EventSheets(new Dictionary<SpreadSheetType, string> { [SpreadSheetType.Ssheet_EVENT_INDIVIDUAL_TABLE] =
-			$"flag,id,type,result,result2\n1,ind002,1,{(int)IndividualEvent.Results.Str},0" });
-		var done = Act(Square(MasuType.Event_1));
-		CloseStatusChange();
-		Assert.True(Loop.RunUntil(done, 60));
-		Assert.Equal(new[] { "ind002" }, MonoSingleton<EventManager>.Instance.GetIndividualEvents(IndividualEvent.Types.IslandFirst, false).Select(e => e.Id));
-		Assert.Equal(30, ikusei.GetFullPropertyWithoutEquipment().GetStr());
-	}
-
-	// friend: a friend square plays an unplayed friend event of the run's character and gives each appearing character's
-	// sheet stats times the friend magnification (1.5) and its fragments times 1 + the fragment magnification (floored: 2).
-	[Fact]
-	public void FriendSquarePlaysFriendEventAndGivesItsReward()
-	{
-		var gm = BoardMaster();
-		Selecter(gm, "f,Friend_1,m,false,Friend,");
-		var ikusei = Hero();
-		SquareSheet("Friend_1", 1.4f, 1, 1.5f);
-		// friend property sheet: 3 header rows, then per rarity: label, HP, STR, VIT, INT, END, AGI, LCK, red, blue, green (strength type)
-		var property = string.Concat(Enumerable.Range(0, 4).Select(r => "\nr,0,4,2,0,0,0,0,3,0,1"));
-		EventSheets(new Dictionary<SpreadSheetType, string>
-		{
-			[SpreadSheetType.Ssheet_EVENT_FRIEND_TABLE] = "flag,id,title,chars\n1,fri_001,Title,Hero",
-			[SpreadSheetType.Ssheet_EVENT_FRIEND_PROPERTY_TABLE] = "h\nh\nh" + property,
-		});
-		new GameObject("cards").AddComponent<GachaCardAndPresentManager>().DoInit();
-		var done = Act(Square(MasuType.Friend_1));
-		CloseStatusChange();
-		Assert.True(Loop.RunUntil(done, 60));
-		Assert.Empty(MonoSingleton<EventManager>.Instance.GetFriendEvents("1", true));
-		var p = ikusei.GetFullPropertyWithoutEquipment();
-		Assert.Equal(new[] { 26, 13 }, new[] { p.GetStr(), p.GetVit() });
-		Assert.Equal(new[] { 6, 0, 2 }, new[] { FragmentType.Red, FragmentType.Blue, FragmentType.Green }.Select(f => DRACoinManager.Instance.GetDataByEnum(f)));
-	}
-
 	// boss: a boss square fights its group (its table value, here the last island's monokemono role) to its own music,
 	// and a win finishes that boss's mission.
 	[Fact]
@@ -275,29 +197,6 @@ public class BoardSquareTests
 		WinBattle();
 		Assert.True(Loop.RunUntil(done, 60));
 		Assert.True(ikusei.IsFinishedMission("ikusei_mission_boss5"));
-	}
-
-	// free card: the free card square's roulette over its card table stops on the table's final picks, and both cards go to the bag.
-	[Fact]
-	public void FreeCardSquareGivesPickedCards()
-	{
-		var gm = BoardMaster();
-		Selecter(gm, "f,FreeCard_1,m,false,Free,");
-		var ids = Enumerable.Range(1, 12).ToArray();
-		// card pages: cards, presents (none), square tables: id, -, square, random, -, 12 picks (every other column), final picks
-		Object.Instantiate(Placeholders.Prefab("IkuseiCardDataManager")).GetComponent<IkuseiCardDataManager>().DataProcess(string.Join(DataDownloader.DetachString,
-			"h" + string.Concat(ids.Select(id => $"\n{id},card{id},d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,")), "h",
-			"h\n1,x,FreeCard_1,1,x," + string.Join(",", ids.Select(id => $"card{id},")) + "card3|card5"));
-		var done = Act(Square(MasuType.FreeCard_1));
-		Loop.Run(2);
-		var pick = Object.FindObjectOfType<RandomPickModal>();
-		Loop.Run(30);
-		pick.OnStop();
-		Loop.Run(60);
-		pick.DoClose();
-		CloseDialog();
-		Assert.True(Loop.RunUntil(done, 60));
-		Assert.Equal(new[] { 3, 5 }, MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.GetCardBag().Select(c => c.m_ID).OrderBy(i => i));
 	}
 
 	// The rule every kind rests on: each square kind of the table is laid as its "<Kind>Masu" with its behaviour; and the

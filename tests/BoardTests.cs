@@ -40,27 +40,6 @@ public class BoardTests
 			.Select(p => rows.TryGetValue(p, out var r) ? r : "h,h"));
 	}
 
-	// a double-ability square opens the fragment pick with the power of the run's rarity row (3.6 rounds to 4), and ends when it closes.
-	[Fact]
-	public void AbilityDoubleSquareGivesTablePower()
-	{
-		BoardMaster();
-		var rows = string.Concat(Enumerable.Range(0, 4).Select(r => $"\n{r},AbilityDouble,x,x,1,6,{1.2 * (r + 1)},1,1,false,0,0,false,0"));
-		MonoSingleton<DRAUserData>.Instance.IkuseiData.CharacterInfo.SetCardRare(DraIkuseiEnums.CardRarity.IKUSEI_CARD_RARITY_S);
-		new GameObject("masuList").AddComponent<MasuListManager>().DataProcess("id,type,a,b,min,max,frag,ev,fev,allow,down,amount,sp,spm" + rows);
-		var masu = new GameObject("masu").AddComponent<AbilityDoubleMasu>();
-		bool done = false;
-		System.Collections.IEnumerator Run() { yield return masu.BlockAction(); done = true; }
-		masu.StartCoroutine(Run());
-		Loop.Run(2);
-		var modal = Object.FindObjectOfType<AbilityMasuEventModal>();
-		Assert.Equal(4, modal.GetFragmentPower);
-		Assert.False(done);
-		modal.DoClose();
-		Loop.Run(2);
-		Assert.True(done);
-	}
-
 	// the board's bag button opens the backpack; closing it unused gives the board its pad input back.
 	[Fact]
 	public void BagButtonOpensBackpackAndReturnsInput()
@@ -115,25 +94,5 @@ public class BoardTests
 		events = MonoSingleton<EventManager>.Instance;
 		Assert.Equal(new[] { "ind001" }, events.GetIndividualEvents(IndividualEvent.Types.General, false).Select(e => e.Id));
 		Assert.Equal("ind002", events.GetRandomIndividualEvent(IndividualEvent.Types.IslandFirst).Id);
-	}
-
-	// the roulette lays out one slot per entry, and after stopping returns the preset result.
-	[Fact]
-	public void RouletteStopsOnPresetResult()
-	{
-		var param = new RandomPickSystem.RandomPickParam { WantRandomPick = true, WantPickAmount = 1 };
-		param.PickDatas.AddRange(new[] { "a", "b", "c" }.Select(t => new RandomPickSystem.PickData { Text = t }));
-		param.SpecifiedResults.Add("b");
-		List<string> result = null;
-		Browser.ShowModal("RandomPickModal", new ModalOption { Param = param }).Then(r => result = (List<string>)r);
-		var modal = Object.FindObjectOfType<RandomPickModal>();
-		Assert.Equal(3, modal.RandomPickSystem.AllSlots.Count);
-		Loop.Run(30);
-		modal.OnStop();
-		Loop.Run(60);
-		Assert.Equal(new[] { "b" }, modal.RandomPickSystem.GetPickResult());
-		modal.DoClose();
-		Loop.Run(2);
-		Assert.Equal(new[] { "b" }, result);
 	}
 }

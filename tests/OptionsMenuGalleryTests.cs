@@ -134,31 +134,4 @@ public class OptionsMenuGalleryTests : IDisposable
 		MenuStart.Run("click Browser(Clone)/PageTop/DraOption(Clone)/ReSetBtn", "wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton", "run 120");
 		Assert.Equal(volume, MonoSingleton<AudioSystem>.Instance.mainBGMVolume);
 	}
-
-	[Fact]
-	public void GalleryReplaysAnEventOncePlayedThroughTheDramaView()
-	{
-		// With the engine link on: the first card is Other's, whose friend event is not yet played.
-		MenuStart.ToMenu(data_, "click UseDLLToggle");
-		const string view = "Browser(Clone)/PageRoot/DraEventGalleryView(Clone)";
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100",
-			"click Browser(Clone)/PageRoot/DraEventGalleryMenu(Clone)/cardPool(Clone)", "wait DraEventGalleryView(Clone) 600", "run 100");
-		Assert.Equal("Other", MenuStart.Find<TMPro.TextMeshProUGUI>(view + "/searchName").text);
-		Assert.False(MenuStart.Find<UnityEngine.UI.Button>(view + "/ViewButton").interactable);
-
-		// The board's friend square plays it through the engine; the gallery then owns it and replays it the same way.
-		bool played = false;
-		DraEventDramaView.PlayEventRequest("fri_003").Then(r => played = r == DraEventDramaView.RequestResult.Success);
-		Assert.True(Loop.RunUntil(() => played, 3000));
-		MenuStart.Run("key Escape", "wait DraEventGalleryMenu(Clone) 600", "run 100",
-			"click Browser(Clone)/PageRoot/DraEventGalleryMenu(Clone)/cardPool(Clone)", "wait DraEventGalleryView(Clone) 600", "run 100",
-			"click " + view + "/ViewButton");
-		var gallery = UnityEngine.Object.FindObjectOfType<DraEventGalleryView>();
-		Assert.True(gallery.isPlaying);
-		Assert.True(Loop.RunUntil(() => DraEventDramaView.IsRunEvent, 600));
-		Assert.True(Loop.RunUntil(() => !gallery.isPlaying, 3000));
-		Assert.True(gallery.Canvas.interactable);
-		Assert.False(DraEventDramaView.IsEventGallery);
-		Application.Quit();
-	}
 }

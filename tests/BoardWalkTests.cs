@@ -1,0 +1,134 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using static BoardRunTests;
+
+public class BoardWalkTests : System.IDisposable
+{
+	const string Top = "Browser(Clone)/PageTop/";
+	readonly string data_ = Path.Combine(Path.GetTempPath(), "board-walk-tests");
+
+	public BoardWalkTests()
+	{
+		if (Directory.Exists(data_)) Directory.Delete(data_, true);
+	}
+
+	public void Dispose()
+	{
+		MenuStart.Done();
+		Random.InitState(System.Environment.TickCount);
+	}
+
+	static void CloseStatusChange()
+	{
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal(CharacterStatusChangeModal.MODAL_KEY), 3000));
+		Run("run 30", "key Return");
+		Assert.True(Loop.RunUntil(() => !Browser.ExistModal(CharacterStatusChangeModal.MODAL_KEY), 300));
+	}
+
+	// The fragment pick of an ability square: the colour's button, the special throw (its die set to 5) and the result.
+	static void PickFragment(DRAGameMaster gm, string button)
+	{
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("AbilityMasuEventModal"), 600));
+		gm.DebugDiceResult = 5;
+		Run("run 30", "click " + Top + "AbilityMasuEventModal(Clone)/" + button, "wait " + Top + "ThrowDiceModal(Clone) 300", "run 30", "key Return");
+		CloseStatusChange();
+		Assert.True(Loop.RunUntil(() => !Browser.ExistModal("AbilityMasuEventModal"), 600));
+	}
+
+	// A throw of the given face and its steps toward higher x; a turn whose inclination skill doubles the throw is rested first.
+	static void Go(DRAGameMaster gm, int face)
+	{
+		for (WaitForInput(gm); gm.DebugDicepower != 1; WaitForInput(gm))
+		{
+			Run("click SleepButton");
+			Yes();
+			Yes();
+		}
+		Roll(gm, face, face);
+	}
+
+	// From the start, with the engine link (a later start whose selector has it on), along the shipped main map's row: the
+	// level square (levels of the growth table), the event square (an individual event played through the drama view: its
+	// first choice's 5 strength times the square's event magnification 2), the double ability square (its skill screen
+	// opened and closed, then red fragments: the special throw's 5 times the N card's power 1), the friend square (the
+	// character's friend event played through the drama view: its sheet stats times 1.5, fragments times 2), the free card
+	// square (the roulette's final picks, cards 3 and 5, to the bag) and the ability square (blue fragments). The quit goes
+	// to the menu; the gallery's card of the run's character lists the friend event as owned, and its view button replays
+	// it through the drama view.
+	[Fact]
+	public void WalkStepsOnEachPlainSquareAndTheGalleryReplaysTheFriendEvent()
+	{
+		MenuStart.ToMenu(data_, "click UseDLLToggle");
+		var gm = NewRun();
+		Random.InitState(2);
+		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		var events = MonoSingleton<EventManager>.Instance;
+		var coins = DRACoinManager.Instance;
+		var growth = CharacterDataManager.Instance.GetGrowthTableByGrowType(ikusei.CharacterInfo.growType);
+		float X() => gm.Player.currentStopMasu.GetPosition().x;
+		(int, int) StrVit() => (ikusei.GetFullPropertyWithoutEquipment().GetStr(), ikusei.GetFullPropertyWithoutEquipment().GetVit());
+		int Fragments(FragmentType type) => coins.GetDataByEnum(type);
+
+		int lv = ikusei.Property.BaseProperty.GetLv();
+		Go(gm, 1);
+		Assert.IsType<LevelMasu>(gm.Player.currentStopMasu);
+		CloseStatusChange();
+		int gained = ikusei.Property.BaseProperty.GetLv() - lv;
+		Assert.InRange(gained, 1, 5);
+		Assert.Equal(growth[lv + gained].eHp, ikusei.Property.BaseProperty.GetHp());
+
+		var (str, vit) = StrVit();
+		Go(gm, 2);
+		Assert.IsType<EventMasu>(gm.Player.currentStopMasu);
+		CloseStatusChange();
+		Assert.Single(new[] { IndividualEvent.Types.IslandFirst, IndividualEvent.Types.General }.SelectMany(t => events.GetIndividualEvents(t, false)));
+		Assert.Equal((str + 10, vit), StrVit());
+
+		Go(gm, 2);
+		Assert.Equal(5f, X());
+		Run("wait " + Top + "AbilityMasuEventModal(Clone)/CheckSkillBtn 600", "run 30", "click " + Top + "AbilityMasuEventModal(Clone)/CheckSkillBtn",
+			"wait " + Top + "CharacterSkillModal(Clone) 300", "run 30", "key Escape", "run 60");
+		Assert.False(Browser.ExistModal("CharacterSkillModal"));
+		PickFragment(gm, "RedButton");
+		Assert.Equal(5, Fragments(FragmentType.Red));
+
+		(str, vit) = StrVit();
+		Go(gm, 1);
+		Assert.IsType<FriendMasu>(gm.Player.currentStopMasu);
+		CloseStatusChange();
+		var friend = Assert.Single(events.GetFriendEvents(ikusei.CharacterInfo.SpriteId, false));
+		Assert.Equal((str + 6, vit + 3), StrVit());
+		Assert.Equal((11, 0, 2), (Fragments(FragmentType.Red), Fragments(FragmentType.Blue), Fragments(FragmentType.Green)));
+
+		var bag = ikusei.CardBag.GetCardBag().Select(c => c.m_ID).ToList();
+		Go(gm, 3);
+		Assert.IsType<FreeCardMasu>(gm.Player.currentStopMasu);
+		Run("wait " + Top + "RandomPickModal(Clone)/StopButton 600", "run 30", "click " + Top + "RandomPickModal(Clone)/StopButton", "run 200");
+		Yes();
+		Assert.Equal(bag.Concat(new[] { 3, 5 }).OrderBy(i => i), ikusei.CardBag.GetCardBag().Select(c => c.m_ID).OrderBy(i => i));
+
+		Go(gm, 2);
+		Assert.IsType<AbilityMasu>(gm.Player.currentStopMasu);
+		PickFragment(gm, "BlueButton");
+		Assert.Equal(5, Fragments(FragmentType.Blue));
+
+		WaitForInput(gm);
+		TalentPlanGame.Instance.SGPC.Option_Start_ButtonDownUpAction();
+		Yes();
+		const string view = "Browser(Clone)/PageRoot/DraEventGalleryView(Clone)";
+		Run("wait DraMenu(Clone) 6000", "run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100");
+		Object.FindObjectsOfType<DraEventGalleryCharacterCard>().Single(c => c.characterData.m_ID == ikusei.CharacterInfo.m_ID).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+		Run("wait DraEventGalleryView(Clone) 600", "run 100", "click " + view + "/dataObjectPool(Clone)", "run 10");
+		Assert.Equal(friend.GetEventName(), MenuStart.Find<TMPro.TextMeshProUGUI>(view + "/dataObjectPool(Clone)/dataMessage").text);
+		Run("click " + view + "/ViewButton");
+		var gallery = Object.FindObjectOfType<DraEventGalleryView>();
+		Assert.True(gallery.isPlaying);
+		Assert.True(Loop.RunUntil(() => DraEventDramaView.IsRunEvent, 600));
+		Assert.True(Loop.RunUntil(() => !gallery.isPlaying, 3000));
+		Assert.False(DraEventDramaView.IsEventGallery);
+		Application.Quit();
+	}
+}
