@@ -71,6 +71,7 @@ public class BoardWalkTests : System.IDisposable
 		float X() => gm.Player.currentStopMasu.GetPosition().x;
 		(int, int) StrVit() => (ikusei.GetFullPropertyWithoutEquipment().GetStr(), ikusei.GetFullPropertyWithoutEquipment().GetVit());
 		int Fragments(FragmentType type) => coins.GetDataByEnum(type);
+		var log = MonoSingleton<DebugMenu>.Instance.TMPLog;
 
 		int lv = ikusei.Property.BaseProperty.GetLv();
 		Go(gm, 1);
@@ -84,7 +85,8 @@ public class BoardWalkTests : System.IDisposable
 		Go(gm, 2);
 		Assert.IsType<EventMasu>(gm.Player.currentStopMasu);
 		CloseStatusChange();
-		Assert.Single(new[] { IndividualEvent.Types.IslandFirst, IndividualEvent.Types.General }.SelectMany(t => events.GetIndividualEvents(t, false)));
+		var ev = Assert.Single(new[] { IndividualEvent.Types.IslandFirst, IndividualEvent.Types.General }.SelectMany(t => events.GetIndividualEvents(t, false)));
+		Assert.Contains($"イベント {ev.Id} ({ev.EngineId}) を再生しました", log.text); // the drama view's end of the engine's run
 		Assert.Equal((str + 10, vit), StrVit());
 
 		Go(gm, 2);
@@ -100,6 +102,7 @@ public class BoardWalkTests : System.IDisposable
 		Assert.IsType<FriendMasu>(gm.Player.currentStopMasu);
 		CloseStatusChange();
 		var friend = Assert.Single(events.GetFriendEvents(ikusei.CharacterInfo.SpriteId, false));
+		Assert.Contains($"イベント {friend.Id} ({friend.EngineId}) を再生しました", log.text);
 		Assert.Equal((str + 6, vit + 3), StrVit());
 		Assert.Equal((11, 0, 2), (Fragments(FragmentType.Red), Fragments(FragmentType.Blue), Fragments(FragmentType.Green)));
 
