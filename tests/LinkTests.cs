@@ -187,7 +187,7 @@ public class LinkTests : IDisposable
 		Assert.Equal("tut001.spc/tut001", Assert.Single(ModelManager.Instance.ObjectPlaces.GetComponentsInChildren<ModelInfo>()).name);
 		Assert.NotNull(GameObject.Find("RscMapSpriteManager(Clone)/m_root/RscMapSprite:0x1"));
 		Assert.Single(LineManager.Instance.ObjectPlaces.GetComponentsInChildren<LineInfo>());
-		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandPlay channel:0 filePath:`tut001_bgm`"));
+		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandPlay channel:0 filePath:`bgm_tut001`"));
 		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandPlay channel:35 filePath:`tut001_voice`"));
 		Assert.True(LoggedPart("[VideoManager] cmd:MediaItemCommandPlay filePath:`tut001.mp4`"));
 		Assert.True(Logged("[FileAccessOpen] `tut001.spc`", 0));

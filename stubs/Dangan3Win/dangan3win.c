@@ -401,7 +401,7 @@ static void event_lists(engine_t *e)
 	pb_int(add(e, "Msg.SuccessScriptCommandFilterRequest"), 1, 1); /* WaveLine */
 
 	b = add(e, "Msg.MediaList");
-	snprintf(path, sizeof path, "%s_bgm", name);
+	snprintf(path, sizeof path, "bgm_%s", name);
 	pb_str(i, 2, path);
 	pb_int(i, 3, 2); /* MediaItemCommandPlay */
 	pb_float(i, 4, 1);
