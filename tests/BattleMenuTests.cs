@@ -186,14 +186,19 @@ public class BattleMenuTests : IDisposable
 		Assert.Equal(new[] { 2 }, BattleSystem.Instance.battleModal.BattleData.EnemyDatas.Select(e => e.m_ID));
 	}
 
-	[Fact] // on the skill screen the shipped sports skill is raised two levels; the fragments of both levels are paid and the skill is saved at level 2
-	public void SkillLearnedWithFragments()
+	[Fact] // from the start, on the board: the HUD's status button shows the run's character, its skill button the skill screen, where the shipped
+	// sports skill is raised two levels and the fragments of both levels are paid; the pad's cancel closes the skill screen, the status shows the skill
+	// at level 2, and its back button goes back to the board
+	public void CharacterScreensOpenFromTheBoardHud()
 	{
-		BootToTitle();
+		BoardRunTests.WaitForInput(BoardRunTests.StartRun());
 		foreach (var (type, amount) in new[] { (FragmentType.Red, 10), (FragmentType.Blue, 4), (FragmentType.Green, 0) }) DRACoinManager.Instance.SetDataByEnum(type, amount);
-		MonoSingleton<DRAUserData>.Instance.IkuseiData.SetIkuseiCharacter(2);
-		Browser.ShowModal("CharacterSkillModal");
-		Loop.Run(2);
+		const string Hud = "Browser(Clone)/PageRoot/TalentPlanGame(Clone)", Status = "Browser(Clone)/PageTop/CharacterStatusModal(Clone)";
+		Commands($"click {Hud}/StatusButton", $"wait {Status} 300", "run 60");
+		var status = UnityEngine.Object.FindObjectOfType<CharacterStatusModal>();
+		Assert.Equal(("Hero", "level:1", "100", "20"), (status.CharacterName.text, status.CharacterLv.text, status.CharacterHp.text, status.CharacterStr.text));
+		Assert.Equal("10", status.SkillSprotsCount.text);
+		Commands($"click {Status}/goSkillButton", "wait Browser(Clone)/PageTop/CharacterSkillModal(Clone) 300", "run 2");
 		var modal = UnityEngine.Object.FindObjectOfType<CharacterSkillModal>();
 		var skill = modal.CurrentSkillList.Single(r => r.gameObject.activeInHierarchy);
 		skill.AddLevel();
@@ -206,10 +211,16 @@ public class BattleMenuTests : IDisposable
 			UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.YesButton.onClick.Invoke();
 			Commands("run 60");
 		}
+		Commands("key Escape", "run 120");
 		Assert.Empty(exceptions_);
+		Assert.False(Browser.ExistModal("CharacterSkillModal"));
 		Assert.Equal((5, 2), (DRACoinManager.Instance.GetDataByEnum(FragmentType.Red), DRACoinManager.Instance.GetDataByEnum(FragmentType.Blue)));
 		var learned = MonoSingleton<DRAUserData>.Instance.IkuseiData.LearnedSkills.LeranedSkills;
 		Assert.Equal(new[] { (DraIkuseiEnums.SkillId)2 }, learned.Select(l => l.m_SkillID));
 		Assert.Equal(2, learned[0].GetSkillLevel());
+		Assert.Equal(("Seiken", "5"), (status.LearnedSkills[0].Name.text, status.SkillSprotsCount.text));
+		Commands($"click {Status}/backButton", "run 120");
+		Assert.False(Browser.ExistModal("CharacterStatusModal"));
+		Assert.True(TalentPlanGame.Instance.operationsCanvasGroup.interactable);
 	}
 }
