@@ -223,4 +223,25 @@ public class BattleMenuTests : IDisposable
 		Assert.False(Browser.ExistModal("CharacterStatusModal"));
 		Assert.True(TalentPlanGame.Instance.operationsCanvasGroup.interactable);
 	}
+
+	[Fact] // on the member select, the pad's focus on the trained character's card and its upper button open the character's waku effects
+	public void WakuEffectsOpenFromTheMemberSelect()
+	{
+		BootToTitle();
+		BattleMenu();
+		const string Select = "Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)", Waku = "Browser(Clone)/PageTop/IkuseiWakuwakuEffectModal(Clone)";
+		Commands($"click {Menu}/TeamButton", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120",
+			"click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ChangeMemberButton", $"wait {Select} 600", "run 120", "key V", $"wait {Waku} 300", "run 30");
+		Assert.Empty(exceptions_);
+		var waku = UnityEngine.Object.FindObjectOfType<IkuseiWakuwakuEffectModal>();
+		Assert.Equal("Ace", waku.CharacterName.text);
+		Commands($"click {Waku}/WakuWakuEffectPool(Clone)_9", "wait Browser(Clone)/PageTop/DraGachaShowDrawnCardModal(Clone) 300", "run 30");
+		var card = UnityEngine.Object.FindObjectOfType<DraVending.DraGachaShowDrawnCardModal>().CardImage;
+		Assert.Equal("Ace", card.NameText.text);
+		Commands("key Escape", "run 60");
+		Assert.False(Browser.ExistModal("DraGachaShowDrawnCardModal"));
+		Commands("key Escape", "run 60");
+		Assert.False(Browser.ExistModal("IkuseiWakuwakuEffectModal"));
+		Assert.True(Browser.ExistModal("DraBattlePartyMemberSelectModal"));
+	}
 }
