@@ -110,6 +110,12 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 		Assert.False(Browser.ExistModal("DraBattleEquipmentModal"));
 		Assert.Equal(1, data.GetLastSelectParty()[0].EquipmentInfo.Weapon.m_ID);
+		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ItemButton", "wait Browser(Clone)/PageTop/DraBattleItemModal(Clone) 600", "run 60"); // the item list: the pad's selection on the first row describes it
+		var items = UnityEngine.Object.FindObjectOfType<DraBattleItemModal>();
+		Assert.Equal(("石の剣", "石を削った剣"), (items.GetComponentInChildren<DraBattleItemInfo>().EquipmentName.text, items.Description.text));
+		Commands("key Escape", "run 60");
+		Assert.False(Browser.ExistModal("DraBattleItemModal"));
+		Assert.Empty(exceptions_);
 	}
 
 	[Fact] // from the start with a trained character: the tower's first floor by the pad's Enter on the attack, Seiken and Venom from the skill list, awakening
