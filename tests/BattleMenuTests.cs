@@ -179,8 +179,9 @@ public class BattleMenuTests : IDisposable
 		Assert.True(Loop.RunUntil(() => data.HighestBattleLevel == 2, 600));
 	}
 
-	[Fact] // with the tower's third tab reached, the tougi tab lists its match; the start opens its battle with its own enemy
-	public void TougiOpensAndStarts()
+	[Fact] // with the tower's third tab reached, the tougi tab lists its match; the start opens its battle with its own enemy, fought on auto to the
+	// result, whose ranking keeps the damage dealt as the party's score
+	public void TougiRunsToItsScore()
 	{
 		BootToTitle();
 		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(101);
@@ -190,6 +191,21 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 		Assert.Equal(201, BattleSystem.Instance.battleModal.BattleData.hierarchyID);
 		Assert.Equal(new[] { 2 }, BattleSystem.Instance.battleModal.BattleData.EnemyDatas.Select(e => e.m_ID));
+		UnityEngine.Random.InitState(5); // the battle's own draws, however many frames the boot's downloads took
+		var battle = BattleSystem.Instance;
+		Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200));
+		Commands($"click {Battle}/ManualButton");
+		Assert.True(Loop.RunUntil(() => GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null, 12000));
+		Commands("run 200");
+		Assert.Empty(exceptions_);
+		int score = battle.MissionRecord.TotalDamageValue; // the damage dealt is the match's score, ranked with its party
+		var record = MonoSingleton<DRAUserData>.Instance.BattleData.GetTougiRecord(201).Single();
+		Assert.True(score > 0);
+		Assert.Equal(score, record.Score);
+		Assert.Equal(new[] { 2 }, record.TeamMemberId);
+		Assert.Equal(score.ToString(), UnityEngine.Object.FindObjectOfType<TougiTeamInfo>().highScore.text);
+		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); }
+		Assert.Null(GameObject.Find(Battle));
 	}
 
 	[Fact] // from the start, on the board: the HUD's status button shows the run's character, its skill button the skill screen, where the shipped
