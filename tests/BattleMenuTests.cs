@@ -110,6 +110,12 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 		Assert.False(Browser.ExistModal("DraBattleEquipmentModal"));
 		Assert.Equal(1, data.GetLastSelectParty()[0].EquipmentInfo.Weapon.m_ID);
+		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ItemButton", "wait Browser(Clone)/PageTop/DraBattleItemModal(Clone) 600", "run 60"); // the item list: the pad's selection on the first row describes it
+		var items = UnityEngine.Object.FindObjectOfType<DraBattleItemModal>();
+		Assert.Equal(("石の剣", "石を削った剣"), (items.GetComponentInChildren<DraBattleItemInfo>().EquipmentName.text, items.Description.text));
+		Commands("key Escape", "run 60");
+		Assert.False(Browser.ExistModal("DraBattleItemModal"));
+		Assert.Empty(exceptions_);
 	}
 
 	[Fact] // from the start with a trained character: the tower's first floor by the pad's Enter on the attack, Seiken and Venom from the skill list, awakening
@@ -173,8 +179,9 @@ public class BattleMenuTests : IDisposable
 		Assert.True(Loop.RunUntil(() => data.HighestBattleLevel == 2, 600));
 	}
 
-	[Fact] // with the tower's third tab reached, the tougi tab lists its match; the start opens its battle with its own enemy
-	public void TougiOpensAndStarts()
+	[Fact] // with the tower's third tab reached, the tougi tab lists its match; the start opens its battle with its own enemy, fought on auto to the
+	// result, whose ranking keeps the damage dealt as the party's score
+	public void TougiRunsToItsScore()
 	{
 		BootToTitle();
 		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(101);
@@ -184,16 +191,36 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 		Assert.Equal(201, BattleSystem.Instance.battleModal.BattleData.hierarchyID);
 		Assert.Equal(new[] { 2 }, BattleSystem.Instance.battleModal.BattleData.EnemyDatas.Select(e => e.m_ID));
+		UnityEngine.Random.InitState(5); // the battle's own draws, however many frames the boot's downloads took
+		var battle = BattleSystem.Instance;
+		Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200));
+		Commands($"click {Battle}/ManualButton");
+		Assert.True(Loop.RunUntil(() => GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null, 12000));
+		Commands("run 200");
+		Assert.Empty(exceptions_);
+		int score = battle.MissionRecord.TotalDamageValue; // the damage dealt is the match's score, ranked with its party
+		var record = MonoSingleton<DRAUserData>.Instance.BattleData.GetTougiRecord(201).Single();
+		Assert.True(score > 0);
+		Assert.Equal(score, record.Score);
+		Assert.Equal(new[] { 2 }, record.TeamMemberId);
+		Assert.Equal(score.ToString(), UnityEngine.Object.FindObjectOfType<TougiTeamInfo>().highScore.text);
+		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); }
+		Assert.Null(GameObject.Find(Battle));
 	}
 
-	[Fact] // on the skill screen the shipped sports skill is raised two levels; the fragments of both levels are paid and the skill is saved at level 2
-	public void SkillLearnedWithFragments()
+	[Fact] // from the start, on the board: the HUD's status button shows the run's character, its skill button the skill screen, where the shipped
+	// sports skill is raised two levels and the fragments of both levels are paid; the pad's cancel closes the skill screen, the status shows the skill
+	// at level 2, and its back button goes back to the board
+	public void CharacterScreensOpenFromTheBoardHud()
 	{
-		BootToTitle();
+		BoardRunTests.WaitForInput(BoardRunTests.StartRun());
 		foreach (var (type, amount) in new[] { (FragmentType.Red, 10), (FragmentType.Blue, 4), (FragmentType.Green, 0) }) DRACoinManager.Instance.SetDataByEnum(type, amount);
-		MonoSingleton<DRAUserData>.Instance.IkuseiData.SetIkuseiCharacter(2);
-		Browser.ShowModal("CharacterSkillModal");
-		Loop.Run(2);
+		const string Hud = "Browser(Clone)/PageRoot/TalentPlanGame(Clone)", Status = "Browser(Clone)/PageTop/CharacterStatusModal(Clone)";
+		Commands($"click {Hud}/StatusButton", $"wait {Status} 300", "run 60");
+		var status = UnityEngine.Object.FindObjectOfType<CharacterStatusModal>();
+		Assert.Equal(("Hero", "level:1", "100", "20"), (status.CharacterName.text, status.CharacterLv.text, status.CharacterHp.text, status.CharacterStr.text));
+		Assert.Equal("10", status.SkillSprotsCount.text);
+		Commands($"click {Status}/goSkillButton", "wait Browser(Clone)/PageTop/CharacterSkillModal(Clone) 300", "run 2");
 		var modal = UnityEngine.Object.FindObjectOfType<CharacterSkillModal>();
 		var skill = modal.CurrentSkillList.Single(r => r.gameObject.activeInHierarchy);
 		skill.AddLevel();
@@ -206,10 +233,37 @@ public class BattleMenuTests : IDisposable
 			UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.YesButton.onClick.Invoke();
 			Commands("run 60");
 		}
+		Commands("key Escape", "run 120");
 		Assert.Empty(exceptions_);
+		Assert.False(Browser.ExistModal("CharacterSkillModal"));
 		Assert.Equal((5, 2), (DRACoinManager.Instance.GetDataByEnum(FragmentType.Red), DRACoinManager.Instance.GetDataByEnum(FragmentType.Blue)));
 		var learned = MonoSingleton<DRAUserData>.Instance.IkuseiData.LearnedSkills.LeranedSkills;
 		Assert.Equal(new[] { (DraIkuseiEnums.SkillId)2 }, learned.Select(l => l.m_SkillID));
 		Assert.Equal(2, learned[0].GetSkillLevel());
+		Assert.Equal(("Seiken", "5"), (status.LearnedSkills[0].Name.text, status.SkillSprotsCount.text));
+		Commands($"click {Status}/backButton", "run 120");
+		Assert.False(Browser.ExistModal("CharacterStatusModal"));
+		Assert.True(TalentPlanGame.Instance.operationsCanvasGroup.interactable);
+	}
+
+	[Fact] // on the member select, the pad's focus on the trained character's card and its upper button open the character's waku effects
+	public void WakuEffectsOpenFromTheMemberSelect()
+	{
+		BootToTitle();
+		BattleMenu();
+		const string Select = "Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)", Waku = "Browser(Clone)/PageTop/IkuseiWakuwakuEffectModal(Clone)";
+		Commands($"click {Menu}/TeamButton", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120",
+			"click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ChangeMemberButton", $"wait {Select} 600", "run 120", "key V", $"wait {Waku} 300", "run 30");
+		Assert.Empty(exceptions_);
+		var waku = UnityEngine.Object.FindObjectOfType<IkuseiWakuwakuEffectModal>();
+		Assert.Equal("Ace", waku.CharacterName.text);
+		Commands($"click {Waku}/WakuWakuEffectPool(Clone)_9", "wait Browser(Clone)/PageTop/DraGachaShowDrawnCardModal(Clone) 300", "run 30");
+		var card = UnityEngine.Object.FindObjectOfType<DraVending.DraGachaShowDrawnCardModal>().CardImage;
+		Assert.Equal("Ace", card.NameText.text);
+		Commands("key Escape", "run 60");
+		Assert.False(Browser.ExistModal("DraGachaShowDrawnCardModal"));
+		Commands("key Escape", "run 60");
+		Assert.False(Browser.ExistModal("IkuseiWakuwakuEffectModal"));
+		Assert.True(Browser.ExistModal("DraBattlePartyMemberSelectModal"));
 	}
 }
