@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static BoardRunTests;
 
 // The menu's jobs run from the host's boot with the shipped Data/: a first run (question, options, title, story,
 // character pick) is made once, then each test boots a later run in a copy of it, whose title key opens the menu.
@@ -64,8 +65,6 @@ static class MenuStart
 			t.GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 	}
 
-	public static void Run(params string[] lines) => BoardRunTests.Run(lines);
-
 	public static void Done()
 	{
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
@@ -94,10 +93,10 @@ public class OptionsMenuGalleryTests : IDisposable
 	{
 		MenuStart.ToMenu(data_);
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = true;
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "run 120");
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "run 120");
 		Assert.True(Browser.ExistPage("DraMenu"));
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = false;
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100", "key Escape", "wait DraMenu(Clone) 600");
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100", "key Escape", "wait DraMenu(Clone) 600");
 	}
 
 	[Fact]
@@ -105,26 +104,26 @@ public class OptionsMenuGalleryTests : IDisposable
 	{
 		MenuStart.ToMenu(data_);
 		float volume = MonoSingleton<AudioSystem>.Instance.mainBGMVolume;
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100");
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100");
 		var autoText = MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText");
 		string before = autoText.text;
-		MenuStart.Run("click Browser(Clone)/PageTop/DraOption(Clone)/BgmPlusBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleNextBtn");
+		Run("click Browser(Clone)/PageTop/DraOption(Clone)/BgmPlusBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleNextBtn");
 		Assert.NotEqual(before, autoText.text);
 		// A new language asks for the restart in that language.
-		MenuStart.Run("click Browser(Clone)/PageTop/DraOption(Clone)/LanguageNextBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "wait YesNoDialogueModal(Clone) 300", "run 60");
+		Run("click Browser(Clone)/PageTop/DraOption(Clone)/LanguageNextBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "wait YesNoDialogueModal(Clone) 300", "run 60");
 		var texts = CommonTextManager.Instance.OutGameAllDic;
 		Assert.Equal(texts["option_reboot"][LanguageKey.ZH], MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareMessage/Message").text);
-		MenuStart.Run("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 300");
+		Run("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 300");
 		float raised = MonoSingleton<AudioSystem>.Instance.mainBGMVolume;
 		Assert.True(raised > volume);
 
 		MenuStart.Restart(data_);
 		Assert.Equal(raised, MonoSingleton<AudioSystem>.Instance.mainBGMVolume);
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100");
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100");
 		Assert.Equal(texts["auto_002"][LanguageKey.ZH], MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText").text);
 
 		// Reset asks first; Yes puts the defaults back.
-		MenuStart.Run("click Browser(Clone)/PageTop/DraOption(Clone)/ReSetBtn", "wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton", "run 120");
+		Run("click Browser(Clone)/PageTop/DraOption(Clone)/ReSetBtn", "wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton", "run 120");
 		Assert.Equal(volume, MonoSingleton<AudioSystem>.Instance.mainBGMVolume);
 	}
 }

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
+using static BoardRunTests;
 
 public class RewardsHelpTests : IDisposable
 {
@@ -29,10 +30,10 @@ public class RewardsHelpTests : IDisposable
 		// cards: silver, 3 gold coins) are reached, and the menu marks them.
 		MenuStart.ToMenu(data_);
 		Assert.True(DraMenu.Instance.ExclamationMarkImg.enabled);
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait TrophyAndCoinRewardModal(Clone) 600", "run 60");
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait TrophyAndCoinRewardModal(Clone) 600", "run 60");
 		var modal = UnityEngine.Object.FindObjectOfType<TrophyAndCoinRewardModal>();
 		Assert.Equal(new[] { "X1", "X1", "X0", "X11", "X3", "X0" }, new[] { modal.BronzeTrophyCount, modal.SilverTrophyCount, modal.GoldTrophyCount, modal.MonokumaMedalCount, modal.GoldMonokumaMedalCount, modal.MonomiMedalCount }.Select(t => t.text));
-		MenuStart.Run("click Browser(Clone)/PageTop/TrophyAndCoinRewardModal(Clone)/OkButton", "run 100", "click Browser(Clone)/PageRoot/DraVellalixFollower(Clone)/BackButton", "wait DraMenu(Clone) 600", "run 60");
+		Run("click Browser(Clone)/PageTop/TrophyAndCoinRewardModal(Clone)/OkButton", "run 100", "click Browser(Clone)/PageRoot/DraVellalixFollower(Clone)/BackButton", "wait DraMenu(Clone) 600", "run 60");
 		Assert.False(Browser.ExistModal("TrophyAndCoinRewardModal"));
 		Assert.Equal("11", DraMenu.Instance.MonokumaShirubaCoin.text);
 
@@ -40,7 +41,7 @@ public class RewardsHelpTests : IDisposable
 		MenuStart.Restart(data_);
 		Assert.False(DraMenu.Instance.ExclamationMarkImg.enabled);
 		Assert.Equal(new[] { 11, 3, 1, 1 }, new[] { DRACoinManager.Instance.GetDataByEnum(CoinType.Monokuma), DRACoinManager.Instance.GetDataByEnum(CoinType.GoldMonokuma), DRACoinManager.Instance.GetDataByEnum(TrophyType.Bronze), DRACoinManager.Instance.GetDataByEnum(TrophyType.Sliver) });
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait DraVellalixFollower(Clone) 600", "run 100");
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait DraVellalixFollower(Clone) 600", "run 100");
 		Assert.False(Browser.ExistModal("TrophyAndCoinRewardModal"));
 	}
 
@@ -80,27 +81,27 @@ public class RewardsHelpTests : IDisposable
 	public void HelpMenuOpensItsPagesAndTheCredits()
 	{
 		MenuStart.ToMenu(data_);
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/HelpButton", "wait HelpCredit(Clone) 600", "run 100",
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/HelpButton", "wait HelpCredit(Clone) 600", "run 100",
 			"click Browser(Clone)/PageTop/HelpCredit(Clone)/HelpBattle", "wait HelpBattle(Clone) 600", "run 60");
 		var page = UnityEngine.Object.FindObjectOfType<HelpBattle>();
 		Assert.Equal(1, page.LastSelect);
 		Assert.Equal(HelpCommonTextManager.Instance.GetBattleHelp("battle_help01"), page.HelpText.text);
 		// The touch variant (battle_help12) is left out on a pad.
-		MenuStart.Run("click Browser(Clone)/PageTop/HelpBattle(Clone)/NextButton", "click Browser(Clone)/PageTop/HelpBattle(Clone)/NextButton");
+		Run("click Browser(Clone)/PageTop/HelpBattle(Clone)/NextButton", "click Browser(Clone)/PageTop/HelpBattle(Clone)/NextButton");
 		Assert.Equal("2/2", page.PageText.text);
 
 		// Back goes to the help menu with the page's button selected, and on to the credits.
-		MenuStart.Run("click Browser(Clone)/PageTop/HelpBattle(Clone)/BackButton", "wait HelpCredit(Clone) 600", "run 100");
+		Run("click Browser(Clone)/PageTop/HelpBattle(Clone)/BackButton", "wait HelpCredit(Clone) 600", "run 100");
 		Assert.False(Browser.ExistModal("HelpBattle"));
 		Assert.Equal(1, UnityEngine.Object.FindObjectOfType<HelpCredit>().LastSelect);
-		MenuStart.Run("click Browser(Clone)/PageTop/HelpCredit(Clone)/DraCredit", "wait DraCredit(Clone) 600", "run 60");
+		Run("click Browser(Clone)/PageTop/HelpCredit(Clone)/DraCredit", "wait DraCredit(Clone) 600", "run 60");
 		Assert.Equal(CreditCommonTextManager.Instance.getCaster(), UnityEngine.Object.FindObjectOfType<DraCredit>().HelpText.text);
 
 		// The shop's pad start opens its help page; closed, the shop has its pad back and opens it again.
-		MenuStart.Run("click Browser(Clone)/PageTop/DraCredit(Clone)/BackButton", "wait HelpCredit(Clone) 600", "run 100", "click Browser(Clone)/PageTop/HelpCredit(Clone)/BackButton",
+		Run("click Browser(Clone)/PageTop/DraCredit(Clone)/BackButton", "wait HelpCredit(Clone) 600", "run 100", "click Browser(Clone)/PageTop/HelpCredit(Clone)/BackButton",
 			"wait DraMenu(Clone) 600", "run 200", "click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200");
 		for (int i = 0; i < 2; i++)
-			MenuStart.Run("key Space", "wait HelpVending(Clone) 300", "run 60", "click Browser(Clone)/PageTop/HelpVending(Clone)/BackButton", "run 200");
+			Run("key Space", "wait HelpVending(Clone) 300", "run 60", "click Browser(Clone)/PageTop/HelpVending(Clone)/BackButton", "run 200");
 		Assert.False(Browser.ExistModal("HelpVending"));
 	}
 }

@@ -5,6 +5,7 @@ using DraVending;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static BoardRunTests;
 
 public class ShopTests : IDisposable
 {
@@ -30,7 +31,7 @@ public class ShopTests : IDisposable
 		MenuStart.ToMenu(data_);
 		Singleton<PurchaseManager>.Instance.BeginTransaction(new PurchaseManager.Transaction { Pattern = UnifiedPattern.One, Rewards = new[] { Card("4", RewardType.REWARD_CARD_S) } });
 		PlayerPrefs.SetString("ConsumableItems", "0");
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200",
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200",
 			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300");
 		Assert.Equal("", PlayerPrefs.GetString("ConsumableItems", "x"));
 		Assert.Contains(2, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(RewardType.REWARD_CARD_S));
@@ -39,7 +40,7 @@ public class ShopTests : IDisposable
 		// A store that fails (the debug menu's network error): the one-time notice, the store's error, then the connection
 		// error; nothing is granted.
 		PlatformSpecial.DebugEmulatedError = 2;
-		MenuStart.Run("click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/CharaCard_:1/BuyBtn", "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30",
+		Run("click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/CharaCard_:1/BuyBtn", "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30",
 			"click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn", "wait DraVendingPurchaseResultModal(Clone) 300", "run 30",
 			"click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "wait YesNoDialogueModal(Clone) 300", "run 60",
 			"click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton", "wait DraVendingPurchaseResultModal(Clone) 300");
@@ -75,7 +76,7 @@ public class ShopTests : IDisposable
 	{
 		// The first missions' reward gives 11 Monokuma coins; the Monokuma machine takes one a draw.
 		MenuStart.ToMenu(data_);
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait TrophyAndCoinRewardModal(Clone) 600", "run 60",
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait TrophyAndCoinRewardModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/TrophyAndCoinRewardModal(Clone)/OkButton", "run 100", "click Browser(Clone)/PageRoot/DraVellalixFollower(Clone)/BackButton",
 			"wait DraMenu(Clone) 600", "run 60", "click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200");
 		var coins = DRACoinManager.Instance;
@@ -94,7 +95,7 @@ public class ShopTests : IDisposable
 		Assert.All(drawn.Except(cards), r => Assert.Equal(RewardType.REWARD_PRESENT, r.Rarity));
 
 		// With no coin left the machine says so and draws nothing.
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/MMMButton:2", "wait DraGachaMachineModal(Clone) 600", "run 200",
+		Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/MMMButton:2", "wait DraGachaMachineModal(Clone) 600", "run 200",
 			"click Browser(Clone)/PageTop/DraGachaMachineModal(Clone)/oneTurnBtn", "wait DraGachaMachineConfirmationModal(Clone) 300", "run 60",
 			"click Browser(Clone)/PageTop/DraGachaMachineConfirmationModal(Clone)/YesBtn", "wait DraVendingPurchaseResultModal(Clone) 300");
 		Assert.False(Browser.ExistModal("DraGachaMachineRewardResultsModal"));
@@ -104,12 +105,12 @@ public class ShopTests : IDisposable
 	static System.Collections.Generic.List<Reward> Draw(string button)
 	{
 		const string modal = "Browser(Clone)/PageTop/";
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/MMMButton:2", "wait DraGachaMachineModal(Clone) 600", "run 200",
+		Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/MMMButton:2", "wait DraGachaMachineModal(Clone) 600", "run 200",
 			"click " + modal + "DraGachaMachineModal(Clone)/" + button, "wait DraGachaMachineConfirmationModal(Clone) 300", "run 60",
 			"click " + modal + "DraGachaMachineConfirmationModal(Clone)/YesBtn", "wait DraGachaMachineRewardResultsModal(Clone) 1200", "run 120");
 		var results = UnityEngine.Object.FindObjectOfType<DraGachaMachineRewardResultsModal>();
 		var rewards = results.RewardBaseList.Where(r => r.gameObject.activeSelf).Select(r => r.reward).ToList();
-		MenuStart.Run("click " + modal + "DraGachaMachineRewardResultsModal(Clone)/BackBtn", "wait DraVendingPage(Clone) 600", "run 300");
+		Run("click " + modal + "DraGachaMachineRewardResultsModal(Clone)/BackBtn", "wait DraVendingPage(Clone) 600", "run 300");
 		Assert.False(Browser.ExistModal("DraGachaMachineModal"));
 		return rewards;
 	}
@@ -118,7 +119,7 @@ public class ShopTests : IDisposable
 	public void CardShopBuysACardOnYesAndNothingOnNoWithHistory()
 	{
 		MenuStart.ToMenu(data_);
-		MenuStart.Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200",
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200",
 			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300");
 		var shop = DraVendingMachineModal.Instance.CharacterVendingMachine;
 		var card = shop.TopThreeCard[0];
@@ -127,14 +128,14 @@ public class ShopTests : IDisposable
 
 		// The first rarity card's buy button: the store prompt, the one-time notice, then the store's own question, answered No.
 		const string buy = "click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/CharaCard_:1/BuyBtn";
-		MenuStart.Run(buy, "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn",
+		Run(buy, "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn",
 			"wait DraVendingPurchaseResultModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton",
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareButtons/NoButton", "run 300");
 		Assert.False(card.IsUnlock);
 		Assert.DoesNotContain(chara, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(card.Rarity));
 
 		// Yes: the store records it, says so, and the card is the player's, with its history.
-		MenuStart.Run(buy, "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn",
+		Run(buy, "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn",
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 120",
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "wait DraVendingPurchaseResultModal(Clone) 300");
 		Assert.True(card.IsUnlock);
@@ -143,7 +144,7 @@ public class ShopTests : IDisposable
 
 		// The bulk buy (the pad's top button): three cards, the first bundle, its three frame cards, OK; the store asks once.
 		const string frames = "Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/WakuCard_1:";
-		MenuStart.Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 120", "key V", "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60",
+		Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 120", "key V", "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60",
 			"click Browser(Clone)/PageTop/DraVendingPurchaseCountSelectModal(Clone)/BaseContainer/Option:1/Button", "run 100",
 			"click " + frames + "1/BuyBtn", "run 60", "click " + frames + "2/BuyBtn", "run 60", "click " + frames + "3/BuyBtn",
 			"wait DraVendingPurchaseConfirmationModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/DraVendingPurchaseConfirmationModal(Clone)/OkBtn",
