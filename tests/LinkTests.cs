@@ -161,14 +161,8 @@ public class LinkTests : IDisposable
 		Assert.True(Program.Command("wait StartBtnImg 5000"));
 		Program.Command("run 300"); // the title waits for the engine's drama view
 		Program.Command("key Return");
-		Assert.True(Program.Command("wait BattleModal(Clone) 20000"));
-		// The tutorial battle, won by attacks as the boot test wins it, resumes the paused event.
-		const string battle = "Browser(Clone)/PageTop/BattleModal(Clone)";
-		for (int round = 0; round < 30 && GameObject.Find(battle) != null; round++)
-			foreach (string line in new[] { "run 60", "click " + battle + "/ConsoleCommands/ConsoleNormalAttackBtn", "click " + battle + "/TouchNormalAttackBtn", "run 60",
-				"click " + battle + "/Enemy0/SelectArea", "click " + battle + "/Enemy1/SelectArea", "click " + battle + "/Enemy2/SelectArea" })
-				Program.Command(line);
-		Assert.True(Program.Command("wait Browser(Clone)/PageRoot/SelectCharacter(Clone) 3000"));
+		// The tutorial battle, won as the boot test wins it, resumes the paused event.
+		BootTests.WinTutorialBattle();
 
 		// Each event is recorded under the name the engine ended it with.
 		var events = EventManager.Instance;
