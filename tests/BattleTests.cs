@@ -40,7 +40,7 @@ public class BattleTests : IDisposable
 		if (type == LogType.Exception) exceptions_.Add(message + "\n" + stack);
 	}
 
-	static void Commands(params string[] lines)
+	internal static void Commands(params string[] lines)
 	{
 		foreach (string line in lines) Assert.True(Program.Command(line), line);
 	}
@@ -93,14 +93,29 @@ public class BattleTests : IDisposable
 		int level = user.Property.BaseProperty.GetLv(), coins = DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei);
 		gm.Player.SetToMasuPosition(MasuSelecter.Instance.GetAllMasuList().First(m => m is BattleKyoutekiMasu));
 		gm.Player.StartCoroutine(gm.Player.DoStopMove());
+		bool statusChange = FightBoardBattle(exceptions_, true);
+		var battle = BattleSystem.Instance;
+		Assert.Empty(exceptions_);
+		Assert.False(battle.battleModal.BattleCharacterSlots[0].isCanUseInclinationSkill); // used once a battle
+		Assert.True(statusChange);
+		Assert.Equal(coins + 5, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+		Assert.Equal(level + 1, user.Property.BaseProperty.GetLv()); // 100 exp: one level
+		Assert.Equal(0, user.Property.BaseProperty.GetExp());
+		Assert.Equal(CharacterDataManager.Instance.GetGrowthTableByGrowType(user.CharacterInfo.growType)[level + 1].eHp, user.Property.BaseProperty.GetHp());
+		Assert.Equal(2, user.EquipmentInfo.Weapon.m_ID); // the wolf's fragment: the second equipment, an axe
+	}
+
+	// A board square's battle from its opening to the board: the inclination skill first where asked, else the attack on
+	// each enemy, then the result's dialogs (their full-screen button, the pad's Enter); true when a status change showed.
+	internal static bool FightBoardBattle(List<string> exceptions, bool inclination = false)
+	{
 		Commands($"wait {Battle} 1200");
 		var battle = BattleSystem.Instance;
-		for (int round = 0; round < 20 && GameObject.Find(Battle) != null && battle.state_.LastState != "BattleSystemShowResult" && exceptions_.Count == 0; round++)
+		for (int round = 0; round < 20 && GameObject.Find(Battle) != null && battle.state_.LastState != "BattleSystemShowResult" && exceptions.Count == 0; round++)
 		{
 			Loop.RunUntil(() => battle.IsAllowSelectCommandAction() || battle.state_.LastState == "BattleSystemShowResult", 1200);
 			if (battle.state_.LastState == "BattleSystemShowResult") break;
-			if (round == 0) Commands($"click {Battle}/ConsoleInclinationSkillBtn", "run 30");
-			else Commands($"click {Battle}/ConsoleNormalAttackBtn", "run 30");
+			Commands($"click {Battle}/" + (round == 0 && inclination ? "ConsoleInclinationSkillBtn" : "ConsoleNormalAttackBtn"), "run 30");
 			for (int i = 0; i < 3; i++) Program.Command($"click {Battle}/Enemy{i}/SelectArea");
 		}
 		bool statusChange = false;
@@ -111,14 +126,7 @@ public class BattleTests : IDisposable
 			Program.Command("key Return");
 			Program.Command("run 30");
 		}
-		Assert.Empty(exceptions_);
-		Assert.False(battle.battleModal.BattleCharacterSlots[0].isCanUseInclinationSkill); // used once a battle
-		Assert.True(statusChange);
-		Assert.Equal(coins + 5, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
-		Assert.Equal(level + 1, user.Property.BaseProperty.GetLv()); // 100 exp: one level
-		Assert.Equal(0, user.Property.BaseProperty.GetExp());
-		Assert.Equal(CharacterDataManager.Instance.GetGrowthTableByGrowType(user.CharacterInfo.growType)[level + 1].eHp, user.Property.BaseProperty.GetHp());
-		Assert.Equal(2, user.EquipmentInfo.Weapon.m_ID); // the wolf's fragment: the second equipment, an axe
+		return statusChange;
 	}
 
 	static CPB.CharacterBaseProperty Stats(int hp, int str, int vit, int intl, int end, int agi, int lck)

@@ -70,37 +70,6 @@ public class BoardNpcTests : IDisposable
 		Assert.Empty(exceptions_);
 	}
 
-	// stopping on a rival's square meets it: the gift card of its NPC row (at the rarity of the player's cards of that
-	// character: none owned, N) goes into the bag, its growth is added to the character's stats, the meeting is logged, and
-	// the turn ends with the rivals dealt again.
-	[Fact]
-	public void StoppingOnRivalGivesItsCardAndGrowth()
-	{
-		var gm = BoardMaster();
-		var row = BoardMoveTests.Row(gm, 15, 0);
-		var player = Player(gm, row[0]);
-		player.DoStop();
-		Assert.True(Loop.RunUntil(() => !player.onMasuEvent, 900));
-		var met = gm.mapLoader.GetNowActiveNpcList()[0].currentMasu;
-		var npc = met.GetNPCData();
-		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
-		var before = ikusei.GetFullPropertyWithoutEquipment();
-
-		player.SetToMasuPosition(met);
-		player.DoStop();
-		Assert.True(Loop.RunUntil(() => Browser.ExistModal(CharacterStatusChangeModal.MODAL_KEY), 300));
-		Browser.CloseModal(CharacterStatusChangeModal.MODAL_KEY);
-		Assert.True(Loop.RunUntil(() => !player.onMasuEvent, 900));
-		Assert.Equal(new[] { npc.GiveCard }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
-		var after = ikusei.GetFullPropertyWithoutEquipment();
-		Assert.Equal((before.m_hp + 1, before.m_str + 3, before.m_lck + 8), (after.m_hp, after.m_str, after.m_lck));
-		Assert.Same(npc, ikusei.NpcLog.CurrentGotGift);
-		Assert.False(player.isMatchNpc);
-		Assert.Equal(2, gm.mapLoader.GetNowActiveNpcList().Count);
-		Assert.Equal(48, gm.RemainTurn);
-		Assert.Empty(exceptions_);
-	}
-
 	// The board scene's managers and objects, with the character table (the player "Hero" and two rivals, each with an NPC
 	// row: id = sprite id, gift card per rarity, growth per stat (hp, cp, str, vit, int, end, agi, luck: 1 to 8) and rarity) and the square kinds (key, type, material, NPC
 	// allowed, name, value). The character pool is the board piece the scene's pool holds.

@@ -22,13 +22,6 @@ public class BoardSquareTests
 		typeof(AudioSystem).GetProperty(nameof(AudioSystem.IsLoadingBgmAssetBound)).SetValue(null, false);
 	}
 
-	// The battle modal as the squares open it: keeps the option it was given.
-	class BattleModalDouble : Modal
-	{
-		public BattleData Data;
-		public override void OnActivateWidget(ModalOption option) { Data = (BattleData)option.Param; }
-	}
-
 	static DRAGameMaster BoardMaster()
 	{
 		new GameObject("text").AddComponent<CommonTextManager>();
@@ -82,44 +75,6 @@ public class BoardSquareTests
 	{
 		Object.Instantiate(Placeholders.Prefab("IkuseiCardDataManager")).GetComponent<IkuseiCardDataManager>().DataProcess(
 			"h" + string.Concat(ids.Select(id => $"\n{id},card{id},d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,")));
-	}
-
-	// The enemy sheets: normal (none), training (slime 1001, wolf 1002), summons (none), and the battle tables given
-	// (id, square, type, -, 3 enemies of 2 columns each, group, scene); the battle modal records what it is opened with.
-	static void Enemies(params string[] tables)
-	{
-		const string enemy = ",m,0,10,0,0,5,5,5,5,5,5,1,1,1,1,1,1,1,1,1,1,1,1,,,,,,,,,10,5,,,,,,,,,,,,,,,,,1,,";
-		new GameObject("enemy").AddComponent<EnemyDataManager>().DataProcess(string.Join(DataDownloader.DetachString,
-			"h\nh", $"h\nh\n1001,slime{enemy}slime\n1002,wolf{enemy}wolf", "h", "h\n" + string.Join("\n", tables)));
-		ResourceCache.PreloadResource.Register("BattleModal", new GameObject("BattleModal", typeof(BattleModalDouble)));
-	}
-
-	static void WinBattle()
-	{
-		Assert.True(Loop.RunUntil(() => Browser.ExistModal("BattleModal"), 60));
-		Object.FindObjectOfType<BattleModalDouble>().ModalResult = new BattleResultData { IsBattleWin = true };
-		Browser.CloseModal("BattleModal");
-	}
-
-	// zako and kyouteki battles: the square's table value names the enemy group; the battle opens with that group's enemies, scene and music and the player, and ends the square when won.
-	[Fact]
-	public void BattleSquaresStartBattleOfTheirGroup()
-	{
-		var gm = BoardMaster();
-		Selecter(gm, "z,BattleZako_1,m,false,Zako,7", "k,BattleKyouteki_1,m,false,Kyouteki,8");
-		Enemies("1,Zako,z,,1001,,1001,,,7,bg_zako", "2,Kyouteki,k,,1002,,,,,8,bg_kyouteki");
-		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
-		foreach (var (type, names, scene) in new[] { (MasuType.BattleZako_1, new[] { "slime", "slime" }, "bg_zako"), (MasuType.BattleKyouteki_1, new[] { "wolf" }, "bg_kyouteki") })
-		{
-			var done = Act(Square(type));
-			Assert.True(Loop.RunUntil(() => Browser.ExistModal("BattleModal"), 60));
-			var battle = Object.FindObjectOfType<BattleModalDouble>().Data;
-			Assert.Equal(names, battle.IkuseiEnemyDatas.Select(e => e.name));
-			Assert.Equal((scene, "V3_BGM_079"), (battle.BattleScene, battle.bgmName));
-			Assert.Same(ikusei, battle.IkuseiAllieDatas.Single());
-			WinBattle();
-			Assert.True(Loop.RunUntil(done, 10));
-		}
 	}
 
 	// equipment shop: the square opens the shop of the island its type names (island 3's weapon, not island 0's) and ends
@@ -250,31 +205,6 @@ public class BoardSquareTests
 		var p = ikusei.GetFullPropertyWithoutEquipment();
 		Assert.Equal(new[] { 26, 13 }, new[] { p.GetStr(), p.GetVit() });
 		Assert.Equal(new[] { 6, 0, 2 }, new[] { FragmentType.Red, FragmentType.Blue, FragmentType.Green }.Select(f => DRACoinManager.Instance.GetDataByEnum(f)));
-	}
-
-	// boss: a boss square fights its group (its table value, here the last island's monokemono role) to its own music,
-	// and a win finishes that boss's mission.
-	[Fact]
-	public void BossSquareWinFinishesItsMission()
-	{
-		var gm = BoardMaster();
-		var role = (int)DraIkuseiEnums.EnemyRole.IKUSEI_ENEMY_ROLE_SHIMA_LAST_MONOKEMONO;
-		Selecter(gm, $"b,BattleBoss_5,m,false,Boss,{role}");
-		Enemies($"1,Boss,b,,1002,,,,,{role},bg_boss");
-		// mission pages: 5 headers, then the run's missions: no, name, -, -, id, money, key; the unlockable equipment (none)
-		DataConvertBase<MissionDataManager>.Instance.DataProcess(string.Join(DataDownloader.DetachString, "h", "h", "h", "h", "h", "h\n1,Boss5,x,x,ikusei_mission_boss5,0,k"));
-		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
-		ikusei.InitializeMissionLog();
-		Object.Instantiate(Placeholders.Prefab("DraVellalixDataManager"));
-		new GameObject("equip").AddComponent<IkuseiEquipmenetDataManager>().DataProcess("h" + DataDownloader.DetachString + "h\nh");
-		var done = Act(Square(MasuType.BattleBoss_5));
-		Assert.True(Loop.RunUntil(() => Browser.ExistModal("BattleModal"), 60));
-		var battle = Object.FindObjectOfType<BattleModalDouble>().Data;
-		Assert.Equal(("wolf", "V3_BGM_081"), (battle.IkuseiEnemyDatas.Single().name, battle.bgmName));
-		Assert.False(ikusei.IsFinishedMission("ikusei_mission_boss5"));
-		WinBattle();
-		Assert.True(Loop.RunUntil(done, 60));
-		Assert.True(ikusei.IsFinishedMission("ikusei_mission_boss5"));
 	}
 
 	// free card: the free card square's roulette over its card table stops on the table's final picks, and both cards go to the bag.

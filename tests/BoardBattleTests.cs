@@ -1,0 +1,123 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+public class BoardBattleTests : System.IDisposable
+{
+	const string Top = "Browser(Clone)/PageTop/";
+	readonly string data_ = Path.Combine(Path.GetTempPath(), "board-battle-tests");
+	readonly List<string> exceptions_ = new List<string>();
+
+	public BoardBattleTests()
+	{
+		if (Directory.Exists(data_)) Directory.Delete(data_, true);
+		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
+		System.Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(System.AppContext.BaseDirectory, "../../../../Data"));
+		World.Reset();
+		PlayerPrefs.Reload();
+		SimpleSaveTextFile.saveDataCatcher.Clear();
+		Random.InitState(3);
+		Application.logMessageReceived += OnLog;
+	}
+
+	public void Dispose()
+	{
+		Application.logMessageReceived -= OnLog;
+		System.Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null);
+	}
+
+	void OnLog(string message, string stack, LogType type)
+	{
+		if (type == LogType.Exception) exceptions_.Add(message + "\n" + stack);
+	}
+
+	// Plays on until the board waits for its next turn: dialogs answered, status changes and the challenge letter's pages
+	// taken by the pad's Enter, the boss tutorial's pages by their next button, battles fought; the NPC reward's rows are
+	// kept and the coins picked.
+	List<string> Settle(DRAGameMaster gm)
+	{
+		var rewards = new List<string>();
+		var hud = TalentPlanGame.Instance;
+		for (int i = 0; i < 200 && exceptions_.Count == 0 && !(hud.operationsCanvasGroup.interactable && !gm.Player.onMasuEvent && !gm.AnyPopView()
+			&& Browser.Instance.PageTop.transform.childCount == 0); i++)
+		{
+			Program.Command("run 30");
+			if (Browser.ExistModal("BattleModal")) BattleTests.FightBoardBattle(exceptions_);
+			else if (Browser.ExistModal("YesNoDialogueModal")) BoardRunTests.Yes();
+			else if (Browser.ExistModal("CharacterStatusChangeModal") || Browser.ExistModal("ChallengeLetterModal")) Program.Command("key Return");
+			else if (Browser.ExistModal("InGameImageMessageModal")) Program.Command("click " + Top + "InGameImageMessageModal(Clone)/Next");
+			else if (Browser.ExistModal("InGameMessageModal")) Program.Command("click " + Top + "InGameMessageModal(Clone)/Next");
+			else if (Browser.ExistModal("NPCBattleRewardSelectModal"))
+			{
+				Program.Command("run 60");
+				var modal = Object.FindObjectOfType<NPCBattleRewardSelectModal>();
+				rewards = modal.buttons.Select(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text).ToList();
+				modal.buttons[2].onClick.Invoke();
+			}
+		}
+		Assert.True(exceptions_.Count == 0, string.Join("\n", exceptions_));
+		return rewards;
+	}
+
+	// From the start, the main map's battles: the zako square's three slimes (exp 30, coins 15, a turn), which deals the
+	// rival to the kyouteki square; met there (the challenge rate's first meeting is sure), it gives its card and growth and
+	// its challenge letter (card 42), and stands on the challenge's event square; then the kyouteki battle. The boss square
+	// (island 1's monokemono) won finishes its mission and lifts island 2's fog. The letter card takes the player to the
+	// challenge square: its battle against the rival won, the reward choice (level up, fragments, coins) gives 500 coins,
+	// the rival and the letter are gone, and the square's event follows.
+	[Fact]
+	public void BattleSquaresAndTheChallengeFromTheStart()
+	{
+		var gm = BoardRunTests.StartRun();
+		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		int Coins() => DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei);
+		void StopOn<T>() where T : Masu
+		{
+			BoardRunTests.WaitForInput(gm);
+			gm.Player.SetToMasuPosition(MasuSelecter.Instance.GetAllMasuList().First(m => m is T));
+			gm.Player.StartCoroutine(gm.Player.DoStopMove());
+		}
+		StopOn<BattleZakoMasu>();
+		Settle(gm);
+		Assert.Equal((30, 15, 49), (ikusei.Property.BaseProperty.GetExp(), Coins(), gm.RemainTurn));
+		var rival = gm.mapLoader.GetNowActiveNpcList().Single();
+		Assert.IsType<BattleKyoutekiMasu>(rival.currentMasu);
+
+		var before = ikusei.GetFullPropertyWithoutEquipment();
+		var npc = rival.currentMasu.GetNPCData();
+		StopOn<BattleKyoutekiMasu>();
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("CharacterStatusChangeModal"), 900));
+		BoardRunTests.Run("run 30", "key Return");
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("ChallengeLetterModal"), 900));
+		var after = ikusei.GetFullPropertyWithoutEquipment();
+		Assert.Equal((before.m_hp + 1, before.m_str + 3, before.m_lck + 8), (after.m_hp, after.m_str, after.m_lck));
+		Settle(gm);
+		Assert.Same(npc, ikusei.NpcLog.CurrentGotGift);
+		Assert.Equal(new[] { npc.GiveCard, 42 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+		Assert.True(gm.Player.isGotChallengeCardState);
+		var challenge = MasuSelecter.Instance.GetAllMasuList().Single(m => m.name.ToLower().Contains("npcchallenge"));
+		Assert.Same(challenge, gm.mapLoader.ChallengeCardNPC.NPC.currentStopMasu);
+
+		StopOn<BattleBossMasu>();
+		Assert.True(gm.mapLoader.Fogs[0].activeSelf);
+		Settle(gm);
+		Assert.True(ikusei.IsFinishedMission("ikusei_mission_boss1"));
+		Assert.False(gm.mapLoader.Fogs[0].activeSelf);
+
+		int coins = Coins();
+		BoardRunTests.WaitForInput(gm);
+		BoardRunTests.Run("click CardButton", "run 60");
+		Object.FindObjectOfType<CardItemBackpackModal>().buttons[1].onClick.Invoke();
+		BoardRunTests.Run("run 10", "click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton");
+		var rewards = Settle(gm);
+		Assert.Same(challenge, gm.Player.currentStopMasu);
+		Assert.Equal(new[] { "レベルアップ", "かけら", "ジャバコイン" }, rewards);
+		Assert.Equal(coins + 500, Coins());
+		Assert.False(gm.Player.isGotChallengeCardState);
+		Assert.Null(gm.mapLoader.ChallengeCardNPC);
+		Assert.Equal(new[] { npc.GiveCard }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+	}
+}
