@@ -40,7 +40,7 @@ public class BattleTests : IDisposable
 		if (type == LogType.Exception) exceptions_.Add(message + "\n" + stack);
 	}
 
-	internal static void Commands(params string[] lines)
+	static void Commands(params string[] lines)
 	{
 		foreach (string line in lines) Assert.True(Program.Command(line), line);
 	}

@@ -19,7 +19,10 @@ public class BoardBattleTests : System.IDisposable
 		World.Reset();
 		PlayerPrefs.Reload();
 		SimpleSaveTextFile.saveDataCatcher.Clear();
-		Random.InitState(3);
+		GameDebugMenuListener.DebugHappenBaseSkill = false; // a fresh start's debug switch, platform and pad lock, whatever an earlier test left
+		GameSetting.UseDebugPlatform = false;
+		SimpleGamePadCatcher.LOCK_GAMEPAD_INPUT = false;
+		Random.InitState(3); // the run's own draws before its first battle
 		Application.logMessageReceived += OnLog;
 	}
 
@@ -45,7 +48,11 @@ public class BoardBattleTests : System.IDisposable
 			&& Browser.Instance.PageTop.transform.childCount == 0); i++)
 		{
 			Program.Command("run 30");
-			if (Browser.ExistModal("BattleModal")) BattleTests.FightBoardBattle(exceptions_);
+			if (Browser.ExistModal("BattleModal"))
+			{
+				Random.InitState(9); // each battle's draws and what follows it (where the rival is dealt), however many frames came before
+				BattleTests.FightBoardBattle(exceptions_);
+			}
 			else if (Browser.ExistModal("YesNoDialogueModal")) BoardRunTests.Yes();
 			else if (Browser.ExistModal("CharacterStatusChangeModal") || Browser.ExistModal("ChallengeLetterModal")) Program.Command("key Return");
 			else if (Browser.ExistModal("InGameImageMessageModal")) Program.Command("click " + Top + "InGameImageMessageModal(Clone)/Next");
