@@ -50,7 +50,7 @@ public class BoardBattleTests : System.IDisposable
 			Program.Command("run 30");
 			if (Browser.ExistModal("BattleModal"))
 			{
-				Random.InitState(9); // each battle's draws and what follows it (where the rival is dealt), however many frames came before
+				Random.InitState(4); // each battle's draws and what follows it (where the rival is dealt), however many frames came before
 				BattleTests.FightBoardBattle(exceptions_);
 			}
 			else if (Browser.ExistModal("YesNoDialogueModal")) BoardRunTests.Yes();
@@ -69,7 +69,7 @@ public class BoardBattleTests : System.IDisposable
 		return rewards;
 	}
 
-	// From the start, the main map's battles: the zako square's three slimes (exp 30, coins 15, a turn), which deals the
+	// From the start, the main map's battles: the zako square's two slimes (exp 20, coins 10, a turn), which deals the
 	// rival to the kyouteki square; met there (the challenge rate's first meeting is sure), it gives its card and growth and
 	// its challenge letter (card 42), and stands on the challenge's event square; then the kyouteki battle. The boss square
 	// (island 1's monokemono) won finishes its mission and lifts island 2's fog. The letter card takes the player to the
@@ -89,7 +89,7 @@ public class BoardBattleTests : System.IDisposable
 		}
 		StopOn<BattleZakoMasu>();
 		Settle(gm);
-		Assert.Equal((30, 15, 49), (ikusei.Property.BaseProperty.GetExp(), Coins(), gm.RemainTurn));
+		Assert.Equal((20, 10, 49), (ikusei.Property.BaseProperty.GetExp(), Coins(), gm.RemainTurn));
 		var rival = gm.mapLoader.GetNowActiveNpcList().Single();
 		Assert.IsType<BattleKyoutekiMasu>(rival.currentMasu);
 

@@ -870,10 +870,10 @@ public partial class BattleSystemActionCommandResult : State
 
 
             #endregion
-            // The barrier check always reads enemy slot 1's group, so at least two enemy slots
-            // must exist. Since CalculateResult is never filled in this method, the check returns
-            // early whenever target_Property is null.
-            yield return CheckBaria(CalculateResult, state_.host_.battleModal.BattleEnemySlots[1].Property.TargetGroup, 0, state_.host_.battleModal);
+            // The barrier check reads the enemies' group from a slot the wave fills (a wave of two
+            // leaves the middle slot empty). Since CalculateResult is never filled in this method,
+            // the check returns early whenever target_Property is null.
+            yield return CheckBaria(CalculateResult, state_.host_.battleModal.BattleEnemySlots.First(e => e.Property != null).Property.TargetGroup, 0, state_.host_.battleModal);
 
             // Turn-end checks run again after every action for living party members, and each
             // one's death is handled right away.
