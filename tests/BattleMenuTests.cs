@@ -14,14 +14,8 @@ public class BattleMenuTests : IDisposable
 	public BattleMenuTests()
 	{
 		Directory.CreateDirectory(data_);
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
-		World.Reset();
-		PlayerPrefs.Reload();
-		DataDownloader.InitializeDownloadQueue.Clear();
-		DataDownloader.InitializeDownloadQueueName.Clear();
-		SimpleSaveTextFile.saveDataCatcher.Clear();
-		GameSetting.UseDebugPlatform = false; // a fresh start's platform and pad lock, whatever an earlier test left
-		SimpleGamePadCatcher.LOCK_GAMEPAD_INPUT = false;
+		MenuStart.Reset(data_);
+		GameSetting.UseDebugPlatform = false; // a fresh start's platform, whatever an earlier test left
 		UnityEngine.Random.InitState(5);
 		Application.logMessageReceived += OnLog;
 	}

@@ -14,14 +14,9 @@ public class BoardBattleTests : System.IDisposable
 	public BoardBattleTests()
 	{
 		if (Directory.Exists(data_)) Directory.Delete(data_, true);
-		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
-		System.Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(System.AppContext.BaseDirectory, "../../../../Data"));
-		World.Reset();
-		PlayerPrefs.Reload();
-		SimpleSaveTextFile.saveDataCatcher.Clear();
-		GameDebugMenuListener.DebugHappenBaseSkill = false; // a fresh start's debug switch, platform and pad lock, whatever an earlier test left
+		MenuStart.Reset(data_);
+		GameDebugMenuListener.DebugHappenBaseSkill = false; // a fresh start's debug switch and platform, whatever an earlier test left
 		GameSetting.UseDebugPlatform = false;
-		SimpleGamePadCatcher.LOCK_GAMEPAD_INPUT = false;
 		Random.InitState(3); // the run's own draws before its first battle
 		Application.logMessageReceived += OnLog;
 	}

@@ -14,11 +14,7 @@ public class BoardRunTests : System.IDisposable
 	public BoardRunTests()
 	{
 		if (Directory.Exists(data_)) Directory.Delete(data_, true);
-		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", data_);
-		System.Environment.SetEnvironmentVariable("UNITY_DATA_PATH", Path.Combine(System.AppContext.BaseDirectory, "../../../../Data"));
-		World.Reset();
-		PlayerPrefs.Reload();
-		SimpleSaveTextFile.saveDataCatcher.Clear();
+		MenuStart.Reset(data_);
 		GameDebugMenuListener.DebugHappenBaseSkill = false; // the debug menu's forced inclination skill, as a fresh process has it
 		Application.logMessageReceived += OnLog;
 	}
