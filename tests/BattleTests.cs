@@ -85,7 +85,8 @@ public class BattleTests : IDisposable
 	}
 
 	[Fact] // a board run's kyouteki square from the start: the inclination skill and attacks win over its wolf; its exp, coins and fragment,
-	// and the level the exp reaches by the growth table, shown on the status change
+	// and the level the exp reaches by the growth table, shown on the status change; the run quit and continued keeps the fragment's
+	// equipment (the save keeps its id, the load reads the equipment list at that index)
 	public void BoardBattleGivesExpDropsAndLevel()
 	{
 		var gm = BoardRunTests.StartRun();
@@ -102,7 +103,14 @@ public class BattleTests : IDisposable
 		Assert.Equal(level + 1, user.Property.BaseProperty.GetLv()); // 100 exp: one level
 		Assert.Equal(0, user.Property.BaseProperty.GetExp());
 		Assert.Equal(CharacterDataManager.Instance.GetGrowthTableByGrowType(user.CharacterInfo.growType)[level + 1].eHp, user.Property.BaseProperty.GetHp());
-		Assert.Equal(2, user.EquipmentInfo.Weapon.m_ID); // the wolf's fragment: the second equipment, an axe
+		Assert.Equal(1, user.EquipmentInfo.Weapon.m_ID); // the wolf's fragment: the second equipment, an axe
+		BoardRunTests.WaitForInput(gm);
+		TalentPlanGame.Instance.SGPC.Option_Start_ButtonDownUpAction();
+		BoardRunTests.Yes();
+		Commands("wait DraMenu(Clone) 6000");
+		BoardRunTests.RestartAndContinue();
+		Assert.Equal("Axe", MonoSingleton<DRAUserData>.Instance.IkuseiData.EquipmentInfo.Weapon.m_EquipmentName);
+		Assert.Empty(exceptions_);
 	}
 
 	// A board square's battle from its opening to the board: the inclination skill first where asked, else the attack on
