@@ -50,7 +50,7 @@ public class BoardWalkTests : System.IDisposable
 		Roll(gm, face, face);
 	}
 
-	// From the start, with the engine link (a later start whose selector has it on), along the shipped main map's row: the
+	// From the start, with the engine link and the pad (a later start whose selector has them on), along the shipped main map's row: the
 	// level square (levels of the growth table), the event square (an individual event played through the drama view: its
 	// first choice's 5 strength times the square's event magnification 2), the double ability square (its skill screen
 	// opened and closed, then red fragments: the special throw's 5 times the N card's power 1), the friend square (the
@@ -61,7 +61,7 @@ public class BoardWalkTests : System.IDisposable
 	[Fact]
 	public void WalkStepsOnEachPlainSquareAndTheGalleryReplaysTheFriendEvent()
 	{
-		MenuStart.ToMenu(data_, "click UseDLLToggle");
+		MenuStart.ToMenu(data_, "click UseDLLToggle", "click UsePadToggle");
 		var gm = NewRun();
 		Random.InitState(2);
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;

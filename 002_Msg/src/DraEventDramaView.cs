@@ -618,7 +618,7 @@ public class DraEventDramaView : BaseGameView<Msg.DraEventDrama.Types.Mode>
             MonoSingleton<Browser>.Instance.ShowPageRoot();
             NativeCameraController.OffCameraList();
             DRAGameMaster.SetMainCameraEnable(true);
-            touchArea_.Init();
+            touchArea_?.Init();
             SimpleGamePadCatcher.LOCK_GAMEPAD_INPUT = false;
             if (SimpleGuideController.Instance)
             {
