@@ -202,7 +202,18 @@ public class BoardRunTests : System.IDisposable
 		Assert.Equal((MapName.Cottage, "C1", 45), (gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.name, gm.RemainTurn));
 		Assert.Equal(new[] { 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 
+		// a rest on the first season's last turn (16 of 50) plays the character's season event (its stat change closed by the
+		// pad's Enter) and the day banner's end writes the turn counter
 		WaitForInput(gm);
+		gm.SetRemainTurn(35);
+		Run("click SleepButton");
+		Yes();
+		Run("wait " + Top + "CharacterStatusChangeModal(Clone) 900", "run 60", "key Return");
+		Yes(); // the rest's result
+		WaitForInput(gm);
+		Assert.True(MonoSingleton<EventManager>.Instance.HasPlayedSeasonEvent(SeasonEvent.SubKinds.FirstSeason, "1"));
+		Assert.Equal("34", TalentPlanGame.Instance.RemainTurn.text);
+
 		gm.SetRemainTurn(1);
 		ikusei.CurrentHp = 1;
 		Run("click SleepButton");
