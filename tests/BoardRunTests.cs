@@ -194,6 +194,7 @@ public class BoardRunTests : System.IDisposable
 		// the pad's start asks to quit; yes saves the run and opens the menu; after a restart the training menu's continue
 		// loads it back on the cottage's entrance with its turns and bag
 		WaitForInput(gm);
+		Assert.Equal("45", TalentPlanGame.Instance.RemainTurn.text); // each turn's day banner, at its end, wrote the counter
 		TalentPlanGame.Instance.SGPC.Option_Start_ButtonDownUpAction();
 		Yes();
 		Run("wait DraMenu(Clone) 6000");

@@ -2,7 +2,8 @@
 // AnimationCurve): nothing is posed. The Animator keeps its parameters and the state last played, whose time runs on
 // the stand-in's clock at the Animator's speed while it is enabled; states and clips carry no motion data, so they last 0 s
 // (normalizedTime reaches 1 once time has passed) and the Animator has no clip info. A view gives it states (a name, a length
-// in frames, an onEnd event fired when the state, once played, has run its frames) and an entry state played when it is enabled.
+// in frames, an onEnd event fired when the state, once played, has run its frames and so left it) and an entry state played when
+// it is enabled.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -106,6 +107,7 @@ namespace UnityEngine
 			{
 				if (run != m_Run || this == null) return true;
 				if (!isActiveAndEnabled || --left > 0) return false;
+				m_FullPathHash = m_ShortNameHash = 0; // run to its end, the state has left (a controller's exit): a next Play runs it again
 				state.onEnd.Invoke();
 				return true;
 			});
