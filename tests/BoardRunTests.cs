@@ -138,8 +138,9 @@ public class BoardRunTests : System.IDisposable
 	// the card shop (its message), on to the treasure (its chests' cards 5 and 7, then a level square), to the random
 	// treasure (its roulette's 50 coins), back to the equipment shop (a card bought for 50); the bag's card 5 (Susumu_5)
 	// used throws a 5 to the entrance, which switches to the cottage map; each stop spends a turn. The quit saves the run,
-	// the continue after a restart resumes it there. A rest on the last turn ends the run: the hope-fragment story, the end
-	// result, its end button and the menu.
+	// the continue after a restart resumes it there. Rests in a season's window and on the 49th day play the season event
+	// and the ten-day banner; a rest on the last turn ends the run: the hope-fragment story, the end result, its end button
+	// and the menu.
 	[Fact]
 	public void RunFromTheHostsBootPlaysTheBoardToItsEnd()
 	{
@@ -215,7 +216,13 @@ public class BoardRunTests : System.IDisposable
 		Assert.True(MonoSingleton<EventManager>.Instance.HasPlayedSeasonEvent(SeasonEvent.SubKinds.FirstSeason, "1"));
 		Assert.Equal("34", TalentPlanGame.Instance.RemainTurn.text);
 
-		gm.SetRemainTurn(1);
+		// a rest on the 49th day shows the last ten-day picture; the next rest, on the last turn, ends the run
+		gm.SetRemainTurn(2);
+		Run("click SleepButton");
+		Yes();
+		Yes();
+		WaitForInput(gm);
+		Assert.Equal("hikawari_jp", TalentPlanGame.Instance.PerTenDays_hikawariImage.sprite.name);
 		ikusei.CurrentHp = 1;
 		Run("click SleepButton");
 		Yes();
