@@ -106,7 +106,7 @@ public class BoardRunTests : System.IDisposable
 	}
 
 	// Waits for the board's command input, then the dice button, a throw (the pad's decide button), steps along the row
-	// (the pad's left: toward higher x) and yes to the stop.
+	// (the pad's left: toward higher x) or, for no steps, the decide button again, and yes to the stop.
 	internal static void Roll(DRAGameMaster gm, int face, int steps, int toward = 1)
 	{
 		WaitForInput(gm);
@@ -122,6 +122,7 @@ public class BoardRunTests : System.IDisposable
 		ThrowDiceModal.Instance.SGPC.Enter_ButtonDownAction();
 		Loop.Run(120);
 		for (int i = 0; i < steps; i++) { ThrowDiceModal.Instance.SGPC.Axis_ButtonAction(new Vector2(-toward, 0)); Loop.Run(60); }
+		if (steps == 0) ThrowDiceModal.Instance.SGPC.Enter_ButtonDownAction(); // no steps: the decide button takes the nearest reachable square
 		Yes();
 		Loop.Run(120);
 	}
@@ -138,9 +139,9 @@ public class BoardRunTests : System.IDisposable
 	// the card shop (its message), on to the treasure (its chests' cards 5 and 7, then a level square), to the random
 	// treasure (its roulette's 50 coins), back to the equipment shop (a card bought for 50); the bag's card 5 (Susumu_5)
 	// used throws a 5 to the entrance, which switches to the cottage map; each stop spends a turn. The quit saves the run,
-	// the continue after a restart resumes it there. Rests in a season's window and on the 49th day play the season event
-	// and the ten-day banner; a rest on the last turn ends the run: the hope-fragment story, the end result, its end button
-	// and the menu.
+	// the continue after a restart resumes it there; a 6 goes round the cottage's ring back to its entrance and the main
+	// map. Rests in a season's window and on the 49th day play the season event and the ten-day banner; a rest on the last
+	// turn ends the run: the hope-fragment story, the end result, its end button and the menu.
 	[Fact]
 	public void RunFromTheHostsBootPlaysTheBoardToItsEnd()
 	{
@@ -203,6 +204,9 @@ public class BoardRunTests : System.IDisposable
 		ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
 		Assert.Equal((MapName.Cottage, "C1", 45), (gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.name, gm.RemainTurn));
 		Assert.Equal(new[] { 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+		Roll(gm, 6, 0); // round the cottage's ring to its entrance, which leads back to the main map's
+		Loop.Run(300);
+		Assert.Equal((MapName.MainMap, 13f, 44), (gm.mapLoader.CurrentMapName, X(), gm.RemainTurn));
 
 		// a rest on the first season's last turn (16 of 50) plays the character's season event (its stat change closed by the
 		// pad's Enter) and the day banner's end writes the turn counter
