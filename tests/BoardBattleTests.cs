@@ -67,7 +67,7 @@ public class BoardBattleTests : System.IDisposable
 	// From the start, the main map's battles: the zako square's two slimes (exp 20, coins 10, a turn), which deals the
 	// rival to the kyouteki square; met there (the challenge rate's first meeting is sure), it gives its card and growth and
 	// its challenge letter (card 42), and stands on the challenge's event square; then the kyouteki battle. The boss square
-	// (island 1's monokemono) won finishes its mission and lifts island 2's fog. The letter card takes the player to the
+	// (island 1's monokemono) won finishes its mission, lifts island 2's fog and leaves a level square under the player. The letter card takes the player to the
 	// challenge square: its battle against the rival won, the reward choice (level up, fragments, coins) gives 500 coins,
 	// the rival and the letter are gone, and the square's event follows.
 	[Fact]
@@ -108,6 +108,7 @@ public class BoardBattleTests : System.IDisposable
 		Settle(gm);
 		Assert.True(ikusei.IsFinishedMission("ikusei_mission_boss1"));
 		Assert.False(gm.mapLoader.Fogs[0].activeSelf);
+		Assert.IsType<LevelMasu>(gm.Player.currentStopMasu); // the player stands on the level square the boss left, and moves on from it
 
 		int coins = Coins();
 		BoardRunTests.WaitForInput(gm);

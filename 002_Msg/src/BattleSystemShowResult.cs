@@ -445,7 +445,7 @@ public class BattleSystemShowResult : State
                 // the same stop.
                 if (DRAGameMaster.Instance && DRAGameMaster.Instance.Player.currentStopMasu.masuType.ToString().Contains("Boss"))
                 {
-                    ((BattleBossMasu)DRAGameMaster.Instance.Player.currentStopMasu).ResetMasu();
+                    ((BattleBossMasu)DRAGameMaster.Instance.Player.currentStopMasu).ResetMasu(true);
                 }
 
                 AudioSystem.PlaySe("V3_SE_226");
