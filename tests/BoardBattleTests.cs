@@ -32,37 +32,7 @@ public class BoardBattleTests : System.IDisposable
 		if (type == LogType.Exception) exceptions_.Add(message + "\n" + stack);
 	}
 
-	// Plays on until the board waits for its next turn: dialogs answered, status changes and the challenge letter's pages
-	// taken by the pad's Enter, the boss tutorial's pages by their next button, battles fought; the NPC reward's rows are
-	// kept and the coins picked.
-	List<string> Settle(DRAGameMaster gm)
-	{
-		var rewards = new List<string>();
-		var hud = TalentPlanGame.Instance;
-		for (int i = 0; i < 200 && exceptions_.Count == 0 && !(hud.operationsCanvasGroup.interactable && !gm.Player.onMasuEvent && !gm.AnyPopView()
-			&& Browser.Instance.PageTop.transform.childCount == 0); i++)
-		{
-			Program.Command("run 30");
-			if (Browser.ExistModal("BattleModal"))
-			{
-				Random.InitState(4); // each battle's draws and what follows it (where the rival is dealt), however many frames came before
-				BattleTests.FightBoardBattle(exceptions_);
-			}
-			else if (Browser.ExistModal("YesNoDialogueModal")) BoardRunTests.Yes();
-			else if (Browser.ExistModal("CharacterStatusChangeModal") || Browser.ExistModal("ChallengeLetterModal")) Program.Command("key Return");
-			else if (Browser.ExistModal("InGameImageMessageModal")) Program.Command("click " + Top + "InGameImageMessageModal(Clone)/Next");
-			else if (Browser.ExistModal("InGameMessageModal")) Program.Command("click " + Top + "InGameMessageModal(Clone)/Next");
-			else if (Browser.ExistModal("NPCBattleRewardSelectModal"))
-			{
-				Program.Command("run 60");
-				var modal = Object.FindObjectOfType<NPCBattleRewardSelectModal>();
-				rewards = modal.buttons.Select(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text).ToList();
-				modal.buttons[2].onClick.Invoke();
-			}
-		}
-		Assert.True(exceptions_.Count == 0, string.Join("\n", exceptions_));
-		return rewards;
-	}
+	List<string> Settle(DRAGameMaster gm) => BoardRunTests.Settle(gm, exceptions_);
 
 	// From the start, the main map's battles: the zako square's two slimes (exp 20, coins 10, a turn), which deals the
 	// rival to the kyouteki square; met there (the challenge rate's first meeting is sure), it gives its card and growth and

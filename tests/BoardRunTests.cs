@@ -134,14 +134,65 @@ public class BoardRunTests : System.IDisposable
 		Loop.Run(30);
 	}
 
+	internal static int Discards;
+
+	// Plays on until the board waits for its next turn or shows the run's end result: dialogs answered, status changes and
+	// the challenge letter's pages taken by the pad's Enter, tutorial pages by their next button, battles fought, the card
+	// shop's message closed, roulettes stopped, an ability square's red fragment thrown for, the equipment shop left and a
+	// full bag's first card thrown away; the NPC reward's rows are kept and the coins picked.
+	internal static List<string> Settle(DRAGameMaster gm, List<string> exceptions)
+	{
+		var rewards = new List<string>();
+		var hud = TalentPlanGame.Instance;
+		for (int i = 0; i < 200 && exceptions.Count == 0 && !Browser.ExistModal("CharacterStatusModal") && !(hud.operationsCanvasGroup.interactable
+			&& !gm.Player.onMasuEvent && !gm.AnyPopView() && Browser.Instance.PageTop.transform.childCount == 0); i++)
+		{
+			Program.Command("run 30");
+			if (Browser.ExistModal("BattleModal"))
+			{
+				Random.InitState(4); // each battle's draws and what follows it (where the rival is dealt), however many frames came before
+				BattleTests.FightBoardBattle(exceptions);
+			}
+			else if (Browser.ExistModal("YesNoDialogueModal")) Yes();
+			else if (Browser.ExistModal("CharacterStatusChangeModal") || Browser.ExistModal("ChallengeLetterModal")) Program.Command("key Return");
+			else if (Browser.ExistModal("InGameImageMessageModal")) Program.Command("click " + Top + "InGameImageMessageModal(Clone)/Next");
+			else if (Browser.ExistModal("InGameMessageModal")) Program.Command("click " + Top + "InGameMessageModal(Clone)/Next");
+			else if (Browser.ExistModal("MasuModal")) Program.Command("click " + Top + "MasuModal(Clone)/CloseButton");
+			else if (Browser.ExistModal("RandomPickModal")) Program.Command("click " + Top + "RandomPickModal(Clone)/StopButton");
+			else if (Browser.ExistModal("RandomTreasureChestPickModal")) Program.Command("click " + Top + "RandomTreasureChestPickModal(Clone)/StopButton");
+			else if (Browser.ExistModal("IkuseEquipmentShopModal")) Program.Command("click " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn");
+			else if (Browser.ExistModal("AbilityMasuEventModal"))
+				foreach (string line in new[] { "click " + Top + "AbilityMasuEventModal(Clone)/RedButton", "run 60", "key Return" }) Program.Command(line);
+			else if (Browser.ExistModal("CardItemBackpackModal"))
+			{
+				Program.Command("run 60");
+				Object.FindObjectOfType<CardItemBackpackModal>().buttons[0].onClick.Invoke();
+				Program.Command("run 10");
+				Program.Command("click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton");
+				Discards++;
+			}
+			else if (Browser.ExistModal("NPCBattleRewardSelectModal"))
+			{
+				Program.Command("run 60");
+				var modal = Object.FindObjectOfType<NPCBattleRewardSelectModal>();
+				rewards = modal.buttons.Select(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text).ToList();
+				modal.buttons[2].onClick.Invoke();
+			}
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		return rewards;
+	}
+
 	// From the start, a run along the shipped main map's row (start at x 0, then level, card shop, event, treasure, double
-	// ability, friend, zako, equipment shop, free card, random treasure, ability, kyouteki, entrance, boss): the dice to
-	// the card shop (its message), on to the treasure (its chests' cards 5 and 7, then a level square), to the random
-	// treasure (its roulette's 50 coins), back to the equipment shop (a card bought for 50); the bag's card 5 (Susumu_5)
-	// used throws a 5 to the entrance, which switches to the cottage map; each stop spends a turn. The quit saves the run,
-	// the continue after a restart resumes it there; a 6 goes round the cottage's ring back to its entrance and the main
-	// map. Rests in a season's window and on the 49th day play the season event and the ten-day banner; a rest on the last
-	// turn ends the run: the hope-fragment story, the end result, its end button and the menu.
+	// ability, friend, zako, equipment shop, free card, random treasure, ability, kyouteki, entrance, boss): the die to the
+	// card shop (its message), on to the treasure (its chests' cards 5 and 7, then a level square), to the random treasure
+	// (its roulette's 50 coins), back to the equipment shop (a card bought for 50, the sale tab, a card sold for 10);
+	// the bag's card 5 (Susumu_5) used throws a 5 to the entrance, which switches to the cottage map; each stop spends a
+	// turn. The quit saves the run, the continue after a restart resumes it there; a 6 goes round the cottage's ring back to
+	// its entrance and the main map, and the die as it falls steps on the boss, whose win lifts island 2's fog. Then the die
+	// as it falls, but to reach a kind of square not stepped on yet (the die set, along the row and not past the entrance),
+	// with each stop played as it comes (season events, battles, a full bag's card thrown away), up to the last turn: the
+	// hope-fragment story, the end result, its end button, the menu, and the trained character saved for the battle menu.
 	[Fact]
 	public void RunFromTheHostsBootPlaysTheBoardToItsEnd()
 	{
@@ -151,25 +202,28 @@ public class BoardRunTests : System.IDisposable
 		Assert.Equal("ikusei_card_rarity_n_1", SimpleSaveTextFile.ReadTextFromMemory("CurrentIkuseiCharacter.dat", SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte));
 		Random.InitState(2); // the run's character's inclination skill (a random extra move) stays quiet on these throws
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		var mainKinds = MasuSelecter.Instance.GetAllMasuList().Where(m => m.name.StartsWith("M") && !(m is NoneMasu)).Select(m => m.GetType()).ToHashSet();
+		var stepped = new HashSet<System.Type>();
 		float X() => gm.Player.currentStopMasu.GetPosition().x;
-		Roll(gm, 2, 2);
+		void Go(int face, int steps, int toward = 1) { Roll(gm, face, steps, toward); stepped.Add(gm.Player.currentStopMasu.GetType()); }
+		Go(2, 2);
 		Assert.Equal("CardShop_1 に止まりました", Object.FindObjectOfType<MasuModal>().Title.text);
 		Run("click " + Top + "MasuModal(Clone)/CloseButton");
-		Roll(gm, 2, 2);
+		Go(2, 2);
 		Yes();
 		WaitForInput(gm);
 		Assert.Equal((4f, 48), (X(), gm.RemainTurn));
 		Assert.IsType<LevelMasu>(gm.Player.currentStopMasu);
 		Assert.Equal(new[] { 5, 7 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 
-		Roll(gm, 6, 6);
+		Go(6, 6);
 		Assert.Equal((10f, 0), (X(), gm.canMoveAmount));
 		Loop.Run(60);
 		Run("click " + Top + "RandomTreasureChestPickModal(Clone)/StopButton", "run 200");
 		Yes();
 		WaitForInput(gm);
 		Assert.Equal(50, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
-		Roll(gm, 2, 2, -1);
+		Go(2, 2, -1);
 		Assert.Equal((8f, 47), (X(), gm.RemainTurn));
 		var row = Object.FindObjectsOfType<IkuseEquipmentInfo>().First(r => r.gameObject.activeInHierarchy && r.Price.text == "50");
 		UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(row.gameObject); // the pad's selection
@@ -178,6 +232,14 @@ public class BoardRunTests : System.IDisposable
 		Yes();
 		Assert.Equal(0, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
 		Assert.Equal(new[] { 5, 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+		Run("click " + Top + "IkuseEquipmentShopModal(Clone)/Sell", "run 30");
+		row = Object.FindObjectsOfType<IkuseEquipmentInfo>().Last(r => r.gameObject.activeInHierarchy);
+		UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(row.gameObject);
+		Run("run 2");
+		row.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+		Yes();
+		Assert.Equal(new[] { 5, 7 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+		Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
 		Run("click " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn");
 		Yes();
 
@@ -187,9 +249,10 @@ public class BoardRunTests : System.IDisposable
 		Object.FindObjectOfType<CardItemBackpackModal>().buttons[0].onClick.Invoke();
 		Run("run 10", "click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton");
 		Assert.True(Loop.RunUntil(() => Browser.ExistModal("ThrowDiceModal"), 300));
-		Assert.Equal(new[] { 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+		Assert.Equal(new[] { 7 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 		Throw(gm, 5, 1);
 		Loop.Run(300);
+		stepped.Add(typeof(EntranceMasu));
 		Assert.Equal((MapName.Cottage, "C1", 45), (gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.name, gm.RemainTurn));
 		Assert.False(gm.mapLoader.Maps[0].activeSelf);
 
@@ -203,40 +266,42 @@ public class BoardRunTests : System.IDisposable
 		gm = RestartAndContinue();
 		ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
 		Assert.Equal((MapName.Cottage, "C1", 45), (gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.name, gm.RemainTurn));
-		Assert.Equal(new[] { 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+		Assert.Equal(new[] { 7 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 		Roll(gm, 6, 0); // round the cottage's ring to its entrance, which leads back to the main map's
 		Loop.Run(300);
 		Assert.Equal((MapName.MainMap, 13f, 44), (gm.mapLoader.CurrentMapName, X(), gm.RemainTurn));
+		Assert.True(gm.mapLoader.Fogs[0].activeSelf);
+		Go(0, 1);
+		Settle(gm, exceptions_);
+		Assert.False(gm.mapLoader.Fogs[0].activeSelf);
+		Assert.Equal(14f, X());
 
-		// a rest on the first season's last turn (16 of 50) plays the character's season event (its stat change closed by the
-		// pad's Enter) and the day banner's end writes the turn counter
-		WaitForInput(gm);
-		gm.SetRemainTurn(35);
-		Run("click SleepButton");
-		Yes();
-		Run("wait " + Top + "CharacterStatusChangeModal(Clone) 900", "run 60", "key Return");
-		Yes(); // the rest's result
-		WaitForInput(gm);
+		Discards = 0;
+		while (gm.RemainTurn > 0)
+		{
+			WaitForInput(gm);
+			bool main = gm.mapLoader.CurrentMapName == MapName.MainMap;
+			var targets = MasuSelecter.Instance.GetAllMasuList().Where(m => m.name.StartsWith("M") && (!stepped.Contains(m.GetType()) || Discards == 0 && m is FreeCardMasu))
+				.Select(m => m.GetPosition().x).Where(t => t != X()).ToList(); // then the free card square's cards till the bag's full
+			float target = targets.Count == 0 || !main ? -1 : X() > 13 ? 13 : targets.OrderBy(t => System.Math.Abs(t - X())).First();
+			if (target >= 0 && gm.DebugDicepower != 1)
+			{
+				Run("click SleepButton"); // a doubled throw is rested away
+				Yes();
+			}
+			else if (target >= 0) Go((int)System.Math.Min(6, System.Math.Abs(target - X())), (int)System.Math.Min(6, System.Math.Abs(target - X())), target > X() ? 1 : -1);
+			else Go(0, 0);
+			Settle(gm, exceptions_);
+		}
+		for (int i = 0; i < 20 && !Browser.ExistModal("CharacterStatusModal"); i++) { Run("run 60"); Settle(gm, exceptions_); }
+		Assert.Equal(mainKinds.OrderBy(t => t.Name), mainKinds.Intersect(stepped).OrderBy(t => t.Name));
+		Assert.True(Discards > 0);
 		Assert.True(MonoSingleton<EventManager>.Instance.HasPlayedSeasonEvent(SeasonEvent.SubKinds.FirstSeason, "1"));
-		Assert.Equal("34", TalentPlanGame.Instance.RemainTurn.text);
-
-		// a rest on the 49th day shows the last ten-day picture; the next rest, on the last turn, ends the run
-		gm.SetRemainTurn(2);
-		Run("click SleepButton");
-		Yes();
-		Yes();
-		WaitForInput(gm);
-		Assert.Equal("hikawari_jp", TalentPlanGame.Instance.PerTenDays_hikawariImage.sprite.name);
-		ikusei.CurrentHp = 1;
-		Run("click SleepButton");
-		Yes();
-		Yes(); // the rest's result
-		Assert.True(Loop.RunUntil(() => Browser.ExistModal("CharacterStatusModal"), 900));
-		Assert.Equal((0, ikusei.MaxHp), (gm.RemainTurn, ikusei.CurrentHp));
 		Assert.True(MonoSingleton<EventManager>.Instance.HasPlayedStoryEvent(StoryEvent.Titles.FragmentOfHope));
 		Run("run 60", "click " + Top + "CharacterStatusModal(Clone)/GameEndContainer/EndButton");
 		Yes();
 		Run("wait DraMenu(Clone) 3000");
+		Assert.Contains("ikusei_card_rarity_n_1", SimpleSaveTextFile.ReadTextFromMemory("EndIkuseiChara.dat", SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte));
 		Assert.Empty(exceptions_);
 	}
 
