@@ -186,7 +186,8 @@ public class BoardRunTests : System.IDisposable
 	// From the start, a run along the shipped main map's row (start at x 0, then level, card shop, event, treasure, double
 	// ability, friend, zako, equipment shop, free card, random treasure, ability, kyouteki, entrance, boss): the die to the
 	// card shop (its message), on to the treasure (its chests' cards 5 and 7, then a level square), to the random treasure
-	// (its roulette's 50 coins), back to the equipment shop (a card bought for 50, the sale tab, a card sold for 10);
+	// (its roulette's 50 coins), back to the equipment shop (a card bought for 50, the sale tab, a card sold for 10, the
+	// attack won on the shopkeeper's die and the card robbed);
 	// the bag's card 5 (Susumu_5) used throws a 5 to the entrance, which switches to the cottage map; each stop spends a
 	// turn. The quit saves the run, the continue after a restart resumes it there; a 6 goes round the cottage's ring back to
 	// its entrance and the main map, and the die as it falls steps on the boss, whose win lifts island 2's fog. Then the die
@@ -240,6 +241,17 @@ public class BoardRunTests : System.IDisposable
 		Yes();
 		Assert.Equal(new[] { 5, 7 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 		Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+		const string shop = Top + "IkuseEquipmentShopModal(Clone)/";
+		Random.InitState(1); // the shopkeeper's die
+		Run("click " + shop + "Buy", "run 30", "click " + shop + "AttackBtn", "run 120", "click " + shop + "AttackBtn", "run 200", "click " + shop + "DiceButton", "run 400");
+		row = Object.FindObjectsOfType<IkuseEquipmentInfo>().First(r => r.gameObject.activeInHierarchy && r.Price.text == "50");
+		UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(row.gameObject);
+		Run("run 2");
+		row.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+		Run("run 10", "click " + shop + "RobBtn");
+		Yes();
+		Assert.Equal(new[] { 5, 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+		Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
 		Run("click " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn");
 		Yes();
 
@@ -249,7 +261,7 @@ public class BoardRunTests : System.IDisposable
 		Object.FindObjectOfType<CardItemBackpackModal>().buttons[0].onClick.Invoke();
 		Run("run 10", "click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton");
 		Assert.True(Loop.RunUntil(() => Browser.ExistModal("ThrowDiceModal"), 300));
-		Assert.Equal(new[] { 7 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+		Assert.Equal(new[] { 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 		Throw(gm, 5, 1);
 		Loop.Run(300);
 		stepped.Add(typeof(EntranceMasu));
@@ -266,7 +278,7 @@ public class BoardRunTests : System.IDisposable
 		gm = RestartAndContinue();
 		ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
 		Assert.Equal((MapName.Cottage, "C1", 45), (gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.name, gm.RemainTurn));
-		Assert.Equal(new[] { 7 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
+		Assert.Equal(new[] { 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 		Roll(gm, 6, 0); // round the cottage's ring to its entrance, which leads back to the main map's
 		Loop.Run(300);
 		Assert.Equal((MapName.MainMap, 13f, 44), (gm.mapLoader.CurrentMapName, X(), gm.RemainTurn));
