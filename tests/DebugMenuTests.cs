@@ -90,7 +90,7 @@ public class DebugMenuTests : IDisposable
 		var menu = DebugMenu.Instance;
 		Assert.False(menu.MenuPanel.activeSelf);
 		Program.Command("click ShowButton");
-		Assert.Equal(new[] { "Cheat", "Saves", "View", "Scene", "Effect", "Back" }, Items());
+		Assert.Equal(new[] { "Cheat", "Saves", "View", "Carddess", "Tests", "SceneTest", "Scene", "Effect", "Back" }, Items());
 		// every row with an action runs from the menu, reached through its parents' rows
 		var parents = new List<string>();
 		foreach (var row in G.DebugMenuInfos)
@@ -106,6 +106,11 @@ public class DebugMenuTests : IDisposable
 			Loop.Run(2);
 		}
 
+		Click("HideButton");
+		Program.Command("click ShowButton");
+		Click("Tests");
+		Click("SC"); // the SC test tree, whose board entry leads to the dice
+		Assert.Contains("育成", Items());
 		Click("HideButton");
 		Program.Command("click ShowButton");
 		Click("Cheat");

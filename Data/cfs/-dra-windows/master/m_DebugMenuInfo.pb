@@ -20,6 +20,8 @@
 *SupplyMaxSaveDataSupplyMax
 !
 *SupplyZeroSaveDataSupplyZero
+
+*ImportImportSaveData
 
 View
 
@@ -40,6 +42,77 @@ LogRayCast
 *CurtainCurtain"F5
 
 	*BugWorldBugWorld"F6
+
+*ScreenShotSaveScreenShot
+.
+*SpriteOptimizeSpriteManagerOptimizeToggle
+
+
+Carddess
+/
+*AllCardInitializeCarddessAllCardInitiulize
+'
+*AllCardUnlockCarddessAllCardUnlock
+
+*CoinMaxCarddessCoinMax
+
+	*CoinZeroCarddessCoinZero
+!
+*TicketSMaxCarddessTicketSMax
+#
+*TicketSZeroCarddessTicketSZero
+!
+*TicketUMaxCarddessTicketUMax
+#
+*TicketUZeroCarddessTicketUZero
+
+Tests
+
+*SCScOther
+
+*Guan	GuanOther
+
+*Kaser
+KaserOther
+
+*Ryou	RyouOther
+
+	SceneTest
+'
+*NonstopGironUsoNonstopGironUsoTest
+
+*PanicGironPanicGironTest
+
+*Hanron
+HanronTest
+
+*Scrum	ScrumTest
+
+*AnagramAnagramTest
+!
+*TheoryArmingTheoryArmingTest
+
+*ClimaxInferClimaxInferTest
+
+*SpotSelectSpotSelectTest
+
+*KuroSelectKuroSelectTest
+%
+*KotodamaSelectKotodamaSelectTest
+
+*PreparationPreparationTest
+
+*BrainDriveBrainDriveTest
+
+*ImaginationImaginationTest
+
+*SuccessSuccessTest
+
+*RpgRpgTest
+
+*TdTdTest
+
+*CreatePartyScCreateParty
 
 SceneSpRemoteDebug"F7
 
