@@ -38,7 +38,7 @@ public class BoardMoveTests : IDisposable
 	public void StepBackAndDeclinedStopRefundSteps()
 	{
 		GameSetting.CurrentPlatformCache = RuntimePlatform.WindowsPlayer;
-		var gm = BoardMaster();
+		var gm = WalkBoard();
 		var row = Row(gm, 7, 0f);
 		var player = Player(gm, row[3]);
 		var dice = Roll(gm, 2);
@@ -69,7 +69,7 @@ public class BoardMoveTests : IDisposable
 	[Fact]
 	public void ReturnToMainMapReflectsBeatenBoss()
 	{
-		var gm = BoardMaster();
+		var gm = WalkBoard();
 		var maps = new[] { new GameObject("MainMap"), new GameObject("Cottage") };
 		gm.mapLoader.Maps.AddRange(maps);
 		for (int i = 0; i < 4; i++) // the main map's scene squares, typed by the sheet below
@@ -132,23 +132,15 @@ public class BoardMoveTests : IDisposable
 		Loop.RunUntil(() => dialog == null, 90); // closed by the end of its closing animation
 	}
 
-	// The board scene's managers and objects, and the square kinds the tests lay (the square table's columns: key, type,
-	// material, NPC allowed, name, value). No rivals walk the board; the run's character has 100 HP.
-	static DRAGameMaster BoardMaster()
+	// The board scene (BoardTests.BoardMaster) with the managers a walk reads, the board's square material, the fog over
+	// island 2, the HUD's day banner animator and the move hints (the reachable-square mark: its mesh two levels down);
+	// `data` fills the managers, `squares` the square kinds the tests lay (the table's columns: key, type, material, NPC
+	// allowed, name, value). No rivals walk the board unless `data` sets them; the run's character has 100 HP.
+	internal static DRAGameMaster WalkBoard(string squares = "2,Level_1,masu,true,level,0\n3,BattleBoss_10,masu,false,boss,0", Action data = null)
 	{
 		// the screen-edge arrow that points at a reachable square is an image
 		var arrows = Placeholders.Prefab("OffScreenArrowMarker").GetComponent<OffScreenArrowMarker>();
 		if (arrows.UiArrowPoolObject.GetComponent<UnityEngine.UI.Image>() == null) arrows.UiArrowPoolObject.gameObject.AddComponent<UnityEngine.UI.Image>();
-		foreach (var t in new[] { "CommonTextManager", "CharacterDataManager", "GameMainParameter", "DraVellalixDataManager", "IkuseiEquipmenetDataManager",
-			"MissionDataManager", "DraGuideDataManager", "OffScreenArrowMarker", "ShaderSetUnscaleTimeWapper" })
-			Object.Instantiate(Placeholders.Prefab(t));
-		new GameObject("coin").AddComponent<DRACoinManager>().DoInit();
-		// the event sheet pages, headers only but for the happening ranks a stop draws from
-		new GameObject("sheet").AddComponent<EventSheetManager>().DataProcess(string.Join(DataDownloader.DetachString, Enum.GetValues(typeof(SpreadSheetType)).Cast<SpreadSheetType>()
-			.Select(p => p == SpreadSheetType.Ssheet_EVENT_HAPPEN_PROPERTY_TABLE ? "rank,prob,add,max\nA,0,1,50\nB,0,1,30\nC,0,1,10\nEaster,0,0,1" : "h,h")));
-		GameMainParameter.Instance.NpcSpawnAmount = 0;
-		MonoSingleton<DRAUserData>.Instance.IkuseiData.Property.BaseProperty.Set(new CharacterPropertyBase.CharacterBaseProperty { m_Lv = 1, m_hp = 100 });
-		// the board: its square material, and the fog over island 2
 		var board = Placeholders.Prefab("DRAGameMaster").GetComponent<DRAGameMaster>();
 		if (board.mapLoader.Fogs.Length == 0)
 		{
@@ -158,20 +150,20 @@ public class BoardMoveTests : IDisposable
 			board.mapLoader.Fogs = new[] { fog };
 		}
 		if (board.Player != null) Object.DestroyImmediate(board.Player.gameObject); // spawned by the map at run time
-		var gm = Object.Instantiate(board);
-		HudAndHints();
-		var selecter = gm.mapLoader.masuSelecter;
-		selecter.InitMasuSelecter("key,type,material,npc,name,value\n0,None,masu,true,none,0\n1,Entrance_1,masu,false,entrance,0\n"
-			+ "2,Level_1,masu,true,level,0\n3,BattleBoss_10,masu,false,boss,0");
-		return gm;
-	}
-
-	// The board HUD (with its day banner's animator) and the move hints (the reachable-square mark: its mesh two levels down).
-	internal static void HudAndHints()
-	{
 		var hud = Placeholders.Prefab("TalentPlanGame").GetComponent<TalentPlanGame>();
 		if (hud.DayTurnVellalix.GetComponent<Animator>() == null) hud.DayTurnVellalix.AddComponent<Animator>();
-		TalentPlanGame.Instance = Object.Instantiate(hud);
+		var gm = BoardTests.BoardMaster(() =>
+		{
+			foreach (var t in new[] { "CharacterDataManager", "DraVellalixDataManager", "IkuseiEquipmenetDataManager", "DraGuideDataManager",
+				"OffScreenArrowMarker", "ShaderSetUnscaleTimeWapper" })
+				Object.Instantiate(Placeholders.Prefab(t));
+			// the event sheet pages, headers only but for the happening ranks a stop draws from
+			new GameObject("sheet").AddComponent<EventSheetManager>().DataProcess(string.Join(DataDownloader.DetachString, Enum.GetValues(typeof(SpreadSheetType)).Cast<SpreadSheetType>()
+				.Select(p => p == SpreadSheetType.Ssheet_EVENT_HAPPEN_PROPERTY_TABLE ? "rank,prob,add,max\nA,0,1,50\nB,0,1,30\nC,0,1,10\nEaster,0,0,1" : "h,h")));
+			GameMainParameter.Instance.NpcSpawnAmount = 0;
+			data?.Invoke();
+			MonoSingleton<DRAUserData>.Instance.IkuseiData.Property.BaseProperty.Set(new CharacterPropertyBase.CharacterBaseProperty { m_Lv = 1, m_hp = 100 });
+		});
 		var hint = Placeholders.Prefab("CharacterMoveDirectionHint").GetComponent<CharacterMoveDirectionHint>();
 		if (hint.MoveableHintObject.transform.childCount == 0)
 		{
@@ -180,6 +172,8 @@ public class BoardMoveTests : IDisposable
 			new GameObject("mesh").AddComponent<MeshRenderer>().transform.SetParent(mark.transform);
 		}
 		Object.Instantiate(hint);
+		gm.mapLoader.masuSelecter.InitMasuSelecter("key,type,material,npc,name,value\n0,None,masu,true,none,0\n1,Entrance_1,masu,false,entrance,0\n" + squares);
+		return gm;
 	}
 
 	// A row of squares one unit apart along x (plain ones unless given), typed and linked by the board's selecter.

@@ -42,7 +42,7 @@ public class BoardNpcTests : IDisposable
 	[Fact]
 	public void RivalsSpawnAndMoveWithThePlayersTurn()
 	{
-		var gm = BoardMaster();
+		var gm = RivalBoard();
 		var row = BoardMoveTests.Row(gm, 15, 0, null, MasuType.None, MasuType.Level_1);
 		var player = Player(gm, row[0]);
 
@@ -70,37 +70,14 @@ public class BoardNpcTests : IDisposable
 		Assert.Empty(exceptions_);
 	}
 
-	// The board scene's managers and objects, with the character table (the player "Hero" and two rivals, each with an NPC
-	// row: id = sprite id, gift card per rarity, growth per stat (hp, cp, str, vit, int, end, agi, luck: 1 to 8) and rarity) and the square kinds (key, type, material, NPC
-	// allowed, name, value). The character pool is the board piece the scene's pool holds.
-	static DRAGameMaster BoardMaster()
+	// The walk's board (BoardMoveTests.WalkBoard) with the character table (the player "Hero" and two rivals, each with an
+	// NPC row: id = sprite id, gift card per rarity, growth per stat (hp, cp, str, vit, int, end, agi, luck: 1 to 8) and
+	// rarity), two rivals, and a level square where none stands. The character pool is the board piece the scene's pool holds.
+	static DRAGameMaster RivalBoard()
 	{
-		var arrows = Placeholders.Prefab("OffScreenArrowMarker").GetComponent<OffScreenArrowMarker>();
-		if (arrows.UiArrowPoolObject.GetComponent<UnityEngine.UI.Image>() == null) arrows.UiArrowPoolObject.gameObject.AddComponent<UnityEngine.UI.Image>();
-		foreach (var t in new[] { "CommonTextManager", "CharacterDataManager", "GameMainParameter", "DraVellalixDataManager", "IkuseiEquipmenetDataManager",
-			"MissionDataManager", "DraGuideDataManager", "OffScreenArrowMarker", "ShaderSetUnscaleTimeWapper" })
-			Object.Instantiate(Placeholders.Prefab(t));
-		new GameObject("coin").AddComponent<DRACoinManager>().DoInit();
-		new GameObject("challenge").AddComponent<ChallengeEventDataManager>(); // no challenger rates: a meeting never draws one
-		// card sheet: id, name, desc, effect, type, 6 islands, price, 4 get methods (the rivals' gifts)
-		Object.Instantiate(Placeholders.Prefab("IkuseiCardDataManager")).GetComponent<IkuseiCardDataManager>().DataProcess(
-			"h" + string.Concat(new[] { 20, 30 }.Select(id => $"\n{id},card{id},d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,")));
-		new GameObject("gacha").AddComponent<GachaCardAndPresentManager>().DoInit();
-		new GameObject("sheet").AddComponent<EventSheetManager>().DataProcess(string.Join(DataDownloader.DetachString, Enum.GetValues(typeof(SpreadSheetType)).Cast<SpreadSheetType>()
-			.Select(p => p == SpreadSheetType.Ssheet_EVENT_HAPPEN_PROPERTY_TABLE ? "rank,prob,add,max\nA,0,1,50\nB,0,1,30\nC,0,1,10\nEaster,0,0,1" : "h,h")));
-		string Npc(int id) => $"{id},N{id}," + string.Join(",", Enumerable.Repeat(id * 10, 4).Concat(Enumerable.Range(1, 8).SelectMany(g => Enumerable.Repeat(g, 4))));
-		CharacterDataManager.Instance.DataProcess(string.Join(DataDownloader.DetachString,
-			"h\n1,Hero,Hero,-,腕力,,1,1,1,,,,\n2,Rival,Rival,-,腕力,,1,2,1,,,,\n3,Other,Other,-,腕力,,1,3,1,,,,",
-			"h\nh\nh\n1,100,10,2,20,10,10,10,10,10", "h\n" + Npc(2) + "\n" + Npc(3), "h", "h", "h", "h", "h"));
-		GameMainParameter.Instance.NpcSpawnAmount = 2;
-		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
-		ikusei.SetIkuseiCharacter(1);
-		ikusei.Property.BaseProperty.Set(new CharacterPropertyBase.CharacterBaseProperty { m_Lv = 1, m_hp = 100 });
 		var board = Placeholders.Prefab("DRAGameMaster").GetComponent<DRAGameMaster>();
 		if (board.mapLoader.CharacterPool.GetComponent<DraPlayer>() == null)
 		{
-			board.mapLoader.masuSelecter.MasuMaterials.Add((Material)Placeholders.Blank(typeof(Material), "masu"));
-			if (board.Player != null) Object.DestroyImmediate(board.Player.gameObject); // spawned by the map at run time
 			var piece = board.mapLoader.CharacterPool.gameObject.AddComponent<DraPlayer>();
 			Placeholders.Fill(piece, 0);
 			Object.DestroyImmediate(piece.moveDirectionHint.gameObject); // set from the scene's one
@@ -109,10 +86,20 @@ public class BoardNpcTests : IDisposable
 			new GameObject("sprite").AddComponent<MeshRenderer>().transform.SetParent(piece.AnimationManager.Animator.transform);
 			piece.characterObj.AddComponent<MeshRenderer>().sharedMaterials = new Material[2];
 		}
-		var gm = Object.Instantiate(board);
-		BoardMoveTests.HudAndHints();
-		gm.mapLoader.masuSelecter.InitMasuSelecter("key,type,material,npc,name,value\n0,None,masu,true,none,0\n1,Level_1,masu,false,level,0");
-		return gm;
+		return BoardMoveTests.WalkBoard("2,Level_1,masu,false,level,0", () =>
+		{
+			new GameObject("challenge").AddComponent<ChallengeEventDataManager>(); // no challenger rates: a meeting never draws one
+			// card sheet: id, name, desc, effect, type, 6 islands, price, 4 get methods (the rivals' gifts)
+			Object.Instantiate(Placeholders.Prefab("IkuseiCardDataManager")).GetComponent<IkuseiCardDataManager>().DataProcess(
+				"h" + string.Concat(new[] { 20, 30 }.Select(id => $"\n{id},card{id},d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,")));
+			new GameObject("gacha").AddComponent<GachaCardAndPresentManager>().DoInit();
+			string Npc(int id) => $"{id},N{id}," + string.Join(",", Enumerable.Repeat(id * 10, 4).Concat(Enumerable.Range(1, 8).SelectMany(g => Enumerable.Repeat(g, 4))));
+			CharacterDataManager.Instance.DataProcess(string.Join(DataDownloader.DetachString,
+				"h\n1,Hero,Hero,-,腕力,,1,1,1,,,,\n2,Rival,Rival,-,腕力,,1,2,1,,,,\n3,Other,Other,-,腕力,,1,3,1,,,,",
+				"h\nh\nh\n1,100,10,2,20,10,10,10,10,10", "h\n" + Npc(2) + "\n" + Npc(3), "h", "h", "h", "h", "h"));
+			GameMainParameter.Instance.NpcSpawnAmount = 2;
+			MonoSingleton<DRAUserData>.Instance.IkuseiData.SetIkuseiCharacter(1);
+		});
 	}
 
 	// The run's character made from the pool as the map makes it.

@@ -22,17 +22,6 @@ public class BoardSquareTests
 		typeof(AudioSystem).GetProperty(nameof(AudioSystem.IsLoadingBgmAssetBound)).SetValue(null, false);
 	}
 
-	static DRAGameMaster BoardMaster()
-	{
-		new GameObject("text").AddComponent<CommonTextManager>();
-		new GameObject("coin").AddComponent<DRACoinManager>().DoInit();
-		Object.Instantiate(Placeholders.Prefab("GameMainParameter"));
-		new GameObject("mission").AddComponent<MissionDataManager>();
-		var gm = Object.Instantiate(Placeholders.Prefab("DRAGameMaster")).GetComponent<DRAGameMaster>();
-		TalentPlanGame.Instance = Object.Instantiate(Placeholders.Prefab("TalentPlanGame")).GetComponent<TalentPlanGame>();
-		return gm;
-	}
-
 	// The square table (key, type, material, npc, name, value) and the selecter the map loader builds the board with.
 	static MasuSelecter Selecter(DRAGameMaster gm, params string[] rows)
 	{
@@ -82,7 +71,7 @@ public class BoardSquareTests
 	[Fact]
 	public void EquipmentShopSquareOpensItsIslandsShop()
 	{
-		var gm = BoardMaster();
+		var gm = BoardTests.BoardMaster();
 		Selecter(gm, "e,EquipmentShop_3,m,false,Shop3,");
 		// equipment sheet: id, name, desc, hp, cp, str, vit, int, end, agi, lck, type, 6 islands, rank, price, effect, unlock, key, se; battle page header only
 		var weapon = (int)DraIkuseiEnums.EquipmentType.Equipment_TYPE_WEAPON;
@@ -104,7 +93,7 @@ public class BoardSquareTests
 	[Fact]
 	public void KeyRandomTreasureGivesCoinsAndSecretCode()
 	{
-		var gm = BoardMaster();
+		var gm = BoardTests.BoardMaster();
 		Selecter(gm, "r,RandomTreasure_8,m,false,Random,");
 		new GameObject("chest").AddComponent<TreasureChestDataManager>().DataProcess(
 			$"h\n0,J+50,d,{(int)DraIkuseiEnums.TreasureChestRewardType.JCoin},coin_50,s" + DataDownloader.DetachString + "h\n1,r,RandomTreasure_8,true,J+50");
@@ -134,7 +123,7 @@ public class BoardSquareTests
 	[Fact]
 	public void EveryKindIsLaidWithItsActionAndQuietKindsDoNothing()
 	{
-		var gm = BoardMaster();
+		var gm = BoardTests.BoardMaster();
 		var kinds = System.Enum.GetValues(typeof(MasuType)).Cast<MasuType>().Where(t => t != MasuType.Unknow).ToList();
 		Selecter(gm, kinds.Select(t => $"{t},{t},m,false,{t},0").ToArray());
 		foreach (var kind in kinds)

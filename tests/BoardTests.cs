@@ -18,11 +18,13 @@ public class BoardTests
 		Application.targetFrameRate = 60;
 	}
 
-	static DRAGameMaster BoardMaster()
+	// The board scene's managers (texts, parameters, missions, coins, and those `managers` makes), the board and its HUD.
+	internal static DRAGameMaster BoardMaster(System.Action managers = null)
 	{
-		new GameObject("text").AddComponent<CommonTextManager>();
+		foreach (var t in new[] { "CommonTextManager", "GameMainParameter", "MissionDataManager" })
+			Object.Instantiate(Placeholders.Prefab(t));
 		new GameObject("coin").AddComponent<DRACoinManager>().DoInit();
-		Object.Instantiate(Placeholders.Prefab("GameMainParameter"));
+		managers?.Invoke();
 		var gm = Object.Instantiate(Placeholders.Prefab("DRAGameMaster")).GetComponent<DRAGameMaster>();
 		TalentPlanGame.Instance = Object.Instantiate(Placeholders.Prefab("TalentPlanGame")).GetComponent<TalentPlanGame>();
 		return gm;
@@ -58,7 +60,6 @@ public class BoardTests
 		page.characterInfo.typeBackgrounds = new Sprite[4];
 		page.characterInfo.typeColor = new Color[4];
 		new GameObject("chara").AddComponent<CharacterDataManager>();
-		new GameObject("mission").AddComponent<MissionDataManager>();
 		MonoSingleton<DRAUserData>.Instance.IkuseiData.CharacterInfo.SpriteId = "1";
 		gm.isDoneFirstTalentPlanGameInit = true;
 		Browser.GoTo("TalentPlanGame");

@@ -8,6 +8,9 @@ using UnityEngine.UI;
 using Xunit;
 using static BoardRunTests;
 
+// The tests share the stand-in's one world: they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // The boot scene, its title and server selectors.
 public class BootTests : IDisposable
 {

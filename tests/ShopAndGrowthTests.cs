@@ -25,16 +25,6 @@ public class ShopAndGrowthTests : System.IDisposable
 		GameSetting.DebugPlatform = platform_;
 	}
 
-	static DRAGameMaster BoardMaster()
-	{
-		new GameObject("text").AddComponent<CommonTextManager>();
-		new GameObject("coin").AddComponent<DRACoinManager>().DoInit();
-		Object.Instantiate(Placeholders.Prefab("GameMainParameter"));
-		var gm = Object.Instantiate(Placeholders.Prefab("DRAGameMaster")).GetComponent<DRAGameMaster>();
-		TalentPlanGame.Instance = Object.Instantiate(Placeholders.Prefab("TalentPlanGame")).GetComponent<TalentPlanGame>();
-		return gm;
-	}
-
 	static void Answer(bool yes)
 	{
 		Assert.True(Loop.RunUntil(() => Browser.ExistModal("YesNoDialogueModal"), 300));
@@ -49,7 +39,7 @@ public class ShopAndGrowthTests : System.IDisposable
 	{
 		GameSetting.UseDebugPlatform = true;
 		GameSetting.DebugPlatform = RuntimePlatform.Android;
-		BoardMaster();
+		BoardTests.BoardMaster();
 		// equipment sheet: id, name, desc, hp, cp, str, vit, int, end, agi, lck, type, 6 islands, rank, price, effect, unlock, key, se; battle page header only
 		new GameObject("equip").AddComponent<IkuseiEquipmenetDataManager>().DataProcess(
 			$"h\n1,Sword,d,0,0,30,0,0,0,0,0,{(int)DraIkuseiEnums.EquipmentType.Equipment_TYPE_WEAPON},1,,,,,,1,100,,,sword,se" + DataDownloader.DetachString + "h\nh");
@@ -57,7 +47,6 @@ public class ShopAndGrowthTests : System.IDisposable
 		Object.Instantiate(Placeholders.Prefab("IkuseiCardDataManager")).GetComponent<IkuseiCardDataManager>().DataProcess(
 			$"h\n{(int)DraIkuseiEnums.Card.IKUSEI_CARD_HpRecover},Heal,d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,");
 		Object.Instantiate(Placeholders.Prefab("CharacterDataManager")).GetComponent<CharacterDataManager>();
-		new GameObject("mission").AddComponent<MissionDataManager>();
 		new GameObject("guide").AddComponent<DraGuideDataManager>();
 		DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, 300);
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
