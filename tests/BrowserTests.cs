@@ -5,7 +5,8 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// pages and modals through Browser, the header state AppBrowser merges, ScreenLocker; and a state machine (issue 4).
+// pages and modals through Browser (a page's query and history, a modal's answer to its caller), and the back button
+// AppBrowser's header shows by the page history and ScreenLocker's modal.
 public class BrowserTests
 {
 	public BrowserTests()
