@@ -26,7 +26,6 @@ namespace StandIn.ContentServer
 		readonly HttpListener listener_ = new HttpListener();
 		public readonly string Root;
 		public readonly string BaseUrl;
-		public int Requests;
 
 		public LoopbackContentServer(string root)
 		{
@@ -51,7 +50,6 @@ namespace StandIn.ContentServer
 				HttpListenerContext ctx;
 				try { ctx = await listener_.GetContextAsync(); }
 				catch (Exception) { return; }
-				System.Threading.Interlocked.Increment(ref Requests);
 				byte[] body = null;
 				try { body = Answer(ctx.Request.Url.AbsolutePath.TrimStart('/'), ctx.Request.QueryString["gid"]); }
 				catch (Exception e) { Console.Error.WriteLine("content server: " + e.Message); }

@@ -13,7 +13,7 @@
  * (EventChoice Ready): the talk's next or skip in Unity's UpdateFrameData (pad ○ or ×) ends it.
  * On its first frame the event opens its file (FileAccessList <name>.spc); once Unity answers the
  * open it sends one list of each kind a plain engine shows, named after the event.
- * DllTest runs it over the shared buffer, ServeTcp/StartTcp on 127.0.0.1:12000 for UnicomTcp.
+ * DllTest runs it over the shared buffer, StartTcp on 127.0.0.1:12000 for UnicomTcp.
  * Build: gcc -shared -fPIC -O2 -o libDangan3Win.so dangan3win.c -lpthread -ldl (Dangan3Win.targets).
  * DANGAN3WIN_LOG=1 prints the exchanges to stderr.
  */
@@ -823,23 +823,6 @@ static void server_close(void)
 	pthread_mutex_unlock(&g_lock);
 }
 
-/* Serves UnicomTcp clients on 127.0.0.1:port (<= 0: 12000) in the calling thread, one after another
-   (a TerminateRequest ends one client's run). Returns 0 after StopTcp, 1 when a client has had `frames` frames (> 0), -1 if it cannot listen. */
-EXPORT int ServeTcp(int port, int frames)
-{
-	int lfd, wake, r;
-	pthread_mutex_lock(&g_lock);
-	r = server_open(port);
-	lfd = g_lfd;
-	wake = g_wake[0];
-	pthread_mutex_unlock(&g_lock);
-	if (r < 0)
-		return -1;
-	r = serve(lfd, wake, frames);
-	server_close();
-	return r;
-}
-
 static void *serve_thread(void *arg)
 {
 	(void)arg;
@@ -861,7 +844,9 @@ EXPORT void StopTcp(void)
 		pthread_join(g_thread, NULL);
 }
 
-/* Like ServeTcp, on a thread of its own; listening already when it returns the port (-1: failed). */
+/* Serves UnicomTcp clients on 127.0.0.1:port (<= 0: 12000) on a thread of its own, one after another (a
+   TerminateRequest ends one client's run) until StopTcp, or until a client has had `frames` frames (> 0); listening
+   already when it returns the port (-1: failed). */
 EXPORT int StartTcp(int port, int frames)
 {
 	int r;
