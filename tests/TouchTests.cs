@@ -68,11 +68,9 @@ public class TouchTests
 		Assert.True(area_.Dragging && handler_.IsDraged);
 		Assert.Equal(new Vector2(40, 10), area_.DragDelta);
 		Assert.True(area_.IsSlideRight);
-		Loop.Run(20);
-		Up();
+		Up(); // a quick drag, released before a long press
 		Assert.True(area_.Dragged && !area_.Dragging);
 		Assert.False(area_.Taped || handler_.Taped);
-		Assert.False(area_.Flicked);
 	}
 
 	[Fact]

@@ -224,7 +224,7 @@ public class TouchArea : MonoBehaviour, IPointerDownHandler, IEventSystemHandler
         else if (pushing_)
         {
             // A release is a tap only if it was neither a long press nor a drag.
-            if (!LongTaped && !Dragging)
+            if (!LongTaped && !Dragged)
             {
                 log("Taped");
                 Taped = true;
