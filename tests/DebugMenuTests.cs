@@ -27,7 +27,7 @@ public class DebugMenuTests : IDisposable
 		ForgetMasterFiles();
 		G.UnloadAll();
 		GameSetting.UseEffectAbFile = true;
-		GameSetting.EnableDownload = false;
+		GameSetting.EnableDownload = GameSetting.DrNativeEnabled = false;
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
 		PlayerPrefs.Reload();
 		Directory.Delete(tmp_, true);
@@ -86,7 +86,7 @@ public class DebugMenuTests : IDisposable
 	[Fact]
 	public void MenuFromItsShowButtonRunsEachMasterRow()
 	{
-		FilesAndDataTests.StartWithDownload();
+		LinkTests.StartToTheTitleWithTheEngine(); // the engine stand-in answers the rows' requests
 		var menu = DebugMenu.Instance;
 		Assert.False(menu.MenuPanel.activeSelf);
 		Program.Command("click ShowButton");
@@ -105,6 +105,35 @@ public class DebugMenuTests : IDisposable
 			foreach (var name in parents) Click(name);
 			Loop.Run(2);
 		}
+
+		// The engine's answers: a line of its log in the Log row's panel (the rows above switched it on), the brain-drive
+		// minigame for its scene test, the catch game for the Scene row's chapter 1, each drawn until it ends.
+		Loop.Run(60);
+		Assert.Contains("C++: carddess: coin max", menu.Log.text);
+		Click("HideButton");
+		Program.Command("click ShowButton");
+		Click("Saves");
+		Click("FullOpen");
+		Loop.Run(3);
+		Assert.Contains("C++: save data: all open", menu.Log.text);
+		Click("HideButton");
+		Program.Command("click ShowButton");
+		Click("SceneTest");
+		Click("BrainDrive");
+		Loop.Run(5);
+		var drive = BrainDriveGame.Instance.transform;
+		Assert.Equal(4, drive.childCount); // the car and three road pieces
+		Assert.Equal("Player:brain_drive_car", drive.GetChild(0).name);
+		Loop.Run(40);
+		Assert.Equal(0, drive.childCount);
+		Program.Command("click ShowButton");
+		Click("Scene");
+		Click("1: Chapter 1");
+		Loop.Run(30);
+		var catchModel = CatchGame.Instance.objectPlaces.transform;
+		Assert.True(Assert.Single(Enumerable.Range(0, catchModel.childCount).Select(catchModel.GetChild)).gameObject.activeSelf);
+		Loop.Run(40);
+		Assert.Equal(0, catchModel.childCount);
 
 		Click("HideButton");
 		Program.Command("click ShowButton");
@@ -145,6 +174,7 @@ public class DebugMenuTests : IDisposable
 		Loop.Run(60);
 		Assert.False(spawned[0]);
 		Msg.DebugLog.LogEnabled = false;
+		Application.Quit();
 	}
 
 	[Fact]

@@ -148,11 +148,10 @@ public class LinkTests : IDisposable
 	// audio, video and screen capture.
 	bool LoggedPart(string text) { lock (log_) return log_.Any(m => m.Contains(text)); }
 
-	[Fact]
-	public void FirstRunStoryPlaysThroughTheEngineAndItsListsReachTheParts()
+	// A first start with the engine link and server data, up to the title with the engine's drama view.
+	internal static void StartToTheTitleWithTheEngine()
 	{
 		PlayerPrefs.SetInt("InitializeTitleSelector.UseDLL", 1);
-		AudioManager.LogEnabled = PkgResourceManager.LogEnabled = CameraCaptureManager.LogEnabled = true;
 		FilesAndDataTests.StartWithDownload();
 		Program.Command("run 30");
 		Program.Command("click FullScreenButton");
@@ -160,6 +159,13 @@ public class LinkTests : IDisposable
 		Program.Command("click ApplyingBtn");
 		Assert.True(Program.Command("wait StartBtnImg 5000"));
 		Program.Command("run 300"); // the title waits for the engine's drama view
+	}
+
+	[Fact]
+	public void FirstRunStoryPlaysThroughTheEngineAndItsListsReachTheParts()
+	{
+		AudioManager.LogEnabled = PkgResourceManager.LogEnabled = CameraCaptureManager.LogEnabled = true;
+		StartToTheTitleWithTheEngine();
 		Program.Command("key Return");
 		// The tutorial battle, won as the boot test wins it, resumes the paused event.
 		BootTests.WinTutorialBattle();
@@ -187,6 +193,23 @@ public class LinkTests : IDisposable
 		Assert.True(Logged("[FileAccessOpen] `tut001.spc`", 0));
 		Assert.True(Logged("[ResvMessage][ScreenCaptureRequest] type:2 mode:0", 0));
 		Assert.NotNull(CameraCaptureManager.Instance.ScreenCaptureTexture3D());
+		// At its end the event closed its file, so its bundles left the HUD's list, and stopped its BGM, voice and movie.
+		Assert.True(Logged("[CloseFile] filePath:`tut001.spc`\n", 0));
+		Assert.DoesNotContain(ResourceCache.Instance.LoadedResources.Values, r => r is ResourceCache.AssetBundleResource && r.RefCount > 0 && r.Name.EndsWith("/tut001"));
+		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandStop channel:0 "));
+		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandStop channel:35 "));
+		Assert.True(LoggedPart("[VideoManager] cmd:MediaItemCommandStop"));
+
+		// The engine holds every event of the game's sheets, and each plays to its end.
+		var names = DraEventDramaView.EventNamesMap.Keys.ToList();
+		Assert.Equal(29, names.Count);
+		foreach (var name in names.Where(n => n != "tut000")) // the tutorial's battle event is played above
+		{
+			var result = DraEventDramaView.RequestResult.None;
+			DraEventDramaView.PlayEventRequest(name).Done(r => result = r);
+			Program.Command("run 40");
+			Assert.True(result == DraEventDramaView.RequestResult.Success, name);
+		}
 		Application.Quit();
 		Assert.True(Logged("Release DLL"));
 	}

@@ -5,20 +5,26 @@
  *   [LoadEnvConfig], [LoadConfig], then each frame [UpdateFrame, FrameInfo FrameStart n],
  *   until a reply batch carries Msg.TerminateRequest.
  * Drama events: after DebugSceneJumpRequest{GoDraEventDrama} each UpdateFrame carries DraEventDrama
- * Ready, the first one with the events it holds (events.txt beside this file, copied beside the
- * library: one name a line, "battle" after a name whose event starts a battle), again on
+ * Ready, the first one with the events it holds (the ids of the game's event sheets, read at each
+ * start from <UNITY_DATA_PATH or Data>/sheets: EventSheet.csv names the tables, EventSheet.<id>.csv,
+ * and every table whose columns start "flag,id" lists events; BATTLE_EVENT starts a battle), again on
  * EventsDataReq. DraEventDramaRequest.EventPlayReq runs the event RUN_FRAMES frames (RunEvent; a
  * battle event stops at StartBattle until EventEndBattleReq), then Ready with PlayedEventName;
  * EventEndReq and EventDramaCloseReq end it at once. A running event is one talk message waiting
  * (EventChoice Ready): the talk's next or skip in Unity's UpdateFrameData (pad ○ or ×) ends it.
  * On its first frame the event opens its file (FileAccessList <name>.spc); once Unity answers the
- * open it sends one list of each kind a plain engine shows, named after the event.
+ * open it sends one list of each kind a plain engine shows, named after the event; at its end it
+ * closes the file and stops the media channels it played.
+ * Debug requests: a scene jump (DebugSceneJumpRequest Load) to scene 211 plays the brain-drive
+ * minigame (BrainDriveInfo each frame until it ends), to chapter 1 scene 0 the catch game
+ * (CatchGameInfo through its states, its model from catch_game.spc); the other jumps, the save data
+ * and Carddess requests are answered with a line of the log. The log's lines (events, talk, debug
+ * answers) go to Unity as Msg.DebugLog, the exchanges to stderr only.
  * DllTest runs it over the shared buffer, ServeTcp/StartTcp on 127.0.0.1:12000 for UnicomTcp.
- * Build: gcc -shared -fPIC -O2 -o libDangan3Win.so dangan3win.c -lpthread -ldl (Dangan3Win.targets).
+ * Build: gcc -shared -fPIC -O2 -o libDangan3Win.so dangan3win.c -lpthread (Dangan3Win.targets).
  * DANGAN3WIN_LOG=1 prints the exchanges to stderr.
  */
 #define _GNU_SOURCE
-#include <dlfcn.h>
 #include <errno.h>
 #include <fcntl.h>
 #include <netinet/in.h>
@@ -38,7 +44,11 @@
 #define FRAME_END 2
 #define IDLE_REPLIES 600 /* after this many empty replies in a row, pause 1 ms per exchange */
 #define RUN_FRAMES 30 /* frames an event runs */
-#define MAX_MSGS 24
+#define MAX_MSGS 32
+#define BATTLE_EVENT "tut000" /* the tutorial's event battle */
+#define BRAIN_FRAMES 30 /* frames the brain-drive minigame runs */
+#define CATCH_WAIT 10 /* frames the catch game waits before it plays */
+#define CATCH_FRAMES 40 /* and until it ends */
 
 typedef int (*send_callback)(int bufLen);
 typedef struct { unsigned char *p; int len, cap; } buf_t;
@@ -160,11 +170,8 @@ static void pb_text(buf_t *b, int field, const char *s)
 	free(t.p);
 }
 
-/* The events the engine holds: Dangan3Win.events.txt beside the library. */
+/* The events the engine holds: the ids of the game's event sheets. */
 typedef struct { char name[64]; int hash, battle; } event_t;
-static event_t *g_events;
-static int g_event_count;
-static pthread_once_t g_events_once = PTHREAD_ONCE_INIT;
 
 static int name_hash(const char *s)
 {
@@ -172,35 +179,6 @@ static int name_hash(const char *s)
 	for (; *s; s++)
 		h = (h ^ (unsigned char)*s) * 16777619u;
 	return (int)(h & 0x7fffffff) | 1;
-}
-
-static void load_events(void)
-{
-	Dl_info info;
-	char path[4096], line[256], *slash;
-	FILE *f;
-	if (!dladdr((void *)load_events, &info) || !info.dli_fname || strlen(info.dli_fname) >= sizeof path - 32)
-		return;
-	strcpy(path, info.dli_fname);
-	slash = strrchr(path, '/');
-	strcpy(slash ? slash + 1 : path, "Dangan3Win.events.txt");
-	if (!(f = fopen(path, "r"))) {
-		trace("no event list %s", path);
-		return;
-	}
-	while (fgets(line, sizeof line, f)) {
-		char name[64], flag[16] = "";
-		if (line[0] == '#' || sscanf(line, "%63s %15s", name, flag) < 1)
-			continue;
-		if (!(g_events = realloc(g_events, (g_event_count + 1) * sizeof *g_events)))
-			abort();
-		strcpy(g_events[g_event_count].name, name);
-		g_events[g_event_count].hash = name_hash(name);
-		g_events[g_event_count].battle = strcmp(flag, "battle") == 0;
-		g_event_count++;
-	}
-	fclose(f);
-	trace("%d events", g_event_count);
 }
 
 /* One engine run: its drama state and the messages of the exchange being built. */
@@ -212,10 +190,77 @@ typedef struct {
 	int battle; /* 1: StartBattle due, 2: waiting for EventEndBattleReq */
 	int started; /* 1: its file is opened, 2: Unity answered the open, 3: its lists are sent */
 	const event_t *played; /* ended: the next frame is Ready with its name */
+	event_t *events;
+	int event_count;
+	int game, game_frame, game_open; /* the minigame a scene jump plays, its frame, its file (1 opening, 2 open) */
+	buf_t log; /* the log's lines for the next frame's DebugLog */
 	int count;
 	msg_t m[MAX_MSGS];
 	buf_t t[4]; /* scratch for nested messages */
 } engine_t;
+
+enum { GAME_BRAIN_DRIVE = 1, GAME_CATCH };
+
+/* A line of the log: to stderr with DANGAN3WIN_LOG, and to Unity in the next frame's DebugLog. */
+static void say(engine_t *e, const char *fmt, ...)
+{
+	char line[256];
+	va_list ap;
+	va_start(ap, fmt);
+	vsnprintf(line, sizeof line, fmt, ap);
+	va_end(ap);
+	trace("%s", line);
+	pb_str(&e->log, 1, line);
+}
+
+/* The ids in the second column of a sheet table whose columns start "flag,id". */
+static void load_table(engine_t *e, const char *path)
+{
+	char line[512], *id, *end;
+	FILE *f = fopen(path, "r");
+	if (!f)
+		return;
+	if (fgets(line, sizeof line, f) && strncmp(line, "flag,id", 7) == 0)
+		while (fgets(line, sizeof line, f)) {
+			if (!(id = strchr(line, ',')))
+				continue;
+			id++;
+			end = id + strcspn(id, ",\r\n");
+			if (end == id || end - id >= 64)
+				continue;
+			*end = 0;
+			if (!(e->events = realloc(e->events, (e->event_count + 1) * sizeof *e->events)))
+				abort();
+			strcpy(e->events[e->event_count].name, id);
+			e->events[e->event_count].hash = name_hash(id);
+			e->events[e->event_count].battle = strcmp(id, BATTLE_EVENT) == 0;
+			e->event_count++;
+		}
+	fclose(f);
+}
+
+/* The events of the game's sheets: EventSheet.csv's rows "name,id" name the tables EventSheet.<id>.csv. */
+static void load_events(engine_t *e)
+{
+	const char *data = getenv("UNITY_DATA_PATH");
+	char path[4096], line[256], name[64];
+	int id;
+	FILE *f;
+	if (!data || !*data)
+		data = "Data";
+	snprintf(path, sizeof path, "%s/sheets/EventSheet.csv", data);
+	if (!(f = fopen(path, "r"))) {
+		trace("no event sheet %s", path);
+		return;
+	}
+	while (fgets(line, sizeof line, f))
+		if (sscanf(line, "%63[^,],%d", name, &id) == 2) {
+			snprintf(path, sizeof path, "%s/sheets/EventSheet.%d.csv", data, id);
+			load_table(e, path);
+		}
+	fclose(f);
+	trace("%d events", e->event_count);
+}
 
 typedef int (*exchange_fn)(void *link, engine_t *e);
 
@@ -256,7 +301,7 @@ static void event_open(engine_t *e)
 	pb_int(i, 1, 1); /* FileAccessOpen */
 	pb_str(i, 2, path);
 	pb_msg(b, 1, i);
-	trace("event %s opens %s", e->ev->name, path);
+	say(e, "event %s opens %s", e->ev->name, path);
 }
 
 /* Once Unity has answered the open: one list of each kind a plain engine shows while an event runs,
@@ -421,7 +466,92 @@ static void event_lists(engine_t *e)
 	pb_msg(b, 1, i);
 
 	pb_int(add(e, "Msg.ScreenCaptureRequest"), 1, 2); /* CaptureType */
-	trace("event %s: lists sent", name);
+	say(e, "event %s: lists sent", name);
+}
+
+/* An ended event closes its file and, if it played them, stops its BGM, voice and movie channels. */
+static void event_close(engine_t *e)
+{
+	static const int channels[3] = { 0, 35, 43 };
+	char path[96];
+	buf_t *b = add(e, "Msg.FileAccessList"), *i = &e->t[0];
+	int c;
+	snprintf(path, sizeof path, "%s.spc", e->ev->name);
+	pb_int(i, 1, 0); /* FileAccessClose */
+	pb_str(i, 2, path);
+	pb_msg(b, 1, i);
+	if (e->started == 3) {
+		b = add(e, "Msg.MediaList");
+		for (c = 0; c < 3; c++) {
+			pb_int(i, 1, channels[c]);
+			pb_int(i, 3, 3); /* MediaItemCommandStop */
+			pb_msg(b, 1, i);
+		}
+	}
+	say(e, "event %s closes %s", e->ev->name, path);
+}
+
+/* A frame of the brain-drive minigame: the player's car on a road of three pieces; the last frame
+   (State 0) ends it. */
+static void brain_drive(engine_t *e)
+{
+	buf_t *b = add(e, "Msg.BrainDriveInfo"), *i = &e->t[0];
+	char lane[16];
+	int r;
+	if (++e->game_frame >= BRAIN_FRAMES) {
+		e->game = 0;
+		say(e, "brain drive ends");
+		return;
+	}
+	pb_int(b, 1, 1); /* State: running */
+	pb_int(b, 3, 1); /* GameState Play */
+	pb_int(i, 1, 1); /* Enable */
+	pb_str(i, 3, "brain_drive_car");
+	pb_msg(b, 5, i); /* Player */
+	for (r = 0; r < 3; r++) {
+		snprintf(lane, sizeof lane, "road%d", (e->game_frame + r) % 8);
+		pb_str(i, 2, lane); /* LaneTex_0FilePath */
+		pb_int(i, 14, r); /* Parts */
+		pb_int(i, 17, -1); /* Color */
+		pb_msg(b, 6, i); /* Road */
+	}
+}
+
+/* A frame of the catch game: its file opens (State PLEASE_WAIT), then it runs (State 2) waiting,
+   plays its model (GameState Play), and ends (State INVALID) closing the file. */
+static void catch_game(engine_t *e)
+{
+	buf_t *b, *i = &e->t[0], *m = &e->t[1];
+	if (!e->game_open) {
+		b = add(e, "Msg.FileAccessList");
+		pb_int(i, 1, 1); /* FileAccessOpen */
+		pb_str(i, 2, "catch_game.spc");
+		pb_msg(b, 1, i);
+		e->game_open = 1;
+	}
+	b = add(e, "Msg.CatchGameInfo");
+	if (e->game_open == 1) {
+		pb_int(b, 1, 1); /* PLEASE_WAIT */
+		return;
+	}
+	if (++e->game_frame >= CATCH_FRAMES) {
+		b = add(e, "Msg.FileAccessList");
+		pb_int(i, 1, 0); /* FileAccessClose */
+		pb_str(i, 2, "catch_game.spc");
+		pb_msg(b, 1, i);
+		e->game = e->game_open = 0;
+		say(e, "catch game ends");
+		return; /* State INVALID */
+	}
+	pb_int(b, 1, 2); /* running */
+	pb_int(m, 1, 1); /* State */
+	pb_int(m, 2, 1); /* Enable */
+	pb_str(m, 3, "catch_game"); /* ModelPath */
+	pb_str(m, 4, "catch.anim"); /* AnimationName */
+	pb_float(m, 6, 1); /* AnimationSpeed */
+	if (e->game_frame >= CATCH_WAIT)
+		pb_int(b, 2, 1); /* GameState Play */
+	pb_msg(b, 3, m); /* Model */
 }
 
 /* Msg.UpdateFrame, with field 47 DraEventDrama once the title asked for it */
@@ -434,18 +564,18 @@ static void update_frame(engine_t *e)
 		return;
 	pb_int(d, 1, e->ev ? 2 : 1); /* Mode RunEvent, Ready */
 	if (e->list_due && !e->ev) {
-		for (i = 0; i < g_event_count; i++) {
-			pb_int(p, 1, g_events[i].hash);
-			pb_text(v, 2, g_events[i].name); /* DraEvent.Name */
+		for (i = 0; i < e->event_count; i++) {
+			pb_int(p, 1, e->events[i].hash);
+			pb_text(v, 2, e->events[i].name); /* DraEvent.Name */
 			pb_msg(p, 2, v);
 			pb_msg(d, 2, p); /* EventsData */
 		}
 		e->list_due = 0;
-		trace("events list (%d)", g_event_count);
+		say(e, "events list (%d)", e->event_count);
 	}
 	if (e->played) {
 		pb_text(d, 3, e->played->name); /* PlayedEventName; EventResult 0 = Success */
-		trace("event %s ends", e->played->name);
+		say(e, "event %s ends", e->played->name);
 		e->played = NULL;
 	}
 	if (e->ev && e->battle != 2) {
@@ -455,7 +585,7 @@ static void update_frame(engine_t *e)
 	if (e->ev && e->battle == 1) {
 		pb_int(d, 7, 1); /* StartBattle */
 		e->battle = 2;
-		trace("event %s starts a battle", e->ev->name);
+		say(e, "event %s starts a battle", e->ev->name);
 	}
 	pb_msg(b, 47, d);
 }
@@ -474,18 +604,28 @@ static void frame(engine_t *e, int no)
 		event_lists(e);
 	}
 	if (e->ev && e->battle != 2 && --e->frames <= 0) {
+		event_close(e);
 		e->played = e->ev;
 		e->ev = NULL;
+	}
+	if (e->game == GAME_BRAIN_DRIVE)
+		brain_drive(e);
+	else if (e->game == GAME_CATCH)
+		catch_game(e);
+	if (e->log.len) {
+		buf_t *b = add(e, "Msg.DebugLog");
+		put(b, e->log.p, e->log.len);
+		e->log.len = 0;
 	}
 	frame_info(e, FRAME_START, no, "frame");
 }
 
-static const event_t *find_event(int hash)
+static const event_t *find_event(engine_t *e, int hash)
 {
 	int i;
-	for (i = 0; i < g_event_count; i++)
-		if (g_events[i].hash == hash)
-			return &g_events[i];
+	for (i = 0; i < e->event_count; i++)
+		if (e->events[i].hash == hash)
+			return &e->events[i];
 	return NULL;
 }
 
@@ -503,24 +643,72 @@ static unsigned long long rd_varint(const unsigned char *p, int len, int *pos)
 	return v;
 }
 
+static int named(const char *name, int n, const char *s)
+{
+	return n == (int)strlen(s) && memcmp(name, s, n) == 0;
+}
+
+/* The debug rows' save data and Carddess requests: a line of the log each. */
+static void debug_request(engine_t *e, const char *name, int n, const unsigned char *p, int len)
+{
+	static const char *const save[] = { "all open", "supply max", "supply zero" };
+	static const char *const carddess[] = { "coin max", "coin zero", "ticket S max", "ticket S zero",
+		"ticket U max", "ticket U zero", "all cards unlocked", "all cards initialized" };
+	int pos = 0, card = named(name, n, "Msg.CarddessSceneMainRequest");
+	if (!card && !named(name, n, "Msg.DebugSaveDataRequest"))
+		return;
+	while (pos < len) {
+		unsigned long long tag = rd_varint(p, len, &pos), f = tag >> 3;
+		if ((tag & 7) == 2) {
+			pos += (int)rd_varint(p, len, &pos);
+			continue;
+		}
+		if ((tag & 7) != 0 || !rd_varint(p, len, &pos))
+			continue;
+		if (card && f >= 5 && f <= 12)
+			say(e, "carddess: %s", carddess[f - 5]);
+		else if (!card && f >= 1 && f <= 3)
+			say(e, "save data: %s", save[f - 1]);
+	}
+}
+
+/* A scene jump (Load): scene 211 the brain-drive minigame, chapter 1 scene 0 the catch game. */
+static void scene_jump(engine_t *e, int chapter, int scene)
+{
+	if (e->game)
+		return;
+	e->game_frame = e->game_open = 0;
+	if (scene == 211)
+		e->game = GAME_BRAIN_DRIVE;
+	else if (chapter == 1 && scene == 0)
+		e->game = GAME_CATCH;
+	say(e, "scene jump %d:%d: %s", chapter, scene, e->game == GAME_BRAIN_DRIVE ? "the brain-drive minigame" :
+		e->game == GAME_CATCH ? "the catch game" : "no such scene here");
+}
+
 /* The requests in one message body that the engine acts on. */
 static void request(engine_t *e, const char *name, int n, const unsigned char *p, int len)
 {
 	int pos = 0, jump = n == 25 && memcmp(name, "Msg.DebugSceneJumpRequest", 25) == 0;
+	int mode = 0, chapter = 0, scene = 0;
 	if (n == 19 && memcmp(name, "Msg.UpdateFrameData", 19) == 0) {
 		/* PadData bits 5 and 6: the talk's next and skip */
+		unsigned long long pad;
 		pos = 1;
-		if (len > 1 && p[0] == 8 && (rd_varint(p, len, &pos) & 0x60) && e->ev && e->battle != 2) {
+		if (len > 1 && p[0] == 8 && ((pad = rd_varint(p, len, &pos)) & 0x60) && e->ev && e->battle != 2) {
 			e->frames = 1;
-			trace("event %s: talk next", e->ev->name);
+			say(e, "event %s: talk %s", e->ev->name, pad & 0x20 ? "next" : "skip");
 		}
 		return;
 	}
 	if (n == 39 && memcmp(name, "Msg.FileAccessList+Types+FileAccessInfo", 39) == 0) {
 		if (e->ev && e->started == 1)
 			e->started = 2; /* the event's file is open */
+		else if (e->game_open == 1)
+			e->game_open = 2; /* the minigame's */
 		return;
 	}
+	debug_request(e, name, n, p, len);
 	if (!jump && !(n == 24 && memcmp(name, "Msg.DraEventDramaRequest", 24) == 0))
 		return;
 	while (pos < len) {
@@ -535,8 +723,14 @@ static void request(engine_t *e, const char *name, int n, const unsigned char *p
 		if (jump) {
 			if (tag >> 3 == 10 && v && !e->drama) { /* GoDraEventDrama */
 				e->drama = e->list_due = 1;
-				trace("drama view ready");
+				say(e, "drama view ready");
 			}
+			if (tag >> 3 == 1)
+				mode = (int)v;
+			else if (tag >> 3 == 2)
+				chapter = (int)v;
+			else if (tag >> 3 == 3)
+				scene = (int)v;
 			continue;
 		}
 		switch (tag >> 3) {
@@ -544,11 +738,11 @@ static void request(engine_t *e, const char *name, int n, const unsigned char *p
 			e->list_due |= v != 0;
 			break;
 		case 3: /* EventPlayReq */
-			if (!e->ev && (e->ev = find_event((int)v)) != NULL) {
+			if (!e->ev && (e->ev = find_event(e, (int)v)) != NULL) {
 				e->frames = RUN_FRAMES;
 				e->battle = e->ev->battle;
 				e->started = 0;
-				trace("event %s runs", e->ev->name);
+				say(e, "event %s runs", e->ev->name);
 			}
 			break;
 		case 6: /* EventEndBattleReq */
@@ -562,6 +756,8 @@ static void request(engine_t *e, const char *name, int n, const unsigned char *p
 			break;
 		}
 	}
+	if (jump && mode == 1) /* Load */
+		scene_jump(e, chapter, scene);
 }
 
 static int rd32(const unsigned char *p)
@@ -603,7 +799,7 @@ static int run_engine(exchange_fn ex, void *link, int farewell, int frames)
 	int r, no, i;
 	if (!e)
 		return -1;
-	pthread_once(&g_events_once, load_events);
+	load_events(e);
 	e->count = 0;
 	frame_info(e, FRAME_END, 0, "boot");
 	if ((r = ex(link, e)) != 0)
@@ -635,6 +831,8 @@ end:
 		free(e->m[i].b.p);
 	for (i = 0; i < 4; i++)
 		free(e->t[i].p);
+	free(e->log.p);
+	free(e->events);
 	free(e);
 	if (r == -4)
 		return 1;

@@ -1,6 +1,6 @@
 namespace Msg
 {
-	public sealed partial class CatchGameInfo : global::Google.ProtocolBuffers.Message
+	public sealed partial class CatchGameInfo : global::Google.ProtocolBuffers.Message, IMessageProcessor
 	{
 		/// <summary>
 		/// Values of State.
@@ -9,6 +9,13 @@ namespace Msg
 		{
 			public const int INVALID = 0;
 			public const int PLEASE_WAIT = 1;
+		}
+
+		/// <summary>
+		/// Passes the message to the catch game's renderer, as BrainDriveInfo does to its own.
+		/// </summary>
+		public void Process() {
+			global::SerializedMonoSingleton<global::CatchGame>.Instance.ResvMessage(this);
 		}
 	}
 }
