@@ -28,7 +28,7 @@ public static class Program
 		return 0;
 	}
 
-	/// <summary>What the start does before its frames: settings, the loopback web hosts, the scene.</summary>
+	/// <summary>What the start does before its frames: settings, the loopback web hosts, the engine's data folder, the scene.</summary>
 	public static void Start(string scene)
 	{
 		if (World.FindType(scene) == null) Console.WriteLine($"[host] no component named {scene} is in the build: the scene is empty");
@@ -38,6 +38,8 @@ public static class Program
 		DataDownloader.url = server_.SheetUrl;
 		GameSetting.CfsUrl = server_.CfsUrl;
 		GameSetting.HostListUrl = server_.BaseUrl + "host_list_drs3.txt";
+		// The engine's data folder, which the machine's environment names where the game runs (the engine link asks for it).
+		if (Environment.GetEnvironmentVariable("V3OUT") == null) Environment.SetEnvironmentVariable("V3OUT", System.IO.Path.Combine(Application.dataPath, "V3OUT"));
 		SceneManager.LoadScene(scene);
 	}
 
