@@ -48,13 +48,13 @@ public class BoardRunTests : System.IDisposable
 	}
 
 	// The host's start past its boot selector, with online sheets (a later run keeps the toggle off).
-	internal static void BootPastSelector()
+	internal static void BootPastSelector(bool online = true)
 	{
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		Program.Start("InitializeScene");
 		Program.Command("run 120");
-		if (Object.FindObjectOfType<InitializeTitleSelector>().UseOfflineDataToggle.isOn) Program.Command("click UseOfflineDataToggle");
+		if (online && Object.FindObjectOfType<InitializeTitleSelector>().UseOfflineDataToggle.isOn) Program.Command("click UseOfflineDataToggle");
 		Program.Command("click StartButton");
 	}
 

@@ -25,11 +25,11 @@ public class BootTests : IDisposable
 		if (Directory.Exists(tmp_)) Directory.Delete(tmp_, true);
 	}
 
-	// A first run from the host's boot in a fresh folder: past the selector with online sheets, the first-start question
-	// and options, up to the title.
-	internal static void FirstRunToTitle()
+	// A first run from the host's boot in a fresh folder: past the selector with online sheets (or, left as it comes, the
+	// shipped offline copies), the first-start question and options, up to the title.
+	internal static void FirstRunToTitle(bool online = true)
 	{
-		BootPastSelector();
+		BootPastSelector(online);
 		Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000", "click ApplyingBtn",
 			"wait DraTitle(Clone) 3000", "run 200");
 	}
@@ -55,8 +55,10 @@ public class BootTests : IDisposable
 		Application.logMessageReceived += log;
 		try
 		{
-			// The first-run question and options; the title's key plays the first-run story up to the tutorial battle.
-			FirstRunToTitle();
+			// The selector left as it comes (offline sheets), the first-run question and options; the title's key plays the
+			// first-run story up to the tutorial battle.
+			FirstRunToTitle(online: false);
+			Assert.False(DataDownloader.UseOnlineUrl);
 			Run("key Space", "wait BattleModal(Clone) 20000");
 			Assert.True(EventManager.Instance.HasPlayedTutorialEvent(TutorialEvent.Titles.EventBattle));
 			Assert.False(EventManager.Instance.HasPlayedStoryEvent(StoryEvent.Titles.MonokumasSteak));
@@ -95,8 +97,13 @@ public class BootTests : IDisposable
 	public void ServerSelectorListsTheShippedServersAndStoresTheChosenTagAsCfsTag()
 	{
 		Program.Start("InitializeScene");
-		Run("run 120", "click ServerButton", "wait Item:1", "click Item:1", "click CloseButton");
-		Assert.Equal("drs3-a", PrefsFormatter.GetString("CfsTag.2", null));
+		Run("run 120", "click ServerButton", "wait Item:2");
+		foreach (var (item, tag) in new[] { ("Item:2", "drs3-b"), ("Item:0", ""), ("Item:1", "drs3-a") })
+		{
+			Run("click " + item);
+			Assert.Equal(tag, PrefsFormatter.GetString("CfsTag.2", null));
+		}
+		Run("click CloseButton");
 		Assert.False(UnityEngine.Object.FindObjectOfType<InitializeServerSelector>(true).gameObject.activeSelf);
 	}
 }
