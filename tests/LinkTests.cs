@@ -202,7 +202,7 @@ public class LinkTests : IDisposable
 
 		// The engine holds every event of the game's sheets, and each plays to its end.
 		var names = DraEventDramaView.EventNamesMap.Keys.ToList();
-		Assert.Equal(29, names.Count);
+		Assert.Equal(41, names.Count);
 		foreach (var name in names.Where(n => n != "tut000")) // the tutorial's battle event is played above
 		{
 			var result = DraEventDramaView.RequestResult.None;
