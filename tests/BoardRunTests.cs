@@ -187,10 +187,10 @@ public class BoardRunTests : System.IDisposable
 	// ability, friend, zako, equipment shop, free card, random treasure, ability, kyouteki, entrance, boss): the die to the
 	// card shop (its message), on to the treasure (its chests' cards 5 and 7, then a level square), to the random treasure
 	// (its roulette's 50 coins), back to the equipment shop (a card bought for 50, the sale tab, a card sold for 10, the
-	// attack won on the shopkeeper's die and the card robbed);
-	// the bag's card 5 (Susumu_5) used throws a 5 to the entrance, which switches to the cottage map; each stop spends a
-	// turn. The quit saves the run, the continue after a restart resumes it there; a 6 goes round the cottage's ring back to
-	// its entrance and the main map, and the die as it falls steps on the boss, whose win lifts island 2's fog. Then the die
+	// attack won on the shopkeeper's die and the card robbed); the bag's card 5 (Susumu_5) used throws a 5 to the entrance,
+	// which switches to the cottage map; each stop spends a turn. The quit saves the run, the continue after a restart
+	// resumes it there; a 6 goes round the cottage's ring back to its entrance and the main map, and the die as it falls
+	// (a face of 0: not set) steps on the boss, whose win lifts island 2's fog. Then the die
 	// as it falls, but to reach a kind of square not stepped on yet (the die set, along the row and not past the entrance),
 	// with each stop played as it comes (season events, battles, a full bag's card thrown away), up to the last turn: the
 	// hope-fragment story, the end result, its end button, the menu, and the trained character saved for the battle menu.
