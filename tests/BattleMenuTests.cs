@@ -212,7 +212,7 @@ public class BattleMenuTests : IDisposable
 		const string Hud = "Browser(Clone)/PageRoot/TalentPlanGame(Clone)", Status = "Browser(Clone)/PageTop/CharacterStatusModal(Clone)";
 		Commands($"click {Hud}/StatusButton", $"wait {Status} 300", "run 60");
 		var status = UnityEngine.Object.FindObjectOfType<CharacterStatusModal>();
-		Assert.Equal(("Hero", "level:1", "100", "20"), (status.CharacterName.text, status.CharacterLv.text, status.CharacterHp.text, status.CharacterStr.text));
+		Assert.Equal(("Hero", "レベル:1", "100", "20"), (status.CharacterName.text, status.CharacterLv.text, status.CharacterHp.text, status.CharacterStr.text));
 		Assert.Equal("10", status.SkillSprotsCount.text);
 		Commands($"click {Status}/goSkillButton", "wait Browser(Clone)/PageTop/CharacterSkillModal(Clone) 300", "run 2");
 		var modal = UnityEngine.Object.FindObjectOfType<CharacterSkillModal>();
