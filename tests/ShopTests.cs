@@ -152,5 +152,12 @@ public class ShopTests : IDisposable
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "wait DraVendingPurchaseResultModal(Clone) 300");
 		Assert.Equal(new[] { 1, 2, 3 }, GachaCardAndPresentManager.Instance.GetOwnedWakuCardById(chara).OrderBy(w => w));
 		Assert.Equal(new[] { 0, 1, 1, 1 }, Singleton<PurchaseManager>.Instance.LoadHistory().Select(h => h.Item));
+
+		// The shop opens again with the owned cards shown as owned.
+		Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 120", "key Escape", "wait DraVendingPage(Clone) 600", "run 300",
+			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300");
+		shop = DraVendingMachineModal.Instance.CharacterVendingMachine;
+		Assert.True(shop.TopThreeCard[0].IsUnlock);
+		Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(1, 4).Select(i => shop.WakuCards[i].IsUnlock));
 	}
 }
