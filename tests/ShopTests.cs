@@ -110,6 +110,16 @@ public class ShopTests : IDisposable
 			"click " + modal + "DraGachaMachineConfirmationModal(Clone)/YesBtn", "wait DraGachaMachineRewardResultsModal(Clone) 1200", "run 120");
 		var results = UnityEngine.Object.FindObjectOfType<DraGachaMachineRewardResultsModal>();
 		var rewards = results.RewardBaseList.Where(r => r.gameObject.activeSelf).Select(r => r.reward).ToList();
+		// A drawn card's place opens its detail with the character's line; the pad's cancel closes it.
+		int card = rewards.FindIndex(r => r.isCard);
+		if (card >= 0)
+		{
+			Run("click " + modal + "DraGachaMachineRewardResultsModal(Clone)/Rewards/R" + card + "/Button", "wait DraGachaShowDrawnCardModal(Clone) 300", "run 60");
+			string line = CharacterDataManager.Instance.GetCharacterById(rewards[card].RewardID).Name + "_" + "NRSU"[(int)rewards[card].Rarity];
+			Assert.Equal(CommonTextManager.Instance.CharaSerifDic[line][CommonTextManager.CurrentUseLanguage], UnityEngine.Object.FindObjectOfType<DraGachaShowDrawnCardModal>().CardImage.LineText.text);
+			Run("key Escape", "run 120");
+			Assert.False(Browser.ExistModal("DraGachaShowDrawnCardModal"));
+		}
 		Run("click " + modal + "DraGachaMachineRewardResultsModal(Clone)/BackBtn", "wait DraVendingPage(Clone) 600", "run 300");
 		Assert.False(Browser.ExistModal("DraGachaMachineModal"));
 		return rewards;
