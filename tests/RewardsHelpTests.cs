@@ -43,6 +43,9 @@ public class RewardsHelpTests : IDisposable
 		Assert.Equal(new[] { 11, 3, 1, 1 }, new[] { DRACoinManager.Instance.GetDataByEnum(CoinType.Monokuma), DRACoinManager.Instance.GetDataByEnum(CoinType.GoldMonokuma), DRACoinManager.Instance.GetDataByEnum(TrophyType.Bronze), DRACoinManager.Instance.GetDataByEnum(TrophyType.Sliver) });
 		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait DraVellalixFollower(Clone) 600", "run 100");
 		Assert.False(Browser.ExistModal("TrophyAndCoinRewardModal"));
+		// Each mission by its name.
+		string missions = UnityEngine.Object.FindObjectOfType<DraVellalixFollower>().MissionText.text;
+		Assert.All(VellalixManager.Instance.VellalixList, v => Assert.Contains(CommonTextManager.Instance.VellalixFollowerDic[v.NameKey][CommonTextManager.CurrentUseLanguage] + " ", missions));
 	}
 
 	[Fact]
