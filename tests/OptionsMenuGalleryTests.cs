@@ -89,14 +89,26 @@ public class OptionsMenuGalleryTests : IDisposable
 
 	// The options, help, missions and shop entries are opened by their own tests.
 	[Fact]
-	public void BugWorldLocksTheGalleryEntry()
+	public void BugWorldLocksTheGalleryEntryWhoseCardsAreChosenByPadAndClick()
 	{
 		MenuStart.ToMenu(data_);
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = true;
 		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "run 120");
 		Assert.True(Browser.ExistPage("DraMenu"));
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = false;
-		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100", "key Escape", "wait DraMenu(Clone) 600");
+
+		// The pad starts on the first card; the arrows move along the row and Enter opens that character's events. Back,
+		// the same card has the focus; a click opens the first card's.
+		const string menu = "Browser(Clone)/PageRoot/DraEventGalleryMenu(Clone)";
+		var cards = CharacterDataManager.Instance.GetCharacterListByTitle(DraIkuseiEnums.ProductTag.V1);
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100",
+			"key RightArrow", "run 30", "key RightArrow", "run 30", "key Return", "wait DraEventGalleryView(Clone) 600", "run 100");
+		Assert.Equal(cards[2].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
+		Run("key Escape", "wait " + menu + " 600", "run 100", "key RightArrow", "run 30", "key Return", "wait DraEventGalleryView(Clone) 600", "run 100");
+		Assert.Equal(cards[3].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
+		Run("key Escape", "wait " + menu + " 600", "run 100", "click " + menu + "/cardPool(Clone)", "wait DraEventGalleryView(Clone) 600", "run 100");
+		Assert.Equal(cards[0].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
+		Run("key Escape", "wait " + menu + " 600", "run 100", "key Escape", "wait DraMenu(Clone) 600");
 	}
 
 	[Fact]

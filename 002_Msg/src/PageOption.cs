@@ -3,7 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// How Browser opens a page: the caller's settings, and the "?k=v&amp;..." query of the URL, which the
-/// Get*Param getters read. A value that does not parse reads as the default.
+/// Get*Param getters read. A value that does not parse reads as the default. A missing parameter reads as the default,
+/// or, with none given, as null where the URL has a query and as "" where it has none (the title page, opened with a
+/// query, tells "no scene" by null; the gallery, opened without one, "no character" by "").
 /// </summary>
 public class PageOption
 {
@@ -15,7 +17,7 @@ public class PageOption
     public Color BackgroundColor;
     public float FadeDuration = 0.5f;
 
-    private Dictionary<string, string> params_ = new Dictionary<string, string>();
+    private Dictionary<string, string> params_;
 
     /// <summary>
     /// Keeps the query of the URL and returns the name before it.
@@ -27,6 +29,7 @@ public class PageOption
         {
             return url;
         }
+        params_ = new Dictionary<string, string>();
         foreach (var pair in url.Substring(index + 1).Split('&'))
         {
             var eq = pair.IndexOf('=');
@@ -41,6 +44,10 @@ public class PageOption
     public string GetStringParam(string key, string defaultValue = null)
     {
         string value;
+        if (params_ == null)
+        {
+            return defaultValue ?? "";
+        }
         return params_.TryGetValue(key, out value) ? value : defaultValue;
     }
 
