@@ -56,7 +56,7 @@ public class BoardWalkTests : System.IDisposable
 	// opened and closed, then red fragments: the special throw's 5 times the N card's power 1), the friend square (the
 	// character's friend event played through the drama view: its sheet stats times 1.5, fragments times 2), the free card
 	// square (the roulette's final picks, cards 3 and 5, to the bag) and the ability square (blue fragments). The quit goes
-	// to the menu; the gallery's card of the run's character lists the friend event as owned, and its view button replays
+	// to the menu; the gallery's card of the run's character, chosen by the pad, lists the friend event as owned, and its view button replays
 	// it through the drama view.
 	[Fact]
 	public void WalkStepsOnEachPlainSquareAndTheGalleryReplaysTheFriendEvent()
@@ -123,7 +123,8 @@ public class BoardWalkTests : System.IDisposable
 		Yes();
 		const string view = "Browser(Clone)/PageRoot/DraEventGalleryView(Clone)";
 		Run("wait DraMenu(Clone) 6000", "run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100");
-		Object.FindObjectsOfType<DraEventGalleryCharacterCard>().Single(c => c.characterData.m_ID == ikusei.CharacterInfo.m_ID).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+		int card = CharacterDataManager.Instance.GetCharacterListByTitle(DraIkuseiEnums.ProductTag.V1).FindIndex(c => c.m_ID == ikusei.CharacterInfo.m_ID);
+		Run(Enumerable.Repeat("key RightArrow", card).Append("key Return").ToArray()); // the pad's arrows from the first card
 		Run("wait DraEventGalleryView(Clone) 600", "run 100", "click " + view + "/dataObjectPool(Clone)", "run 10");
 		Assert.Equal(friend.GetEventName(), MenuStart.Find<TMPro.TextMeshProUGUI>(view + "/dataObjectPool(Clone)/dataMessage").text);
 		Run("click " + view + "/ViewButton");
