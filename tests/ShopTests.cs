@@ -110,6 +110,16 @@ public class ShopTests : IDisposable
 			"click " + modal + "DraGachaMachineConfirmationModal(Clone)/YesBtn", "wait DraGachaMachineRewardResultsModal(Clone) 1200", "run 120");
 		var results = UnityEngine.Object.FindObjectOfType<DraGachaMachineRewardResultsModal>();
 		var rewards = results.RewardBaseList.Where(r => r.gameObject.activeSelf).Select(r => r.reward).ToList();
+		// A drawn card's place opens its detail with the character's line; the pad's cancel closes it.
+		int card = rewards.FindIndex(r => r.isCard);
+		if (card >= 0)
+		{
+			Run("click " + modal + "DraGachaMachineRewardResultsModal(Clone)/Rewards/R" + card + "/Button", "wait DraGachaShowDrawnCardModal(Clone) 300", "run 60");
+			string line = CharacterDataManager.Instance.GetCharacterById(rewards[card].RewardID).Name + "_" + "NRSU"[(int)rewards[card].Rarity];
+			Assert.Equal(CommonTextManager.Instance.CharaSerifDic[line][CommonTextManager.CurrentUseLanguage], UnityEngine.Object.FindObjectOfType<DraGachaShowDrawnCardModal>().CardImage.LineText.text);
+			Run("key Escape", "run 120");
+			Assert.False(Browser.ExistModal("DraGachaShowDrawnCardModal"));
+		}
 		Run("click " + modal + "DraGachaMachineRewardResultsModal(Clone)/BackBtn", "wait DraVendingPage(Clone) 600", "run 300");
 		Assert.False(Browser.ExistModal("DraGachaMachineModal"));
 		return rewards;
@@ -152,5 +162,12 @@ public class ShopTests : IDisposable
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "wait DraVendingPurchaseResultModal(Clone) 300");
 		Assert.Equal(new[] { 1, 2, 3 }, GachaCardAndPresentManager.Instance.GetOwnedWakuCardById(chara).OrderBy(w => w));
 		Assert.Equal(new[] { 0, 1, 1, 1 }, Singleton<PurchaseManager>.Instance.LoadHistory().Select(h => h.Item));
+
+		// The shop opens again with the owned cards shown as owned.
+		Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 120", "key Escape", "wait DraVendingPage(Clone) 600", "run 300",
+			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300");
+		shop = DraVendingMachineModal.Instance.CharacterVendingMachine;
+		Assert.True(shop.TopThreeCard[0].IsUnlock);
+		Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(1, 4).Select(i => shop.WakuCards[i].IsUnlock));
 	}
 }
