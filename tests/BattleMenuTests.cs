@@ -68,7 +68,7 @@ public class BattleMenuTests : IDisposable
 	// The menu's party page, with the trained character picked into the party.
 	static void PartyPage()
 	{
-		Commands($"click {Menu}/TeamButton", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120",
+		Commands("key V", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120",
 			"click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ChangeMemberButton", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)/CharacterButton(Clone)/Rare0Button", "run 120");
 		Assert.Equal(new[] { 2 }, MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
@@ -112,16 +112,22 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 	}
 
-	[Fact] // from the start with a trained character: the tower's first floor by the pad's Enter on the attack, Seiken and Venom from the skill list, awakening
-	// once the attacks have filled its gauge, then auto; the poison ticks, two waves to the result screen, which counts the floor's missions and the drops,
-	// and the win opens floor 2
+	// The battle menu's row the pad's focus is on.
+	static DraBattleMenuInfoObj Focused() => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject?.GetComponent<DraBattleMenuInfoObj>();
+
+	[Fact] // from the start with a trained character: the pad's Enter on the first group and on its first open floor (floors listed highest first), then
+	// in the battle the pad's cancel and the back button each step back from the target to the command; the tower's first floor by the pad's Enter on the
+	// attack, Seiken and Venom from the skill list, awakening once the attacks have filled its gauge, then auto; the poison ticks, two waves to the result
+	// screen, which counts the floor's missions and the drops, and the win opens floor 2 under the pad's focus
 	public void TowerFloorFromTheMenuWithPickedParty()
 	{
 		BootToTitle();
 		MenuWithParty();
-		Commands($"click {Menu}/TabInfoObjPool(Clone)", "run 60");
-		Assert.Equal(new[] { false, true }, UnityEngine.Object.FindObjectsOfType<DraBattleMenuLevelInfoObj>().Where(r => r.gameObject.activeInHierarchy).Select(f => f.IsLock));
-		Commands($"click {Menu}/LevelInfoObjPool(Clone)", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
+		Assert.Equal("hierarchy_group_id 1", Focused().BtnID);
+		Commands("key Return", "run 60");
+		Assert.Equal(Enumerable.Repeat(true, 9).Append(false), UnityEngine.Object.FindObjectsOfType<DraBattleMenuLevelInfoObj>().Where(r => r.gameObject.activeInHierarchy).Select(f => f.IsLock));
+		Assert.Equal("hierarchy_id 1", Focused().BtnID);
+		Commands("key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600");
 		UnityEngine.Random.InitState(5); // the battle's own draws, however many frames the boot's downloads took
 		var battle = BattleSystem.Instance;
@@ -133,7 +139,17 @@ public class BattleMenuTests : IDisposable
 			Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200), states.LastOrDefault());
 			if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState);
 			Commands("run 30"); // the pad's cursor comes back to the attack
-			if (round == 0) Commands("key Return");
+			if (round == 0)
+			{
+				foreach (string back in new[] { "key Escape", $"click {Battle}/ConsoleBackToLastBtn" }) // the pad's cancel, then the back button
+				{
+					Commands("key Return", "run 30");
+					Assert.Equal("BattleSystemSelectTarget", battle.state_.LastState);
+					Commands(back, "run 90");
+					Assert.Equal("BattleSystemGetCommand", battle.state_.LastState);
+				}
+				Commands("key Return");
+			}
 			else if (round == 1)
 			{
 				Commands($"click {Battle}/ConsoleSkillBtn", "run 30", $"click {Battle}/SkillGroup/SkillSlotObj(Clone)");
@@ -170,16 +186,28 @@ public class BattleMenuTests : IDisposable
 		var data = MonoSingleton<DRAUserData>.Instance.BattleData;
 		Assert.Equal(new[] { true, false, false }, data.GetBattleMissionRecord(1)); // won in at most ten turns: mission 1001
 		Assert.True(data.GetElementCount(1) > 0); // the slimes' stone
-		Assert.True(Loop.RunUntil(() => data.HighestBattleLevel == 2, 600));
+		Assert.True(Loop.RunUntil(() => data.HighestBattleLevel == 2 && Focused()?.BtnID == "hierarchy_id 2" && !Focused().IsLock, 600));
+		Commands("run 60");
+		Assert.Empty(exceptions_);
 	}
 
-	[Fact] // with the tower's third tab reached, the tougi tab lists its match; the start opens its battle with its own enemy, fought on auto to the
-	// result, whose ranking keeps the damage dealt as the party's score
+	[Fact] // with floor 100, the second tab's last, reached: its win on auto opens the third tab and the tougi tab; the tougi tab lists its match; the
+	// start opens its battle with its own enemy, fought on auto to the result, whose ranking keeps the damage dealt as the party's score
 	public void TougiRunsToItsScore()
 	{
 		BootToTitle();
-		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(101);
+		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(100);
 		MenuWithParty();
+		Commands($"click {Menu}/Tab2", "run 60", "key Return", "run 60");
+		Assert.Equal("hierarchy_id 100", Focused().BtnID);
+		Commands("key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
+			"click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600");
+		Assert.True(Loop.RunUntil(() => BattleSystem.Instance.IsAllowSelectCommandAction(), 1200));
+		Commands($"click {Battle}/ManualButton");
+		Assert.True(Loop.RunUntil(() => GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null, 6000));
+		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); }
+		Assert.True(Loop.RunUntil(() => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject?.name == "Tab3", 600)); // the third tab under the pad's focus
+		Assert.True(UnityEngine.Object.FindObjectOfType<DraBattleMenu>().Tabs[4].enabled);
 		Commands($"click {Menu}/TougiTab", "run 60", $"click {Menu}/TougiInfoObjPool(Clone)", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600", "run 120");
 		Assert.Empty(exceptions_);
@@ -200,6 +228,8 @@ public class BattleMenuTests : IDisposable
 		Assert.Equal(score.ToString(), UnityEngine.Object.FindObjectOfType<TougiTeamInfo>().highScore.text);
 		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); }
 		Assert.Null(GameObject.Find(Battle));
+		Assert.True(Loop.RunUntil(() => Focused()?.BtnID == "hierarchy_id 201" && !UnityEngine.Object.FindObjectOfType<DraBattleMenu>().SGPC.IsOnLockInput, 600)); // the new high score's flash over the match, back under the pad's focus
+		Assert.Empty(exceptions_);
 	}
 
 	[Fact] // from the start, on the board: the HUD's status button shows the run's character, its skill button the skill screen, where the shipped
