@@ -192,7 +192,8 @@ public class BattleMenuTests : IDisposable
 	}
 
 	[Fact] // with floor 100, the second tab's last, reached: its win on auto opens the third tab and the tougi tab; the tougi tab lists its match; the
-	// start opens its battle with its own enemy, fought on auto to the result, whose ranking keeps the damage dealt as the party's score
+	// start opens its battle with its own enemy, fought on auto to the result, whose ranking keeps the damage dealt as the party's score; the
+	// tower's last floor, 200, won by the pad on auto (its result's OK once the missions' stars have shown) ends the tower with no floor above it
 	public void TougiRunsToItsScore()
 	{
 		BootToTitle();
@@ -229,6 +230,16 @@ public class BattleMenuTests : IDisposable
 		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); }
 		Assert.Null(GameObject.Find(Battle));
 		Assert.True(Loop.RunUntil(() => Focused()?.BtnID == "hierarchy_id 201" && !UnityEngine.Object.FindObjectOfType<DraBattleMenu>().SGPC.IsOnLockInput, 600)); // the new high score's flash over the match, back under the pad's focus
+		Assert.Empty(exceptions_);
+		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(200); // the tower's last floor, its win's next row the match
+		Commands("key Escape", "run 30", "key Escape", "wait Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton 600", "run 120", "click Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton", $"wait {Menu} 3000", "run 120",
+			$"click {Menu}/Tab4", "run 60", "key Return", "run 60"); // the menu again: its tabs as far as the highest floor
+		Assert.Equal("hierarchy_id 200", Focused().BtnID);
+		Commands("key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60", "key Return", $"wait {Battle} 600");
+		Assert.True(Loop.RunUntil(() => BattleSystem.Instance.IsAllowSelectCommandAction(), 1200));
+		Commands("key V", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn 6000", "run 180", "key Return", "run 300");
+		Assert.Null(GameObject.Find(Battle));
+		Assert.Equal(201, MonoSingleton<DRAUserData>.Instance.BattleData.HighestBattleLevel);
 		Assert.Empty(exceptions_);
 	}
 
