@@ -316,14 +316,14 @@ public class BoardRunTests : System.IDisposable
 		Assert.Contains("ikusei_card_rarity_n_1", SimpleSaveTextFile.ReadTextFromMemory("EndIkuseiChara.dat", SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte));
 
 		// a second run of the same character, ended at once, asks whether to keep the old or the new copy: the focused
-		// new-data button, yes and the end message save the new one and open the menu
+		// new-data button (the pad's Enter), yes and the end message save the new one and open the menu
 		NewRun().GameEnd();
 		var second = MonoSingleton<DRAUserData>.Instance.IkuseiData;
 		Assert.NotEqual(second.DoLoadOldIkuseiData().Property.BaseProperty.GetExp(), second.Property.BaseProperty.GetExp());
 		Assert.True(Loop.RunUntil(() => Browser.ExistModal("CharacterStatusModal"), 3000));
 		Run("run 60", "click " + Top + "CharacterStatusModal(Clone)/GameEndContainer/EndButton");
 		Yes();
-		Run("run 30", "click " + Top + "CharacterStatusModal(Clone)/EndSaveDataContainer/EndSaveDataSelectButton");
+		Run("run 60", "key Return");
 		Yes();
 		Yes();
 		Run("wait DraMenu(Clone) 3000");
