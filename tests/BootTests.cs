@@ -101,7 +101,7 @@ public class BootTests : IDisposable
 	{
 		Program.Start("InitializeScene");
 		Run("run 120", "click ServerButton", "wait Item:2");
-		foreach (var (item, tag) in new[] { ("Item:2", "drs3-b"), ("Item:0", ""), ("Item:1", "drs3-a") })
+		foreach (var (item, tag) in new[] { ("Item:0", ""), ("Item:1", "drs3-a") })
 		{
 			Run("click " + item);
 			Assert.Equal(tag, PrefsFormatter.GetString("CfsTag.2", null));

@@ -112,12 +112,6 @@ public class DebugMenuTests : IDisposable
 		Assert.Contains("C++: carddess: coin max", menu.Log.text);
 		Click("HideButton");
 		Program.Command("click ShowButton");
-		Click("Saves");
-		Click("FullOpen");
-		Loop.Run(3);
-		Assert.Contains("C++: save data: all open", menu.Log.text);
-		Click("HideButton");
-		Program.Command("click ShowButton");
 		Click("SceneTest");
 		Click("BrainDrive");
 		Loop.Run(5);

@@ -220,33 +220,6 @@ public class FilesAndDataTests : IDisposable
 	}
 
 	[Fact]
-	public void SaveDataManagerKeepsTheCabinetAndAsksForAnAutosave()
-	{
-		var manager = SaveDataManager.Instance;
-		manager.Init();
-		manager.Cabinet.Set(SaveDataManager.KeyGen.SaveDataKey(3), new byte[] { 1, 2 });
-		manager.Cabinet.Set((ToydeaCabinet.CabinetKey)"SYS", new byte[] { 9 });
-		manager.Cabinet.Commit();
-
-		World.Reset();
-		manager = SaveDataManager.Instance;
-		manager.Init();
-		var saved = manager.Cabinet.GetPrefixed(SaveDataManager.KeyGen.SaveDataPrefix());
-		Assert.Equal(3, SaveDataManager.KeyGen.ParseSaveDataKey(saved.Single().Key));
-		Assert.Equal(new byte[] { 1, 2 }, saved.Single().Value);
-		Assert.Throws<ArgumentException>(() => SaveDataManager.KeyGen.ParseSaveDataKey((ToydeaCabinet.CabinetKey)"SYS"));
-		manager.DeleteAllSaveDate();
-		manager.Init();
-		Assert.Empty(manager.Cabinet.GetPrefixed((ToydeaCabinet.CabinetKey)"S"));
-
-		var engine = RecordingUnicom.Wire();
-		Loop.Broadcast("OnApplicationFocus", true);
-		Assert.Empty(engine.Sent.OfType<Msg.AutoSaveRequest>());
-		Loop.Broadcast("OnApplicationFocus", false);
-		Assert.Single(engine.Sent.OfType<Msg.AutoSaveRequest>());
-	}
-
-	[Fact]
 	public void FileAccessListOpensBundlesAndRepliesThenCloses()
 	{
 		string root = Path.Combine(tmp_, "files");

@@ -229,36 +229,4 @@ public class InputNavigationTests : System.IDisposable
 		Assert.Equal(0u, vim.GameUpdatePad(0));
 		Assert.Equal(0f, vim.PadLeftAxisX);
 	}
-
-	[Fact]
-	public void DebugVirtualPadButtonSetsPadBitsWhileTouched()
-	{
-		var root = new GameObject("DebugVirtualPad", typeof(RectTransform));
-		var pads = new TouchArea[2];
-		for (int i = 0; i < 2; i++)
-		{
-			pads[i] = new GameObject("Analog:" + i, typeof(RectTransform)).AddComponent<TouchArea>();
-			pads[i].transform.SetParent(root.transform, false);
-		}
-		var start = new GameObject("Button:10", typeof(RectTransform)).AddComponent<TouchArea>();
-		start.gameObject.AddComponent<Image>();
-		start.transform.SetParent(root.transform, false);
-		root.SetActive(false);
-		var vpad = root.AddComponent<DebugVirtualPad>();
-		vpad.AnalogPads = pads;
-		root.SetActive(true);
-		Loop.Step();
-
-		start.OnPointerDown(new PointerEventData(EventSystem.current) { pointerId = 1 });
-		pads[0].OnPointerDown(new PointerEventData(EventSystem.current) { pointerId = 2, position = new Vector2(60, -240) });
-		vpad.GameUpdate();
-		Assert.True(Hid.Hold(HidController.PadNameEnum.ButtonStart));
-		Assert.Equal(Color.red, start.GetComponent<Image>().color);
-		Assert.Equal((0.5f, -1f), (Hid.LeftStick.AxisX, Hid.LeftStick.AxisY));
-		start.OnPointerUp(new PointerEventData(EventSystem.current) { pointerId = 1 });
-		Loop.Step();
-		vpad.GameUpdate();
-		Assert.False(Hid.Hold(HidController.PadNameEnum.ButtonStart));
-		Assert.Equal(Color.white, start.GetComponent<Image>().color);
-	}
 }

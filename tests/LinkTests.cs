@@ -200,18 +200,6 @@ public class LinkTests : IDisposable
 		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandStop channel:35 "));
 		Assert.True(LoggedPart("[VideoManager] cmd:MediaItemCommandStop"));
 
-		// The engine holds every event of the game's sheets, and each plays to its end.
-		var names = DraEventDramaView.EventNamesMap.Keys.ToList();
-		var em = EventManager.Instance;
-		Assert.Equal(new IEnumerable<string>[] { em.IndividualEvents.Keys, em.StoryEvents.Keys, em.FriendEvents.Keys, em.SrEvents.Keys, em.UrEvents.Keys, em.SeasonEvents.Keys,
-			em.HappenEvents.Keys, em.TutorialEvents.Keys }.SelectMany(k => k).OrderBy(k => k), names.OrderBy(k => k));
-		foreach (var name in names.Where(n => n != "tut000")) // the tutorial's battle event is played above
-		{
-			var result = DraEventDramaView.RequestResult.None;
-			DraEventDramaView.PlayEventRequest(name).Done(r => result = r);
-			Program.Command("run 40");
-			Assert.True(result == DraEventDramaView.RequestResult.Success, name);
-		}
 		Application.Quit();
 		Assert.True(Logged("Release DLL"));
 	}

@@ -33,9 +33,10 @@ public class ShopAndGrowthTests : System.IDisposable
 		Loop.Run(10);
 	}
 
-	// By touch (a tap picks a row, the buy button confirms): at island 0's shop a weapon (price 100) is bought and equipped, then a card from the bag is sold for a fifth of its price.
+	// By touch (a tap picks a row, the buy button confirms): at island 0's shop a weapon (price 100) is bought and equipped
+	// (the board run sells and robs by the pad).
 	[Fact]
-	public void EquipmentShopBuysAndSells()
+	public void EquipmentShopBuysAndEquipsAWeaponByTouch()
 	{
 		GameSetting.UseDebugPlatform = true;
 		GameSetting.DebugPlatform = RuntimePlatform.Android;
@@ -50,7 +51,6 @@ public class ShopAndGrowthTests : System.IDisposable
 		new GameObject("guide").AddComponent<DraGuideDataManager>();
 		DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, 300);
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
-		ikusei.CardBag.AddCard(new IkuseiCardList.SimpleCard { m_ID = (int)DraIkuseiEnums.Card.IKUSEI_CARD_HpRecover, CardType = DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE });
 
 		Browser.ShowModal("IkuseEquipmentShopModal", new ModalOption());
 		Loop.Run(2);
@@ -62,16 +62,6 @@ public class ShopAndGrowthTests : System.IDisposable
 		Answer(true);
 		Assert.Equal(200, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
 		Assert.Equal(1, ikusei.EquipmentInfo.Weapon.m_ID);
-
-		shop.ClickTab(1);
-		Loop.Run(2);
-		rows = Object.FindObjectsOfType<IkuseEquipmentInfo>().Where(r => r.gameObject.activeInHierarchy).ToList();
-		Assert.Equal(new[] { "10" }, rows.Select(r => r.Price.text));
-		shop.ClickListObj(rows[0]);
-		shop.OnBuyBtnClick();
-		Answer(true);
-		Assert.Equal(210, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
-		Assert.Empty(ikusei.CardBag.GetCardBag());
 	}
 
 	// a level square's 200 exp lifts a level-1 character two levels, to the strength growth table's level-3 row.

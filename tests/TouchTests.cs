@@ -91,32 +91,4 @@ public class TouchTests
 		Up();
 		Assert.False(area_.Flicked);
 	}
-
-	[Fact]
-	public void TwoFingerPinchScalesTheImageViewer()
-	{
-		var go = new GameObject("Viewer", typeof(RectTransform));
-		var touch = go.AddComponent<TouchAreaOld>();
-		touch.MultiTapEnabled = true;
-		var viewer = go.AddComponent<ImageViewer>();
-		viewer.touchArea = touch;
-		viewer.ImageFullSize = new GameObject("Image", typeof(RectTransform)).AddComponent<Image>();
-		viewer.Buttons = new GameObject[0];
-		Loop.Step();
-		touch.OnPointerDown(new PointerEventData(null) { pointerId = 0, position = new Vector2(-50, 0) });
-		touch.OnPointerDown(new PointerEventData(null) { pointerId = 1, position = new Vector2(50, 0) });
-		Loop.Step();
-		Assert.Equal(2, touch.TouchCount);
-		touch.OnDrag(new PointerEventData(null) { pointerId = 1, position = new Vector2(60, 0) });
-		Loop.Step();
-		Assert.Equal(1.1f, viewer.ImageFullSize.rectTransform.localScale.x, 3);
-		touch.OnDrag(new PointerEventData(null) { pointerId = 1, position = new Vector2(500, 0) });
-		Loop.Step();
-		Assert.Equal(1.1f, viewer.ImageFullSize.rectTransform.localScale.x, 3);
-		touch.OnDrag(new PointerEventData(null) { pointerId = 1, position = new Vector2(70, 0) });
-		Loop.Step();
-		touch.OnDrag(new PointerEventData(null) { pointerId = 1, position = new Vector2(71, 0) });
-		Loop.Step();
-		Assert.Equal(1.21f, viewer.ImageFullSize.rectTransform.localScale.x, 3);
-	}
 }

@@ -573,8 +573,8 @@ public class MasuSelecter : MonoBehaviour
 
         target.DestorySelf();
 
-        // Resolved here too: ClassType is set only once a tile of this kind was laid, and a kind
-        // not laid yet (a treasure turning into a level) added a null type and threw.
+        // ClassType is set only once a tile of this kind is laid: for a kind not laid yet (a treasure
+        // turning into a level) the class is found by name, the same prefix+"Masu" rule as below.
         targetGameObject.AddComponent(convertData.ClassType ?? Type.GetType(newType.ToString().Split('_').First() + "Masu", true));
 
         Debug.Log(JsonUtility.ToJson(oldData));

@@ -292,15 +292,21 @@ static void load_config(engine_t *e)
 	pb_str(b, 2, "ja");
 }
 
+/* A FileAccessList of one file: open (FileAccessOpen, 1) or close (FileAccessClose, 0). */
+static void file_access(engine_t *e, int open, const char *path)
+{
+	buf_t *b = add(e, "Msg.FileAccessList"), *i = &e->t[0];
+	pb_int(i, 1, open);
+	pb_str(i, 2, path);
+	pb_msg(b, 1, i);
+}
+
 /* An event first opens its file, <name>.spc; the art it draws is loaded for it. */
 static void event_open(engine_t *e)
 {
 	char path[96];
-	buf_t *b = add(e, "Msg.FileAccessList"), *i = &e->t[0];
 	snprintf(path, sizeof path, "%s.spc", e->ev->name);
-	pb_int(i, 1, 1); /* FileAccessOpen */
-	pb_str(i, 2, path);
-	pb_msg(b, 1, i);
+	file_access(e, 1, path);
 	say(e, "event %s opens %s", e->ev->name, path);
 }
 
@@ -474,12 +480,10 @@ static void event_close(engine_t *e)
 {
 	static const int channels[3] = { 0, 35, 43 };
 	char path[96];
-	buf_t *b = add(e, "Msg.FileAccessList"), *i = &e->t[0];
+	buf_t *b, *i = &e->t[0];
 	int c;
 	snprintf(path, sizeof path, "%s.spc", e->ev->name);
-	pb_int(i, 1, 0); /* FileAccessClose */
-	pb_str(i, 2, path);
-	pb_msg(b, 1, i);
+	file_access(e, 0, path);
 	if (e->started == 3) {
 		b = add(e, "Msg.MediaList");
 		for (c = 0; c < 3; c++) {
@@ -521,12 +525,9 @@ static void brain_drive(engine_t *e)
    plays its model (GameState Play), and ends (State INVALID) closing the file. */
 static void catch_game(engine_t *e)
 {
-	buf_t *b, *i = &e->t[0], *m = &e->t[1];
+	buf_t *b, *m = &e->t[1];
 	if (!e->game_open) {
-		b = add(e, "Msg.FileAccessList");
-		pb_int(i, 1, 1); /* FileAccessOpen */
-		pb_str(i, 2, "catch_game.spc");
-		pb_msg(b, 1, i);
+		file_access(e, 1, "catch_game.spc");
 		e->game_open = 1;
 	}
 	b = add(e, "Msg.CatchGameInfo");
@@ -535,10 +536,7 @@ static void catch_game(engine_t *e)
 		return;
 	}
 	if (++e->game_frame >= CATCH_FRAMES) {
-		b = add(e, "Msg.FileAccessList");
-		pb_int(i, 1, 0); /* FileAccessClose */
-		pb_str(i, 2, "catch_game.spc");
-		pb_msg(b, 1, i);
+		file_access(e, 0, "catch_game.spc");
 		e->game = e->game_open = 0;
 		say(e, "catch game ends");
 		return; /* State INVALID */
