@@ -36,7 +36,7 @@ public class BattleMenuTests : IDisposable
 	static void BootToTitle()
 	{
 		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
+		foreach (string line in new[] { "run 120", "click StartButton" }) Program.Command(line); // the boot selector as it comes: the shipped sheet copies
 		Commands("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300000", "run 30", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton",
 			"wait Browser(Clone)/PageRoot/DraFirstTimeOption(Clone) 3000", "run 60", "click Browser(Clone)/PageRoot/DraFirstTimeOption(Clone)/ApplyingBtn",
 			"wait Browser(Clone)/PageRoot/DraTitle(Clone) 60000", "run 300");

@@ -49,7 +49,7 @@ public class BattleTests : IDisposable
 	static void BootToSheets()
 	{
 		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
+		foreach (string line in new[] { "run 120", "click StartButton" }) Program.Command(line); // the boot selector as it comes: the shipped sheet copies
 		Commands("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300000");
 	}
 

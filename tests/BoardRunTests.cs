@@ -47,8 +47,8 @@ public class BoardRunTests : System.IDisposable
 		Run("wait IkuseiButton 600");
 	}
 
-	// The host's start past its boot selector, with online sheets (a later run keeps the toggle off).
-	internal static void BootPastSelector(bool online = true)
+	// The host's start past its boot selector, with the shipped sheet copies (or online sheets: a later run keeps the toggle off).
+	internal static void BootPastSelector(bool online = false)
 	{
 		DataDownloader.InitializeDownloadQueue.Clear();
 		DataDownloader.InitializeDownloadQueueName.Clear();

@@ -28,9 +28,9 @@ public class BootTests : IDisposable
 		if (Directory.Exists(tmp_)) Directory.Delete(tmp_, true);
 	}
 
-	// A first run from the host's boot in a fresh folder: past the selector with online sheets (or, left as it comes, the
-	// shipped offline copies), the first-start question and options, up to the title.
-	internal static void FirstRunToTitle(bool online = true)
+	// A first run from the host's boot in a fresh folder: past the selector left as it comes (the shipped sheet copies, or
+	// online sheets), the first-start question and options, up to the title.
+	internal static void FirstRunToTitle(bool online = false)
 	{
 		BootPastSelector(online);
 		Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000", "click ApplyingBtn",
@@ -58,10 +58,10 @@ public class BootTests : IDisposable
 		Application.logMessageReceived += log;
 		try
 		{
-			// The selector left as it comes (offline sheets), the first-run question and options; the title's key plays the
-			// first-run story up to the tutorial battle.
-			FirstRunToTitle(online: false);
-			Assert.False(DataDownloader.UseOnlineUrl);
+			// The selector's sheets online (the loopback sheet host), the first-run question and options; the title's key plays
+			// the first-run story up to the tutorial battle.
+			FirstRunToTitle(online: true);
+			Assert.True(DataDownloader.UseOnlineUrl);
 			Run("key Space", "wait BattleModal(Clone) 20000");
 			Assert.True(EventManager.Instance.HasPlayedTutorialEvent(TutorialEvent.Titles.EventBattle));
 			Assert.False(EventManager.Instance.HasPlayedStoryEvent(StoryEvent.Titles.MonokumasSteak));
@@ -69,8 +69,9 @@ public class BootTests : IDisposable
 			WinTutorialBattle();
 			Assert.True(EventManager.Instance.HasPlayedTutorialEvent(TutorialEvent.Titles.TrainMode));
 
-			// A later run: the title's key opens the main menu.
-			MenuStart.Restart(tmp_);
+			// A later run, from the shipped copies again: the title's key opens the main menu.
+			MenuStart.Restart(tmp_, "click UseOfflineDataToggle");
+			Assert.False(DataDownloader.UseOnlineUrl);
 			Assert.Empty(exceptions);
 		}
 		finally { Application.logMessageReceived -= log; }

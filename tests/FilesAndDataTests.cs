@@ -101,7 +101,7 @@ public class FilesAndDataTests : IDisposable
 		DataDownloader.InitializeDownloadQueue.Clear(); // a boot an earlier test left unfinished keeps its managers' sheets queued
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
+		foreach (string line in new[] { "run 120", "click StartButton" }) Program.Command(line); // the boot selector as it comes: the shipped sheet copies
 		foreach (string line in new[] { "wait YesButton:true 200000", "run 60", "click YesButton:true", "wait EmptyPage(Clone) 1000000" })
 			Assert.True(Program.Command(line), line);
 	}

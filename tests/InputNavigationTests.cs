@@ -88,7 +88,7 @@ public class InputNavigationTests : System.IDisposable
 	public void FirstOptionsAreMovedByArrowsAndAppliedByReturn()
 	{
 		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
+		foreach (string line in new[] { "run 120", "click StartButton" }) Program.Command(line); // the boot selector as it comes: the shipped sheet copies
 		Assert.True(Program.Command("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 3000000"));
 		Program.Command("run 60");
 		Program.Command("key Return");

@@ -46,7 +46,7 @@ public class MediaTests : IDisposable
 	public void IntroMovieTitleBgmAndAKeysSePlayFromTheStart()
 	{
 		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
+		foreach (string line in new[] { "run 120", "click StartButton" }) Program.Command(line); // the boot selector as it comes: the shipped sheet copies
 		var movie = UnityEngine.Object.FindObjectOfType<GameVideoPlayer>().VideoPlayer.GetComponent<UnityEngine.Video.VideoPlayer>();
 		foreach (string line in new[] { "wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000",
 			"click ApplyingBtn", "wait DraTitle(Clone) 3000", "run 200" })
