@@ -173,8 +173,8 @@ public class EventManager : MonoSingleton<EventManager> {
         if (TutorialEvents.TryGetValue(eventId, out var tut)) 
             return tut.SaveId;
         
-        // Unlike AddPlayedEvent, an unknown Id throws here.
-        throw new KeyNotFoundException("Event " + eventId + " not found.");
+        // An unknown Id (a run the engine ended that no sheet lists) is 0, which EventGallerySaveData.Add ignores.
+        return 0;
     }
     #endregion
     #region 共通

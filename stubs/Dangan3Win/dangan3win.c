@@ -11,7 +11,12 @@
  * EventsDataReq. DraEventDramaRequest.EventPlayReq runs the event RUN_FRAMES frames (RunEvent; a
  * battle event stops at StartBattle until EventEndBattleReq), then Ready with PlayedEventName;
  * EventEndReq and EventDramaCloseReq end it at once. A running event is one talk message waiting
- * (EventChoice Ready): the talk's next or skip in Unity's UpdateFrameData (pad ○ or ×) ends it.
+ * (EventChoice Ready): the talk's next or skip in Unity's UpdateFrameData (pad ○ or ×) ends it. An event
+ * whose sheet row has two or more numbers after its title column (its choices' results) then waits for a
+ * choice (ChoiceWait, the full ADV list) until Unity's SuccessScriptChoiceRequest (a tap on a choice
+ * button) or the pad (arrows move its cursor, ○ takes it) picks one, ends it (ChoiceEnd with
+ * SelectedChoice) and talks on. A scene jump to chapter 1 scene 201 waits so for a choice of three in the
+ * window list, its talk ended by the pick.
  * On its first frame the event opens its file (FileAccessList <name>.spc); once Unity answers the
  * open it sends one list of each kind a plain engine shows, named after the event; at its end it
  * closes the file and stops the media channels it played.
@@ -49,6 +54,10 @@
 #define BRAIN_FRAMES 30 /* frames the brain-drive minigame runs */
 #define CATCH_WAIT 10 /* frames the catch game waits before it plays */
 #define CATCH_FRAMES 40 /* and until it ends */
+#define CHOICE_SCENE 201 /* the scene jump that waits for a choice (chapter 1) */
+#define SCENE_CHOICES 3 /* its choices */
+#define CHOICE_ADV_FULL 0 /* DraEventDrama.EventChoiceType: the full ADV list */
+#define CHOICE_WND 2 /* the window list */
 
 typedef int (*send_callback)(int bufLen);
 typedef struct { unsigned char *p; int len, cap; } buf_t;
@@ -171,7 +180,7 @@ static void pb_text(buf_t *b, int field, const char *s)
 }
 
 /* The events the engine holds: the ids of the game's event sheets. */
-typedef struct { char name[64]; int hash, battle; } event_t;
+typedef struct { char name[64]; int hash, battle, choices; } event_t;
 
 static int name_hash(const char *s)
 {
@@ -193,13 +202,16 @@ typedef struct {
 	event_t *events;
 	int event_count;
 	int game, game_frame, game_open; /* the minigame a scene jump plays, its frame, its file (1 opening, 2 open) */
+	int choice; /* 1: a choice waits, 2: picked (ChoiceEnd due), 3: done */
+	int choices, choice_type, cursor, selected; /* the waiting choice's count and list, the pad's cursor, the pick */
+	unsigned long long pad; /* the last UpdateFrameData's pad bits */
 	buf_t log; /* the log's lines for the next frame's DebugLog */
 	int count;
 	msg_t m[MAX_MSGS];
 	buf_t t[4]; /* scratch for nested messages */
 } engine_t;
 
-enum { GAME_BRAIN_DRIVE = 1, GAME_CATCH };
+enum { GAME_BRAIN_DRIVE = 1, GAME_CATCH, GAME_CHOICE };
 
 /* A line of the log: to stderr with DANGAN3WIN_LOG, and to Unity in the next frame's DebugLog. */
 static void say(engine_t *e, const char *fmt, ...)
@@ -213,10 +225,26 @@ static void say(engine_t *e, const char *fmt, ...)
 	pb_str(&e->log, 1, line);
 }
 
-/* The ids in the second column of a sheet table whose columns start "flag,id". */
+/* The numbers after a row's third column (from p, the third column's start): its choices' results. */
+static int count_choices(const char *p)
+{
+	int n = 0;
+	char *end;
+	for (p += strcspn(p, ",\r\n"); *p == ','; p = end) {
+		strtol(++p, &end, 10);
+		if (end == p || (*end && !strchr(",\r\n", *end)))
+			return n;
+		n++;
+	}
+	return n;
+}
+
+/* The ids in the second column of a sheet table whose columns start "flag,id"; with two or more
+   numbers after the title column, the event's choices. */
 static void load_table(engine_t *e, const char *path)
 {
 	char line[512], *id, *end;
+	int choices;
 	FILE *f = fopen(path, "r");
 	if (!f)
 		return;
@@ -228,12 +256,14 @@ static void load_table(engine_t *e, const char *path)
 			end = id + strcspn(id, ",\r\n");
 			if (end == id || end - id >= 64)
 				continue;
+			choices = *end == ',' ? count_choices(end + 1) : 0;
 			*end = 0;
 			if (!(e->events = realloc(e->events, (e->event_count + 1) * sizeof *e->events)))
 				abort();
 			strcpy(e->events[e->event_count].name, id);
 			e->events[e->event_count].hash = name_hash(id);
 			e->events[e->event_count].battle = strcmp(id, BATTLE_EVENT) == 0;
+			e->events[e->event_count].choices = choices >= 2 ? choices : 0;
 			e->event_count++;
 		}
 	fclose(f);
@@ -554,6 +584,26 @@ static void catch_game(engine_t *e)
 	pb_msg(b, 3, m); /* Model */
 }
 
+/* The running event or scene waits for a choice of n in the given list; the pad's cursor starts on the first. */
+static void choice_wait(engine_t *e, int n, int type)
+{
+	e->choice = 1;
+	e->choices = n;
+	e->choice_type = type;
+	e->cursor = 0;
+	say(e, "%s waits for a choice of %d", e->ev ? e->ev->name : "scene", n);
+}
+
+/* The waiting choice takes pick n (1 on): ChoiceEnd goes in the next frame. */
+static void choose(engine_t *e, int n, const char *by)
+{
+	if (e->choice != 1 || n < 1 || n > e->choices)
+		return;
+	e->selected = n;
+	e->choice = 2;
+	say(e, "%s: choice %d (%s)", e->ev ? e->ev->name : "scene", n, by);
+}
+
 /* Msg.UpdateFrame, with field 47 DraEventDrama once the title asked for it */
 static void update_frame(engine_t *e)
 {
@@ -562,7 +612,7 @@ static void update_frame(engine_t *e)
 	pb_int(b, 55, 0); /* IsRpg = false: a body, since UnicomTcp drops empty ones */
 	if (!e->drama)
 		return;
-	pb_int(d, 1, e->ev ? 2 : 1); /* Mode RunEvent, Ready */
+	pb_int(d, 1, e->ev || e->game == GAME_CHOICE ? 2 : 1); /* Mode RunEvent, Ready */
 	if (e->list_due && !e->ev) {
 		for (i = 0; i < e->event_count; i++) {
 			pb_int(p, 1, e->events[i].hash);
@@ -578,9 +628,16 @@ static void update_frame(engine_t *e)
 		say(e, "event %s ends", e->played->name);
 		e->played = NULL;
 	}
-	if (e->ev && e->battle != 2) {
-		pb_int(&e->t[3], 1, 1); /* EventChoice Mode Ready */
+	if ((e->ev && e->battle != 2) || e->game == GAME_CHOICE) {
+		/* EventChoice Mode: ChoiceWait, ChoiceEnd with the pick once, else Ready */
+		pb_int(&e->t[3], 1, e->choice == 1 ? 3 : e->choice == 2 ? 4 : 1);
+		if (e->choice == 2) {
+			pb_int(&e->t[3], 2, e->selected);
+			e->choice = 3;
+		}
 		pb_msg(d, 4, &e->t[3]);
+		if (e->choice == 1 && e->choice_type)
+			pb_int(d, 5, e->choice_type); /* EventChoiceType */
 	}
 	if (e->ev && e->battle == 1) {
 		pb_int(d, 7, 1); /* StartBattle */
@@ -603,15 +660,24 @@ static void frame(engine_t *e, int no)
 		e->started = 3;
 		event_lists(e);
 	}
-	if (e->ev && e->battle != 2 && --e->frames <= 0) {
-		event_close(e);
-		e->played = e->ev;
-		e->ev = NULL;
+	if (e->ev && e->battle != 2 && e->choice != 1 && --e->frames <= 0) {
+		if (e->ev->choices && !e->choice) {
+			choice_wait(e, e->ev->choices, CHOICE_ADV_FULL);
+			e->frames = RUN_FRAMES;
+		} else {
+			event_close(e);
+			e->played = e->ev;
+			e->ev = NULL;
+		}
 	}
 	if (e->game == GAME_BRAIN_DRIVE)
 		brain_drive(e);
 	else if (e->game == GAME_CATCH)
 		catch_game(e);
+	else if (e->game == GAME_CHOICE && e->choice == 3) {
+		e->game = 0;
+		say(e, "choice scene ends");
+	}
 	if (e->log.len) {
 		buf_t *b = add(e, "Msg.DebugLog");
 		put(b, e->log.p, e->log.len);
@@ -672,9 +738,12 @@ static void debug_request(engine_t *e, const char *name, int n, const unsigned c
 	}
 }
 
-/* A scene jump (Load): scene 211 the brain-drive minigame, chapter 1 scene 0 the catch game. */
+/* A scene jump (Load): scene 211 the brain-drive minigame, chapter 1 scene 0 the catch game, chapter 1 scene 201
+   (with the drama view and no event running) a choice. */
 static void scene_jump(engine_t *e, int chapter, int scene)
 {
+	if (e->game == GAME_CHOICE)
+		e->game = e->choice = 0; /* a new jump leaves the scene's waiting choice */
 	if (e->game)
 		return;
 	e->game_frame = e->game_open = 0;
@@ -682,8 +751,12 @@ static void scene_jump(engine_t *e, int chapter, int scene)
 		e->game = GAME_BRAIN_DRIVE;
 	else if (chapter == 1 && scene == 0)
 		e->game = GAME_CATCH;
+	else if (chapter == 1 && scene == CHOICE_SCENE && e->drama && !e->ev)
+		e->game = GAME_CHOICE;
 	say(e, "scene jump %d:%d: %s", chapter, scene, e->game == GAME_BRAIN_DRIVE ? "the brain-drive minigame" :
-		e->game == GAME_CATCH ? "the catch game" : "no such scene here");
+		e->game == GAME_CATCH ? "the catch game" : e->game == GAME_CHOICE ? "a choice" : "no such scene here");
+	if (e->game == GAME_CHOICE)
+		choice_wait(e, SCENE_CHOICES, CHOICE_WND);
 }
 
 /* The requests in one message body that the engine acts on. */
@@ -695,7 +768,19 @@ static void request(engine_t *e, const char *name, int n, const unsigned char *p
 		/* PadData bits 5 and 6: the talk's next and skip */
 		unsigned long long pad;
 		pos = 1;
-		if (len > 1 && p[0] == 8 && ((pad = rd_varint(p, len, &pos)) & 0x60) && e->ev && e->battle != 2) {
+		unsigned long long hit;
+		pad = len > 1 && p[0] == 8 ? rd_varint(p, len, &pos) : 0;
+		hit = pad & ~e->pad; /* pressed in this frame */
+		e->pad = pad;
+		if (e->choice == 1) {
+			/* arrows (up, down, left, right: bits 0-3) move the cursor, ○ takes it */
+			if (hit & 0x5 && e->cursor > 0)
+				e->cursor--;
+			if (hit & 0xa && e->cursor < e->choices - 1)
+				e->cursor++;
+			if (hit & 0x20)
+				choose(e, e->cursor + 1, "pad");
+		} else if ((pad & 0x60) && e->ev && e->battle != 2) {
 			e->frames = 1;
 			say(e, "event %s: talk %s", e->ev->name, pad & 0x20 ? "next" : "skip");
 		}
@@ -716,7 +801,14 @@ static void request(engine_t *e, const char *name, int n, const unsigned char *p
 		switch (tag & 7) {
 		case 0: v = rd_varint(p, len, &pos); break;
 		case 1: pos += 8; continue;
-		case 2: pos += (int)rd_varint(p, len, &pos); continue;
+		case 2:
+			v = rd_varint(p, len, &pos);
+			if (!jump && tag >> 3 == 8 && v >= 2 && pos + (int)v <= len && p[pos] == 8) { /* EventChoiceReq.ChoiceSelectRes */
+				int at = pos + 1;
+				choose(e, (int)rd_varint(p, pos + (int)v, &at), "tap");
+			}
+			pos += (int)v;
+			continue;
 		case 5: pos += 4; continue;
 		default: return;
 		}
@@ -741,7 +833,7 @@ static void request(engine_t *e, const char *name, int n, const unsigned char *p
 			if (!e->ev && (e->ev = find_event(e, (int)v)) != NULL) {
 				e->frames = RUN_FRAMES;
 				e->battle = e->ev->battle;
-				e->started = 0;
+				e->started = e->choice = 0;
 				say(e, "event %s runs", e->ev->name);
 			}
 			break;
@@ -752,7 +844,7 @@ static void request(engine_t *e, const char *name, int n, const unsigned char *p
 		case 11: /* EventEndReq */
 		case 13: /* EventDramaCloseReq */
 			if (e->ev && v)
-				e->battle = 0, e->frames = 1;
+				e->battle = 0, e->frames = 1, e->choice = 3; /* no choice left to wait for */
 			break;
 		}
 	}

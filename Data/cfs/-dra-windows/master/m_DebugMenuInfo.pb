@@ -95,6 +95,9 @@ HanronTest
 *ClimaxInferClimaxInferTest
 
 *SpotSelectSpotSelectTest
+
+*Choice
+ChoiceTest
 
 *KuroSelectKuroSelectTest
 %
