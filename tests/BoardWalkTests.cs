@@ -51,8 +51,8 @@ public class BoardWalkTests : System.IDisposable
 	}
 
 	// From the start, with the engine link and the pad (a later start whose selector has them on), along the shipped main map's row: the
-	// level square (levels of the growth table), the event square (an individual event played through the drama view: its
-	// first choice's 5 strength times the square's event magnification 2), the double ability square (its skill screen
+	// level square (levels of the growth table), the event square (an individual event played through the drama view, its
+	// choice picked by the pad: its second choice's 5 vitality times the square's event magnification 2), the double ability square (its skill screen
 	// opened and closed, then red fragments: the special throw's 5 times the N card's power 1), the friend square (the
 	// character's friend event played through the drama view: its sheet stats times 1.5, fragments times 2), the free card
 	// square (the roulette's final picks, cards 3 and 5, to the bag) and the ability square (blue fragments). The quit goes
@@ -84,10 +84,12 @@ public class BoardWalkTests : System.IDisposable
 		var (str, vit) = StrVit();
 		Go(gm, 2);
 		Assert.IsType<EventMasu>(gm.Player.currentStopMasu);
+		Assert.True(Loop.RunUntil(() => DraEventDramaView.IsRunEvent, 600));
+		Run("run 60", "key DownArrow", "run 5", "key Return"); // its choice waits: the pad's cursor on the second, ○
 		CloseStatusChange();
 		var ev = Assert.Single(new[] { IndividualEvent.Types.IslandFirst, IndividualEvent.Types.General }.SelectMany(t => events.GetIndividualEvents(t, false)));
 		Assert.Contains($"イベント {ev.Id} ({ev.EngineId}) を再生しました", log.text); // the drama view's end of the engine's run
-		Assert.Equal((str + 10, vit), StrVit());
+		Assert.Equal((str, vit + 10), StrVit());
 
 		Go(gm, 2);
 		Assert.Equal(5f, X());

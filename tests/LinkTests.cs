@@ -200,7 +200,8 @@ public class LinkTests : IDisposable
 		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandStop channel:35 "));
 		Assert.True(LoggedPart("[VideoManager] cmd:MediaItemCommandStop"));
 
-		// The engine holds every event of the game's sheets, and each plays to its end.
+		// The engine holds every event of the game's sheets, and each plays to its end; a season or individual event waits
+		// for its choice, which a tap on the drama view's button picks (the last of its row's choices).
 		var names = DraEventDramaView.EventNamesMap.Keys.ToList();
 		var em = EventManager.Instance;
 		Assert.Equal(new IEnumerable<string>[] { em.IndividualEvents.Keys, em.StoryEvents.Keys, em.FriendEvents.Keys, em.SrEvents.Keys, em.UrEvents.Keys, em.SeasonEvents.Keys,
@@ -210,6 +211,14 @@ public class LinkTests : IDisposable
 			var result = DraEventDramaView.RequestResult.None;
 			DraEventDramaView.PlayEventRequest(name).Done(r => result = r);
 			Program.Command("run 40");
+			int choices = em.SeasonEvents.ContainsKey(name) ? 3 : em.IndividualEvents.ContainsKey(name) ? 2 : 0;
+			if (choices > 0)
+			{
+				Assert.True(result == DraEventDramaView.RequestResult.None, name);
+				Program.Command($"click AppBrowser(Clone)/ViewHolder/DraEventDramaView(Clone)/SuccessScriptAdvChoiceFull/CanvasGroup/Choice:{choices}");
+				Program.Command("run 40");
+				Assert.Equal(choices, em.CurrentChoice);
+			}
 			Assert.True(result == DraEventDramaView.RequestResult.Success, name);
 		}
 		Application.Quit();
