@@ -200,6 +200,16 @@ public class LinkTests : IDisposable
 		Assert.True(LoggedPart("[AudioManager] cmd:MediaItemCommandStop channel:35 "));
 		Assert.True(LoggedPart("[VideoManager] cmd:MediaItemCommandStop"));
 
+		// A season event waits for its choice, which a tap on the drama view's button picks.
+		var em = EventManager.Instance;
+		var result = DraEventDramaView.RequestResult.None;
+		DraEventDramaView.PlayEventRequest(em.SeasonEvents.Keys.First()).Done(r => result = r);
+		Program.Command("run 40");
+		Assert.True(result == DraEventDramaView.RequestResult.None);
+		Program.Command("click AppBrowser(Clone)/ViewHolder/DraEventDramaView(Clone)/SuccessScriptAdvChoiceFull/CanvasGroup/Choice:3");
+		Program.Command("run 40");
+		Assert.Equal(3, em.CurrentChoice);
+		Assert.True(result == DraEventDramaView.RequestResult.Success);
 		Application.Quit();
 		Assert.True(Logged("Release DLL"));
 	}
