@@ -1,10 +1,13 @@
 // The start: sets the Unity stand-in up, loads the first scene (or the one named on the command line), runs frames,
 // then takes commands from standard input: run N, wait PATH [N], key K, down K, up K, click PATH, press PATH, release PATH,
-// move X Y, axis NAME VALUE, button NAME 0|1, tree, quit.
+// move X Y, axis NAME VALUE, button NAME 0|1, tree, quit. A step of a PATH may end with [n], the n-th (from 0) of the
+// active objects of that name side by side (pooled rows: .../Content/Row(Clone)[3]/Button); tree prints that index.
 // Tests run the same: Program.Start(scene), then Program.Command(line) for each command.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -56,13 +59,13 @@ public static class Program
 			case "key": if (Key(arg, out KeyCode k)) InputState.Press(k); break;
 			case "down": if (Key(arg, out k)) { InputState.SetKey(k, true); Loop.Step(); } break;
 			case "up": if (Key(arg, out k)) { InputState.SetKey(k, false); Loop.Step(); } break;
-			case "click": Click(arg); Loop.Step(); break;
+			case "click": Click(arg); break;
 			case "press": return Pointer(arg, true);
 			case "release": return Pointer(arg, false);
 			case "move" when Number(arg, 0, out float x) && Number(arg, 1, out float y): Move(new Vector2(x, y)); break;
 			case "axis" when Number(arg, 1, out float v): InputState.SetAxis(arg.Split(' ')[0], v); Loop.Step(); break;
 			case "button" when Number(arg, 1, out float b): InputState.SetButton(arg.Split(' ')[0], b != 0f); Loop.Step(); break;
-			case "tree": foreach (GameObject g in World.GameObjects.Where(g => g.transform.parent == null && g.activeInHierarchy).ToArray()) Print(g.transform, 0); break;
+			case "tree": Transform[] roots = Roots().ToArray(); foreach (Transform r in roots) Print(r, 0, Index(roots, r)); break;
 			case "quit": Application.Quit(); break;
 			default: Console.WriteLine("[host] commands: run N | wait PATH [N] | key K | down K | up K | click PATH | press PATH | release PATH | move X Y | axis NAME VALUE | button NAME 0|1 | tree | quit"); break;
 		}
@@ -76,11 +79,33 @@ public static class Program
 		if (space < 0 || !int.TryParse(arg.Substring(space + 1), out int max)) { max = 60000; space = arg.Length; }
 		string path = arg.Substring(0, space);
 		int frames = 0;
-		while (GameObject.Find(path) == null && frames < max && !Loop.QuitRequested) { Loop.Step(); frames++; }
-		bool found = GameObject.Find(path) != null;
+		while (Find(path) == null && frames < max && !Loop.QuitRequested) { Loop.Step(); frames++; }
+		bool found = Find(path) != null;
 		Console.WriteLine($"[host] ran {frames} frames; {path} {(found ? "is active" : "is not active")}");
 		return found;
 	}
+
+	// The active object at the path, as GameObject.Find finds it; a step ending in [n] (where no object has that whole name)
+	// is the n-th (from 0) of the active objects of the name before it beside each other (pooled rows).
+	static GameObject Find(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		if (go != null || !Regex.IsMatch(path, @"\[\d+\](/|$)")) return go;
+		string[] steps = path.TrimStart('/').Split('/');
+		Transform t = path.Contains('/') ? null : GameObject.Find(Regex.Replace(steps[0], @"\[\d+\]$", ""))?.transform;
+		IEnumerable<Transform> level = t == null ? Roots() : t.parent == null ? Roots() : t.parent.Cast<Transform>();
+		foreach (string step in steps)
+		{
+			Match m = Regex.Match(step, @"^(.*)\[(\d+)\]$");
+			t = level.FirstOrDefault(c => c.name == step) ?? (m.Success ? level.Where(c => c.gameObject.activeInHierarchy && c.name == m.Groups[1].Value)
+				.ElementAtOrDefault(int.Parse(m.Groups[2].Value)) : null);
+			if (t == null) return null;
+			level = t.Cast<Transform>();
+		}
+		return t.gameObject.activeInHierarchy ? t.gameObject : null;
+	}
+
+	static IEnumerable<Transform> Roots() { return World.GameObjects.Where(g => g.transform.parent == null && g.activeInHierarchy).Select(g => g.transform); }
 
 	static bool Key(string name, out KeyCode key)
 	{
@@ -89,14 +114,18 @@ public static class Program
 		return false;
 	}
 
+	// Down, up and click on the object in the next frame (after its Starts, as the event system sends them).
 	static void Click(string path)
 	{
-		GameObject go = GameObject.Find(path);
-		if (go == null) { Console.WriteLine("[host] no active object " + path); return; }
+		GameObject go = Find(path);
+		if (go == null) { Console.WriteLine("[host] no active object " + path); Loop.Step(); return; }
 		var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
-		ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler);
-		ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
-		ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler);
+		Loop.Step(() =>
+		{
+			ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler);
+			ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
+			ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler);
+		});
 	}
 
 	// The command's i-th word (of two) as a number.
@@ -107,21 +136,23 @@ public static class Program
 		return words.Length == 2 && float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 	}
 
-	// The mouse's left button goes down on the object (or up, with a click where it went down), then a frame runs.
+	// The mouse's left button goes down on the object (or up, with a click where it went down) in the next frame.
 	static bool Pointer(string path, bool down)
 	{
-		GameObject go = GameObject.Find(path);
+		GameObject go = Find(path);
 		if (go == null) { Console.WriteLine("[host] no active object " + path); return false; }
 		var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerId = -1, position = Input.mousePosition };
 		InputState.SetKey(KeyCode.Mouse0, down);
-		if (down) ExecuteEvents.Execute(pressed_ = go, data, ExecuteEvents.pointerDownHandler);
-		else
+		Loop.Step(() =>
 		{
-			ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
-			if (go == pressed_) ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler);
-			pressed_ = null;
-		}
-		Loop.Step();
+			if (down) ExecuteEvents.Execute(pressed_ = go, data, ExecuteEvents.pointerDownHandler);
+			else
+			{
+				ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
+				if (go == pressed_) ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler);
+				pressed_ = null;
+			}
+		});
 		return true;
 	}
 
@@ -134,13 +165,22 @@ public static class Program
 		Loop.Step();
 	}
 
-	static void Print(Transform t, int depth)
+	// The object's line and its active children's, an index after the name where active siblings share it.
+	static void Print(Transform t, int depth, string index = "")
 	{
 		string texts = string.Join(" ", t.gameObject.GetComponents<Component>()
 			.Select(c => c.GetType().GetProperty("text", typeof(string))?.GetValue(c) as string)
 			.Where(s => !string.IsNullOrEmpty(s)).Select(s => "\"" + s.Replace("\n", "\\n") + "\""));
 		string comps = string.Join(",", t.gameObject.GetComponents<Component>().Skip(1).Select(c => c.GetType().Name));
-		Console.WriteLine($"{new string(' ', depth * 2)}{t.name} [{comps}] {texts}");
-		foreach (Transform c in t) if (c.gameObject.activeSelf) Print(c, depth + 1);
+		Console.WriteLine($"{new string(' ', depth * 2)}{t.name}{index} [{comps}] {texts}");
+		Transform[] shown = t.Cast<Transform>().Where(c => c.gameObject.activeSelf).ToArray();
+		foreach (Transform c in shown) Print(c, depth + 1, Index(shown, c));
+	}
+
+	// "[n]" where the object shares its name with others shown beside it, its place among them.
+	static string Index(Transform[] shown, Transform t)
+	{
+		Transform[] same = shown.Where(s => s.name == t.name).ToArray();
+		return same.Length > 1 ? $"[{Array.IndexOf(same, t)}]" : "";
 	}
 }

@@ -32,12 +32,12 @@ public class BattleMenuTests : IDisposable
 		foreach (string line in lines) Assert.True(Program.Command(line), line);
 	}
 
-	// The host's start through the first-run options to the title.
+	// The host's start through the first-run options to the title (the first-start question clicked in its first frame, after its Start).
 	static void BootToTitle()
 	{
 		Program.Start("InitializeScene");
 		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
-		Commands("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300000", "run 30", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton",
+		Commands("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300000", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton",
 			"wait Browser(Clone)/PageRoot/DraFirstTimeOption(Clone) 3000", "run 60", "click Browser(Clone)/PageRoot/DraFirstTimeOption(Clone)/ApplyingBtn",
 			"wait Browser(Clone)/PageRoot/DraTitle(Clone) 60000", "run 300");
 	}
@@ -118,7 +118,7 @@ public class BattleMenuTests : IDisposable
 	[Fact] // from the start with a trained character: the pad's Enter on the first group and on its first open floor (floors listed highest first), then
 	// in the battle the pad's cancel and the back button each step back from the target to the command; the tower's first floor by the pad's Enter on the
 	// attack, Seiken and Venom from the skill list, awakening once the attacks have filled its gauge, then auto; the poison ticks, two waves to the result
-	// screen, which counts the floor's missions and the drops, and the win opens floor 2 under the pad's focus
+	// screen, which counts the floor's missions and the drops, and the win opens floor 2 under the pad's focus; the arrow and the tenth row's click reach floor 1
 	public void TowerFloorFromTheMenuWithPickedParty()
 	{
 		BootToTitle();
@@ -187,7 +187,10 @@ public class BattleMenuTests : IDisposable
 		Assert.Equal(new[] { true, false, false }, data.GetBattleMissionRecord(1)); // won in at most ten turns: mission 1001
 		Assert.True(data.GetElementCount(1) > 0); // the slimes' stone
 		Assert.True(Loop.RunUntil(() => data.HighestBattleLevel == 2 && Focused()?.BtnID == "hierarchy_id 2" && !Focused().IsLock, 600));
-		Commands("run 60");
+		Commands("run 60", "key DownArrow", "run 10"); // the rows lie one under another: the arrow reaches the floor below
+		Assert.Equal("hierarchy_id 1", Focused().BtnID);
+		Commands("key UpArrow", "run 10", $"click {Menu}/ListContent/LevelInfoObjPool(Clone)[9]", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600"); // the tenth row by the host's index
+		Assert.Equal("hierarchy_id 1", UnityEngine.Object.FindObjectOfType<DraBattleMenu>().SGPC.lastSelect.GetComponent<DraBattleMenuInfoObj>().BtnID);
 		Assert.Empty(exceptions_);
 	}
 
@@ -209,7 +212,7 @@ public class BattleMenuTests : IDisposable
 		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); }
 		Assert.True(Loop.RunUntil(() => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject?.name == "Tab3", 600)); // the third tab under the pad's focus
 		Assert.True(UnityEngine.Object.FindObjectOfType<DraBattleMenu>().Tabs[4].enabled);
-		Commands($"click {Menu}/TougiTab", "run 60", $"click {Menu}/TougiInfoObjPool(Clone)", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
+		Commands($"click {Menu}/TougiTab", "run 60", $"click {Menu}/ListContent/TougiInfoObjPool(Clone)", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600", "run 120");
 		Assert.Empty(exceptions_);
 		Assert.Equal(201, BattleSystem.Instance.battleModal.BattleData.hierarchyID);

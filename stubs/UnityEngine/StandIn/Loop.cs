@@ -18,7 +18,11 @@ namespace UnityEngine.StandIn
 		internal static void ScheduleDestroy(Object obj, float time) { s_Destroys.Add((obj, time)); }
 
 		/// <summary>Runs one frame.</summary>
-		public static void Step()
+		public static void Step() { Step(null); }
+
+		/// <summary>Runs one frame, sending the input's events (a click, a press) where the event system sends them: after the
+		/// frame's Starts, before its Updates.</summary>
+		public static void Step(Action events)
 		{
 			Started = true;
 			Time.Advance(FrameTime);
@@ -30,6 +34,7 @@ namespace UnityEngine.StandIn
 				mb.m_Started = true;
 				Messages.Call(mb, "Start");
 			}
+			events?.Invoke();
 			Each(all, "Update");
 			foreach (MonoBehaviour mb in all.OfType<MonoBehaviour>())
 			{
