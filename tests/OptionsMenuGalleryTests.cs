@@ -93,7 +93,7 @@ public class OptionsMenuGalleryTests : IDisposable
 	{
 		MenuStart.ToMenu(data_);
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = true;
-		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "run 120");
+		Run("key DownArrow", "run 30", "key DownArrow", "run 30", "key DownArrow", "run 30", "key Return", "run 120"); // the menu's pad: training, battle, shop, gallery
 		Assert.True(Browser.ExistPage("DraMenu"));
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = false;
 
@@ -101,7 +101,7 @@ public class OptionsMenuGalleryTests : IDisposable
 		// the same card has the focus; a click opens the first card's.
 		const string menu = "Browser(Clone)/PageRoot/DraEventGalleryMenu(Clone)";
 		var cards = CharacterDataManager.Instance.GetCharacterListByTitle(DraIkuseiEnums.ProductTag.V1);
-		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/GalleryButton", "wait DraEventGalleryMenu(Clone) 600", "run 100",
+		Run("key Return", "wait DraEventGalleryMenu(Clone) 600", "run 100",
 			"key RightArrow", "run 30", "key RightArrow", "run 30", "key Return", "wait DraEventGalleryView(Clone) 600", "run 100");
 		Assert.Equal(cards[2].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
 		Run("key Escape", "wait " + menu + " 600", "run 100", "key RightArrow", "run 30", "key Return", "wait DraEventGalleryView(Clone) 600", "run 100");
