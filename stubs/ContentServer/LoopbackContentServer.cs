@@ -16,7 +16,8 @@ namespace StandIn.ContentServer
 	/// Serves Root on http://127.0.0.1:&lt;free port&gt;/ :
 	/// - "cfs/tag/&lt;tag&gt;" gives the hash of one bucket index listing every file under Root/cfs/&lt;tag&gt;,
 	///   "cfs/bucket/&lt;hash&gt;" that index (hash, name, size, name, hash, size, attribute 0; tab-separated lines),
-	///   "cfs/file/&lt;hash&gt;" the file with that MD5. Point GameSetting.CfsUrl at CfsUrl.
+	///   "cfs/file/&lt;hash&gt;" the file with that MD5. Point GameSetting.CfsUrl at CfsUrl. A tag of a server that
+	///   Root/host_list_drs3.txt offers ("drs3-" and its tag before the shipped tag) is served the shipped tag.
 	/// - "spreadsheets/d/&lt;key&gt;/export?format=csv[&amp;gid=&lt;gid&gt;]" gives Root/sheets/&lt;key&gt;.csv or
 	///   Root/sheets/&lt;key&gt;.&lt;gid&gt;.csv. Point DataDownloader.url at SheetUrl.
 	/// - any other path gives the file under Root, such as the server list (GameSetting.HostListUrl).
@@ -62,6 +63,7 @@ namespace StandIn.ContentServer
 		byte[] Answer(string path, string gid)
 		{
 			path = Uri.UnescapeDataString(path);
+			if (path.StartsWith("cfs/tag/drs3-")) path = "cfs/tag/" + ShippedTag(path.Substring("cfs/tag/".Length));
 			if (path.StartsWith("cfs/"))
 			{
 				string dir = Path.Combine(Root, "cfs");
@@ -81,6 +83,15 @@ namespace StandIn.ContentServer
 			if (m.Success) path = "sheets/" + m.Groups[1].Value + (string.IsNullOrEmpty(gid) ? "" : "." + gid) + ".csv";
 			string full = Path.GetFullPath(Path.Combine(Root, path));
 			return full.StartsWith(Root) && File.Exists(full) ? File.ReadAllBytes(full) : null;
+		}
+
+		/// <summary>"drs3-&lt;listed tag&gt;-dra-windows" to "-dra-windows": each server of the list has the shipped content.</summary>
+		string ShippedTag(string tag)
+		{
+			string list = Path.Combine(Root, "host_list_drs3.txt");
+			foreach (var nn in File.Exists(list) ? File.ReadAllLines(list).Select(s => s.Split(',')) : new string[0][])
+				if (nn.Length > 1 && nn[1].Trim() != "" && tag.StartsWith("drs3-" + nn[1].Trim() + "-")) return tag.Substring(("drs3-" + nn[1].Trim()).Length);
+			return tag;
 		}
 
 		string Local(string tag, string name) { return Path.Combine(Root, "cfs", tag, name); }
