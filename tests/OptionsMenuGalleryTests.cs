@@ -119,7 +119,11 @@ public class OptionsMenuGalleryTests : IDisposable
 		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100");
 		var autoText = MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText");
 		string before = autoText.text;
+		var option = UnityEngine.Object.FindObjectOfType<DraOption>();
+		Func<int> lit = () => option.GetComponentsInChildren<UnityEngine.UI.Image>().Count(i => i.name == "BGMLvLight" && i.color == option.LightUpColor);
+		int litBefore = lit();
 		Run("click Browser(Clone)/PageTop/DraOption(Clone)/BgmPlusBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleNextBtn");
+		Assert.Equal(litBefore + 1, lit()); // the BGM step's lights show its level
 		Assert.NotEqual(before, autoText.text);
 		// A new language asks for the restart in that language.
 		Run("click Browser(Clone)/PageTop/DraOption(Clone)/LanguageNextBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "wait YesNoDialogueModal(Clone) 300", "run 60");
@@ -134,8 +138,10 @@ public class OptionsMenuGalleryTests : IDisposable
 		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100");
 		Assert.Equal(texts["auto_002"][LanguageKey.ZH], MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText").text);
 
-		// Reset asks first; Yes puts the defaults back.
-		Run("click Browser(Clone)/PageTop/DraOption(Clone)/ReSetBtn", "wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton", "run 120");
+		// Reset asks first (a click outside its buttons answers nothing); Yes puts the defaults back.
+		Run("click Browser(Clone)/PageTop/DraOption(Clone)/ReSetBtn", "wait YesNoDialogueModal(Clone) 300", "run 60");
+		Assert.Null(GameObject.Find("Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton"));
+		Run("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 120");
 		Assert.Equal(volume, MonoSingleton<AudioSystem>.Instance.mainBGMVolume);
 	}
 }
