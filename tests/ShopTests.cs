@@ -130,14 +130,15 @@ public class ShopTests : IDisposable
 	{
 		MenuStart.ToMenu(data_);
 		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200",
-			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300");
+			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300",
+			"click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/Ace:4/Button", "run 60"); // a second character's cards
 		var shop = DraVendingMachineModal.Instance.CharacterVendingMachine;
 		var card = shop.TopThreeCard[0];
 		int chara = CharacterDataManager.Instance.GetCharacterBySpriteId(card.uId).m_ID;
 		Assert.False(card.IsUnlock);
 
 		// The first rarity card's buy button: the store prompt, the one-time notice, then the store's own question, answered No.
-		const string buy = "click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/CharaCard_:1/BuyBtn";
+		const string buy = "click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/CharaCard_:4/BuyBtn";
 		Run(buy, "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn",
 			"wait DraVendingPurchaseResultModal(Clone) 300", "run 30", "click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton",
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareButtons/NoButton", "run 300");
@@ -152,9 +153,16 @@ public class ShopTests : IDisposable
 		Assert.Contains(chara, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(card.Rarity));
 		Assert.Equal(new[] { chara }, Singleton<PurchaseManager>.Instance.LoadHistory().Select(h => h.CharaId));
 
+		// The history lists it; the legal notice opens too, and each closes back to the shop.
+		const string info = "click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/PurchaseInfoButtons/";
+		Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 120", info + "HistoryBtn", "wait DraVendingPurchaseHistoryModal(Clone) 300", "run 60");
+		Assert.Equal("Ace", MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraVendingPurchaseHistoryModal(Clone)/ItemBase(Clone)/CharaName").text);
+		Run("key Escape", "run 60", info + "TokuteiBtn", "wait DraVendingPurchaseTokuteiModal(Clone) 300", "run 60", "key Escape", "run 60");
+		Assert.False(Browser.ExistModal("DraVendingPurchaseTokuteiModal"));
+
 		// The bulk buy (the pad's top button): three cards, the first bundle, its three frame cards, OK; the store asks once.
-		const string frames = "Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/WakuCard_1:";
-		Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 120", "key V", "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60",
+		const string frames = "Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/WakuCard_4:";
+		Run("key V", "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60",
 			"click Browser(Clone)/PageTop/DraVendingPurchaseCountSelectModal(Clone)/BaseContainer/Option:1/Button", "run 100",
 			"click " + frames + "1/BuyBtn", "run 60", "click " + frames + "2/BuyBtn", "run 60", "click " + frames + "3/BuyBtn",
 			"wait DraVendingPurchaseConfirmationModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/DraVendingPurchaseConfirmationModal(Clone)/OkBtn",
@@ -165,7 +173,8 @@ public class ShopTests : IDisposable
 
 		// The shop opens again with the owned cards shown as owned.
 		Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 120", "key Escape", "wait DraVendingPage(Clone) 600", "run 300",
-			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300");
+			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300",
+			"click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/Ace:4/Button", "run 60");
 		shop = DraVendingMachineModal.Instance.CharacterVendingMachine;
 		Assert.True(shop.TopThreeCard[0].IsUnlock);
 		Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(1, 4).Select(i => shop.WakuCards[i].IsUnlock));

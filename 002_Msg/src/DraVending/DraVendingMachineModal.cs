@@ -87,6 +87,12 @@ namespace DraVending
             }
         }
 
+        public void OnPurchaseInfoBtnClick(string modalName)
+        {
+            SGPC.LockGamePadInput();
+            Browser.ShowModal(modalName).Then(res => SGPC.UnlockGamePadInput(0.15f));
+        }
+
         public void SkipRewardSeOnce()
         {
             CharacterVendingMachine.skipPlaySelectingSeOnce_reward = true;
