@@ -18,7 +18,8 @@ public class DebugMenu : MonoSingleton<DebugMenu>
     {
         public string Name;
         /// <summary>
-        /// The listener method run when the item is picked, for an item without children.
+        /// The listener method run when the item is picked, for an item without children; one taking an
+        /// int is given the item's place among its parent's children (a list such as the save data wipes).
         /// </summary>
         public string Action;
         /// <summary>
@@ -83,10 +84,10 @@ public class DebugMenu : MonoSingleton<DebugMenu>
 
     private void setItem(Item item)
     {
-        setList(item.Name ?? "", item.Children.Select(v => v.Name), n => pick(item.Children[n]));
+        setList(item.Name ?? "", item.Children.Select(v => v.Name), n => pick(item.Children[n], n));
     }
 
-    private void pick(Item item)
+    private void pick(Item item, int index)
     {
         if (item.Children.Count > 0)
         {
@@ -95,23 +96,24 @@ public class DebugMenu : MonoSingleton<DebugMenu>
         }
         else
         {
-            run(item.Action);
+            run(item.Action, index);
         }
     }
 
-    private void run(string action)
+    private void run(string action, int index = 0)
     {
         if (listener_ == null || string.IsNullOrEmpty(action))
         {
             return;
         }
-        var method = listener_.GetType().GetMethod(action, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static, null, Type.EmptyTypes, null);
+        var flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        var method = listener_.GetType().GetMethod(action, flags, null, Type.EmptyTypes, null) ?? listener_.GetType().GetMethod(action, flags, null, new[] { typeof(int) }, null);
         if (method == null)
         {
             Debug.LogWarning("DebugMenu: no method " + action);
             return;
         }
-        method.Invoke(method.IsStatic ? null : listener_, null);
+        method.Invoke(method.IsStatic ? null : listener_, method.GetParameters().Length == 0 ? null : new object[] { index });
     }
 
     private void redraw()

@@ -9,6 +9,8 @@
 *CardsScCharacterCards
 
 *Present	ScPresent
+
+	*AutoSkipAutoSkip
 
 Saves
 
@@ -22,6 +24,26 @@
 *SupplyZeroSaveDataSupplyZero
 
 *ImportImportSaveData
+
+	*SaveData
+2
+**データを全消去OnSaveDataDebugSelected
+>
+#**古い分散データを全削除OnSaveDataDebugSelected
+M
+2**古い分散データをまとめて読み込むOnSaveDataDebugSelected
+;
+ **キャラデータを全消去OnSaveDataDebugSelected
+D
+)**キャラカードデータを全消去OnSaveDataDebugSelected
+A
+&**プレゼントデータを全消去OnSaveDataDebugSelected
+8
+**バトルデータ全消去OnSaveDataDebugSelected
+M
+2**育成チュートリアルデータを全消去OnSaveDataDebugSelected
+;
+ **バグ世界記録リセットOnSaveDataDebugSelected
 
 View
 
