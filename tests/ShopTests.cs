@@ -43,7 +43,7 @@ public class ShopTests : IDisposable
 		Run("click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/CharaCard_:1/BuyBtn", "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30",
 			"click Browser(Clone)/PageTop/DraVendingPurchaseGotoEshopComfirmModal(Clone)/YesBtn", "wait DraVendingPurchaseResultModal(Clone) 300", "run 30",
 			"click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "wait YesNoDialogueModal(Clone) 300", "run 60",
-			"click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton", "wait DraVendingPurchaseResultModal(Clone) 300");
+			"click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "wait DraVendingPurchaseResultModal(Clone) 300");
 		Assert.Equal(CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.Purchase, "connection_error"),
 			MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/Message").text);
 		Assert.Empty(GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(RewardType.REWARD_CARD_R));
