@@ -91,17 +91,17 @@ public class FilesAndDataTests : IDisposable
 	}
 
 	/// <summary>
-	/// The start as README gives it, with the download setting on: the download prompt's yes, then the boot runs on to
-	/// its first-run question.
+	/// The start as README gives it, with the download setting on (the selector's lines first, such as a server's choice):
+	/// the download prompt's yes, then the boot runs on to its first-run question.
 	/// </summary>
-	internal static void StartWithDownload()
+	internal static void StartWithDownload(params string[] selector)
 	{
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null); // the shipped Data/
 		UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector.UseServerData", 1);
 		DataDownloader.InitializeDownloadQueue.Clear(); // a boot an earlier test left unfinished keeps its managers' sheets queued
 		DataDownloader.InitializeDownloadQueueName.Clear();
 		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click UseOfflineDataToggle", "click StartButton" }) Program.Command(line); // the boot selector: online sheets
+		foreach (string line in new[] { "run 120" }.Concat(selector).Concat(new[] { "click UseOfflineDataToggle", "click StartButton" })) Program.Command(line); // the boot selector: online sheets
 		foreach (string line in new[] { "wait YesButton:true 200000", "run 60", "click YesButton:true", "wait EmptyPage(Clone) 1000000" })
 			Assert.True(Program.Command(line), line);
 	}
@@ -109,7 +109,8 @@ public class FilesAndDataTests : IDisposable
 	[Fact]
 	public void FirstStartDownloadsThePacksAndFilesAndLoadsMasterDataASecondStartOnlyChecksTheTag()
 	{
-		StartWithDownload();
+		StartWithDownload("click ServerButton", "wait Item:2", "click Item:1", "click CloseButton"); // a server of the list, its own tag
+		Assert.Equal("drs3-a", GameSetting.CfsTag);
 		Assert.True(new PackDownloadHelper(PackDownloadHelper.PackageType.Initialpack).IsDownloaded);
 		var fs = RogueFileSystem.Instance;
 		Assert.Same(fs, G.FileSystem);
