@@ -158,7 +158,7 @@ public class BattleMenuTests : IDisposable
 			else if (round == 2)
 			{
 				Commands($"click {Battle}/ConsoleSkillBtn", "run 30");
-				UnityEngine.Object.FindObjectsOfType<BattleCharacterSkillInfo>().Single(r => r.gameObject.activeInHierarchy && r.Name.text == "Venom").Self.onClick.Invoke();
+				UnityEngine.Object.FindObjectsOfType<BattleCharacterSkillInfo>().Single(r => r.gameObject.activeInHierarchy && r.Name.text == "ベノム").Self.onClick.Invoke();
 			}
 			else if (battle.battleModal.KakuseiBtn.interactable)
 			{
@@ -275,7 +275,7 @@ public class BattleMenuTests : IDisposable
 		var learned = MonoSingleton<DRAUserData>.Instance.IkuseiData.LearnedSkills.LeranedSkills;
 		Assert.Equal(new[] { (DraIkuseiEnums.SkillId)2 }, learned.Select(l => l.m_SkillID));
 		Assert.Equal(2, learned[0].GetSkillLevel());
-		Assert.Equal(("Seiken", "5"), (status.LearnedSkills[0].Name.text, status.SkillSprotsCount.text));
+		Assert.Equal(("せいけん", "5"), (status.LearnedSkills[0].Name.text, status.SkillSprotsCount.text));
 		Commands($"click {Status}/backButton", "run 120");
 		Assert.False(Browser.ExistModal("CharacterStatusModal"));
 		Assert.True(TalentPlanGame.Instance.operationsCanvasGroup.interactable);

@@ -176,7 +176,7 @@ public class BoardRunTests : System.IDisposable
 				Program.Command("run 60");
 				var modal = Object.FindObjectOfType<NPCBattleRewardSelectModal>();
 				rewards = modal.buttons.Select(b => b.GetComponentInChildren<TMPro.TextMeshProUGUI>().text).ToList();
-				modal.buttons[2].onClick.Invoke();
+				foreach (string line in new[] { "key DownArrow", "run 10", "key DownArrow", "run 10", "key Return" }) Program.Command(line); // the pad's focus from the first row down to the third
 			}
 		}
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
@@ -186,14 +186,16 @@ public class BoardRunTests : System.IDisposable
 	// From the start, a run along the shipped main map's row (start at x 0, then level, card shop, event, treasure, double
 	// ability, friend, zako, equipment shop, free card, random treasure, ability, kyouteki, entrance, boss): the die to the
 	// card shop (its message), on to the treasure (its chests' cards 5 and 7, then a level square), to the random treasure
-	// (its roulette's 50 coins), back to the equipment shop (a card bought for 50, the sale tab, a card sold for 10, the
-	// attack won on the shopkeeper's die and the card robbed); the bag's card 5 (Susumu_5) used throws a 5 to the entrance,
+	// (its roulette, among coins and the two chests' cards, stopped by the pad on its 50 coins), back to the equipment shop (a card
+	// bought for 50, the sale tab, a card sold for 10, the attack won on the shopkeeper's die and the card robbed); the
+	// bag's card 5 (Susumu_5) used throws a 5 to the entrance,
 	// which switches to the cottage map; each stop spends a turn. The quit saves the run, the continue after a restart
 	// resumes it there; a 6 goes round the cottage's ring back to its entrance and the main map, and the die as it falls
 	// (a face of 0: not set) steps on the boss, whose win lifts island 2's fog. Then the die
 	// as it falls, but to reach a kind of square not stepped on yet (the die set, along the row and not past the entrance),
 	// with each stop played as it comes (season events, battles, a full bag's card thrown away), up to the last turn: the
-	// hope-fragment story, the end result, its end button, the menu, and the trained character saved for the battle menu.
+	// hope-fragment story, the end result, its end button and yes by the pad's keys, the menu, and the trained character
+	// saved for the battle menu.
 	[Fact]
 	public void RunFromTheHostsBootPlaysTheBoardToItsEnd()
 	{
@@ -220,7 +222,12 @@ public class BoardRunTests : System.IDisposable
 		Go(6, 6);
 		Assert.Equal((10f, 0), (X(), gm.canMoveAmount));
 		Loop.Run(60);
-		Run("click " + Top + "RandomTreasureChestPickModal(Clone)/StopButton", "run 200");
+		var roulette = Object.FindObjectOfType<RandomTreasureChestPickModal>().RandomPickSystem.AllSlots;
+		Assert.Equal(new[] { "J+50", "すすむ30", "すすむ5" }, roulette.Select(r => r.Texts[0].text).OrderBy(t => t));
+		var coins = roulette.Single(r => r.Texts[0].text == "J+50");
+		Assert.True(Loop.RunUntil(() => coins.amount == 0, 300));
+		Assert.True(Loop.RunUntil(() => coins.amount > 0, 300)); // the pad's Enter stops it as it lights the coins
+		Run("key Return", "run 200");
 		Yes();
 		WaitForInput(gm);
 		Assert.Equal(50, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
@@ -310,9 +317,9 @@ public class BoardRunTests : System.IDisposable
 		Assert.True(Discards > 0);
 		Assert.True(MonoSingleton<EventManager>.Instance.HasPlayedSeasonEvent(SeasonEvent.SubKinds.FirstSeason, "1"));
 		Assert.True(MonoSingleton<EventManager>.Instance.HasPlayedStoryEvent(StoryEvent.Titles.FragmentOfHope));
-		Run("run 60", "click " + Top + "CharacterStatusModal(Clone)/GameEndContainer/EndButton");
-		Yes();
-		Run("wait DraMenu(Clone) 3000");
+		Run("run 60", "key DownArrow", "run 10", "key Return"); // the pad's focus goes down from the skill button to the end button
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("YesNoDialogueModal"), 600));
+		Run("run 30", "key Return", "wait DraMenu(Clone) 3000");
 		Assert.Contains("ikusei_card_rarity_n_1", SimpleSaveTextFile.ReadTextFromMemory("EndIkuseiChara.dat", SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte));
 
 		// a second run of the same character, ended at once, asks whether to keep the old or the new copy: the focused
@@ -329,6 +336,26 @@ public class BoardRunTests : System.IDisposable
 		Run("wait DraMenu(Clone) 3000");
 		Assert.Equal(second.Property.BaseProperty.GetExp(), second.DoLoadOldIkuseiData().Property.BaseProperty.GetExp());
 		Assert.Empty(exceptions_);
+	}
+
+	// The card page by the pad: from the focused start button up to the owned gift, its Enter puts it in a slot (the gift
+	// slots' picture shows it), down to the start button and the confirmation's OK; the run starts with the gift, used up.
+	[Fact]
+	public void AGiftPickedOnTheCardPageGoesToTheRun()
+	{
+		BootToMenu();
+		GachaCardAndPresentManager.Instance.SetOwnedPresentListById(0, 1); // a gift drawn from a coin machine
+		Run("click IkuseiButton", "wait " + Top + "TalentPlanMenuModal(Clone)/defaultButton 600", "run 30",
+			"click " + Top + "TalentPlanMenuModal(Clone)/defaultButton",
+			"wait " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button 600", "run 30",
+			"click " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button", "wait StartTrainingBtn 600", "run 60",
+			"key UpArrow", "run 10", "key Return", "run 10");
+		Assert.True(Object.FindObjectOfType<SelectCharacter>().Items[0].enabled);
+		Assert.Equal("プレゼント", Object.FindObjectOfType<SelectBaseCard>().PresentName.text);
+		Run("key DownArrow", "run 10", "key Return", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90", "key Return",
+			"wait GameStartModal(Clone) 6000");
+		Assert.Equal("Str_Up", Assert.Single(MonoSingleton<DRAUserData>.Instance.IkuseiData.CharacterIkuseiPresent.PresentList).EffectMethod);
+		Assert.Equal(0, GachaCardAndPresentManager.Instance.GetOwnedPresentCountByID(0));
 	}
 
 	// a run saved right after a roll (two moves left) continues on its square with the dice reopened for those moves

@@ -53,9 +53,9 @@ public class BoardWalkTests : System.IDisposable
 	// From the start, with the engine link and the pad (a later start whose selector has them on), along the shipped main map's row: the
 	// level square (levels of the growth table), the event square (an individual event played through the drama view: its
 	// first choice's 5 strength times the square's event magnification 2), the double ability square (its skill screen
-	// opened and closed, then red fragments: the special throw's 5 times the N card's power 1), the friend square (the
+	// opened and closed, then red fragments: the special throw's 5 times the square's power 2), the friend square (the
 	// character's friend event played through the drama view: its sheet stats times 1.5, fragments times 2), the free card
-	// square (the roulette's final picks, cards 3 and 5, to the bag) and the ability square (blue fragments). The quit goes
+	// square (its roulette stopped by the pad's Enter: two cards of its table to the bag) and the ability square (blue fragments). The quit goes
 	// to the menu; the gallery's card of the run's character, chosen by the pad, lists the friend event as owned, and its view button replays
 	// it through the drama view.
 	[Fact]
@@ -95,7 +95,7 @@ public class BoardWalkTests : System.IDisposable
 			"wait " + Top + "CharacterSkillModal(Clone) 300", "run 30", "key Escape", "run 60");
 		Assert.False(Browser.ExistModal("CharacterSkillModal"));
 		PickFragment(gm, "RedButton");
-		Assert.Equal(5, Fragments(FragmentType.Red));
+		Assert.Equal(10, Fragments(FragmentType.Red));
 
 		(str, vit) = StrVit();
 		Go(gm, 1);
@@ -104,14 +104,17 @@ public class BoardWalkTests : System.IDisposable
 		var friend = Assert.Single(events.GetFriendEvents(ikusei.CharacterInfo.SpriteId, false));
 		Assert.Contains($"イベント {friend.Id} ({friend.EngineId}) を再生しました", log.text);
 		Assert.Equal((str + 6, vit + 3), StrVit());
-		Assert.Equal((11, 0, 2), (Fragments(FragmentType.Red), Fragments(FragmentType.Blue), Fragments(FragmentType.Green)));
+		Assert.Equal((16, 0, 2), (Fragments(FragmentType.Red), Fragments(FragmentType.Blue), Fragments(FragmentType.Green)));
 
 		var bag = ikusei.CardBag.GetCardBag().Select(c => c.m_ID).ToList();
 		Go(gm, 3);
 		Assert.IsType<FreeCardMasu>(gm.Player.currentStopMasu);
-		Run("wait " + Top + "RandomPickModal(Clone)/StopButton 600", "run 30", "click " + Top + "RandomPickModal(Clone)/StopButton", "run 200");
+		Run("wait " + Top + "RandomPickModal(Clone)/StopButton 600", "run 30", "key Return", "run 200");
 		Yes();
-		Assert.Equal(bag.Concat(new[] { 3, 5 }).OrderBy(i => i), ikusei.CardBag.GetCardBag().Select(c => c.m_ID).OrderBy(i => i));
+		var table = DataConvertBase<IkuseiCardDataManager>.Instance.GetCardMasuTableByMasuType(MasuType.FreeCard_1).pickList;
+		var got = ikusei.CardBag.GetCardBag().Skip(bag.Count).Select(c => c.m_ItemName).ToList();
+		Assert.Equal(2, got.Count);
+		Assert.All(got, name => Assert.Contains(name, table));
 
 		Go(gm, 2);
 		Assert.IsType<AbilityMasu>(gm.Player.currentStopMasu);
