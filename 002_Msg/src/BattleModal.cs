@@ -870,7 +870,7 @@ public class BattleModal : Modal
                 if (!allowSelectTarget()) return;
                 timer.SetTimerWithSeconds(UpButtonTimerName, UpButtonWaitTime);
                 AudioSystem.PlaySe("DRA_SE_141");
-                SGPC.LockGamePadInputAndClearSelect();
+                SGPC.LockGamePadInputAndClearSelect(false);
                 SGPC.ClearLastSelect();
                 ControlEnemySelectArea(false);
                 stateMachine.SetTarget(tmpSelect);
@@ -1621,7 +1621,7 @@ public class BattleModal : Modal
         // ゲームコントローラー操作をロックしている場合（リトライボタンと同じタイミング）はボタン操作を行わない
         if (!BattleSystem.Instance.IsAllowSelectCommandAction()) return;
         
-        SGPC.LockGamePadInputAndClearSelect();
+        SGPC.LockGamePadInputAndClearSelect(false);
         AudioSystem.PlaySe("V3_SE_207");
         // The command group is made non-interactive at once, so a second command cannot be pressed
         // during the "fl_ok" animation.
@@ -1635,7 +1635,7 @@ public class BattleModal : Modal
         // ゲームコントローラー操作をロックしている場合（リトライボタンと同じタイミング）はボタン操作を行わない
         if (!BattleSystem.Instance.IsAllowSelectCommandAction()) return;
         
-        SGPC.LockGamePadInputAndClearSelect();
+        SGPC.LockGamePadInputAndClearSelect(false);
         AudioSystem.PlaySe("V3_SE_207");
         CommandCanvasGroup.interactable = false;
         uIPlayable.Play("fl_ok");
@@ -1646,7 +1646,7 @@ public class BattleModal : Modal
         // ゲームコントローラー操作をロックしている場合（リトライボタンと同じタイミング）はボタン操作を行わない
         if (!BattleSystem.Instance.IsAllowSelectCommandAction()) return;
         
-        SGPC.LockGamePadInputAndClearSelect();
+        SGPC.LockGamePadInputAndClearSelect(false);
         AudioSystem.PlaySe("V3_SE_207");
         uIPlayable.Play("fl_ok");
         SGPC.ClearLastSelect();

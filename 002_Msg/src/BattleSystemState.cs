@@ -193,8 +193,8 @@ public partial class BattleSystemActionCommandResult : State
                         foreach (var dc in CurrentActionData.ActionMessage.CharacterDamageResults)
                         {
                             // Each result plays on its target's own slot. For party attackers,
-                            // targets already dead are skipped silently.
-                            if (CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.PLAYER && !state_.host_.battleModal.BattleEnemySlots[dc.Key].IsAlive())
+                            // targets dead before this action are skipped silently.
+                            if (CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.PLAYER && !enemiesAlive.Contains(state_.host_.battleModal.BattleEnemySlots[dc.Key]))
                             {
                                 //死人
                                 continue;

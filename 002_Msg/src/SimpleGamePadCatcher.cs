@@ -234,7 +234,7 @@ public class SimpleGamePadCatcher : MonoBehaviour
 		}
 	}
 
-	public void LockGamePadInputAndClearSelect(bool clearEvent = false)
+	public void LockGamePadInputAndClearSelect(bool clearEvent = true)
 	{
 		Debug.Log(this.gameObject.name + " SGPC lock and clear select");
 		IsOnLockInput = true;
