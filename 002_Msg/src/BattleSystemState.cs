@@ -458,7 +458,8 @@ public partial class BattleSystemActionCommandResult : State
                             {
                                 var TargetSlot = tc.Value.Item1.TargetNewProperty.BattleSlot;
 
-                                if (CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.PLAYER && !TargetSlot.IsAlive())
+                                // An enemy this action killed still plays its hit.
+                                if (CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.PLAYER && !TargetSlot.IsAlive() && !enemiesAlive.Contains(TargetSlot))
                                 {
                                     continue;
                                 }
@@ -910,6 +911,11 @@ public partial class BattleSystemActionCommandResult : State
                 }
             }
             #endregion
+            // The enemies this action felled show their HP at 0.
+            foreach (var enemy in enemiesAlive.Where(e => !e.IsAlive()))
+            {
+                enemy.UpdateStatus();
+            }
             yield return DropFallenEnemiesElements(enemiesAlive, state_.host_.battleModal);
         }
 

@@ -121,7 +121,7 @@ public class DraBattlePartyPage : Modal
         //one time sound,need call bgm respectively when re-open
         AudioSystem.SwitchBgm("V3_BGM_074",true);
         ShowTeamPage(MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty());
-        SGPC.BindDefaultButtonAndAutoSelect(TeamMember[0].Self);
+        SGPC.BindDefaultButtonAndAutoSelect(TeamMember[0].Self, 0.5f, true);
         skillDialog.obj.SetActive(false);
         // Pad actions are bound half a second after activation, not at once.
         StartCoroutine(setPadAction());
