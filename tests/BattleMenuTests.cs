@@ -65,12 +65,12 @@ public class BattleMenuTests : IDisposable
 		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/BackButton", "run 120");
 	}
 
-	// The menu's party page, with the trained character picked into the party.
+	// The menu's party page, with the trained character picked into the party by keys: the pad's upper button opens the member select for the
+	// focused first member, its Enter takes the focused first card.
 	static void PartyPage()
 	{
 		Commands("key V", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120",
-			"click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ChangeMemberButton", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 60",
-			"click Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)/CharacterButton(Clone)/Rare0Button", "run 120");
+			"key V", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120", "key Return", "run 120");
 		Assert.Equal(new[] { 2 }, MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
 	}
 
@@ -117,7 +117,7 @@ public class BattleMenuTests : IDisposable
 
 	[Fact] // from the start with a trained character: the pad's Enter on the first group and on its first open floor (floors listed highest first), then
 	// in the battle the pad's cancel and the back button each step back from the target to the command; the tower's first floor by the pad's Enter on the
-	// attack, Seiken and Venom from the skill list, awakening once the attacks have filled its gauge, then auto; the poison ticks, two waves to the result
+	// attack, Venom and Seiken from the skill list, awakening once its gauge is filled and the pad's Enter on the attack again, then auto; the poison ticks, two waves to the result
 	// screen, which counts the floor's missions and the drops, and the win opens floor 2 under the pad's focus
 	public void TowerFloorFromTheMenuWithPickedParty()
 	{
@@ -134,7 +134,7 @@ public class BattleMenuTests : IDisposable
 		var states = new List<string>();
 		bool skill = false, awakening = false, poison = false;
 		int gauge = 0;
-		for (int round = 0; round < 20 && !awakening && exceptions_.Count == 0; round++)
+		for (int round = 0; round < 20 && !(awakening && skill) && exceptions_.Count == 0; round++)
 		{
 			Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200), states.LastOrDefault());
 			if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState);
@@ -152,20 +152,20 @@ public class BattleMenuTests : IDisposable
 			}
 			else if (round == 1)
 			{
-				Commands($"click {Battle}/ConsoleSkillBtn", "run 30", $"click {Battle}/SkillGroup/SkillSlotObj(Clone)");
-				skill = battle.CurrentActionData.ActionMessage.actionType == ActionType.SKILL;
-			}
-			else if (round == 2)
-			{
 				Commands($"click {Battle}/ConsoleSkillBtn", "run 30");
 				UnityEngine.Object.FindObjectsOfType<BattleCharacterSkillInfo>().Single(r => r.gameObject.activeInHierarchy && r.Name.text == "Venom").Self.onClick.Invoke();
 			}
-			else if (battle.battleModal.KakuseiBtn.interactable)
+			else if (!awakening && battle.battleModal.KakuseiBtn.interactable)
 			{
 				gauge = battle.battleModal.BattleCharacterSlots[0].Property.GetBP().GetKakusei();
-				Commands($"click {Battle}/ConsoleKakuseiBtn", "run 30");
+				Commands($"click {Battle}/ConsoleKakuseiBtn", "run 60");
 				awakening = battle.CurrentActionData.ActionMessage.currentCharacterProperty.isKakusei;
-				Commands($"click {Battle}/ConsoleNormalAttackBtn");
+				Commands("key Return"); // the pad's Enter on the attack again
+			}
+			else if (!skill)
+			{
+				Commands($"click {Battle}/ConsoleSkillBtn", "run 30", $"click {Battle}/SkillGroup/SkillSlotObj(Clone)");
+				skill = battle.CurrentActionData.ActionMessage.actionType == ActionType.SKILL;
 			}
 			else Commands($"click {Battle}/ConsoleNormalAttackBtn");
 			Assert.True(battle.state_.LastState == "BattleSystemSelectTarget", $"round {round}: {battle.state_.LastState}, focus {UnityEngine.EventSystems.EventSystem.current?.currentSelectedGameObject?.name}");
@@ -176,7 +176,7 @@ public class BattleMenuTests : IDisposable
 		Assert.True(Loop.RunUntil(() => battle.battleModal.BattleCharacterSlots[0].Property.GetBP().GetKakusei() < gauge, 600)); // the awakened action spent the gauge
 		Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200));
 		Commands($"click {Battle}/ManualButton");
-		Assert.True(Loop.RunUntil(() => { if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState); poison |= battle.battleModal.BattleLogMessage.Any(m => m.Contains("poison_damage")); return GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null; }, 6000));
+		Assert.True(Loop.RunUntil(() => { if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState); poison |= battle.battleModal.BattleLogMessage.Any(m => m.Contains("毒で")); return GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null; }, 6000));
 		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); } // the result screen's OK
 		Assert.Null(GameObject.Find(Battle));
 		Assert.Empty(exceptions_);
@@ -223,7 +223,9 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 		int score = battle.MissionRecord.TotalDamageValue; // the damage dealt is the match's score, ranked with its party
 		var record = MonoSingleton<DRAUserData>.Instance.BattleData.GetTougiRecord(201).Single();
-		Assert.True(score > 0);
+		var enemy = battle.battleModal.BattleEnemySlots.Single(e => e.Property != null);
+		Assert.True(score >= enemy.Property.GetBP().GetHp()); // the killing hit counts
+		Assert.Equal("0", enemy.Hp.text);
 		Assert.Equal(score, record.Score);
 		Assert.Equal(new[] { 2 }, record.TeamMemberId);
 		Assert.Equal(score.ToString(), UnityEngine.Object.FindObjectOfType<TougiTeamInfo>().highScore.text);

@@ -270,10 +270,10 @@ public class BattleTests : IDisposable
 		b.Property.AddNewSkillState(Calc("Return_Int=Set_POISON", a, b).skillState); // as a landed ailment is added
 
 		for (int turn = 0; turn < 3; turn++)
-			Assert.Contains("poison_damage", b.Property.DoTurnEndCheck(null, "B", b));
+			Assert.Contains("Bは毒で20のダメージを受けた。", b.Property.DoTurnEndCheck(null, "B", b));
 		Assert.Equal(200 - 3 * 20, b.Property.GetBP().GetCurrentHp()); // 10% of 200, three turns
 		Assert.Equal(19, b.Property.GetBP().GetCp());
 		Assert.Empty(b.Property.currentSkillStates);
-		Assert.DoesNotContain("poison_damage", b.Property.DoTurnEndCheck(null, "B", b));
+		Assert.DoesNotContain("Bは毒で20のダメージを受けた。", b.Property.DoTurnEndCheck(null, "B", b));
 	}
 }

@@ -216,6 +216,9 @@ public class BattleCharacterSlot : MonoBehaviour
         }
         
         Property = new CharacterPropertyBase.BattleProperty(this,property, UsableSkillList);
+        // The awakening image plays its own poses in a full awakening.
+        if (KakuseiImage != null)
+            KakuseiImage.Property = new CharacterPropertyBase.BattleProperty(KakuseiImage, property, UsableSkillList);
         if (isIkusei)
         {
             Property.ikuseiATK = attack;
