@@ -118,7 +118,7 @@ public class BattleMenuTests : IDisposable
 	[Fact] // from the start with a trained character: the pad's Enter on the first group and on its first open floor (floors listed highest first), then
 	// in the battle the pad's cancel and the back button each step back from the target to the command; the tower's first floor by the pad's Enter on the
 	// attack, Venom and Seiken from the skill list, awakening once its gauge is filled and the pad's Enter on the attack again, then auto; the poison ticks, two waves to the result
-	// screen, which counts the floor's missions and the drops, and the win opens floor 2 under the pad's focus
+	// screen, which counts the floor's three missions, pays their first clear's coins and the drops, and the win opens floor 2 under the pad's focus
 	public void TowerFloorFromTheMenuWithPickedParty()
 	{
 		BootToTitle();
@@ -177,14 +177,21 @@ public class BattleMenuTests : IDisposable
 		Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200));
 		Commands($"click {Battle}/ManualButton");
 		Assert.True(Loop.RunUntil(() => { if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState); poison |= battle.battleModal.BattleLogMessage.Any(m => m.Contains("毒で")); return GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null; }, 6000));
-		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); } // the result screen's OK
+		int monokuma = DRACoinManager.Instance.GetDataByEnum(CoinType.Monokuma);
+		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) // the result screen's OK, and the first clear's coins
+		{
+			Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn");
+			Program.Command("click Browser(Clone)/PageTop/TrophyAndCoinRewardModal(Clone)/OkButton");
+			Program.Command("run 30");
+		}
 		Assert.Null(GameObject.Find(Battle));
 		Assert.Empty(exceptions_);
+		Assert.Equal(monokuma + 1, DRACoinManager.Instance.GetDataByEnum(CoinType.Monokuma));
 		Assert.Contains("BattleSystemWaveChange", states);
 		Assert.Equal("BattleSystemShowResult", states.Last());
 		Assert.True(poison); // Venom's poison ticked at a turn's end
 		var data = MonoSingleton<DRAUserData>.Instance.BattleData;
-		Assert.Equal(new[] { true, false, false }, data.GetBattleMissionRecord(1)); // won in at most ten turns: mission 1001
+		Assert.Equal(new[] { true, true, true }, data.GetBattleMissionRecord(1)); // won in at most ten turns, no member down, the awakened hit of 50 or more
 		Assert.True(data.GetElementCount(1) > 0); // the slimes' stone
 		Assert.True(Loop.RunUntil(() => data.HighestBattleLevel == 2 && Focused()?.BtnID == "hierarchy_id 2" && !Focused().IsLock, 600));
 		Commands("run 60");
