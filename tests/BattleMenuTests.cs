@@ -116,7 +116,8 @@ public class BattleMenuTests : IDisposable
 	static DraBattleMenuInfoObj Focused() => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject?.GetComponent<DraBattleMenuInfoObj>();
 
 	[Fact] // from the start with a trained character: the pad's Enter on the first group and on its first open floor (floors listed highest first), then
-	// in the battle the pad's cancel and the back button each step back from the target to the command; the tower's first floor by the pad's Enter on the
+	// in the battle, after the give-up question answered no and the missions shown by the pad, the pad's cancel and the back button each step back from the
+	// target to the command; the tower's first floor by the pad's Enter on the
 	// attack, Venom and Seiken from the skill list, awakening once its gauge is filled and the pad's Enter on the attack again, then auto; the poison ticks, two waves to the result
 	// screen, which counts the floor's three missions, pays their first clear's coins and the drops, and the win opens floor 2 under the pad's focus
 	public void TowerFloorFromTheMenuWithPickedParty()
@@ -141,6 +142,9 @@ public class BattleMenuTests : IDisposable
 			Commands("run 30"); // the pad's cursor comes back to the attack
 			if (round == 0)
 			{
+				Commands("key Space", "wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300", "run 60"); // the pad's start asks to give up: no
+				UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.NoButton.onClick.Invoke();
+				Commands("run 90", "key C", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 300", "run 120", "key Escape", "run 120"); // the pad's left button shows the missions
 				foreach (string back in new[] { "key Escape", $"click {Battle}/ConsoleBackToLastBtn" }) // the pad's cancel, then the back button
 				{
 					Commands("key Return", "run 30");

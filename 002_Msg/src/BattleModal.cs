@@ -692,7 +692,7 @@ public class BattleModal : Modal
                     "battle_escape");
                 // Gamepad input stays locked while the dialog is open. It is unlocked only on
                 // "no", because "yes" jumps straight to the result state.
-                SGPC.LockGamePadInputAndClearSelect();
+                SGPC.LockGamePadInputAndClearSelect(false);
                 Browser.ShowModal<bool>("YesNoDialogueModal",
                         new ModalOption { Param = option })
                     .Then(res =>
@@ -1405,7 +1405,7 @@ public class BattleModal : Modal
             return;
         }
 
-        SGPC.LockGamePadInputAndClearSelect();
+        SGPC.LockGamePadInputAndClearSelect(false);
         StartCoroutine(CheckingMissionProcess());
     }
 
