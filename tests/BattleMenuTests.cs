@@ -65,12 +65,12 @@ public class BattleMenuTests : IDisposable
 		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/BackButton", "run 120");
 	}
 
-	// The menu's party page, with the trained character picked into the party.
+	// The menu's party page, with the trained character picked into the party by keys: the pad's upper button opens the member select for the
+	// focused first member, its Enter takes the focused first card.
 	static void PartyPage()
 	{
 		Commands("key V", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120",
-			"click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ChangeMemberButton", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 60",
-			"click Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)/CharacterButton(Clone)/Rare0Button", "run 120");
+			"key V", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120", "key Return", "run 120");
 		Assert.Equal(new[] { 2 }, MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
 	}
 
@@ -116,9 +116,10 @@ public class BattleMenuTests : IDisposable
 	static DraBattleMenuInfoObj Focused() => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject?.GetComponent<DraBattleMenuInfoObj>();
 
 	[Fact] // from the start with a trained character: the pad's Enter on the first group and on its first open floor (floors listed highest first), then
-	// in the battle the pad's cancel and the back button each step back from the target to the command; the tower's first floor by the pad's Enter on the
-	// attack, Seiken and Venom from the skill list, awakening once the attacks have filled its gauge, then auto; the poison ticks, two waves to the result
-	// screen, which counts the floor's missions and the drops, and the win opens floor 2 under the pad's focus; the arrow and the tenth row's click reach floor 1
+	// in the battle, after the give-up question answered no and the missions shown by the pad, the pad's cancel and the back button each step back from the
+	// target to the command; the tower's first floor by the pad's Enter on the
+	// attack, Venom and Seiken from the skill list, awakening once its gauge is filled and the pad's Enter on the attack again, then auto; the poison ticks, two waves to the result
+	// screen, which counts the floor's three missions, pays their first clear's coins and the drops, and the win opens floor 2 under the pad's focus; the arrow and the tenth row's click reach floor 1
 	public void TowerFloorFromTheMenuWithPickedParty()
 	{
 		BootToTitle();
@@ -134,13 +135,16 @@ public class BattleMenuTests : IDisposable
 		var states = new List<string>();
 		bool skill = false, awakening = false, poison = false;
 		int gauge = 0;
-		for (int round = 0; round < 20 && !awakening && exceptions_.Count == 0; round++)
+		for (int round = 0; round < 20 && !(awakening && skill) && exceptions_.Count == 0; round++)
 		{
 			Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200), states.LastOrDefault());
 			if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState);
 			Commands("run 30"); // the pad's cursor comes back to the attack
 			if (round == 0)
 			{
+				Commands("key Space", "wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300", "run 60"); // the pad's start asks to give up: no
+				UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.NoButton.onClick.Invoke();
+				Commands("run 90", "key C", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 300", "run 120", "key Escape", "run 120"); // the pad's left button shows the missions
 				foreach (string back in new[] { "key Escape", $"click {Battle}/ConsoleBackToLastBtn" }) // the pad's cancel, then the back button
 				{
 					Commands("key Return", "run 30");
@@ -152,20 +156,20 @@ public class BattleMenuTests : IDisposable
 			}
 			else if (round == 1)
 			{
-				Commands($"click {Battle}/ConsoleSkillBtn", "run 30", $"click {Battle}/SkillGroup/SkillSlotObj(Clone)");
-				skill = battle.CurrentActionData.ActionMessage.actionType == ActionType.SKILL;
-			}
-			else if (round == 2)
-			{
 				Commands($"click {Battle}/ConsoleSkillBtn", "run 30");
 				UnityEngine.Object.FindObjectsOfType<BattleCharacterSkillInfo>().Single(r => r.gameObject.activeInHierarchy && r.Name.text == "ベノム").Self.onClick.Invoke();
 			}
-			else if (battle.battleModal.KakuseiBtn.interactable)
+			else if (!awakening && battle.battleModal.KakuseiBtn.interactable)
 			{
 				gauge = battle.battleModal.BattleCharacterSlots[0].Property.GetBP().GetKakusei();
-				Commands($"click {Battle}/ConsoleKakuseiBtn", "run 30");
+				Commands($"click {Battle}/ConsoleKakuseiBtn", "run 60");
 				awakening = battle.CurrentActionData.ActionMessage.currentCharacterProperty.isKakusei;
-				Commands($"click {Battle}/ConsoleNormalAttackBtn");
+				Commands("key Return"); // the pad's Enter on the attack again
+			}
+			else if (!skill)
+			{
+				Commands($"click {Battle}/ConsoleSkillBtn", "run 30", $"click {Battle}/SkillGroup/SkillSlotObj(Clone)");
+				skill = battle.CurrentActionData.ActionMessage.actionType == ActionType.SKILL;
 			}
 			else Commands($"click {Battle}/ConsoleNormalAttackBtn");
 			Assert.True(battle.state_.LastState == "BattleSystemSelectTarget", $"round {round}: {battle.state_.LastState}, focus {UnityEngine.EventSystems.EventSystem.current?.currentSelectedGameObject?.name}");
@@ -176,15 +180,22 @@ public class BattleMenuTests : IDisposable
 		Assert.True(Loop.RunUntil(() => battle.battleModal.BattleCharacterSlots[0].Property.GetBP().GetKakusei() < gauge, 600)); // the awakened action spent the gauge
 		Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200));
 		Commands($"click {Battle}/ManualButton");
-		Assert.True(Loop.RunUntil(() => { if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState); poison |= battle.battleModal.BattleLogMessage.Any(m => m.Contains("poison_damage")); return GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null; }, 6000));
-		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); } // the result screen's OK
+		Assert.True(Loop.RunUntil(() => { if (!states.Contains(battle.state_.LastState)) states.Add(battle.state_.LastState); poison |= battle.battleModal.BattleLogMessage.Any(m => m.Contains("毒で")); return GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null; }, 6000));
+		int monokuma = DRACoinManager.Instance.GetDataByEnum(CoinType.Monokuma);
+		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) // the result screen's OK, and the first clear's coins
+		{
+			Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn");
+			Program.Command("click Browser(Clone)/PageTop/TrophyAndCoinRewardModal(Clone)/OkButton");
+			Program.Command("run 30");
+		}
 		Assert.Null(GameObject.Find(Battle));
 		Assert.Empty(exceptions_);
+		Assert.Equal(monokuma + 1, DRACoinManager.Instance.GetDataByEnum(CoinType.Monokuma));
 		Assert.Contains("BattleSystemWaveChange", states);
 		Assert.Equal("BattleSystemShowResult", states.Last());
 		Assert.True(poison); // Venom's poison ticked at a turn's end
 		var data = MonoSingleton<DRAUserData>.Instance.BattleData;
-		Assert.Equal(new[] { true, false, false }, data.GetBattleMissionRecord(1)); // won in at most ten turns: mission 1001
+		Assert.Equal(new[] { true, true, true }, data.GetBattleMissionRecord(1)); // won in at most ten turns, no member down, the awakened hit of 50 or more
 		Assert.True(data.GetElementCount(1) > 0); // the slimes' stone
 		Assert.True(Loop.RunUntil(() => data.HighestBattleLevel == 2 && Focused()?.BtnID == "hierarchy_id 2" && !Focused().IsLock, 600));
 		Commands("run 60", "key DownArrow", "run 10"); // the rows lie one under another: the arrow reaches the floor below
@@ -226,7 +237,9 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 		int score = battle.MissionRecord.TotalDamageValue; // the damage dealt is the match's score, ranked with its party
 		var record = MonoSingleton<DRAUserData>.Instance.BattleData.GetTougiRecord(201).Single();
-		Assert.True(score > 0);
+		var enemy = battle.battleModal.BattleEnemySlots.Single(e => e.Property != null);
+		Assert.True(score >= enemy.Property.GetBP().GetHp()); // the killing hit counts
+		Assert.Equal("0", enemy.Hp.text);
 		Assert.Equal(score, record.Score);
 		Assert.Equal(new[] { 2 }, record.TeamMemberId);
 		Assert.Equal(score.ToString(), UnityEngine.Object.FindObjectOfType<TougiTeamInfo>().highScore.text);
