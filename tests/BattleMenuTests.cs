@@ -205,6 +205,41 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 	}
 
+	[Fact] // a tower floor by the pad: the skill list opens on its first row, closes by the pad's cancel and by the back button, and the pad's Enter uses
+	// its skill; the battle's pad actions stay: the cancel steps back from the target, the left button shows the missions, the upper button switches to auto
+	public void SkillListByThePad()
+	{
+		BootToTitle();
+		MenuWithParty();
+		Commands("key Return", "run 60", "key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60", "key Return", $"wait {Battle} 600");
+		var battle = BattleSystem.Instance;
+		var modal = battle.battleModal;
+		Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200));
+		string Selected() => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject?.name;
+		foreach (string back in new[] { "key Escape", $"click {Battle}/ConsoleBackToLastBtn", "" })
+		{
+			Commands("run 90", "key DownArrow", "run 10");
+			Assert.Equal("ConsoleSkillBtn", Selected());
+			Commands("key Return", "run 60");
+			Assert.True(modal.SkillGroup.activeInHierarchy);
+			Assert.Equal(modal.CharacterSkills[0].gameObject, UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject);
+			if (back == "") break;
+			Commands(back, "run 60");
+			Assert.False(modal.SkillGroup.activeInHierarchy, back);
+			Assert.Equal("ConsoleSkillBtn", Selected());
+		}
+		Commands("key DownArrow", "run 10");
+		Assert.Equal(modal.CharacterSkills[1].gameObject, UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject);
+		Commands("key Return", "run 30");
+		Assert.Equal(modal.CharacterSkills[1].Data.m_SkillID, battle.CurrentActionData.ActionMessage.skill.m_SkillID);
+		Assert.Equal("BattleSystemSelectTarget", battle.state_.LastState);
+		Commands("run 60", "key Escape", "run 90");
+		Assert.Equal("BattleSystemGetCommand", battle.state_.LastState);
+		Commands("key C", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 300", "run 120", "key Escape", "run 120", "key V",
+			"wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn 6000");
+		Assert.Empty(exceptions_);
+	}
+
 	[Fact] // with floor 100, the second tab's last, reached: its win on auto opens the third tab and the tougi tab; the tougi tab lists its match; the
 	// start opens its battle with its own enemy, fought on auto to the result, whose ranking keeps the damage dealt as the party's score; the
 	// tower's last floor, 200, won by the pad on auto (its result's OK once the missions' stars have shown) ends the tower with no floor above it

@@ -1488,7 +1488,7 @@ public class BattleModal : Modal
         {
             onUiPlayableAnimation = true;
             AudioSystem.Common_CancelSe();
-            SGPC.LockGamePadInputAndClearSelect();
+            SGPC.LockGamePadInputAndClearSelect(false);
             SGPC.ClearLastSelect();
             // The skill list is disabled only after its exit animation ends, and the mode is
             // reapplied so the command menu comes back.

@@ -46,6 +46,15 @@ public class UIPlayable : MonoBehaviour
         animator.Play(stateName, 0, 0f);
     }
 
+    // Shown again, the object's animator is back at its entry, as Unity's is.
+    void OnEnable()
+    {
+        if (!playing_)
+        {
+            currentState = null;
+        }
+    }
+
     void Update()
     {
         if (!playing_ || !animator.IsEnd())
