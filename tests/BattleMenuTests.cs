@@ -240,6 +240,22 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 	}
 
+	[Fact] // the debug menu's random party of four on the tower's first floor on auto: its fourth member's awakened attack plays, and the floor is won
+	public void RandomPartyWinsOnAuto()
+	{
+		BootToTitle();
+		UnityEngine.Random.InitState(1);
+		MonoSingleton<DRAUserData>.Instance.BattleData.CreateRandomParty();
+		BattleMenu();
+		Commands("key Return", "run 60", "key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60", "key Return", $"wait {Battle} 600");
+		UnityEngine.Random.InitState(1);
+		Assert.True(Loop.RunUntil(() => BattleSystem.Instance.IsAllowSelectCommandAction(), 1200));
+		Commands("key V");
+		Assert.True(Loop.RunUntil(() => exceptions_.Count > 0 || GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null, 12000));
+		Assert.Empty(exceptions_);
+		Assert.True(BattleSystem.Instance.battleModal.BattleResultData.IsBattleWin);
+	}
+
 	[Fact] // with floor 100, the second tab's last, reached: its win on auto opens the third tab and the tougi tab; the tougi tab lists its match; the
 	// start opens its battle with its own enemy, fought on auto to the result, whose ranking keeps the damage dealt as the party's score; the
 	// tower's last floor, 200, won by the pad on auto (its result's OK once the missions' stars have shown) ends the tower with no floor above it

@@ -194,7 +194,7 @@ public partial class BattleSystemActionCommandResult : State
                         {
                             // Each result plays on its target's own slot. For party attackers,
                             // targets dead before this action are skipped silently.
-                            if (CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.PLAYER && !enemiesAlive.Contains(state_.host_.battleModal.BattleEnemySlots[dc.Key]))
+                            if (CurrentActionData.CharacterSlot.CharacterGroup == TurnSet.PLAYER && !dc.Value.Item1.TargetNewProperty.BattleSlot.IsAlive() && !enemiesAlive.Contains(dc.Value.Item1.TargetNewProperty.BattleSlot))
                             {
                                 //死人
                                 continue;
