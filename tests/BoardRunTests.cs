@@ -358,6 +358,33 @@ public class BoardRunTests : System.IDisposable
 		Assert.Equal(0, GachaCardAndPresentManager.Instance.GetOwnedPresentCountByID(0));
 	}
 
+	// The start pages by the pad, with a saved run: the training menu's focus (on continue) goes up to the new run; the pick
+	// page's cancel (and its back button's click) goes back to the menu, the card page's (both slots empty) to the pick page;
+	// a double click on the start opens one confirm, whose cancel gives the focus back to the start; the run's turns count down.
+	[Fact]
+	public void TheStartPagesGoBackAndOnByThePad()
+	{
+		var gm = StartRun();
+		WaitForInput(gm);
+		Run("key Space");
+		Yes();
+		const string menu = "wait " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining 600", pick = Top + "SelectBaseCharacter(Clone)/";
+		string[] newRun = { "wait IkuseiButton 6000", "run 60", "key Return", menu, "run 60", "key UpArrow", "run 10", "key Return", "wait " + pick + "BackButton 600", "run 60" };
+		Run(newRun);
+		Run("key Escape");
+		Run(newRun);
+		Run("key Return", "wait StartTrainingBtn 600", "run 60", "key Escape", "wait " + pick + "BackButton 600", "run 60", "click " + pick + "BackButton");
+		Run(newRun);
+		Run("key Return", "wait StartTrainingBtn 600", "run 60", "click StartTrainingBtn", "click StartTrainingBtn", "run 90");
+		Assert.Single(Object.FindObjectsOfType<TalentDevelopConfirm>());
+		Run("key Escape", "run 120", "key Return", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90", "key Return", "wait GameStartModal(Clone) 6000");
+		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance != null && DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit && !TalentPlanGame.Instance.onStartChecking, 3000));
+		gm = DRAGameMaster.Instance;
+		Roll(gm, 1, 1);
+		Settle(gm, exceptions_);
+		Assert.Equal(49, gm.RemainTurn);
+	}
+
 	// a run saved right after a roll (two moves left) continues on its square with the dice reopened for those moves
 	// (the saved square was placed only when no moves were left, so the player stayed unplaced and the board never loaded).
 	[Fact]
