@@ -283,7 +283,7 @@ public class IkuseEquipmentShopModal : Modal
                 };
                 SGPC.Up_ButtonDownAction = delegate
                 {
-                    SGPC.BindDefaultButtonAndAutoSelect(AttackBtn, 0f);
+                    SGPC.BindDefaultButtonAndAutoSelect(AttackBtn, 0f, replaceLastSelect: true);
                     // Clears the selection so the click below does not also fire through the event
                     // system.
                     SGPC.eventSystem.SetSelectedGameObject(null);
@@ -406,7 +406,7 @@ public class IkuseEquipmentShopModal : Modal
         AudioSystem.PlaySe("DRA_SE_006");
         SetShortCutButtonAction(ShopModalFocusLayer.AskRob);
         SetMonokumaText(ShopEvent.ClickAttack);
-        SGPC.LockGamePadInputAndClearSelect();
+        SGPC.LockGamePadInputAndClearSelect(false);
         MainCanvasGroup.blocksRaycasts = false;
         float tmp = 0f;
         // The tween only counts down 0.45 s to hide the buy button partway through the attacked
@@ -712,7 +712,7 @@ public class IkuseEquipmentShopModal : Modal
                 AudioSystem.PlaySe("V3_SE_000");
                 return;
             }
-            SGPC.LockGamePadInputAndClearSelect();
+            SGPC.LockGamePadInputAndClearSelect(false);
             MainCanvasGroup.blocksRaycasts = false;
             // On touch the button's confirm animation plays first and the buy flow starts when it
             // ends. Gamepad starts at once.
@@ -1252,7 +1252,7 @@ public class IkuseEquipmentShopModal : Modal
                 lastOnSelectItemIndex = Mathf.Min(listButton.Count - 1, lastOnSelectItemIndex);
                 if (listButton.Count > lastOnSelectItemIndex)
                 {
-                    SGPC.BindDefaultButtonAndAutoSelect(listButton[lastOnSelectItemIndex], 0f);
+                    SGPC.BindDefaultButtonAndAutoSelect(listButton[lastOnSelectItemIndex], 0f, replaceLastSelect: true);
                 }
             }
         }
@@ -1417,7 +1417,7 @@ public class IkuseEquipmentShopModal : Modal
         if (isEnterShop)
         {
             isEnterShop = false;
-            SGPC.BindDefaultButtonAndAutoSelect(listButton.First(), 0f);
+            SGPC.BindDefaultButtonAndAutoSelect(listButton.First(), 0f, replaceLastSelect: true);
             InitializeSGPCButtonAction();
         }
         else if (btn != null)
@@ -1464,7 +1464,7 @@ public class IkuseEquipmentShopModal : Modal
         YesNoDialogueOption yesNoDialogueOption = new YesNoDialogueOption();
         yesNoDialogueOption.Message = DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.IkuseiAll, "shop_go_away");
         modalOption.Param = yesNoDialogueOption;
-        SGPC.LockGamePadInputAndClearSelect();
+        SGPC.LockGamePadInputAndClearSelect(false);
         AudioSystem.PlaySe("DRA_SE_006");
         Browser.ShowModal<bool>("YesNoDialogueModal", modalOption).Then(delegate(bool res)
         {
