@@ -105,13 +105,13 @@ public class BoardRunTests : System.IDisposable
 		Assert.True(Loop.RunUntil(() => dialog == null, 120));
 	}
 
-	// Waits for the board's command input, then the dice button, a throw (the pad's decide button), steps along the row
+	// Waits for the board's command input, then the dice button (the pad's Enter on its focus), a throw (the pad's decide button), steps along the row
 	// (the pad's left: toward higher x) or, for no steps, the decide button again, and yes to the stop.
 	internal static void Roll(DRAGameMaster gm, int face, int steps, int toward = 1)
 	{
 		WaitForInput(gm);
 		gm.DebugDiceResult = face;
-		Run("click DiceButton");
+		Run("run 30", "key Return"); // the focus comes half a second after a continue
 		Assert.True(Loop.RunUntil(() => Browser.ExistModal("ThrowDiceModal"), 600));
 		Throw(gm, steps, toward);
 	}
@@ -211,7 +211,7 @@ public class BoardRunTests : System.IDisposable
 		void Go(int face, int steps, int toward = 1) { Roll(gm, face, steps, toward); stepped.Add(gm.Player.currentStopMasu.GetType()); }
 		Go(2, 2);
 		Assert.Equal("CardShop_1 に止まりました", Object.FindObjectOfType<MasuModal>().Title.text);
-		Run("click " + Top + "MasuModal(Clone)/CloseButton");
+		Run("key Return");
 		Go(2, 2);
 		Yes();
 		WaitForInput(gm);
@@ -233,38 +233,35 @@ public class BoardRunTests : System.IDisposable
 		Assert.Equal(50, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
 		Go(2, 2, -1);
 		Assert.Equal((8f, 47), (X(), gm.RemainTurn));
-		var row = Object.FindObjectsOfType<IkuseEquipmentInfo>().First(r => r.gameObject.activeInHierarchy && r.Price.text == "50");
-		UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(row.gameObject); // the pad's selection
-		Run("run 2");
-		row.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-		Yes();
+		// by the pad's keys: the greeting's focus on the first row, the sword (100: refused), down to a card bought for 50, the sale
+		// tab (a shoulder) and the bag's card 0 sold for 10; the attack asked (the upper button), confirmed and won on the
+		// shopkeeper's die, a card robbed free; Escape (yes) leaves
+		void Key(string key, bool yes = false)
+		{
+			Run("key " + key, "run 60");
+			Assert.Equal(yes, Browser.ExistModal("YesNoDialogueModal"));
+			if (yes) Run("key Return", "run 60");
+		}
+		Run("run 120");
+		Key("Return");
+		Run("key DownArrow", "run 10");
+		Key("Return", yes: true);
 		Assert.Equal(0, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
 		Assert.Equal(new[] { 5, 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
-		Run("click " + Top + "IkuseEquipmentShopModal(Clone)/Sell", "run 30");
-		row = Object.FindObjectsOfType<IkuseEquipmentInfo>().Last(r => r.gameObject.activeInHierarchy);
-		UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(row.gameObject);
-		Run("run 2");
-		row.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-		Yes();
+		Run("key E", "run 60", "key DownArrow", "run 10", "key DownArrow", "run 10");
+		Key("Return", yes: true);
 		Assert.Equal(new[] { 5, 7 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 		Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
-		const string shop = Top + "IkuseEquipmentShopModal(Clone)/";
 		Random.InitState(1); // the shopkeeper's die
-		Run("click " + shop + "Buy", "run 30", "click " + shop + "AttackBtn", "run 120", "click " + shop + "AttackBtn", "run 200", "click " + shop + "DiceButton", "run 400");
-		row = Object.FindObjectsOfType<IkuseEquipmentInfo>().First(r => r.gameObject.activeInHierarchy && r.Price.text == "50");
-		UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(row.gameObject);
-		Run("run 2");
-		row.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-		Run("run 10", "click " + shop + "RobBtn");
-		Yes();
+		Run("key Q", "run 60", "key V", "run 120", "key Return", "run 260", "key Return", "run 460", "key DownArrow", "run 60");
+		Key("Return", yes: true);
 		Assert.Equal(new[] { 5, 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 		Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
-		Run("click " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn");
-		Yes();
+		Key("Escape", yes: true);
 
 		WaitForInput(gm);
 		Assert.Equal(46, gm.RemainTurn);
-		Run("click CardButton", "run 60");
+		Run("key DownArrow", "run 10", "key Return", "run 60"); // the bag, below the dice
 		Object.FindObjectOfType<CardItemBackpackModal>().buttons[0].onClick.Invoke();
 		Run("run 10", "click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton");
 		Assert.True(Loop.RunUntil(() => Browser.ExistModal("ThrowDiceModal"), 300));
@@ -305,7 +302,7 @@ public class BoardRunTests : System.IDisposable
 			float target = targets.Count == 0 || !main ? -1 : X() > 13 ? 13 : targets.OrderBy(t => System.Math.Abs(t - X())).First();
 			if (target >= 0 && gm.DebugDicepower != 1)
 			{
-				Run("click SleepButton"); // a doubled throw is rested away
+				Run("key DownArrow", "run 10", "key DownArrow", "run 10", "key Return"); // a doubled throw is rested away (the rest, below the bag)
 				Yes();
 			}
 			else if (target >= 0) Go((int)System.Math.Min(6, System.Math.Abs(target - X())), (int)System.Math.Min(6, System.Math.Abs(target - X())), target > X() ? 1 : -1);
