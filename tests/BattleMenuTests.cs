@@ -212,7 +212,11 @@ public class BattleMenuTests : IDisposable
 	{
 		BootToTitle();
 		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(100);
-		MenuWithParty();
+		FinishedBoardRun(4);
+		BattleMenu();
+		PartyPage();
+		Commands("key RightArrow", "run 30", "key V", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120", "key DownArrow", "run 30", "key Return", "run 120", "key Escape", "run 120"); // the second slot by the arrow, its member select's second row by the arrow
+		Assert.Equal(new[] { 2, 4 }, MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
 		Commands($"click {Menu}/Tab2", "run 60", "key Return", "run 60");
 		Assert.Equal("hierarchy_id 100", Focused().BtnID);
 		Commands("key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
@@ -241,10 +245,11 @@ public class BattleMenuTests : IDisposable
 		Assert.True(score >= enemy.Property.GetBP().GetHp()); // the killing hit counts
 		Assert.Equal("0", enemy.Hp.text);
 		Assert.Equal(score, record.Score);
-		Assert.Equal(new[] { 2 }, record.TeamMemberId);
+		Assert.Equal(new[] { 2, 4 }, record.TeamMemberId);
 		Assert.Equal(score.ToString(), UnityEngine.Object.FindObjectOfType<TougiTeamInfo>().highScore.text);
-		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); }
+		Commands("key DownArrow", "run 10", "key Return", "run 120"); // the pad's focus from the new record down to the OK, which closes the result
 		Assert.Null(GameObject.Find(Battle));
+		Assert.False(Browser.ExistModal("DraBattleConfirmModal"));
 		Assert.True(Loop.RunUntil(() => Focused()?.BtnID == "hierarchy_id 201" && !UnityEngine.Object.FindObjectOfType<DraBattleMenu>().SGPC.IsOnLockInput, 600)); // the new high score's flash over the match, back under the pad's focus
 		Assert.Empty(exceptions_);
 		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(200); // the tower's last floor, its win's next row the match
