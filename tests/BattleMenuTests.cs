@@ -205,8 +205,9 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 	}
 
-	[Fact] // with floor 100, the second tab's last, reached: its win on auto opens the third tab and the tougi tab; the tougi tab lists its match; the
-	// start opens its battle with its own enemy, fought on auto to the result, whose ranking keeps the damage dealt as the party's score; the
+	[Fact] // with floor 100, the second tab's last, reached and a party of two made by keys: its win on auto opens the third tab and the tougi tab; the
+	// tougi tab lists its match; the start opens its battle with its own enemy, fought on auto to the result, whose ranking keeps the damage dealt as the
+	// party's score and is closed by the pad's Down and Enter; the
 	// tower's last floor, 200, won by the pad on auto (its result's OK once the missions' stars have shown) ends the tower with no floor above it
 	public void TougiRunsToItsScore()
 	{
