@@ -71,8 +71,6 @@ namespace DraVending
             SGPC.Cancel_ButtonDownAction = OnBack;
             SGPC.Up_ButtonDownAction = () => VendingMachineSystem.ChangePurchaseMode();
             SGPC.Left_ButtonDownAction = ShowSelectingCard;
-            SGPC.LS_ButtonAction = () => ChangeProductTag(-1);
-            SGPC.RS_ButtonAction = () => ChangeProductTag(1);
 
             CanvasGroup.interactable = true;
             SGPC.UnlockGamePadInput();
@@ -96,20 +94,6 @@ namespace DraVending
         public void SkipRewardSeOnce()
         {
             CharacterVendingMachine.skipPlaySelectingSeOnce_reward = true;
-        }
-
-        private void ChangeProductTag(int offset)
-        {
-            if (CurrentPanel != Panel.LeftPanel) return;
-
-            // V1 to V3, wrapping at both ends.
-            int next = (int)productTag + offset;
-            if (next <= 0) next = (int)DraIkuseiEnums.ProductTag.V3;
-            if (next > (int)DraIkuseiEnums.ProductTag.V3) next = (int)DraIkuseiEnums.ProductTag.V1;
-            productTag = (DraIkuseiEnums.ProductTag)next;
-
-            AudioSystem.PlaySe("DRA_SE_005");
-            CharacterVendingMachine.SetupCharacterList(productTag);
         }
 
         private void ShowSelectingCard()
