@@ -66,6 +66,8 @@ namespace DraVending
         private void Setup()
         {
             VendingMachineSystem.InitializeVendingMachineSystem();
+            // Unlocked first: the unlock binds again the selection saved at the lock, which would replace the list's first character.
+            SGPC.UnlockGamePadInput();
             CharacterVendingMachine.SetupCharacterList(productTag);
 
             SGPC.Cancel_ButtonDownAction = OnBack;
@@ -73,7 +75,6 @@ namespace DraVending
             SGPC.Left_ButtonDownAction = ShowSelectingCard;
 
             CanvasGroup.interactable = true;
-            SGPC.UnlockGamePadInput();
             SimpleGuideController.Instance.ShowGudieByPageOrModalChange(nameof(DraVendingMachineModal));
         }
 
