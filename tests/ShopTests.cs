@@ -179,4 +179,41 @@ public class ShopTests : IDisposable
 		Assert.True(shop.TopThreeCard[0].IsUnlock);
 		Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(1, 4).Select(i => shop.WakuCards[i].IsUnlock));
 	}
+
+	// By keys only (the boot selector's pad toggle): the missions' coins, a draw on the Monokuma machine (the shop's focus),
+	// Left to the card shop, whose shoulders (Q/E) do nothing; a rarity card's store prompt, its notice, the store's own
+	// question answered No by Right+Return, then bought by Return; the bulk buy started and stopped by the top button.
+	[Fact]
+	public void CardShopAndCoinMachineByKeys()
+	{
+		var exceptions = new System.Collections.Generic.List<string>();
+		Application.LogCallback log = (message, stack, type) => { if (type == LogType.Exception) exceptions.Add(message); };
+		Application.logMessageReceived += log;
+		try
+		{
+			MenuStart.ToMenu(data_, "click UsePadToggle");
+			Run("key DownArrow", "run 10", "key DownArrow", "run 10", "key DownArrow", "run 10", "key DownArrow", "run 10", "key Return",
+				"wait TrophyAndCoinRewardModal(Clone) 600", "run 60", "key Return", "run 100", "key Escape", "wait DraMenu(Clone) 600", "run 100",
+				"key DownArrow", "run 10", "key DownArrow", "run 10", "key Return", "wait DraVendingPage(Clone) 3000", "run 200",
+				"key Return", "wait DraGachaMachineModal(Clone) 600", "run 200", "key Return", "wait DraGachaMachineConfirmationModal(Clone) 300", "run 60",
+				"key Return", "wait DraGachaMachineRewardResultsModal(Clone) 1200", "run 120");
+			Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Monokuma));
+			Run("key Escape", "wait DraVendingPage(Clone) 600", "run 300", "key LeftArrow", "run 10", "key Return", "wait DraVendingMachineModal(Clone) 600", "run 300",
+				"key Q", "run 30", "key E", "run 30", "key Return", "run 60");
+			var card = DraVendingMachineModal.Instance.CharacterVendingMachine.TopThreeCard[0];
+			int chara = CharacterDataManager.Instance.GetCharacterBySpriteId(card.uId).m_ID;
+			Run("key Return", "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "key Return", "wait DraVendingPurchaseResultModal(Clone) 300", "run 30",
+				"key Return", "wait YesNoDialogueModal(Clone) 300", "run 60", "key RightArrow", "run 10", "key Return", "run 300");
+			Assert.False(card.IsUnlock);
+			Run("key Return", "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "key Return", "wait YesNoDialogueModal(Clone) 300", "run 60",
+				"key Return", "run 120", "wait YesNoDialogueModal(Clone) 300", "run 60", "key Return", "wait DraVendingPurchaseResultModal(Clone) 300", "run 30",
+				"key Return", "run 120");
+			Assert.True(card.IsUnlock);
+			Assert.Contains(chara, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(card.Rarity));
+			Run("key V", "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60", "key Return", "run 100", "key V", "run 60");
+			Assert.Equal(CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.Purchase, "lot_buying"), DraVendingMachineModal.Instance.UnifiedBuyBtnText.text);
+			Assert.Empty(exceptions);
+		}
+		finally { Application.logMessageReceived -= log; }
+	}
 }
