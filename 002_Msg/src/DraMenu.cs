@@ -359,7 +359,7 @@ public class DraMenu : Page
 
         // Input is locked before the onChanging check, so a call made during a transition also
         // clears the selection.
-        SGPC.LockGamePadInputAndClearSelect();
+        SGPC.LockGamePadInputAndClearSelect(false);
 
         if (onChanging) return;
         onChanging = true;
@@ -394,7 +394,7 @@ public class DraMenu : Page
 
         Browser.FadeIn(1f);
 
-        SGPC.BindDefaultButtonAndAutoSelect(defaultSelectButton, 0.5f, true);
+        SGPC.BindDefaultButtonAndAutoSelect(null, 0.5f, true);
 
         Browser.ShowModal("DraBattleMenu");
 
@@ -497,7 +497,7 @@ public class DraMenu : Page
 
     private IEnumerator ShowOptionProcess()
     {
-        SGPC.LockGamePadInputAndClearSelect();
+        SGPC.LockGamePadInputAndClearSelect(false);
 
         AudioSystem.PlaySe("V3_SE_001", false);
 
@@ -574,7 +574,7 @@ public class DraMenu : Page
 
     public void GoToHelp()
     {
-        SGPC.LockGamePadInputAndClearSelect();
+        SGPC.LockGamePadInputAndClearSelect(false);
 
         AudioSystem.PlaySe("V3_SE_001", false);
 
