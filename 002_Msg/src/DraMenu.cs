@@ -394,7 +394,7 @@ public class DraMenu : Page
 
         Browser.FadeIn(1f);
 
-        SGPC.BindDefaultButtonAndAutoSelect(null, 0.5f, true);
+        SGPC.BindDefaultButtonAndAutoSelect(defaultSelectButton, 0.5f, true);
 
         Browser.ShowModal("DraBattleMenu");
 
@@ -581,7 +581,7 @@ public class DraMenu : Page
         Browser.FadeOut(1f).Then(() =>
         {
             SGPC.ClearLastSelect();
-            SGPC.BindDefaultButtonAndAutoSelect(null, 0.5f, true);
+            SGPC.BindDefaultButtonAndAutoSelect(defaultSelectButton, 0.5f, true);
 
             Browser.ShowModal("HelpCredit?LastSelect=-1").Done();
 
