@@ -111,20 +111,25 @@ public class OptionsMenuGalleryTests : IDisposable
 		Run("key Escape", "wait " + menu + " 600", "run 100", "key Escape", "wait DraMenu(Clone) 600");
 	}
 
+	// The menu's pad opens the options (their opening threw unseen, and the menu's pad stayed locked), whose first row, the
+	// BGM, starts at its middle step and the arrows change; back from them, the menu's shortcut opens them again.
 	[Fact]
 	public void OptionsAreAppliedAndKeptAfterARestart()
 	{
 		MenuStart.ToMenu(data_);
 		float volume = MonoSingleton<AudioSystem>.Instance.mainBGMVolume;
-		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100");
+		Run("key V", "wait DraOption(Clone) 600", "run 100");
 		var autoText = MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText");
 		string before = autoText.text;
 		var option = UnityEngine.Object.FindObjectOfType<DraOption>();
 		Func<int> lit = () => option.GetComponentsInChildren<UnityEngine.UI.Image>().Count(i => i.name == "BGMLvLight" && i.color == option.LightUpColor);
-		int litBefore = lit();
-		Run("click Browser(Clone)/PageTop/DraOption(Clone)/BgmPlusBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleNextBtn");
-		Assert.Equal(litBefore + 1, lit()); // the BGM step's lights show its level
+		Assert.Equal(4, lit());
+		Run("key RightArrow", "run 30", "click Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleNextBtn");
+		Assert.Equal(5, lit()); // the BGM step's lights show its level
 		Assert.NotEqual(before, autoText.text);
+		Run("key Escape", "run 300"); // the pad's cancel applies and closes them
+		Assert.Null(GameObject.Find("Browser(Clone)/PageTop/DraOption(Clone)"));
+		Run("key V", "wait DraOption(Clone) 600", "run 100");
 		// A new language asks for the restart in that language.
 		Run("click Browser(Clone)/PageTop/DraOption(Clone)/LanguageNextBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "wait YesNoDialogueModal(Clone) 300", "run 60");
 		var texts = CommonTextManager.Instance.OutGameAllDic;
