@@ -173,8 +173,8 @@ public class EventManager : MonoSingleton<EventManager> {
         if (TutorialEvents.TryGetValue(eventId, out var tut)) 
             return tut.SaveId;
         
-        // An unknown Id (a run the engine ended that no sheet lists) is 0, which EventGallerySaveData.Add ignores.
-        return 0;
+        // Unlike AddPlayedEvent, an unknown Id throws here.
+        throw new KeyNotFoundException("Event " + eventId + " not found.");
     }
     #endregion
     #region 共通

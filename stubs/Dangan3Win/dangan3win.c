@@ -15,8 +15,8 @@
  * whose sheet row has two or more numbers after its title column (its choices' results) then waits for a
  * choice (ChoiceWait, the full ADV list) until Unity's SuccessScriptChoiceRequest (a tap on a choice
  * button) or the pad (arrows move its cursor, ○ takes it) picks one, ends it (ChoiceEnd with
- * SelectedChoice) and talks on. A scene jump to chapter 1 scene 201 waits so for a choice of three in the
- * window list, its talk ended by the pick.
+ * SelectedChoice) and talks on. A scene jump to chapter 1 scene 201 while an event runs makes that event wait
+ * so for a choice of three in the window list, and it talks on after the pick.
  * On its first frame the event opens its file (FileAccessList <name>.spc); once Unity answers the
  * open it sends one list of each kind a plain engine shows, named after the event; at its end it
  * closes the file and stops the media channels it played.
@@ -737,7 +737,7 @@ static void debug_request(engine_t *e, const char *name, int n, const unsigned c
 }
 
 /* A scene jump (Load): scene 211 the brain-drive minigame, chapter 1 scene 0 the catch game, chapter 1 scene 201
-   (with the drama view and no event running) a choice. */
+   (while an event runs, out of its battle) a choice in that event's run. */
 static void scene_jump(engine_t *e, int chapter, int scene)
 {
 	if (e->game == GAME_CHOICE)
@@ -749,7 +749,7 @@ static void scene_jump(engine_t *e, int chapter, int scene)
 		e->game = GAME_BRAIN_DRIVE;
 	else if (chapter == 1 && scene == 0)
 		e->game = GAME_CATCH;
-	else if (chapter == 1 && scene == CHOICE_SCENE && e->drama && !e->ev)
+	else if (chapter == 1 && scene == CHOICE_SCENE && e->ev && !e->battle)
 		e->game = GAME_CHOICE;
 	say(e, "scene jump %d:%d: %s", chapter, scene, e->game == GAME_BRAIN_DRIVE ? "the brain-drive minigame" :
 		e->game == GAME_CATCH ? "the catch game" : e->game == GAME_CHOICE ? "a choice" : "no such scene here");
