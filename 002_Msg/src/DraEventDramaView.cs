@@ -8,7 +8,7 @@ using UnityEngine;
 /// <summary>
 /// ストーリーイベント用ゲームビュー
 /// </summary>
-public class DraEventDramaView : BaseGameView<Msg.DraEventDrama.Types.Mode>
+public class DraEventDramaView : BaseGameView<Msg.DraEventDrama.Types.Mode>, IAutoSkip
 {
 
     /// <summary>
@@ -515,6 +515,11 @@ public class DraEventDramaView : BaseGameView<Msg.DraEventDrama.Types.Mode>
     void LoadOptionData()
     {
         TextSpeed = MonoSingleton<DRAOptionDataManager>.Instance.GetInt("TextSpeed", DefaultTextSpeed);
+    }
+
+    void IAutoSkip.AutoSkip()
+    {
+        AutoSkip = !AutoSkip;
     }
 
 
