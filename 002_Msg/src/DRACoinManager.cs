@@ -49,8 +49,9 @@ public class DRACoinManager : MonoBehaviour
     /// </summary>
     public void DoInit()
     {
-        // Each call adds keys with Dictionary.Add, so running DoInit twice throws on the duplicate
-        // keys; every type is loaded before the one save that follows.
+        // Each call starts from an empty dictionary and reads every type from the save again;
+        // every type is loaded before the one save that follows.
+        coinDictionary = new Dictionary<string, int>();
         CreateDictionaryByEnum<CoinType>();
         CreateDictionaryByEnum<TrophyType>();
         CreateDictionaryByEnum<FragmentType>();
