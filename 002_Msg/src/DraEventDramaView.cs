@@ -519,7 +519,11 @@ public class DraEventDramaView : BaseGameView<Msg.DraEventDrama.Types.Mode>, IAu
 
     void IAutoSkip.AutoSkip()
     {
-        AutoSkip = !AutoSkip;
+        // The debug menu also finds the loaded prefab's copy: only the view in use switches the flag.
+        if (gameViewState_.Active)
+        {
+            AutoSkip = !AutoSkip;
+        }
     }
 
 
