@@ -27,7 +27,7 @@ public class DebugMenuTests : IDisposable
 		ForgetMasterFiles();
 		G.UnloadAll();
 		GameSetting.UseEffectAbFile = true;
-		GameSetting.EnableDownload = GameSetting.DrNativeEnabled = false;
+		GameSetting.EnableDownload = GameSetting.DrNativeEnabled = DraEventDramaView.AutoSkip = false;
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
 		PlayerPrefs.Reload();
 		Directory.Delete(tmp_, true);
@@ -92,24 +92,33 @@ public class DebugMenuTests : IDisposable
 		Assert.False(menu.Log.transform.parent.gameObject.activeSelf); // the Log row's one click shows it
 		Program.Command("click ShowButton");
 		Assert.Equal(new[] { "Cheat", "Saves", "View", "Carddess", "Tests", "SceneTest", "Scene", "Effect", "Back" }, Items());
-		// every row with an action runs from the menu, reached through its parents' rows
+		// every row with an action runs from the menu, reached through its parents' rows, and none throws
 		var parents = new List<string>();
-		foreach (var row in G.DebugMenuInfos)
+		var exceptions = new List<string>();
+		Application.LogCallback log = (message, stack, type) => { if (type == LogType.Exception) exceptions.Add(message); };
+		Application.logMessageReceived += log;
+		try
 		{
-			int depth = row.Name.TakeWhile(c => c == '*').Count();
-			parents.RemoveRange(depth, parents.Count - depth);
-			parents.Add(row.Name.Substring(depth));
-			if (row.Action == "" || row.Name == "**古い分散データをまとめて読み込む") continue; // that one inits the coins again, which the game allows once
-			Click("HideButton");
-			Assert.False(menu.MenuPanel.activeSelf);
-			Program.Command("click ShowButton");
-			foreach (var name in parents) Click(name);
-			Loop.Run(2);
-		}
+			foreach (var row in G.DebugMenuInfos)
+			{
+				int depth = row.Name.TakeWhile(c => c == '*').Count();
+				parents.RemoveRange(depth, parents.Count - depth);
+				parents.Add(row.Name.Substring(depth));
+				if (row.Action == "") continue;
+				Click("HideButton");
+				Assert.False(menu.MenuPanel.activeSelf);
+				Program.Command("click ShowButton");
+				foreach (var name in parents) Click(name);
+				Loop.Run(2);
+			}
 
-		// The engine's answers: a line of its log in the Log row's panel (the rows above switched it on), the brain-drive
-		// minigame for its scene test, the catch game for the Scene row's chapter 1, each drawn until it ends.
-		Loop.Run(60);
+			// The engine's answers: a line of its log in the Log row's panel (the rows above switched it on), the brain-drive
+			// minigame for its scene test, the catch game for the Scene row's chapter 1, each drawn until it ends.
+			Loop.Run(60);
+		}
+		finally { Application.logMessageReceived -= log; }
+		Assert.Empty(exceptions);
+		Assert.True(DraEventDramaView.AutoSkip); // the Cheat row's AutoSkip switched the drama view's talk skip on
 		Assert.Contains("C++: carddess: coin max", menu.Log.text);
 		Click("HideButton");
 		Program.Command("click ShowButton");
@@ -148,6 +157,12 @@ public class DebugMenuTests : IDisposable
 		Click("Medal");
 		int medals = DRACoinManager.Instance.GetDataByEnum(CoinType.Monomi);
 		Click("モノミメダル+100");
+		Assert.Equal(medals + 100, DRACoinManager.Instance.GetDataByEnum(CoinType.Monomi));
+		Click("HideButton");
+		Program.Command("click ShowButton");
+		Click("Saves");
+		Click("SaveData");
+		Click("古い分散データをまとめて読み込む"); // the old files' recovery inits the coins again from the save
 		Assert.Equal(medals + 100, DRACoinManager.Instance.GetDataByEnum(CoinType.Monomi));
 
 		SimpleSaveTextFile.StockTextInMemory("FirstTimeIkusei.dat", "1");
