@@ -143,7 +143,7 @@ public class BattleMenuTests : IDisposable
 			if (round == 0)
 			{
 				Commands("key Space", "wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300", "run 60"); // the pad's start asks to give up: no
-				UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.NoButton.onClick.Invoke();
+				Commands("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareButtons/NoButton");
 				Commands("run 90", "key C", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 300", "run 120", "key Escape", "run 120"); // the pad's left button shows the missions
 				foreach (string back in new[] { "key Escape", $"click {Battle}/ConsoleBackToLastBtn" }) // the pad's cancel, then the back button
 				{
@@ -200,7 +200,7 @@ public class BattleMenuTests : IDisposable
 		Assert.True(Loop.RunUntil(() => data.HighestBattleLevel == 2 && Focused()?.BtnID == "hierarchy_id 2" && !Focused().IsLock, 600));
 		Commands("run 60", "key DownArrow", "run 10"); // the rows lie one under another: the arrow reaches the floor below
 		Assert.Equal("hierarchy_id 1", Focused().BtnID);
-		Commands("key UpArrow", "run 10", $"click {Menu}/ListContent/LevelInfoObjPool(Clone)[9]", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600"); // the tenth row by the host's index
+		Commands($"click {Menu}/ListContent/LevelInfoObjPool(Clone)[9]", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600"); // a touch on floor 1's row opens its confirm
 		Assert.Equal("hierarchy_id 1", UnityEngine.Object.FindObjectOfType<DraBattleMenu>().SGPC.lastSelect.GetComponent<DraBattleMenuInfoObj>().BtnID);
 		Assert.Empty(exceptions_);
 	}
