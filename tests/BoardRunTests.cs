@@ -79,16 +79,18 @@ public class BoardRunTests : System.IDisposable
 		return NewRun();
 	}
 
-	// From the main menu: the training button's new run, up to the board's first turn input.
-	internal static DRAGameMaster NewRun()
+	// From the main menu: the training button's new run, up to the board's first turn input (cardPage, where given, starts it from the card page).
+	internal static DRAGameMaster NewRun(System.Action cardPage = null)
 	{
 		Run("click IkuseiButton", "wait " + Top + "TalentPlanMenuModal(Clone)/defaultButton 600", "run 30",
 			"click " + Top + "TalentPlanMenuModal(Clone)/defaultButton",
 			"wait " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button 600", "run 30",
 			"click " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button",
-			"wait StartTrainingBtn 600", "click StartTrainingBtn",
-			"wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "click " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect",
-			"wait GameStartModal(Clone) 6000");
+			"wait StartTrainingBtn 600");
+		if (cardPage != null) cardPage();
+		else Run("click StartTrainingBtn",
+			"wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "click " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect");
+		Run("wait GameStartModal(Clone) 6000");
 		foreach (string modal in new[] { "InGameMessageModal", "InGameMessageModal", "InGameImageMessageModal" })
 			for (int page = 0; Program.Command("wait " + Top + modal + "(Clone)/Next 1200") && page < 5; page++) Run("click " + Top + modal + "(Clone)/Next", "run 10");
 		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit && !TalentPlanGame.Instance.onStartChecking, 3000));
@@ -345,15 +347,13 @@ public class BoardRunTests : System.IDisposable
 	{
 		BootToMenu();
 		GachaCardAndPresentManager.Instance.SetOwnedPresentListById(0, 1); // a gift drawn from a coin machine
-		Run("click IkuseiButton", "wait " + Top + "TalentPlanMenuModal(Clone)/defaultButton 600", "run 30",
-			"click " + Top + "TalentPlanMenuModal(Clone)/defaultButton",
-			"wait " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button 600", "run 30",
-			"click " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button", "wait StartTrainingBtn 600", "run 60",
-			"key UpArrow", "run 10", "key Return", "run 10");
-		Assert.True(Object.FindObjectOfType<SelectCharacter>().Items[0].enabled);
-		Assert.Equal("プレゼント", Object.FindObjectOfType<SelectBaseCard>().PresentName.text);
-		Run("key DownArrow", "run 10", "key Return", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90", "key Return",
-			"wait GameStartModal(Clone) 6000");
+		NewRun(() =>
+		{
+			Run("run 60", "key UpArrow", "run 10", "key Return", "run 10");
+			Assert.True(Object.FindObjectOfType<SelectCharacter>().Items[0].enabled);
+			Assert.Equal("プレゼント", Object.FindObjectOfType<SelectBaseCard>().PresentName.text);
+			Run("key DownArrow", "run 10", "key Return", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90", "key Return");
+		});
 		Assert.Equal("Str_Up", Assert.Single(MonoSingleton<DRAUserData>.Instance.IkuseiData.CharacterIkuseiPresent.PresentList).EffectMethod);
 		Assert.Equal(0, GachaCardAndPresentManager.Instance.GetOwnedPresentCountByID(0));
 	}
