@@ -8,7 +8,7 @@ using UnityEngine;
 /// <summary>
 /// ストーリーイベント用ゲームビュー
 /// </summary>
-public class DraEventDramaView : BaseGameView<Msg.DraEventDrama.Types.Mode>
+public class DraEventDramaView : BaseGameView<Msg.DraEventDrama.Types.Mode>, IAutoSkip
 {
 
     /// <summary>
@@ -515,6 +515,15 @@ public class DraEventDramaView : BaseGameView<Msg.DraEventDrama.Types.Mode>
     void LoadOptionData()
     {
         TextSpeed = MonoSingleton<DRAOptionDataManager>.Instance.GetInt("TextSpeed", DefaultTextSpeed);
+    }
+
+    void IAutoSkip.AutoSkip()
+    {
+        // The debug menu also finds the loaded prefab's copy: only the view in use switches the flag.
+        if (gameViewState_.Active)
+        {
+            AutoSkip = !AutoSkip;
+        }
     }
 
 
