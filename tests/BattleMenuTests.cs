@@ -143,7 +143,7 @@ public class BattleMenuTests : IDisposable
 			if (round == 0)
 			{
 				Commands("key Space", "wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300", "run 60"); // the pad's start asks to give up: no
-				UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.NoButton.onClick.Invoke();
+				Commands("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareButtons/NoButton");
 				Commands("run 90", "key C", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 300", "run 120", "key Escape", "run 120"); // the pad's left button shows the missions
 				foreach (string back in new[] { "key Escape", $"click {Battle}/ConsoleBackToLastBtn" }) // the pad's cancel, then the back button
 				{
@@ -200,7 +200,7 @@ public class BattleMenuTests : IDisposable
 		Assert.True(Loop.RunUntil(() => data.HighestBattleLevel == 2 && Focused()?.BtnID == "hierarchy_id 2" && !Focused().IsLock, 600));
 		Commands("run 60", "key DownArrow", "run 10"); // the rows lie one under another: the arrow reaches the floor below
 		Assert.Equal("hierarchy_id 1", Focused().BtnID);
-		Commands("key UpArrow", "run 10", $"click {Menu}/ListContent/LevelInfoObjPool(Clone)[9]", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600"); // the tenth row by the host's index
+		Commands($"click {Menu}/ListContent/LevelInfoObjPool(Clone)[9]", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600"); // a touch on floor 1's row opens its confirm
 		Assert.Equal("hierarchy_id 1", UnityEngine.Object.FindObjectOfType<DraBattleMenu>().SGPC.lastSelect.GetComponent<DraBattleMenuInfoObj>().BtnID);
 		Assert.Empty(exceptions_);
 	}
@@ -256,14 +256,19 @@ public class BattleMenuTests : IDisposable
 		Assert.True(BattleSystem.Instance.battleModal.BattleResultData.IsBattleWin);
 	}
 
-	[Fact] // with floor 100, the second tab's last, reached: its win on auto opens the third tab and the tougi tab; the tougi tab lists its match; the
-	// start opens its battle with its own enemy, fought on auto to the result, whose ranking keeps the damage dealt as the party's score; the
+	[Fact] // with floor 100, the second tab's last, reached and a party of two made by keys: its win on auto opens the third tab and the tougi tab; the
+	// tougi tab lists its match; the start opens its battle with its own enemy, fought on auto to the result, whose ranking keeps the damage dealt as the
+	// party's score and is closed by the pad's Down and Enter; the
 	// tower's last floor, 200, won by the pad on auto (its result's OK once the missions' stars have shown) ends the tower with no floor above it
 	public void TougiRunsToItsScore()
 	{
 		BootToTitle();
 		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(100);
-		MenuWithParty();
+		FinishedBoardRun(4);
+		BattleMenu();
+		PartyPage();
+		Commands("key RightArrow", "run 30", "key V", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120", "key DownArrow", "run 30", "key Return", "run 120", "key Escape", "run 120"); // the second slot by the arrow, its member select's second row by the arrow
+		Assert.Equal(new[] { 2, 4 }, MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
 		Commands($"click {Menu}/Tab2", "run 60", "key Return", "run 60");
 		Assert.Equal("hierarchy_id 100", Focused().BtnID);
 		Commands("key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
@@ -292,10 +297,11 @@ public class BattleMenuTests : IDisposable
 		Assert.True(score >= enemy.Property.GetBP().GetHp()); // the killing hit counts
 		Assert.Equal("0", enemy.Hp.text);
 		Assert.Equal(score, record.Score);
-		Assert.Equal(new[] { 2 }, record.TeamMemberId);
+		Assert.Equal(new[] { 2, 4 }, record.TeamMemberId);
 		Assert.Equal(score.ToString(), UnityEngine.Object.FindObjectOfType<TougiTeamInfo>().highScore.text);
-		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); }
+		Commands("key DownArrow", "run 10", "key Return", "run 120"); // the pad's focus from the new record down to the OK, which closes the result
 		Assert.Null(GameObject.Find(Battle));
+		Assert.False(Browser.ExistModal("DraBattleConfirmModal"));
 		Assert.True(Loop.RunUntil(() => Focused()?.BtnID == "hierarchy_id 201" && !UnityEngine.Object.FindObjectOfType<DraBattleMenu>().SGPC.IsOnLockInput, 600)); // the new high score's flash over the match, back under the pad's focus
 		Assert.Empty(exceptions_);
 		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(200); // the tower's last floor, its win's next row the match

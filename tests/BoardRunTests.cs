@@ -79,16 +79,18 @@ public class BoardRunTests : System.IDisposable
 		return NewRun();
 	}
 
-	// From the main menu: the training button's new run, up to the board's first turn input.
-	internal static DRAGameMaster NewRun()
+	// From the main menu: the training button's new run, up to the board's first turn input (cardPage, where given, starts it from the card page).
+	internal static DRAGameMaster NewRun(System.Action cardPage = null)
 	{
 		Run("click IkuseiButton", "wait " + Top + "TalentPlanMenuModal(Clone)/defaultButton 600", "run 30",
 			"click " + Top + "TalentPlanMenuModal(Clone)/defaultButton",
 			"wait " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button 600", "run 30",
 			"click " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button",
-			"wait StartTrainingBtn 600", "click StartTrainingBtn",
-			"wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "click " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect",
-			"wait GameStartModal(Clone) 6000");
+			"wait StartTrainingBtn 600");
+		if (cardPage != null) cardPage();
+		else Run("click StartTrainingBtn",
+			"wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "click " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect");
+		Run("wait GameStartModal(Clone) 6000");
 		foreach (string modal in new[] { "InGameMessageModal", "InGameMessageModal", "InGameImageMessageModal" })
 			for (int page = 0; Program.Command("wait " + Top + modal + "(Clone)/Next 1200") && page < 5; page++) Run("click " + Top + modal + "(Clone)/Next", "run 10");
 		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit && !TalentPlanGame.Instance.onStartChecking, 3000));
@@ -105,13 +107,13 @@ public class BoardRunTests : System.IDisposable
 		Assert.True(Loop.RunUntil(() => dialog == null, 120));
 	}
 
-	// Waits for the board's command input, then the dice button, a throw (the pad's decide button), steps along the row
+	// Waits for the board's command input, then the dice button (the pad's Enter on its focus), a throw (the pad's decide button), steps along the row
 	// (the pad's left: toward higher x) or, for no steps, the decide button again, and yes to the stop.
 	internal static void Roll(DRAGameMaster gm, int face, int steps, int toward = 1)
 	{
 		WaitForInput(gm);
 		gm.DebugDiceResult = face;
-		Run("click DiceButton");
+		Run("run 30", "key Return"); // the focus comes half a second after a continue
 		Assert.True(Loop.RunUntil(() => Browser.ExistModal("ThrowDiceModal"), 600));
 		Throw(gm, steps, toward);
 	}
@@ -211,7 +213,7 @@ public class BoardRunTests : System.IDisposable
 		void Go(int face, int steps, int toward = 1) { Roll(gm, face, steps, toward); stepped.Add(gm.Player.currentStopMasu.GetType()); }
 		Go(2, 2);
 		Assert.Equal("CardShop_1 に止まりました", Object.FindObjectOfType<MasuModal>().Title.text);
-		Run("click " + Top + "MasuModal(Clone)/CloseButton");
+		Run("key Return");
 		Go(2, 2);
 		Yes();
 		WaitForInput(gm);
@@ -233,38 +235,35 @@ public class BoardRunTests : System.IDisposable
 		Assert.Equal(50, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
 		Go(2, 2, -1);
 		Assert.Equal((8f, 47), (X(), gm.RemainTurn));
-		var row = Object.FindObjectsOfType<IkuseEquipmentInfo>().First(r => r.gameObject.activeInHierarchy && r.Price.text == "50");
-		UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(row.gameObject); // the pad's selection
-		Run("run 2");
-		row.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-		Yes();
+		// by the pad's keys: the greeting's focus on the first row, the sword (100: refused), down to a card bought for 50, the sale
+		// tab (a shoulder) and the bag's card 0 sold for 10; the attack asked (the upper button), confirmed and won on the
+		// shopkeeper's die, a card robbed free; Escape (yes) leaves
+		void Key(string key, bool yes = false)
+		{
+			Run("key " + key, "run 60");
+			Assert.Equal(yes, Browser.ExistModal("YesNoDialogueModal"));
+			if (yes) Run("key Return", "run 60");
+		}
+		Run("run 120");
+		Key("Return");
+		Run("key DownArrow", "run 10");
+		Key("Return", yes: true);
 		Assert.Equal(0, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
 		Assert.Equal(new[] { 5, 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
-		Run("click " + Top + "IkuseEquipmentShopModal(Clone)/Sell", "run 30");
-		row = Object.FindObjectsOfType<IkuseEquipmentInfo>().Last(r => r.gameObject.activeInHierarchy);
-		UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(row.gameObject);
-		Run("run 2");
-		row.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-		Yes();
+		Run("key E", "run 60", "key DownArrow", "run 10", "key DownArrow", "run 10");
+		Key("Return", yes: true);
 		Assert.Equal(new[] { 5, 7 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 		Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
-		const string shop = Top + "IkuseEquipmentShopModal(Clone)/";
 		Random.InitState(1); // the shopkeeper's die
-		Run("click " + shop + "Buy", "run 30", "click " + shop + "AttackBtn", "run 120", "click " + shop + "AttackBtn", "run 200", "click " + shop + "DiceButton", "run 400");
-		row = Object.FindObjectsOfType<IkuseEquipmentInfo>().First(r => r.gameObject.activeInHierarchy && r.Price.text == "50");
-		UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(row.gameObject);
-		Run("run 2");
-		row.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-		Run("run 10", "click " + shop + "RobBtn");
-		Yes();
+		Run("key Q", "run 60", "key V", "run 120", "key Return", "run 260", "key Return", "run 460", "key DownArrow", "run 60");
+		Key("Return", yes: true);
 		Assert.Equal(new[] { 5, 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 		Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
-		Run("click " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn");
-		Yes();
+		Key("Escape", yes: true);
 
 		WaitForInput(gm);
 		Assert.Equal(46, gm.RemainTurn);
-		Run("click CardButton", "run 60");
+		Run("key DownArrow", "run 10", "key Return", "run 60"); // the bag, below the dice
 		Object.FindObjectOfType<CardItemBackpackModal>().buttons[0].onClick.Invoke();
 		Run("run 10", "click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton");
 		Assert.True(Loop.RunUntil(() => Browser.ExistModal("ThrowDiceModal"), 300));
@@ -305,7 +304,7 @@ public class BoardRunTests : System.IDisposable
 			float target = targets.Count == 0 || !main ? -1 : X() > 13 ? 13 : targets.OrderBy(t => System.Math.Abs(t - X())).First();
 			if (target >= 0 && gm.DebugDicepower != 1)
 			{
-				Run("click SleepButton"); // a doubled throw is rested away
+				Run("key DownArrow", "run 10", "key DownArrow", "run 10", "key Return"); // a doubled throw is rested away (the rest, below the bag)
 				Yes();
 			}
 			else if (target >= 0) Go((int)System.Math.Min(6, System.Math.Abs(target - X())), (int)System.Math.Min(6, System.Math.Abs(target - X())), target > X() ? 1 : -1);
@@ -345,17 +344,42 @@ public class BoardRunTests : System.IDisposable
 	{
 		BootToMenu();
 		GachaCardAndPresentManager.Instance.SetOwnedPresentListById(0, 1); // a gift drawn from a coin machine
-		Run("click IkuseiButton", "wait " + Top + "TalentPlanMenuModal(Clone)/defaultButton 600", "run 30",
-			"click " + Top + "TalentPlanMenuModal(Clone)/defaultButton",
-			"wait " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button 600", "run 30",
-			"click " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button", "wait StartTrainingBtn 600", "run 60",
-			"key UpArrow", "run 10", "key Return", "run 10");
-		Assert.True(Object.FindObjectOfType<SelectCharacter>().Items[0].enabled);
-		Assert.Equal("プレゼント", Object.FindObjectOfType<SelectBaseCard>().PresentName.text);
-		Run("key DownArrow", "run 10", "key Return", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90", "key Return",
-			"wait GameStartModal(Clone) 6000");
+		NewRun(() =>
+		{
+			Run("run 60", "key UpArrow", "run 10", "key Return", "run 10");
+			Assert.True(Object.FindObjectOfType<SelectCharacter>().Items[0].enabled);
+			Assert.Equal("プレゼント", Object.FindObjectOfType<SelectBaseCard>().PresentName.text);
+			Run("key DownArrow", "run 10", "key Return", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90", "key Return");
+		});
 		Assert.Equal("Str_Up", Assert.Single(MonoSingleton<DRAUserData>.Instance.IkuseiData.CharacterIkuseiPresent.PresentList).EffectMethod);
 		Assert.Equal(0, GachaCardAndPresentManager.Instance.GetOwnedPresentCountByID(0));
+	}
+
+	// The start pages by the pad, with a saved run: the training menu's focus (on continue) goes up to the new run; the pick
+	// page's cancel (and its back button's click) goes back to the menu, the card page's (both slots empty) to the pick page;
+	// a double click on the start opens one confirm, whose cancel gives the focus back to the start; the run's turns count down.
+	[Fact]
+	public void TheStartPagesGoBackAndOnByThePad()
+	{
+		var gm = StartRun();
+		WaitForInput(gm);
+		Run("key Space");
+		Yes();
+		const string menu = "wait " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining 600", pick = Top + "SelectBaseCharacter(Clone)/";
+		string[] newRun = { "wait IkuseiButton 6000", "run 60", "key Return", menu, "run 60", "key UpArrow", "run 10", "key Return", "wait " + pick + "BackButton 600", "run 60" };
+		Run(newRun);
+		Run("key Escape");
+		Run(newRun);
+		Run("key Return", "wait StartTrainingBtn 600", "run 60", "key Escape", "wait " + pick + "BackButton 600", "run 60", "click " + pick + "BackButton");
+		Run(newRun);
+		Run("key Return", "wait StartTrainingBtn 600", "run 60", "click StartTrainingBtn", "click StartTrainingBtn", "run 90");
+		Assert.Single(Object.FindObjectsOfType<TalentDevelopConfirm>());
+		Run("key Escape", "run 120", "key Return", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90", "key Return", "wait GameStartModal(Clone) 6000");
+		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance != null && DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit && !TalentPlanGame.Instance.onStartChecking, 3000));
+		gm = DRAGameMaster.Instance;
+		Roll(gm, 1, 1);
+		Settle(gm, exceptions_);
+		Assert.Equal(49, gm.RemainTurn);
 	}
 
 	// a run saved right after a roll (two moves left) continues on its square with the dice reopened for those moves
