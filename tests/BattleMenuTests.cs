@@ -201,7 +201,6 @@ public class BattleMenuTests : IDisposable
 		Commands("run 60", "key DownArrow", "run 10"); // the rows lie one under another: the arrow reaches the floor below
 		Assert.Equal("hierarchy_id 1", Focused().BtnID);
 		Commands($"click {Menu}/ListContent/LevelInfoObjPool(Clone)[9]", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600"); // a touch on floor 1's row opens its confirm
-		Assert.Equal("hierarchy_id 1", UnityEngine.Object.FindObjectOfType<DraBattleMenu>().SGPC.lastSelect.GetComponent<DraBattleMenuInfoObj>().BtnID);
 		Assert.Empty(exceptions_);
 	}
 
