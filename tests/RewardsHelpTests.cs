@@ -33,6 +33,8 @@ public class RewardsHelpTests : IDisposable
 		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait TrophyAndCoinRewardModal(Clone) 600", "run 60");
 		var modal = UnityEngine.Object.FindObjectOfType<TrophyAndCoinRewardModal>();
 		Assert.Equal(new[] { "X1", "X1", "X0", "X11", "X3", "X0" }, new[] { modal.BronzeTrophyCount, modal.SilverTrophyCount, modal.GoldTrophyCount, modal.MonokumaMedalCount, modal.GoldMonokumaMedalCount, modal.MonomiMedalCount }.Select(t => t.text));
+		Run("key Escape", "run 200"); // the page's cancel waits for the reward's OK
+		Assert.True(Browser.ExistPage("DraVellalixFollower"));
 		Run("click Browser(Clone)/PageTop/TrophyAndCoinRewardModal(Clone)/OkButton", "run 100", "click Browser(Clone)/PageRoot/DraVellalixFollower(Clone)/BackButton", "wait DraMenu(Clone) 600", "run 60");
 		Assert.False(Browser.ExistModal("TrophyAndCoinRewardModal"));
 		Assert.Equal("11", DraMenu.Instance.MonokumaShirubaCoin.text);

@@ -29,7 +29,12 @@ public class DraVellalixFollower : Page
         option.SetRewardCount(TrophyType.Sliver, rewards.Sum(r => r.Trophy_Silver));
         option.SetRewardCount(TrophyType.Gold, rewards.Sum(r => r.Trophy_Gold));
         option.SetRewardCount(TrophyType.Platinum, rewards.Sum(r => r.Trophy_Platinum));
-        Browser.ShowModal("TrophyAndCoinRewardModal", new ModalOption { Param = option }).Done(_ => ShowMissions());
+        SGPC.LockGamePadInput();
+        Browser.ShowModal("TrophyAndCoinRewardModal", new ModalOption { Param = option }).Done(_ =>
+        {
+            SGPC.UnlockGamePadInput();
+            ShowMissions();
+        });
         DraVellalixDataManager.Instance.UpdateVellalixFile();
         SimpleSaveTextFile.StoreSaveData();
     }
