@@ -265,7 +265,7 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 	}
 
-	[Fact] // from the start, on the board: the HUD's status button shows the run's character, its skill button the skill screen, where the shipped
+	[Fact] // from the start, on the board: the HUD's status button shows the run's character (the pad's upper button its simple options), its skill button the skill screen, where the shipped
 	// sports skill is raised two levels and the fragments of both levels are paid; the pad's cancel closes the skill screen, the status shows the skill
 	// at level 2, and its back button goes back to the board
 	public void CharacterScreensOpenFromTheBoardHud()
@@ -277,6 +277,8 @@ public class BattleMenuTests : IDisposable
 		var status = UnityEngine.Object.FindObjectOfType<CharacterStatusModal>();
 		Assert.Equal(("Hero", "レベル:1", "100", "20"), (status.CharacterName.text, status.CharacterLv.text, status.CharacterHp.text, status.CharacterStr.text));
 		Assert.Equal("10", status.SkillSprotsCount.text);
+		Commands("key V", "wait Browser(Clone)/PageTop/DraOption(Clone) 300", "run 100", "key Escape", "run 300"); // the simple options by the pad
+		Assert.False(Browser.ExistModal("DraOption"));
 		Commands($"click {Status}/goSkillButton", "wait Browser(Clone)/PageTop/CharacterSkillModal(Clone) 300", "run 2");
 		var modal = UnityEngine.Object.FindObjectOfType<CharacterSkillModal>();
 		var skill = modal.CurrentSkillList.Single(r => r.gameObject.activeInHierarchy);
