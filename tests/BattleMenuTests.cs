@@ -9,6 +9,7 @@ using Xunit;
 public class BattleMenuTests : IDisposable
 {
 	readonly List<string> exceptions_ = new List<string>();
+	readonly List<string> selects_ = new List<string>(); // the battle's target lines
 	readonly string data_ = Path.Combine(Path.GetTempPath(), "battle-menu-tests-" + Guid.NewGuid());
 
 	public BattleMenuTests()
@@ -25,7 +26,7 @@ public class BattleMenuTests : IDisposable
 		Application.logMessageReceived -= OnLog;
 	}
 
-	void OnLog(string message, string stack, LogType type) { if (type == LogType.Exception) exceptions_.Add(message + "\n" + stack); }
+	void OnLog(string message, string stack, LogType type) { if (type == LogType.Exception) exceptions_.Add(message + "\n" + stack); else if (message.StartsWith("Select:")) selects_.Add(message); }
 
 	static void Commands(params string[] lines)
 	{
@@ -114,6 +115,7 @@ public class BattleMenuTests : IDisposable
 
 	// The battle menu's row the pad's focus is on.
 	static DraBattleMenuInfoObj Focused() => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject?.GetComponent<DraBattleMenuInfoObj>();
+	static string Selected() => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject?.name;
 
 	[Fact] // from the start with a trained character: the pad's Enter on the first group and on its first open floor (floors listed highest first), then
 	// in the battle, after the give-up question answered no and the missions shown by the pad, the pad's cancel and the back button each step back from the
@@ -205,7 +207,7 @@ public class BattleMenuTests : IDisposable
 	}
 
 	[Fact] // a tower floor by the pad: the skill list opens on its first row, closes by the pad's cancel and by the back button, and the pad's Enter uses
-	// its skill; the battle's pad actions stay: the cancel steps back from the target, the left button shows the missions, the upper button switches to auto
+	// its skill; the cancel steps back from the target, and the pad's Right and Enter attack the second enemy, then the third
 	public void SkillListByThePad()
 	{
 		BootToTitle();
@@ -214,7 +216,6 @@ public class BattleMenuTests : IDisposable
 		var battle = BattleSystem.Instance;
 		var modal = battle.battleModal;
 		Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200));
-		string Selected() => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject?.name;
 		foreach (string back in new[] { "key Escape", $"click {Battle}/ConsoleBackToLastBtn", "" })
 		{
 			Commands("run 90", "key DownArrow", "run 10");
@@ -234,8 +235,19 @@ public class BattleMenuTests : IDisposable
 		Assert.Equal("BattleSystemSelectTarget", battle.state_.LastState);
 		Commands("run 60", "key Escape", "run 90");
 		Assert.Equal("BattleSystemGetCommand", battle.state_.LastState);
-		Commands("key C", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 300", "run 120", "key Escape", "run 120", "key V",
-			"wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn 6000");
+		Commands("key Escape", "run 60", "key UpArrow", "run 10"); // the skill list closed, up to the attack
+		Assert.Equal("ConsoleNormalAttackBtn", Selected());
+		foreach (int enemy in new[] { 1, 2 }) // the pad's Enter on the attack, its Right along the enemies' select areas, its Enter on the second, then the third
+		{
+			Commands("key Return", "run 60");
+			for (int i = 0; i < enemy; i++) Commands("key RightArrow", "run 10");
+			Assert.Equal($"Enemy{enemy}", UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.transform.parent.name);
+			selects_.Clear();
+			Commands("key Return");
+			Assert.Equal($"Select:{enemy}", selects_.First());
+			Assert.True(Loop.RunUntil(() => battle.IsAllowSelectCommandAction(), 1200));
+			Commands("run 90");
+		}
 		Assert.Empty(exceptions_);
 	}
 
