@@ -267,8 +267,9 @@ public class BattleMenuTests : IDisposable
 		Assert.True(BattleSystem.Instance.battleModal.BattleResultData.IsBattleWin);
 	}
 
-	[Fact] // with floor 100, the second tab's last, reached and a party of two made by keys: its win on auto opens the third tab and the tougi tab; the
-	// tougi tab lists its match; the start opens its battle with its own enemy, fought on auto to the result, whose ranking keeps the damage dealt as the
+	[Fact] // with floor 100, the second tab's last, reached and a party of two made by keys: the pad's cancel up to the tab row, its Right and Left along
+	// it and its Enter on the second tab; that floor's win on auto opens the third tab and the tougi tab, which the pad's Right reaches past the locked
+	// fourth and its Enter lists its match; the start opens its battle with its own enemy, fought on auto to the result, whose ranking keeps the damage dealt as the
 	// party's score and is closed by the pad's Down and Enter; the
 	// tower's last floor, 200, won by the pad on auto (its result's OK once the missions' stars have shown) ends the tower with no floor above it
 	public void TougiRunsToItsScore()
@@ -280,7 +281,11 @@ public class BattleMenuTests : IDisposable
 		PartyPage();
 		Commands("key RightArrow", "run 30", "key V", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120", "key DownArrow", "run 30", "key Return", "run 120", "key Escape", "run 120"); // the second slot by the arrow, its member select's second row by the arrow
 		Assert.Equal(new[] { 2, 4 }, MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
-		Commands($"click {Menu}/Tab2", "run 60", "key Return", "run 60");
+		Commands("key Escape", "run 30", "key RightArrow", "run 10", "key LeftArrow", "run 10"); // from the list up to the tab row, the pad's Right and Left along it
+		Assert.Equal("Tab1", Selected());
+		Commands("key RightArrow", "run 10");
+		Assert.Equal("Tab2", Selected());
+		Commands("key Return", "run 60", "key Return", "run 60");
 		Assert.Equal("hierarchy_id 100", Focused().BtnID);
 		Commands("key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600");
@@ -290,7 +295,9 @@ public class BattleMenuTests : IDisposable
 		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) { Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn"); Program.Command("run 30"); }
 		Assert.True(Loop.RunUntil(() => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject?.name == "Tab3", 600)); // the third tab under the pad's focus
 		Assert.True(UnityEngine.Object.FindObjectOfType<DraBattleMenu>().Tabs[4].enabled);
-		Commands($"click {Menu}/TougiTab", "run 60", $"click {Menu}/ListContent/TougiInfoObjPool(Clone)", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
+		Commands("key RightArrow", "run 10"); // past the locked fourth tab
+		Assert.Equal("TougiTab", Selected());
+		Commands("key Return", "run 60", $"click {Menu}/ListContent/TougiInfoObjPool(Clone)", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600", "run 120");
 		Assert.Empty(exceptions_);
 		Assert.Equal(201, BattleSystem.Instance.battleModal.BattleData.hierarchyID);
