@@ -281,7 +281,7 @@ public class BattleMenuTests : IDisposable
 		PartyPage();
 		Commands("key RightArrow", "run 30", "key V", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120", "key DownArrow", "run 30", "key Return", "run 120", "key Escape", "run 120"); // the second slot by the arrow, its member select's second row by the arrow
 		Assert.Equal(new[] { 2, 4 }, MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
-		Commands("key Escape", "run 30", "key RightArrow", "run 10", "key LeftArrow", "run 10"); // from the list up to the tab row, the pad's Right and Left along it
+		Commands("key Escape", "run 60", "key RightArrow", "run 10", "key LeftArrow", "run 10"); // from the list up to the tab row, the pad's Right and Left along it
 		Assert.Equal("Tab1", Selected());
 		Commands("key RightArrow", "run 10");
 		Assert.Equal("Tab2", Selected());
