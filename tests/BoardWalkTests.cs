@@ -50,6 +50,30 @@ public class BoardWalkTests : System.IDisposable
 		Roll(gm, face, face);
 	}
 
+	// Throws over 15 on the main map follow the shipped routes (Data/StreamingAssets/PathData): the doubled die (6 x5) from the
+	// start stops on the entrance, to the cottage; there the bag's すすむ30 throws a 6 x5, round to its entrance and back.
+	[Fact]
+	public void LongThrowsStopOnTheEntrances()
+	{
+		MenuStart.ToMenu(data_);
+		var gm = NewRun();
+		WaitForInput(gm);
+		gm.DebugDicepower = 5;
+		Roll(gm, 6, 0);
+		Loop.Run(300);
+		Assert.Equal((MapName.Cottage, "C1"), (gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.name));
+
+		MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.AddCard(DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId(7).GetSimpleCard());
+		WaitForInput(gm);
+		Run("key DownArrow", "run 10", "key Return", "run 60"); // the bag, below the dice
+		Object.FindObjectOfType<CardItemBackpackModal>().buttons[0].onClick.Invoke();
+		Run("run 10", "click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton");
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("ThrowDiceModal"), 300));
+		Throw(gm, 0, 1);
+		Loop.Run(300);
+		Assert.Equal((30, MapName.MainMap, 13f), (gm.lastThrowDiceNumber, gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.GetPosition().x));
+	}
+
 	// From the start, with the engine link and the pad (a later start whose selector has them on), along the shipped main map's row: the
 	// level square (levels of the growth table), the event square (an individual event played through the drama view, its
 	// choice picked by the pad: its second choice's 5 vitality times the square's event magnification 2), the double ability square (its skill screen
