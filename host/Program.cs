@@ -114,11 +114,18 @@ public static class Program
 		return false;
 	}
 
-	// Down, up and click on the object in the next frame (after its Starts, as the event system sends them).
+	// Down, up and click on the object in the next frame (after its Starts, as the event system sends them); an object with a
+	// collider, under the main camera, is tapped as the user does: the pointer at its screen point, the mouse's button down and up.
 	static void Click(string path)
 	{
 		GameObject go = Find(path);
 		if (go == null) { Console.WriteLine("[host] no active object " + path); Loop.Step(); return; }
+		if (go.GetComponent<Collider>() != null && Camera.main != null)
+		{
+			Input.mousePosition = Camera.main.WorldToScreenPoint(go.transform.position);
+			InputState.Press(KeyCode.Mouse0);
+			return;
+		}
 		var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
 		Loop.Step(() =>
 		{

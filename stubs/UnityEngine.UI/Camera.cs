@@ -14,6 +14,7 @@ namespace UnityEngine
 		readonly Dictionary<CameraEvent, List<CommandBuffer>> m_CommandBuffers = new Dictionary<CameraEvent, List<CommandBuffer>>();
 
 		public static Camera current { get { return s_Enabled.FirstOrDefault(c => c != null && c.isActiveAndEnabled); } }
+		public static Camera main { get { return s_Enabled.FirstOrDefault(c => c != null && c.isActiveAndEnabled && c.CompareTag("MainCamera")); } }
 		public static Camera[] allCameras { get { return s_Enabled.Where(c => c != null && c.isActiveAndEnabled).ToArray(); } }
 
 		void OnEnable() { s_Enabled.Add(this); }
