@@ -211,7 +211,20 @@ public class BoardRunTests : System.IDisposable
 		var stepped = new HashSet<System.Type>();
 		float X() => gm.Player.currentStopMasu.GetPosition().x;
 		void Go(int face, int steps, int toward = 1) { Roll(gm, face, steps, toward); stepped.Add(gm.Player.currentStopMasu.GetType()); }
-		Go(2, 2);
+		// by click, the first throw's move: a tap on a square out of its reach does nothing, one on the square it reaches asks to
+		// stop there, and yes moves the piece to it
+		WaitForInput(gm);
+		gm.DebugDiceResult = 2;
+		const string masus = "click DraMainGame/DraMainGame(Clone)/mapLoader/MainMap/Island0/Masus/";
+		Run("click DiceButton", "wait " + Top + "ThrowDiceModal(Clone)/DiceButton 600", "run 20", "click " + Top + "ThrowDiceModal(Clone)/DiceButton",
+			"run 120", masus + "M05", "run 120");
+		Assert.False(Browser.ExistModal("YesNoDialogueModal"));
+		Run(masus + "M02", "run 120");
+		Assert.True(Browser.ExistModal("YesNoDialogueModal"));
+		Yes();
+		Loop.Run(120);
+		Assert.Equal(2f, X());
+		stepped.Add(gm.Player.currentStopMasu.GetType());
 		Assert.Equal("CardShop_1 に止まりました", Object.FindObjectOfType<MasuModal>().Title.text);
 		Run("key Return");
 		Go(2, 2);
