@@ -66,7 +66,8 @@ namespace DraVending
         private void Setup()
         {
             VendingMachineSystem.InitializeVendingMachineSystem();
-            // Unlocked first: the unlock binds again the selection saved at the lock, which would replace the list's first character.
+            // Unlocked first: the unlock binds again the selection saved at the lock, which would
+            // replace the list's first character.
             SGPC.UnlockGamePadInput();
             CharacterVendingMachine.SetupCharacterList(productTag);
 
