@@ -129,7 +129,12 @@ public class OptionsMenuGalleryTests : IDisposable
 		Assert.NotEqual(before, autoText.text);
 		Run("key Escape", "run 300"); // the pad's cancel applies and closes them
 		Assert.Null(GameObject.Find("Browser(Clone)/PageTop/DraOption(Clone)"));
-		Run("key V", "wait DraOption(Clone) 600", "run 100");
+		// The pad's start opens the help; back from it the focus is on training again, which Return opens. After the battle
+		// menu too, the pad's upper button opens the options again.
+		Run("key Space", "wait HelpCredit(Clone) 600", "run 100", "key Escape", "run 300", "key Return", "wait TalentPlanMenuModal(Clone) 600", "run 60");
+		Assert.True(Browser.ExistModal("TalentPlanMenuModal"));
+		Run("key Escape", "run 300", "click Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton", "wait DraBattleMenu(Clone) 3000", "run 120", "key Escape", "run 30",
+			"key Escape", "wait Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton 600", "run 300", "key V", "wait DraOption(Clone) 600", "run 100");
 		// A new language asks for the restart in that language.
 		Run("click Browser(Clone)/PageTop/DraOption(Clone)/LanguageNextBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "wait YesNoDialogueModal(Clone) 300", "run 60");
 		var texts = CommonTextManager.Instance.OutGameAllDic;
