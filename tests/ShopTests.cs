@@ -181,8 +181,10 @@ public class ShopTests : IDisposable
 	}
 
 	// By keys only (the boot selector's pad toggle): the missions' coins, a draw on the Monokuma machine (the shop's focus),
-	// Left to the card shop, whose shoulders (Q/E) do nothing; a rarity card's store prompt, its notice, the store's own
-	// question answered No by Right+Return, then bought by Return; the bulk buy started and stopped by the top button.
+	// Left to the card shop, whose shoulders (Q/E) do nothing; the first purchase a bulk buy (the top button, Down to five
+	// cards, five frame cards), its notice and the store's questions each by Return, bought once; a rarity card's store
+	// prompt and question answered No by Right+Return, then bought by Return; the bulk buy started and stopped by the top
+	// button; back on the coin machine its odds (Down) and ten draws (Right).
 	[Fact]
 	public void CardShopAndCoinMachineByKeys()
 	{
@@ -202,7 +204,15 @@ public class ShopTests : IDisposable
 				"key Q", "run 30", "key E", "run 30", "key Return", "run 60");
 			var card = DraVendingMachineModal.Instance.CharacterVendingMachine.TopThreeCard[0];
 			int chara = CharacterDataManager.Instance.GetCharacterBySpriteId(card.uId).m_ID;
-			Run("key Return", "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "key Return", "wait DraVendingPurchaseResultModal(Clone) 300", "run 30",
+			Run("key V", "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60", "key DownArrow", "run 10", "key Return", "run 100", "key DownArrow", "run 10",
+				"key Return", "run 60", "key RightArrow", "run 10", "key Return", "run 60", "key RightArrow", "run 10", "key Return", "run 60", "key RightArrow", "run 10",
+				"key Return", "run 60", "key RightArrow", "run 10", "key Return", "wait DraVendingPurchaseConfirmationModal(Clone) 300", "run 60", "key Return",
+				"wait DraVendingPurchaseResultModal(Clone) 300", "run 30", "key Return", "wait YesNoDialogueModal(Clone) 300", "run 60", "key Return", "run 120",
+				"wait YesNoDialogueModal(Clone) 300", "run 60", "key Return", "wait DraVendingPurchaseResultModal(Clone) 300", "run 30", "key Return", "run 120");
+			Assert.Equal(new[] { 1, 2, 3, 4, 5 }, GachaCardAndPresentManager.Instance.GetOwnedWakuCardById(chara).OrderBy(w => w));
+			Assert.Equal(5, Singleton<PurchaseManager>.Instance.LoadHistory().Count);
+			Assert.False(Browser.ExistModal("YesNoDialogueModal") || Browser.ExistModal("DraVendingPurchaseResultModal"));
+			Run("key Return", "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30",
 				"key Return", "wait YesNoDialogueModal(Clone) 300", "run 60", "key RightArrow", "run 10", "key Return", "run 300");
 			Assert.False(card.IsUnlock);
 			Run("key Return", "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30", "key Return", "wait YesNoDialogueModal(Clone) 300", "run 60",
@@ -212,6 +222,16 @@ public class ShopTests : IDisposable
 			Assert.Contains(chara, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(card.Rarity));
 			Run("key V", "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60", "key Return", "run 100", "key V", "run 60");
 			Assert.Equal(CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.Purchase, "lot_buying"), DraVendingMachineModal.Instance.UnifiedBuyBtnText.text);
+			const string odds = "Browser(Clone)/PageTop/DraGachaMachineModal(Clone)/probabilityDialog";
+			Run("key Escape", "run 60", "key Escape", "run 300", "key RightArrow", "run 10", "key Return", "wait DraGachaMachineModal(Clone) 600", "run 200");
+			Assert.Null(GameObject.Find(odds));
+			Run("key DownArrow", "run 10", "key Return", "run 60");
+			Assert.NotNull(GameObject.Find(odds));
+			Run("key Escape", "run 60");
+			Assert.Null(GameObject.Find(odds));
+			Run("key UpArrow", "run 10", "key RightArrow", "run 10", "key Return", "wait DraGachaMachineConfirmationModal(Clone) 300", "run 60", "key Return",
+				"wait DraGachaMachineRewardResultsModal(Clone) 1200", "run 120");
+			Assert.Equal(0, DRACoinManager.Instance.GetDataByEnum(CoinType.Monokuma));
 			Assert.Empty(exceptions);
 		}
 		finally { Application.logMessageReceived -= log; }
