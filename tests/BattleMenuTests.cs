@@ -239,7 +239,8 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 	}
 
-	[Fact] // the debug menu's random party of four on the tower's first floor on auto: its fourth member's awakened attack plays, and the floor is won
+	[Fact] // the debug menu's random party of four on the tower's first floor on auto: its fourth member's awakened attack plays, and the floor is won; against
+	// enemies that fell its fourth member the floor is lost
 	public void RandomPartyWinsOnAuto()
 	{
 		BootToTitle();
@@ -253,6 +254,23 @@ public class BattleMenuTests : IDisposable
 		Assert.True(Loop.RunUntil(() => exceptions_.Count > 0 || GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null, 12000));
 		Assert.Empty(exceptions_);
 		Assert.True(BattleSystem.Instance.battleModal.BattleResultData.IsBattleWin);
+		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) // the result's OK, and the first clear's coins
+		{
+			Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn");
+			Program.Command("click Browser(Clone)/PageTop/TrophyAndCoinRewardModal(Clone)/OkButton");
+			Program.Command("run 30");
+		}
+		// floor 1 again, its slimes and bats of a thousand HP and tenfold strength: they fell the party, the fourth member among the turn's first (its
+		// "down" on its own slot, not an enemy's), and the lost floor closes the battle
+		foreach (int id in new[] { 1, 2 }) { var p = EnemyDataManager.Instance.GetEnemyByID(id).property; p.m_hp = 1000; p.m_str *= 10; }
+		Commands("run 60", "key DownArrow", "run 10", "key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60", "key Return", $"wait {Battle} 600");
+		UnityEngine.Random.InitState(3);
+		Assert.True(Loop.RunUntil(() => BattleSystem.Instance.IsAllowSelectCommandAction(), 1200));
+		Commands("key V");
+		Assert.True(Loop.RunUntil(() => exceptions_.Count > 0 || GameObject.Find(Battle) == null, 12000));
+		Assert.Empty(exceptions_);
+		Assert.False(BattleSystem.Instance.battleModal.BattleResultData.IsBattleWin);
+		Assert.False(BattleSystem.Instance.battleModal.BattleCharacterSlots[3].IsAlive());
 	}
 
 	[Fact] // with floor 100, the second tab's last, reached and a party of two made by keys: its win on auto opens the third tab and the tougi tab; the

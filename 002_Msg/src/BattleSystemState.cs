@@ -321,7 +321,7 @@ public partial class BattleSystemActionCommandResult : State
                                     }
                                     else
                                     {
-                                        ShowEffectByTargetGroupAndIndex(state_, "down", TargetGroup.ENEMY, dc.Key);
+                                        ShowEffectByTargetGroupAndIndex(state_, "down", TargetSlot.CharacterGroup == TurnSet.PLAYER ? TargetGroup.ALLIES : TargetGroup.ENEMY, dc.Key);
                                         yield return new WaitForSeconds(ShowLogWaitTime * 0.5f);
                                     }
                                 }
