@@ -83,7 +83,9 @@ public class BattleMenuTests : IDisposable
 	}
 
 	[Fact] // the battle menu's create page lists the equipment the highest floor opens; the pad's selection picks the first, and the stone a tower floor
-	// dropped makes it; on the party page the weapon line's equipment modal puts it on the picked character
+	// dropped makes it; on the party page best equipment puts it on the picked character (its strength rises) and release-all takes it off, by keys
+	// (Enter on the member, the Down of its last skill row to the best button, Right to release-all) and by click; the weapon line's equipment modal
+	// puts it on
 	public void CreatedEquipmentIsWornFromThePartyPage()
 	{
 		BootToTitle();
@@ -99,6 +101,22 @@ public class BattleMenuTests : IDisposable
 		Assert.Equal(0, data.GetElementCount(1));
 		Commands("click Browser(Clone)/PageTop/DraBattleCreatePage(Clone)/BackButton", "run 120");
 		PartyPage();
+		const string Page = "Browser(Clone)/PageTop/DraBattlePartyPage(Clone)";
+		var str = UnityEngine.Object.FindObjectOfType<DraBattlePartyPage>().characterInfo.parameter[4];
+		string bare = str.text;
+		var member = data.GetLastSelectParty()[0];
+		foreach (var (best, release) in new[] { (new[] { "key Return", "run 30", "key DownArrow", "run 10", "key DownArrow", "run 10", "key Return" }, new[] { "key RightArrow", "run 10", "key Return" }),
+			(new[] { $"click {Page}/BestEquipmentBtn" }, new[] { $"click {Page}/ReleaseAllEquipmentBtn" }) })
+		{
+			Commands(best);
+			Commands("run 60");
+			Assert.Empty(exceptions_);
+			Assert.Equal(1, member.EquipmentInfo.Weapon.m_ID);
+			Assert.True(int.Parse(str.text) > int.Parse(bare), str.text);
+			Commands(release);
+			Commands("run 60");
+			Assert.Equal((bare, -1), (str.text, member.EquipmentInfo.Weapon.m_ID));
+		}
 		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/WeaponButton", "wait Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)/EquipmentInfo(Clone)", "run 60");
 		Assert.Empty(exceptions_);
