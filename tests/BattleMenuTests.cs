@@ -85,7 +85,7 @@ public class BattleMenuTests : IDisposable
 	[Fact] // the battle menu's create page lists the equipment the highest floor opens; the pad's selection picks the first, and the stone a tower floor
 	// dropped makes it; on the party page best equipment puts it on the picked character (its strength rises) and release-all takes it off, by keys
 	// (Enter on the member, the Down of its last skill row to the best button, Right to release-all) and by click; the weapon line's equipment modal
-	// puts it on
+	// puts it on, and a second member's asks to move it, naming both
 	public void CreatedEquipmentIsWornFromThePartyPage()
 	{
 		BootToTitle();
@@ -127,6 +127,13 @@ public class BattleMenuTests : IDisposable
 		Assert.Equal(("石の剣", "石を削った剣"), (items.GetComponentInChildren<DraBattleItemInfo>().EquipmentName.text, items.Description.text));
 		Commands("key Escape", "run 60");
 		Assert.False(Browser.ExistModal("DraBattleItemModal"));
+		Assert.Empty(exceptions_);
+		FinishedBoardRun(4); // a second member, whose weapon line's modal asks to move the sword from the first
+		Commands($"click {Page}/TeamMember[1]/Self", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120",
+			"click Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)/CharacterButton(Clone)[1]/Rare0Button", "run 120");
+		Commands($"click {Page}/WeaponButton", "wait Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone) 600", "run 60",
+			"click Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)/EquipmentInfo(Clone)", "wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 600", "run 60");
+		Assert.Equal("Ace Nの装備をBolt Nに付け替えますか？", UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.Message.text);
 		Assert.Empty(exceptions_);
 	}
 
