@@ -84,7 +84,9 @@ public class BattleMenuTests : IDisposable
 	}
 
 	[Fact] // the battle menu's create page lists the equipment the highest floor opens; the pad's selection picks the first, and the stone a tower floor
-	// dropped makes it; on the party page the weapon line's equipment modal puts it on the picked character
+	// dropped makes it; on the party page best equipment puts it on the picked character (its strength rises) and release-all takes it off, by keys
+	// (Enter on the member, the Down of its last skill row to the best button, Right to release-all) and by click; the weapon line's equipment modal
+	// puts it on, and a second member's asks to move it, naming both
 	public void CreatedEquipmentIsWornFromThePartyPage()
 	{
 		BootToTitle();
@@ -100,6 +102,22 @@ public class BattleMenuTests : IDisposable
 		Assert.Equal(0, data.GetElementCount(1));
 		Commands("click Browser(Clone)/PageTop/DraBattleCreatePage(Clone)/BackButton", "run 120");
 		PartyPage();
+		const string Page = "Browser(Clone)/PageTop/DraBattlePartyPage(Clone)";
+		var str = UnityEngine.Object.FindObjectOfType<DraBattlePartyPage>().characterInfo.parameter[4];
+		string bare = str.text;
+		var member = data.GetLastSelectParty()[0];
+		foreach (var (best, release) in new[] { (new[] { "key Return", "run 30", "key DownArrow", "run 10", "key DownArrow", "run 10", "key Return" }, new[] { "key RightArrow", "run 10", "key Return" }),
+			(new[] { $"click {Page}/BestEquipmentBtn" }, new[] { $"click {Page}/ReleaseAllEquipmentBtn" }) })
+		{
+			Commands(best);
+			Commands("run 60");
+			Assert.Empty(exceptions_);
+			Assert.Equal(1, member.EquipmentInfo.Weapon.m_ID);
+			Assert.True(int.Parse(str.text) > int.Parse(bare), str.text);
+			Commands(release);
+			Commands("run 60");
+			Assert.Equal((bare, -1), (str.text, member.EquipmentInfo.Weapon.m_ID));
+		}
 		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/WeaponButton", "wait Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)/EquipmentInfo(Clone)", "run 60");
 		Assert.Empty(exceptions_);
@@ -110,6 +128,13 @@ public class BattleMenuTests : IDisposable
 		Assert.Equal(("石の剣", "石を削った剣"), (items.GetComponentInChildren<DraBattleItemInfo>().EquipmentName.text, items.Description.text));
 		Commands("key Escape", "run 60");
 		Assert.False(Browser.ExistModal("DraBattleItemModal"));
+		Assert.Empty(exceptions_);
+		FinishedBoardRun(4); // a second member, whose weapon line's modal asks to move the sword from the first
+		Commands($"click {Page}/TeamMember[1]/Self", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120",
+			"click Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)/CharacterButton(Clone)[1]/Rare0Button", "run 120");
+		Commands($"click {Page}/WeaponButton", "wait Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone) 600", "run 60",
+			"click Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)/EquipmentInfo(Clone)", "wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 600", "run 60");
+		Assert.Equal("Ace Nの装備をBolt Nに付け替えますか？", UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.Message.text);
 		Assert.Empty(exceptions_);
 	}
 
@@ -251,7 +276,8 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 	}
 
-	[Fact] // the debug menu's random party of four on the tower's first floor on auto: its fourth member's awakened attack plays, and the floor is won
+	[Fact] // the debug menu's random party of four on the tower's first floor on auto: its fourth member's awakened attack plays, and the floor is won; against
+	// enemies that fell its fourth member the floor is lost
 	public void RandomPartyWinsOnAuto()
 	{
 		BootToTitle();
@@ -265,6 +291,23 @@ public class BattleMenuTests : IDisposable
 		Assert.True(Loop.RunUntil(() => exceptions_.Count > 0 || GameObject.Find("Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn") != null, 12000));
 		Assert.Empty(exceptions_);
 		Assert.True(BattleSystem.Instance.battleModal.BattleResultData.IsBattleWin);
+		for (int i = 0; i < 20 && GameObject.Find(Battle) != null; i++) // the result's OK, and the first clear's coins
+		{
+			Program.Command("click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn");
+			Program.Command("click Browser(Clone)/PageTop/TrophyAndCoinRewardModal(Clone)/OkButton");
+			Program.Command("run 30");
+		}
+		// floor 1 again, its slimes and bats of a thousand HP and tenfold strength: they fell the party, the fourth member among the turn's first (its
+		// "down" on its own slot, not an enemy's), and the lost floor closes the battle
+		foreach (int id in new[] { 1, 2 }) { var p = EnemyDataManager.Instance.GetEnemyByID(id).property; p.m_hp = 1000; p.m_str *= 10; }
+		Commands("run 60", "key DownArrow", "run 10", "key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60", "key Return", $"wait {Battle} 600");
+		UnityEngine.Random.InitState(3);
+		Assert.True(Loop.RunUntil(() => BattleSystem.Instance.IsAllowSelectCommandAction(), 1200));
+		Commands("key V");
+		Assert.True(Loop.RunUntil(() => exceptions_.Count > 0 || GameObject.Find(Battle) == null, 12000));
+		Assert.Empty(exceptions_);
+		Assert.False(BattleSystem.Instance.battleModal.BattleResultData.IsBattleWin);
+		Assert.False(BattleSystem.Instance.battleModal.BattleCharacterSlots[3].IsAlive());
 	}
 
 	[Fact] // with floor 100, the second tab's last, reached and a party of two made by keys: the pad's cancel up to the tab row, its Right and Left along
