@@ -36,7 +36,7 @@ public class BoardBattleTests : System.IDisposable
 
 	// From the start, the main map's battles: the zako square's two slimes (exp 20, coins 10, a turn), which deals the
 	// rival to the kyouteki square; met there (the challenge rate's first meeting is sure), it gives its card and growth and
-	// its challenge letter (card 42), and stands on the challenge's event square; then the kyouteki battle. The boss square
+	// its challenge letter (card 42; these screens closed by click), and stands on the challenge's event square; then the kyouteki battle. The boss square
 	// (island 1's monokemono) won finishes its mission, lifts island 2's fog and leaves a level square under the player. The letter card takes the player to the
 	// challenge square: its battle against the rival won, the reward choice (level up, fragments, coins) gives 500 coins,
 	// the rival and the letter are gone, and the square's event follows.
@@ -62,8 +62,10 @@ public class BoardBattleTests : System.IDisposable
 		var npc = rival.currentMasu.GetNPCData();
 		StopOn<BattleKyoutekiMasu>();
 		Assert.True(Loop.RunUntil(() => Browser.ExistModal("CharacterStatusChangeModal"), 900));
-		BoardRunTests.Run("run 30", "key Return");
-		Assert.True(Loop.RunUntil(() => Browser.ExistModal("ChallengeLetterModal"), 900));
+		const string letter = "ChallengeLetterModal(Clone)/Panel/FullScreenButton";
+		BoardRunTests.Run("run 30", "click " + Top + "CharacterStatusChangeModal(Clone)/FullScreenButton", "wait " + Top + letter + " 900",
+			"click " + Top + letter, "wait " + Top + letter + " 2000", "click " + Top + letter, "run 30"); // by click: the stat change, the letter's two pages
+		Assert.False(Browser.ExistModal("ChallengeLetterModal"));
 		var after = ikusei.GetFullPropertyWithoutEquipment();
 		Assert.Equal((before.m_hp + 1, before.m_str + 3, before.m_lck + 8), (after.m_hp, after.m_str, after.m_lck));
 		Settle(gm);

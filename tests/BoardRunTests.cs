@@ -188,10 +188,10 @@ public class BoardRunTests : System.IDisposable
 	// From the start, a run along the shipped main map's row (start at x 0, then level, card shop, event, treasure, double
 	// ability, friend, zako, equipment shop, free card, random treasure, ability, kyouteki, entrance, boss): the die to the
 	// card shop (its message), on to the treasure (its chests' cards 5 and 7, then a level square), to the random treasure
-	// (its roulette, among coins and the two chests' cards, stopped by the pad on its 50 coins), back to the equipment shop (a card
+	// (its roulette, among coins and the two chests' cards, stopped by the pad on its 50 coins), back to the equipment shop (a card refused with a full bag, a card
 	// bought for 50, the sale tab, a card sold for 10, the attack won on the shopkeeper's die and the card robbed); the
 	// bag's card 5 (Susumu_5) used throws a 5 to the entrance,
-	// which switches to the cottage map; each stop spends a turn. The quit saves the run, the continue after a restart
+	// which switches to the cottage map; each stop spends a turn; the status screen reaches its skill button by the pad. The quit saves the run, the continue after a restart
 	// resumes it there; a 6 goes round the cottage's ring back to its entrance and the main map, and the die as it falls
 	// (a face of 0: not set) steps on the boss, whose win lifts island 2's fog. Then the die
 	// as it falls, but to reach a kind of square not stepped on yet (the die set, along the row and not past the entrance),
@@ -247,6 +247,12 @@ public class BoardRunTests : System.IDisposable
 		Run("run 120");
 		Key("Return");
 		Run("key DownArrow", "run 10");
+		var bag = ikusei.CardBag.CardBag;
+		bag.AddRange(new[] { bag[0], bag[0], bag[0] }); // a full bag of five refuses the card, saying so
+		Run("key Return", "run 60");
+		Assert.Equal("カードがいっぱいです。", Object.FindObjectOfType<YesNoDialogueModal>().Shop.Message.text);
+		Run("key Return", "run 60");
+		bag.RemoveRange(2, 3);
 		Key("Return", yes: true);
 		Assert.Equal(0, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
 		Assert.Equal(new[] { 5, 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
@@ -278,6 +284,10 @@ public class BoardRunTests : System.IDisposable
 		// loads it back on the cottage's entrance with its turns and bag
 		WaitForInput(gm);
 		Assert.Equal("45", TalentPlanGame.Instance.RemainTurn.text); // each turn's day banner, at its end, wrote the counter
+		Run("key V", "run 120", "key UpArrow", "run 10", "key DownArrow", "run 10", "key DownArrow", "run 10", "key Return", "run 60");
+		Assert.True(Browser.ExistModal("CharacterSkillModal")); // the status's focus: the accessory slot, up to the armour, back, down to the skill button
+		Run("key Escape", "run 60", "key Escape", "run 120");
+		WaitForInput(gm);
 		TalentPlanGame.Instance.SGPC.Option_Start_ButtonDownUpAction();
 		Yes();
 		Run("wait DraMenu(Clone) 6000");

@@ -42,7 +42,7 @@ public class BoardTests
 			.Select(p => rows.TryGetValue(p, out var r) ? r : "h,h"));
 	}
 
-	// the board's bag button opens the backpack; closing it unused gives the board its pad input back.
+	// the board's bag button opens the backpack; closing it unused (a click outside its cards) gives the board its pad input back.
 	[Fact]
 	public void BagButtonOpensBackpackAndReturnsInput()
 	{
@@ -68,8 +68,9 @@ public class BoardTests
 		gm.mainGameCameraStateMachine.ChangeToExploreMapState();
 		hud.CharacterCardBag();
 		Assert.True(Browser.ExistModal("CardItemBackpackModal") && hud.SGPC.IsOnLockInput);
-		Object.FindObjectOfType<CardItemBackpackModal>().DoClose();
-		Loop.Run(2);
+		Loop.Run(60);
+		Object.FindObjectOfType<CardItemBackpackModal>().FullScreenCloseButton.onClick.Invoke();
+		Loop.Run(60);
 		Assert.False(Browser.ExistModal("CardItemBackpackModal") || hud.SGPC.IsOnLockInput);
 	}
 
