@@ -51,7 +51,8 @@ public class BoardWalkTests : System.IDisposable
 	}
 
 	// Throws over 15 on the main map follow the shipped routes (Data/StreamingAssets/PathData): the doubled die (6 x5) from the
-	// start stops on the entrance, to the cottage; there the bag's すすむ30 throws a 6 x5, round to its entrance and back.
+	// start stops on the entrance, to the cottage; there the bag's すすむ30 throws a 6 x5, round to its entrance and back; from
+	// that entrance another 6 x5 goes round the main map's ring to it again.
 	[Fact]
 	public void LongThrowsStopOnTheEntrances()
 	{
@@ -72,6 +73,10 @@ public class BoardWalkTests : System.IDisposable
 		Throw(gm, 0, 1);
 		Loop.Run(300);
 		Assert.Equal((30, MapName.MainMap, 13f), (gm.lastThrowDiceNumber, gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.GetPosition().x));
+		gm.DebugDicepower = 5;
+		Roll(gm, 6, 0);
+		Loop.Run(300);
+		Assert.Equal(MapName.Cottage, gm.mapLoader.CurrentMapName);
 	}
 
 	// From the start, with the engine link and the pad (a later start whose selector has them on), along the shipped main map's row: the
