@@ -55,7 +55,7 @@ public class BoardBattleTests : System.IDisposable
 		StopOn<BattleZakoMasu>();
 		Settle(gm);
 		Assert.Equal((20, 10, 49), (ikusei.Property.BaseProperty.GetExp(), Coins(), gm.RemainTurn));
-		var rival = gm.mapLoader.GetNowActiveNpcList().Single();
+		var rival = gm.mapLoader.GetNowActiveNpcList().Single(n => !(n.currentMasu is NoneMasu));
 		Assert.IsType<BattleKyoutekiMasu>(rival.currentMasu);
 
 		var before = ikusei.GetFullPropertyWithoutEquipment();

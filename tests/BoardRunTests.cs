@@ -203,7 +203,7 @@ public class BoardRunTests : System.IDisposable
 	{
 		var gm = StartRun();
 		Assert.IsType<StartMasu>(gm.Player.currentStopMasu);
-		Assert.Equal((50, 41), (gm.RemainTurn, MasuSelecter.Instance.GetAllMasuList().Count));
+		Assert.Equal((50, 43), (gm.RemainTurn, MasuSelecter.Instance.GetAllMasuList().Count));
 		Assert.Equal("ikusei_card_rarity_n_1", SimpleSaveTextFile.ReadTextFromMemory("CurrentIkuseiCharacter.dat", SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte));
 		Random.InitState(2); // the run's character's inclination skill (a random extra move) stays quiet on these throws
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
@@ -322,7 +322,7 @@ public class BoardRunTests : System.IDisposable
 		{
 			WaitForInput(gm);
 			bool main = gm.mapLoader.CurrentMapName == MapName.MainMap;
-			var targets = MasuSelecter.Instance.GetAllMasuList().Where(m => m.name.StartsWith("M") && (!stepped.Contains(m.GetType()) || Discards == 0 && m is FreeCardMasu))
+			var targets = MasuSelecter.Instance.GetAllMasuList().Where(m => m.name.StartsWith("M") && m.GetPosition().z == 0 && (!stepped.Contains(m.GetType()) || Discards == 0 && m is FreeCardMasu))
 				.Select(m => m.GetPosition().x).Where(t => t != X()).ToList(); // then the free card square's cards till the bag's full
 			float target = targets.Count == 0 || !main ? -1 : X() > 13 ? 13 : targets.OrderBy(t => System.Math.Abs(t - X())).First();
 			if (target >= 0 && gm.DebugDicepower != 1)
