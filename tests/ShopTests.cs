@@ -182,9 +182,9 @@ public class ShopTests : IDisposable
 
 	// By keys only (the boot selector's pad toggle): the missions' coins, a draw on the Monokuma machine (the shop's focus),
 	// Left to the card shop, whose shoulders (Q/E) do nothing; the first purchase a bulk buy (the top button, Down to five
-	// cards, five frame cards), its notice and the store's questions each by Return, bought once; a rarity card's store
-	// prompt and question answered No by Right+Return, then bought by Return; the bulk buy started and stopped by the top
-	// button; back on the coin machine its odds (Down) and ten draws (Right).
+	// cards, five frame cards), its notice and the store's questions each by Return, bought once, the top button's label
+	// back to bulk buy; a rarity card's store prompt and question answered No by Right+Return, then bought by Return; the
+	// bulk buy started and stopped by the top button; back on the coin machine its odds (Down) and ten draws (Right).
 	[Fact]
 	public void CardShopAndCoinMachineByKeys()
 	{
@@ -204,6 +204,7 @@ public class ShopTests : IDisposable
 				"key Q", "run 30", "key E", "run 30", "key Return", "run 60");
 			var card = DraVendingMachineModal.Instance.CharacterVendingMachine.TopThreeCard[0];
 			int chara = CharacterDataManager.Instance.GetCharacterBySpriteId(card.uId).m_ID;
+			string lot = CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.GamePad, "lot_buying");
 			Run("key V", "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60", "key DownArrow", "run 10", "key Return", "run 100", "key DownArrow", "run 10",
 				"key Return", "run 60", "key RightArrow", "run 10", "key Return", "run 60", "key RightArrow", "run 10", "key Return", "run 60", "key RightArrow", "run 10",
 				"key Return", "run 60", "key RightArrow", "run 10", "key Return", "wait DraVendingPurchaseConfirmationModal(Clone) 300", "run 60", "key Return",
@@ -212,6 +213,7 @@ public class ShopTests : IDisposable
 			Assert.Equal(new[] { 1, 2, 3, 4, 5 }, GachaCardAndPresentManager.Instance.GetOwnedWakuCardById(chara).OrderBy(w => w));
 			Assert.Equal(5, Singleton<PurchaseManager>.Instance.LoadHistory().Count);
 			Assert.False(Browser.ExistModal("YesNoDialogueModal") || Browser.ExistModal("DraVendingPurchaseResultModal"));
+			Assert.Equal(lot, DraVendingMachineModal.Instance.UnifiedBuyBtnText.text);
 			Run("key Return", "wait DraVendingPurchaseGotoEshopComfirmModal(Clone) 300", "run 30",
 				"key Return", "wait YesNoDialogueModal(Clone) 300", "run 60", "key RightArrow", "run 10", "key Return", "run 300");
 			Assert.False(card.IsUnlock);

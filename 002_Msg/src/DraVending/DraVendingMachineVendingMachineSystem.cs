@@ -262,6 +262,9 @@ namespace DraVending
                             // Input stays locked here because ShowUnifiedResultModal already holds
                             // the lock and releases it when its modal closes.
                             SetToCommonMode(false);
+                            DraVendingMachineModal.Instance.UnifiedBuyBtnText.text =
+                                CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.GamePad,
+                                    "lot_buying");
                             // The result modal has already received this list by reference, so
                             // clearing it here also empties what that modal holds.
                             SelectingItem.Clear();
