@@ -299,9 +299,11 @@ public class BoardRunTests : System.IDisposable
 		Assert.Equal("45", TalentPlanGame.Instance.RemainTurn.text); // each turn's day banner, at its end, wrote the counter
 		Run("key V", "run 120", "key UpArrow", "run 10", "key DownArrow", "run 10", "key DownArrow", "run 10", "key Return", "run 60");
 		Assert.True(Browser.ExistModal("CharacterSkillModal")); // the status's focus: the accessory slot, up to the armour, back, down to the skill button
-		Run("key Escape", "run 60", "key Escape", "run 120");
+		Run("click " + Top + "CharacterSkillModal(Clone)/BackButton", "run 60", "click " + Top + "CharacterStatusModal(Clone)/SystemButton", "wait " + Top + "DraOption(Clone)/ApplyingBtn 300",
+			"run 60", "click " + Top + "DraOption(Clone)/ApplyingBtn", "run 120", "click " + Top + "CharacterStatusModal(Clone)/HelpButton", "wait " + Top + "HelpIkusei(Clone)/BackButton 300",
+			"run 60", "click " + Top + "HelpIkusei(Clone)/BackButton", "run 120", "key Escape", "run 120"); // by click the skill screen's back, the status's system (the options) and help
 		WaitForInput(gm);
-		TalentPlanGame.Instance.SGPC.Option_Start_ButtonDownUpAction();
+		Run("click consoleGiveUpButton");
 		Yes();
 		Run("wait DraMenu(Clone) 6000");
 		gm = RestartAndContinue();
@@ -379,8 +381,9 @@ public class BoardRunTests : System.IDisposable
 	}
 
 	// The start pages by the pad, with a saved run: the training menu's focus (on continue) goes up to the new run; the pick
-	// page's cancel (and its back button's click) goes back to the menu, the card page's (both slots empty) to the pick page;
-	// a double click on the start opens one confirm, whose cancel gives the focus back to the start; the run's turns count down.
+	// page's waku effects by click; the pick page's cancel (and its back button's click) goes back to the menu, the card
+	// page's (both slots empty, or its back button) to the pick page; a double click on the start opens one confirm, whose
+	// cancel (or its cancel button) gives the focus back to the start; the run's turns count down.
 	[Fact]
 	public void TheStartPagesGoBackAndOnByThePad()
 	{
@@ -391,16 +394,36 @@ public class BoardRunTests : System.IDisposable
 		const string menu = "wait " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining 600", pick = Top + "SelectBaseCharacter(Clone)/";
 		string[] newRun = { "wait IkuseiButton 6000", "run 60", "key Return", menu, "run 60", "key UpArrow", "run 10", "key Return", "wait " + pick + "BackButton 600", "run 60" };
 		Run(newRun);
+		Run("click " + pick + "ShowWakuEffectBtn", "wait " + Top + "IkuseiWakuwakuEffectModal(Clone)/CloseButton 300", "run 30", "click " + Top + "IkuseiWakuwakuEffectModal(Clone)/CloseButton", "run 60");
+		Assert.False(Browser.ExistModal("IkuseiWakuwakuEffectModal")); // the waku effects, opened and closed by click
 		Run("key Escape");
 		Run(newRun);
 		Run("key Return", "wait StartTrainingBtn 600", "run 60", "key Escape", "wait " + pick + "BackButton 600", "run 60", "click " + pick + "BackButton");
 		Run(newRun);
-		Run("key Return", "wait StartTrainingBtn 600", "run 60", "click StartTrainingBtn", "click StartTrainingBtn", "run 90");
+		Run("key Return", "wait StartTrainingBtn 600", "run 60", "click " + Top + "SelectBaseCard(Clone)/BackButton", "wait " + pick + "BackButton 600", "run 60",
+			"key Return", "wait StartTrainingBtn 600", "run 60", "click StartTrainingBtn", "click StartTrainingBtn", "run 90");
 		Assert.Single(Object.FindObjectsOfType<TalentDevelopConfirm>());
+		Run("click " + Top + "TalentDevelopConfirm(Clone)/CancelButton", "run 120", "click StartTrainingBtn", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90");
 		Run("key Escape", "run 120", "key Return", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90", "key Return", "wait GameStartModal(Clone) 6000");
 		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance != null && DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit && !TalentPlanGame.Instance.onStartChecking, 3000));
 		gm = DRAGameMaster.Instance;
-		Roll(gm, 1, 1);
+		// by click: the die put back unthrown, then thrown; the map button's view; the location button's way back to the
+		// piece; a tapped square's move sped up
+		WaitForInput(gm);
+		const string dice = "click " + Top + "ThrowDiceModal(Clone)/";
+		Run("click DiceButton", "run 60", dice + "CancelDiceCanvasGroup/CancelButton", "run 60");
+		Assert.False(Browser.ExistModal("ThrowDiceModal"));
+		WaitForInput(gm);
+		gm.DebugDiceResult = 3;
+		Run("click DiceButton", "run 60", dice + "DiceButton", "run 200", dice + "ExploreMapButton");
+		Assert.True(gm.mainGameCameraStateMachine.IsOnAnyNormalView());
+		gm.CameraFollowAndAimTarget.position = new Vector3(30, 0, 0);
+		Run("click CurrentLocationButton", "run 120");
+		Assert.Equal(gm.Player.GetPosition(), gm.CameraFollowAndAimTarget.position);
+		Run("click DraMainGame/DraMainGame(Clone)/mapLoader/MainMap/Island0/Masus/M03_NPCChallenge");
+		Yes();
+		Run(dice + "SpeedUpButton");
+		Assert.Equal(2f, Time.timeScale);
 		Settle(gm, exceptions_);
 		Assert.Equal(49, gm.RemainTurn);
 	}
