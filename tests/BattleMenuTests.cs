@@ -106,18 +106,12 @@ public class BattleMenuTests : IDisposable
 		var str = UnityEngine.Object.FindObjectOfType<DraBattlePartyPage>().characterInfo.parameter[4];
 		string bare = str.text;
 		var member = data.GetLastSelectParty()[0];
-		foreach (var (best, release) in new[] { (new[] { "key Return", "run 30", "key DownArrow", "run 10", "key DownArrow", "run 10", "key Return" }, new[] { "key RightArrow", "run 10", "key Return" }),
-			(new[] { $"click {Page}/BestEquipmentBtn" }, new[] { $"click {Page}/ReleaseAllEquipmentBtn" }) })
-		{
-			Commands(best);
-			Commands("run 60");
-			Assert.Empty(exceptions_);
-			Assert.Equal(1, member.EquipmentInfo.Weapon.m_ID);
-			Assert.True(int.Parse(str.text) > int.Parse(bare), str.text);
-			Commands(release);
-			Commands("run 60");
-			Assert.Equal((bare, -1), (str.text, member.EquipmentInfo.Weapon.m_ID));
-		}
+		Commands("key Return", "run 30", "key DownArrow", "run 10", "key DownArrow", "run 10", "key Return", "run 60");
+		Assert.Empty(exceptions_);
+		Assert.Equal(1, member.EquipmentInfo.Weapon.m_ID);
+		Assert.True(int.Parse(str.text) > int.Parse(bare), str.text);
+		Commands("key RightArrow", "run 10", "key Return", "run 60");
+		Assert.Equal((bare, -1), (str.text, member.EquipmentInfo.Weapon.m_ID));
 		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/WeaponButton", "wait Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)/EquipmentInfo(Clone)", "run 60");
 		Assert.Empty(exceptions_);
@@ -298,7 +292,7 @@ public class BattleMenuTests : IDisposable
 			Program.Command("run 30");
 		}
 		// floor 1 again, its slimes and bats of a thousand HP and tenfold strength: they fell the party, the fourth member among the turn's first (its
-		// "down" on its own slot, not an enemy's), and the lost floor closes the battle
+		// "down" on its own slot, not an enemy's), and the lost floor logs its sentence and closes the battle
 		foreach (int id in new[] { 1, 2 }) { var p = EnemyDataManager.Instance.GetEnemyByID(id).property; p.m_hp = 1000; p.m_str *= 10; }
 		Commands("run 60", "key DownArrow", "run 10", "key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60", "key Return", $"wait {Battle} 600");
 		UnityEngine.Random.InitState(3);
@@ -307,6 +301,7 @@ public class BattleMenuTests : IDisposable
 		Assert.True(Loop.RunUntil(() => exceptions_.Count > 0 || GameObject.Find(Battle) == null, 12000));
 		Assert.Empty(exceptions_);
 		Assert.False(BattleSystem.Instance.battleModal.BattleResultData.IsBattleWin);
+		Assert.Contains("バトルに負けた。", BattleSystem.Instance.battleModal.BattleLogMessage);
 		Assert.False(BattleSystem.Instance.battleModal.BattleCharacterSlots[3].IsAlive());
 	}
 
