@@ -84,21 +84,29 @@ public class BattleMenuTests : IDisposable
 	}
 
 	[Fact] // the battle menu's create page lists the equipment the highest floor opens; the pad's selection picks the first, and the stone a tower floor
-	// dropped makes it; on the party page best equipment puts it on the picked character (its strength rises) and release-all takes it off, by keys
+	// dropped makes it, and its armour tab's armour by click; on the party page best equipment puts it on the picked character (its strength rises) and release-all takes it off, by keys
 	// (Enter on the member, the Down of its last skill row to the best button, Right to release-all) and by click; the weapon line's equipment modal
-	// puts it on, and a second member's asks to move it, naming both
+	// puts it on, and a second member's asks to move it, naming both; the item list's tab, sort and close, the equipment modal's sort and close,
+	// the member select's back and removal, by click
 	public void CreatedEquipmentIsWornFromThePartyPage()
 	{
 		BootToTitle();
-		MonoSingleton<DRAUserData>.Instance.BattleData.AddElement(1);
+		MonoSingleton<DRAUserData>.Instance.BattleData.AddElement(1, 2);
 		BattleMenu();
-		Commands($"click {Menu}/CreateButton", "wait Browser(Clone)/PageTop/DraBattleCreatePage(Clone) 600", "run 120",
-			"click Browser(Clone)/PageTop/DraBattleCreatePage(Clone)/CreateBtn", "wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 600", "run 60");
-		UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.YesButton.onClick.Invoke();
-		Commands("run 60");
+		Commands($"click {Menu}/CreateButton", "wait Browser(Clone)/PageTop/DraBattleCreatePage(Clone) 600", "run 120");
+		foreach (string tab in new[] { "run 1", "click Browser(Clone)/PageTop/DraBattleCreatePage(Clone)/TabButton[2]" })
+		{
+			Commands(tab, "run 30", "click Browser(Clone)/PageTop/DraBattleCreatePage(Clone)/CreateBtn", "wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 600");
+			for (int i = 0; i < 2; i++) // the question's yes, then the made message's
+			{
+				Commands("run 60");
+				UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.YesButton.onClick.Invoke();
+			}
+			Commands("run 60");
+		}
 		Assert.Empty(exceptions_);
 		var data = MonoSingleton<DRAUserData>.Instance.BattleData;
-		Assert.Equal(new[] { 1 }, data.EquipmentBag.Select(e => e.m_ID));
+		Assert.Equal(new[] { 1, 3 }, data.EquipmentBag.Select(e => e.m_ID)); // the sword, the armour
 		Assert.Equal(0, data.GetElementCount(1));
 		Commands("click Browser(Clone)/PageTop/DraBattleCreatePage(Clone)/BackButton", "run 120");
 		PartyPage();
@@ -126,7 +134,10 @@ public class BattleMenuTests : IDisposable
 		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ItemButton", "wait Browser(Clone)/PageTop/DraBattleItemModal(Clone) 600", "run 60"); // the item list: the pad's selection on the first row describes it
 		var items = UnityEngine.Object.FindObjectOfType<DraBattleItemModal>();
 		Assert.Equal(("石の剣", "石を削った剣"), (items.GetComponentInChildren<DraBattleItemInfo>().EquipmentName.text, items.Description.text));
-		Commands("key Escape", "run 60");
+		Commands("click Browser(Clone)/PageTop/DraBattleItemModal(Clone)/Tabs[2]", "run 30", "click Browser(Clone)/PageTop/DraBattleItemModal(Clone)/ResortButton", "run 30");
+		Assert.Equal("石の鎧", items.GetComponentInChildren<DraBattleItemInfo>().EquipmentName.text);
+		Assert.Equal(new[] { 3, 1 }, data.EquipmentBag.Select(e => e.m_ID));
+		Commands("click Browser(Clone)/PageTop/DraBattleItemModal(Clone)/CloseButton", "run 60");
 		Assert.False(Browser.ExistModal("DraBattleItemModal"));
 		Assert.Empty(exceptions_);
 		FinishedBoardRun(4); // a second member, whose weapon line's modal asks to move the sword from the first
@@ -135,6 +146,17 @@ public class BattleMenuTests : IDisposable
 		Commands($"click {Page}/WeaponButton", "wait Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)/EquipmentInfo(Clone)", "wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 600", "run 60");
 		Assert.Equal("Ace Nの装備をBolt Nに付け替えますか？", UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.Message.text);
+		Commands("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareButtons/NoButton", "run 60",
+			"click Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)/ResortButton", "run 30", "click Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)/CloseButton", "run 60");
+		Assert.Equal(new[] { 1, 3 }, data.EquipmentBag.Select(e => e.m_ID));
+		Assert.False(Browser.ExistModal("DraBattleEquipmentModal"));
+		foreach (string button in new[] { "BackButton", "RemoveBtnUiPlayable" }) // the member select for the second member: back leaves it, removal takes it out
+		{
+			Commands($"click {Page}/ChangeMemberButton", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120",
+				$"click Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)/{button}", "run 120");
+			Assert.False(Browser.ExistModal("DraBattlePartyMemberSelectModal"));
+			Assert.Equal(button == "BackButton" ? new[] { 2, 4 } : new[] { 2 }, data.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
+		}
 		Assert.Empty(exceptions_);
 	}
 
