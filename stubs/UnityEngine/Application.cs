@@ -25,7 +25,7 @@ namespace UnityEngine
 		public static string dataPath { get { return Setting("UNITY_DATA_PATH", "Data"); } }
 		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 		public static string temporaryCachePath { get { return Setting("UNITY_TEMPORARY_CACHE_PATH", Path.Combine(Path.GetTempPath(), "unity-standin")); } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
 		public static bool isMobilePlatform { get { return false; } }
