@@ -98,6 +98,25 @@ public class BootTests : IDisposable
 	}
 
 	[Fact]
+	public void TitleSelectorsWindowsPanelChoosesRegionResolutionAndTouchModeKeptForALaterStart()
+	{
+		// Global, 1680x720 and the Android platform: touch mode, and the first options page offers three languages.
+		Program.Start("InitializeScene");
+		Run("run 120", "click Region:3", "click Resolution:1", "click Platform:1", "click StartButton");
+		Assert.True(GameSetting.IsTouchMode);
+		Assert.Equal((1680, 720), (Screen.width, Screen.height));
+		Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000");
+		Assert.Equal(new[] { LanguageKey.US, LanguageKey.JP, LanguageKey.ZH }, CommonTextManager.Instance.UseAbleLanguageList);
+
+		// a later start keeps the region; the Windows platform is no touch mode
+		MenuStart.Reset(tmp_);
+		Program.Start("InitializeScene");
+		Run("run 120", "click Platform:0", "click StartButton");
+		Assert.Equal(Master.Region.Global, GameSetting.Region);
+		Assert.False(GameSetting.IsTouchMode);
+	}
+
+	[Fact]
 	public void ServerSelectorListsTheShippedServersAndStoresTheChosenTagAsCfsTag()
 	{
 		Program.Start("InitializeScene");
