@@ -100,13 +100,15 @@ public class BootTests : IDisposable
 	[Fact]
 	public void TitleSelectorsWindowsPanelChoosesRegionResolutionAndTouchModeKeptForALaterStart()
 	{
-		// Global, 1680x720 and the Android platform: touch mode, and the first options page offers three languages.
+		// Global, 1680x720 and the Android platform: touch mode, and the first options page offers three languages by tap.
 		Program.Start("InitializeScene");
 		Run("run 120", "click Region:3", "click Resolution:1", "click Platform:1", "click StartButton");
 		Assert.True(GameSetting.IsTouchMode);
 		Assert.Equal((1680, 720), (Screen.width, Screen.height));
 		Run("wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton", "wait DraFirstTimeOption(Clone) 2000");
 		Assert.Equal(new[] { LanguageKey.US, LanguageKey.JP, LanguageKey.ZH }, CommonTextManager.Instance.UseAbleLanguageList);
+		Run("run 60", "click Browser(Clone)/PageRoot/DraFirstTimeOption(Clone)/LanguageNextBtn");
+		Assert.Equal("繁體中文", GameObject.Find("Browser(Clone)/PageRoot/DraFirstTimeOption(Clone)/LanguageText").GetComponent<TMPro.TextMeshProUGUI>().text);
 
 		// a later start keeps the region; the Windows platform is no touch mode
 		MenuStart.Reset(tmp_);
