@@ -58,11 +58,11 @@ public class BootTests : IDisposable
 		Application.logMessageReceived += log;
 		try
 		{
-			// The selector's sheets online (the loopback sheet host), the first-run question and options; the title's key plays
-			// the first-run story up to the tutorial battle.
+			// The selector's sheets online (the loopback sheet host), the first-run question and options; a click on the title's
+			// start plays the first-run story up to the tutorial battle.
 			FirstRunToTitle(online: true);
 			Assert.True(DataDownloader.UseOnlineUrl);
-			Run("key Space", "wait BattleModal(Clone) 20000");
+			Run("click Browser(Clone)/PageRoot/DraTitle(Clone)/StartButton", "wait BattleModal(Clone) 20000");
 			Assert.True(EventManager.Instance.HasPlayedTutorialEvent(TutorialEvent.Titles.EventBattle));
 			Assert.False(EventManager.Instance.HasPlayedStoryEvent(StoryEvent.Titles.MonokumasSteak));
 			// The battle won; the rest of the story, then the character pick.

@@ -108,7 +108,7 @@ public class OptionsMenuGalleryTests : IDisposable
 		Assert.Equal(cards[3].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
 		Run("key Escape", "wait " + menu + " 600", "run 100", "click " + menu + "/cardPool(Clone)", "wait DraEventGalleryView(Clone) 600", "run 100");
 		Assert.Equal(cards[0].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
-		Run("key Escape", "wait " + menu + " 600", "run 100", "key Escape", "wait DraMenu(Clone) 600");
+		Run("key Escape", "wait " + menu + " 600", "run 100", "click " + menu + "/BackButton", "wait DraMenu(Clone) 600"); // its back button
 	}
 
 	// The menu's pad opens the options (their opening threw unseen, and the menu's pad stayed locked), whose first row, the
@@ -122,22 +122,42 @@ public class OptionsMenuGalleryTests : IDisposable
 		var autoText = MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleText");
 		string before = autoText.text;
 		var option = UnityEngine.Object.FindObjectOfType<DraOption>();
-		Func<int> lit = () => option.GetComponentsInChildren<UnityEngine.UI.Image>().Count(i => i.name == "BGMLvLight" && i.color == option.LightUpColor);
+		Func<string, int> lights = row => option.GetComponentsInChildren<UnityEngine.UI.Image>().Count(i => i.name == row + "LvLight" && i.color == option.LightUpColor);
+		Func<int> lit = () => lights("BGM");
 		Assert.Equal(4, lit());
 		Run("key RightArrow", "run 30", "click Browser(Clone)/PageTop/DraOption(Clone)/AutoBattleNextBtn");
 		Assert.Equal(5, lit()); // the BGM step's lights show its level
+		// SE, voice and text speed (0 with no engine link, raised twice) go down by their minus buttons.
+		Run("click Browser(Clone)/PageTop/DraOption(Clone)/TextSpeedPlusBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/TextSpeedPlusBtn");
+		var lower = new[] { "SE", "Voice", "TextSpeed" }.Select(lights).ToArray();
+		Run("click Browser(Clone)/PageTop/DraOption(Clone)/SeMinusBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/VoiceMinusBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/TextSpeedMinusBtn");
+		Assert.Equal(lower.Select(n => n - 1), new[] { "SE", "Voice", "TextSpeed" }.Select(lights));
 		Assert.NotEqual(before, autoText.text);
 		Run("key Escape", "run 300"); // the pad's cancel applies and closes them
 		Assert.Null(GameObject.Find("Browser(Clone)/PageTop/DraOption(Clone)"));
-		// The pad's start opens the help; back from it the focus is on training again, which Return opens. After the battle
-		// menu too, the pad's upper button opens the options again.
-		Run("key Space", "wait HelpCredit(Clone) 600", "run 100", "key Escape", "run 300", "key Return", "wait TalentPlanMenuModal(Clone) 600", "run 60");
-		Assert.True(Browser.ExistModal("TalentPlanMenuModal"));
-		Run("key Escape", "run 300", "click Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton", "wait DraBattleMenu(Clone) 3000", "run 120", "key Escape", "run 30",
+		// The pad's start opens the help; back from it the focus is on training again, which Return opens: with ten characters
+		// trained (the debug menu's row), its replay of the first episode of the fragments of hope, reached by the pad's Down
+		// and clicked, plays its story, its battle and its message; its back button closes it. After the battle menu too,
+		// the pad's upper button opens the options again.
+		var texts = CommonTextManager.Instance.OutGameAllDic;
+		GameDebugMenuListener.UnlockCharacterWithAmount(10);
+		const string training = "Browser(Clone)/PageTop/TalentPlanMenuModal(Clone)", battle = "Browser(Clone)/PageTop/BattleModal(Clone)";
+		Run("key Space", "wait HelpCredit(Clone) 600", "run 100", "key Escape", "run 300", "key Return", "wait TalentPlanMenuModal(Clone) 600", "run 60", "key DownArrow", "run 30");
+		Assert.Equal("replayStoryButton", UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name);
+		Assert.Equal(texts["episode000"][LanguageKey.JP], MenuStart.Find<TMPro.TextMeshProUGUI>(training + "/replayStoryButtonText").text);
+		Run("click " + training + "/replayStoryButton", "wait " + battle + " 3000");
+		for (int round = 0; round < 30 && GameObject.Find(battle) != null; round++)
+			Run("run 120", "click " + battle + "/ConsoleNormalAttackBtn", "run 30", "click " + battle + "/Enemy0/SelectArea", "click " + battle + "/Enemy1/SelectArea", "click " + battle + "/Enemy2/SelectArea");
+		Run("wait YesNoDialogueModal(Clone) 3000", "run 60");
+		Assert.Equal(texts["msg_ikusei_up01"][LanguageKey.JP], MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareMessage/Message").text);
+		Run("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton", "run 300");
+		Assert.Equal(StoryEvent.Titles.FragmentOfMonokid, EventManager.Instance.FragmentStoryEventLevel);
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/IkuseiButton", "wait TalentPlanMenuModal(Clone) 600", "run 60", "click " + training + "/BackButton", "run 300");
+		Assert.False(Browser.ExistModal("TalentPlanMenuModal"));
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton", "wait DraBattleMenu(Clone) 3000", "run 120", "key Escape", "run 30",
 			"key Escape", "wait Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton 600", "run 300", "key V", "wait DraOption(Clone) 600", "run 100");
 		// A new language asks for the restart in that language.
 		Run("click Browser(Clone)/PageTop/DraOption(Clone)/LanguageNextBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "wait YesNoDialogueModal(Clone) 300", "run 60");
-		var texts = CommonTextManager.Instance.OutGameAllDic;
 		Assert.Equal(texts["option_reboot"][LanguageKey.ZH], MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareMessage/Message").text);
 		Run("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 300");
 		float raised = MonoSingleton<AudioSystem>.Instance.mainBGMVolume;
