@@ -99,6 +99,16 @@ public class ShopTests : IDisposable
 			"click Browser(Clone)/PageTop/DraGachaMachineModal(Clone)/oneTurnBtn", "wait DraGachaMachineConfirmationModal(Clone) 300", "run 60",
 			"click Browser(Clone)/PageTop/DraGachaMachineConfirmationModal(Clone)/YesBtn", "wait DraVendingPurchaseResultModal(Clone) 300");
 		Assert.False(Browser.ExistModal("DraGachaMachineRewardResultsModal"));
+
+		// By click the odds open and close with their text, and the back buttons leave the machine and the shop.
+		const string machine = "Browser(Clone)/PageTop/DraGachaMachineModal(Clone)/";
+		Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 60", "click " + machine + "probabilityBtn", "run 60");
+		Assert.Contains("%", GameObject.Find(machine + "probabilityDialog/probabilityText").GetComponent<TMPro.TextMeshProUGUI>().text);
+		Run("click " + machine + "probabilityfullScreenBtn", "run 60");
+		Assert.Null(GameObject.Find(machine + "probabilityDialog/probabilityText"));
+		Run("click " + machine + "BackButton", "run 120", "wait DraVendingPage(Clone) 600", "run 300");
+		Assert.False(Browser.ExistModal("DraGachaMachineModal"));
+		Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/BackButton", "wait DraMenu(Clone) 600");
 	}
 
 	// The Monokuma machine from the shop: a one or ten draw, answered Yes; the results' rewards, then back to the shop.
@@ -136,6 +146,8 @@ public class ShopTests : IDisposable
 		var card = shop.TopThreeCard[0];
 		int chara = CharacterDataManager.Instance.GetCharacterBySpriteId(card.uId).m_ID;
 		Assert.False(card.IsUnlock);
+		// The pad's label of the bulk buy reads so from the first opening.
+		Assert.Equal(CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.GamePad, "lot_buying"), DraVendingMachineModal.Instance.UnifiedBuyBtnText.text);
 
 		// The first rarity card's buy button: the store prompt, the one-time notice, then the store's own question, answered No.
 		const string buy = "click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/CharaCard_:4/BuyBtn";
@@ -160,19 +172,28 @@ public class ShopTests : IDisposable
 		Run("key Escape", "run 60", info + "TokuteiBtn", "wait DraVendingPurchaseTokuteiModal(Clone) 300", "run 60", "key Escape", "run 60");
 		Assert.False(Browser.ExistModal("DraVendingPurchaseTokuteiModal"));
 
-		// The bulk buy (the pad's top button): three cards, the first bundle, its three frame cards, OK; the store asks once.
+		// The bulk buy's button: given up at the count's back button, then three cards, the first bundle, its three frame cards
+		// (the count still to pick shown), OK; the store asks once, and single mode leaves no hint.
 		const string frames = "Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/WakuCard_4:";
-		Run("key V", "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60",
-			"click Browser(Clone)/PageTop/DraVendingPurchaseCountSelectModal(Clone)/BaseContainer/Option:1/Button", "run 100",
+		const string bulk = "click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/VendingMachineSystem/RemainBtn";
+		const string count = "Browser(Clone)/PageTop/DraVendingPurchaseCountSelectModal(Clone)/";
+		const string left = "Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/VendingMachineSystem/RemainQuantityObj/RemainQuantityText";
+		Run(bulk, "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60", "click " + count + "BackButton", "run 100");
+		Assert.Equal(PurchaseMode.Common, DraVendingMachineModal.Instance.VendingMachineSystem.CurrentPurchaseMode);
+		Run(bulk, "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60", "click " + count + "BaseContainer/Option:1/Button", "run 100");
+		Assert.EndsWith("3枚選んでください。", GameObject.Find(left).GetComponent<TMPro.TextMeshProUGUI>().text);
+		Run(
 			"click " + frames + "1/BuyBtn", "run 60", "click " + frames + "2/BuyBtn", "run 60", "click " + frames + "3/BuyBtn",
 			"wait DraVendingPurchaseConfirmationModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/DraVendingPurchaseConfirmationModal(Clone)/OkBtn",
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 120",
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "wait DraVendingPurchaseResultModal(Clone) 300");
 		Assert.Equal(new[] { 1, 2, 3 }, GachaCardAndPresentManager.Instance.GetOwnedWakuCardById(chara).OrderBy(w => w));
 		Assert.Equal(new[] { 0, 1, 1, 1 }, Singleton<PurchaseManager>.Instance.LoadHistory().Select(h => h.Item));
+		Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 120");
+		Assert.Null(GameObject.Find(left));
 
-		// The shop opens again with the owned cards shown as owned.
-		Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 120", "key Escape", "wait DraVendingPage(Clone) 600", "run 300",
+		// The back button leaves the shop, which opens again with the owned cards shown as owned.
+		Run("click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/BackButton", "wait DraVendingPage(Clone) 600", "run 300",
 			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300",
 			"click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/Ace:4/Button", "run 60");
 		shop = DraVendingMachineModal.Instance.CharacterVendingMachine;
