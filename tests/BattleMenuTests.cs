@@ -136,6 +136,28 @@ public class BattleMenuTests : IDisposable
 			"click Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)/EquipmentInfo(Clone)", "wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 600", "run 60");
 		Assert.Equal("Ace Nの装備をBolt Nに付け替えますか？", UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.Message.text);
 		Assert.Empty(exceptions_);
+		var page = UnityEngine.Object.FindObjectOfType<DraBattlePartyPage>(); // not moved, the list closed by the pad's cancel; the second member's second skill row by click describes it, the pad's Down to the best button hides it
+		Commands("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareButtons/NoButton", "run 60", "key Escape", "run 60", $"click {Page}/SkillBtns[1]", "run 10");
+		Assert.Equal((true, "戦闘で使えるスキル。"), (page.skillDialog.obj.activeSelf, page.skillDialog.tmp.text));
+		Commands("key DownArrow", "run 10");
+		Assert.False(page.skillDialog.obj.activeSelf);
+		Commands($"click {Page}/SortButton", "run 10"); // by click: the order puts the second member first, the arrows show the next party and back, and the first is removed
+		Assert.Equal(new[] { 4, 2 }, data.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
+		Commands($"click {Page}/PartyRightArrow", "run 10");
+		Assert.Equal(("PARTY2", 0), (page.TeamPage.text, data.GetLastSelectParty().Count));
+		Commands($"click {Page}/PartyLeftArrow", "run 10", $"click {Page}/RemoveButton", "run 10");
+		Assert.Equal(new[] { 2 }, data.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
+		Commands("key Return", "run 30"); // the pad's Down from its skill rows past the best button and the weapon line to the accessory line, whose Enter opens its (empty) list
+		for (int i = 0; i < 7; i++) Commands("key DownArrow", "run 10");
+		Assert.Equal("AccessoryButton", Selected());
+		foreach (string open in new[] { "key Return", $"click {Page}/ArmorButton" }) // and the armour line's click
+		{
+			Commands(open, "wait Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone) 600");
+			BoardRunTests.Yes(); // the bag has none of its type
+			Commands("run 60");
+			Assert.False(Browser.ExistModal("DraBattleEquipmentModal"));
+		}
+		Assert.Empty(exceptions_);
 	}
 
 	// The battle menu's row the pad's focus is on.
@@ -284,7 +306,13 @@ public class BattleMenuTests : IDisposable
 		UnityEngine.Random.InitState(1);
 		MonoSingleton<DRAUserData>.Instance.BattleData.CreateRandomParty();
 		BattleMenu();
-		Commands("key Return", "run 60", "key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60", "key Return", $"wait {Battle} 600");
+		var menu = UnityEngine.Object.FindObjectOfType<DraBattleMenu>(); // its help by click, opened and closed; its arrows switch the party, also on the floor's confirm
+		Commands($"click {Menu}/HelpButton", "wait Browser(Clone)/PageTop/HelpBattle(Clone) 600", "run 60", "click Browser(Clone)/PageTop/HelpBattle(Clone)/BackButton", "run 60", $"click {Menu}/PartyRightArrow", "run 10");
+		Assert.Equal((false, "PARTY2"), (Browser.ExistModal("HelpBattle"), menu.TeamPage.text));
+		Commands($"click {Menu}/PartyLeftArrow", "key Return", "run 60", "key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60", $"click {Menu}/PartyRightArrow", "run 10");
+		Assert.False(UnityEngine.Object.FindObjectOfType<DraBattleConfirmModal>().BattleStartBtn.interactable); // the empty second party
+		Commands($"click {Menu}/PartyLeftArrow", "run 10", "click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600");
+		Assert.Equal(new[] { false, false }, menu.PartyArrowCanvasGroup.Select(g => g.blocksRaycasts)); // quieted once the battle starts
 		UnityEngine.Random.InitState(1);
 		Assert.True(Loop.RunUntil(() => BattleSystem.Instance.IsAllowSelectCommandAction(), 1200));
 		Commands("key V");
