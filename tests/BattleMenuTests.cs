@@ -144,16 +144,9 @@ public class BattleMenuTests : IDisposable
 			"click Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)/ResortButton", "run 30", "click Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)/CloseButton", "run 60");
 		Assert.Equal(new[] { 1, 3 }, data.EquipmentBag.Select(e => e.m_ID));
 		Assert.False(Browser.ExistModal("DraBattleEquipmentModal"));
-		foreach (string button in new[] { "BackButton", "RemoveBtnUiPlayable" }) // the member select for the second member: back leaves it, removal takes it out
-		{
-			Commands($"click {Page}/ChangeMemberButton", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120",
-				$"click Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)/{button}", "run 120");
-			Assert.False(Browser.ExistModal("DraBattlePartyMemberSelectModal"));
-			Assert.Equal(button == "BackButton" ? new[] { 2, 4 } : new[] { 2 }, data.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
-		}
 		Assert.Empty(exceptions_);
-		var page = UnityEngine.Object.FindObjectOfType<DraBattlePartyPage>(); // not moved, the list closed by the pad's cancel; the second member's second skill row by click describes it, the pad's Down to the best button hides it
-		Commands("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareButtons/NoButton", "run 60", "key Escape", "run 60", $"click {Page}/SkillBtns[1]", "run 10");
+		var page = UnityEngine.Object.FindObjectOfType<DraBattlePartyPage>(); // the second member's second skill row by click describes it, the pad's Down to the best button hides it
+		Commands($"click {Page}/SkillBtns[1]", "run 10");
 		Assert.Equal((true, "戦闘で使えるスキル。"), (page.skillDialog.obj.activeSelf, page.skillDialog.tmp.text));
 		Commands("key DownArrow", "run 10");
 		Assert.False(page.skillDialog.obj.activeSelf);
@@ -166,12 +159,19 @@ public class BattleMenuTests : IDisposable
 		Commands("key Return", "run 30"); // the pad's Down from its skill rows past the best button and the weapon line to the accessory line, whose Enter opens its (empty) list
 		for (int i = 0; i < 7; i++) Commands("key DownArrow", "run 10");
 		Assert.Equal("AccessoryButton", Selected());
-		foreach (string open in new[] { "key Return", $"click {Page}/ArmorButton" }) // and the armour line's click
+		foreach (string open in new[] { "key Return", $"click {Page}/HeadGearButton" }) // and the headgear line's click
 		{
 			Commands(open, "wait Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone) 600");
 			BoardRunTests.Yes(); // the bag has none of its type
 			Commands("run 60");
 			Assert.False(Browser.ExistModal("DraBattleEquipmentModal"));
+		}
+		foreach (string button in new[] { "BackButton", "RemoveBtnUiPlayable" }) // the member select for the member left: back leaves it, removal takes it out
+		{
+			Commands($"click {Page}/ChangeMemberButton", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120",
+				$"click Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)/{button}", "run 120");
+			Assert.False(Browser.ExistModal("DraBattlePartyMemberSelectModal"));
+			Assert.Equal(button == "BackButton" ? new[] { 2 } : new int[0], data.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
 		}
 		Assert.Empty(exceptions_);
 	}
