@@ -11,7 +11,8 @@
  * EventsDataReq. DraEventDramaRequest.EventPlayReq runs the event RUN_FRAMES frames (RunEvent; a
  * battle event stops at StartBattle until EventEndBattleReq), then Ready with PlayedEventName;
  * EventEndReq and EventDramaCloseReq end it at once. A running event is one talk message waiting
- * (EventChoice Ready): the talk's next or skip in Unity's UpdateFrameData (pad ○ or ×) ends it. An event
+ * (EventChoice Ready): the talk's next or skip in Unity's UpdateFrameData (pad ○ or ×) ends it, R1 switches
+ * the talk's auto; it fades in (Fade In) once its file is open, out (Fade Out) in its last frame. An event
  * whose sheet row has two or more numbers after its title column (its choices' results) then waits for a
  * choice (ChoiceWait, the full ADV list) until Unity's SuccessScriptChoiceRequest (a tap on a choice
  * button) or the pad (arrows move its cursor, ○ takes it) picks one, ends it (ChoiceEnd with
@@ -205,6 +206,7 @@ typedef struct {
 	int choice; /* 1: a choice waits, 2: picked (ChoiceEnd due), 3: done */
 	int choices, choice_type, cursor, selected; /* the waiting choice's count and list, the pad's cursor, the pick */
 	unsigned long long pad; /* the last UpdateFrameData's pad bits */
+	int auto_talk; /* the talk's auto, switched by R1 */
 	buf_t log; /* the log's lines for the next frame's DebugLog */
 	int count;
 	msg_t m[MAX_MSGS];
@@ -642,6 +644,10 @@ static void update_frame(engine_t *e)
 		e->battle = 2;
 		say(e, "event %s starts a battle", e->ev->name);
 	}
+	if (e->ev && e->started == 2)
+		pb_int(d, 11, 2); /* Fade In: its file open, the event shows */
+	else if (e->ev && e->battle != 2 && e->choice != 1 && e->frames <= 1 && (e->choice || !e->ev->choices))
+		pb_int(d, 11, 1); /* Fade Out: its last */
 	pb_msg(b, 47, d);
 }
 
@@ -782,6 +788,8 @@ static void request(engine_t *e, const char *name, int n, const unsigned char *p
 			e->frames = 1;
 			say(e, "event %s: talk %s", e->ev->name, pad & 0x20 ? "next" : "skip");
 		}
+		if (hit & 0x200 && e->ev) /* R1: the talk's auto */
+			say(e, "event %s: talk auto %s", e->ev->name, (e->auto_talk ^= 1) ? "on" : "off");
 		return;
 	}
 	if (n == 39 && memcmp(name, "Msg.FileAccessList+Types+FileAccessInfo", 39) == 0) {
