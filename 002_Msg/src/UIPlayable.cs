@@ -17,7 +17,8 @@ public class UIPlayable : MonoBehaviour
 
     public State[] states = new State[0];
 
-    public State currentState { get; private set; }
+    // At its entry, as Unity's animator is always in a state: one of no name, none of states.
+    public State currentState { get; private set; } = new State();
 
     private Animator animator_;
     private UnityAction callback_;
@@ -51,7 +52,7 @@ public class UIPlayable : MonoBehaviour
     {
         if (!playing_)
         {
-            currentState = null;
+            currentState = new State();
         }
     }
 
