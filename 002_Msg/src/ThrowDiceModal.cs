@@ -266,7 +266,11 @@ public class ThrowDiceModal : Modal
         SGPC.Enter_ButtonDownAction = null;
         SGPC.LAxis_ButtonAction = null;
         SGPC.Axis_ButtonAction = null;
-        SGPC.Up_ButtonDownAction = null;
+        SGPC.Up_ButtonDownAction = () =>
+        {
+            if (PassingEntranceButtonController.NeedShowButton && !Browser.ExistModal("YesNoDialogueModal"))
+                PassingEntranceButtonController.OnButtonClick();
+        };
         SGPC.Enter_ButtonDownAction = () =>
         {
             var player = DRAGameMaster.Instance.Player;
