@@ -7,6 +7,8 @@ public class MokudekichiCard : CardBase
 {
 	public override IEnumerator CardAction()
 	{
+		if (DRAGameMaster.Instance.mapLoader.CurrentMapName != MapName.MainMap)
+			return Teleport(null);
 		var masus = MasuSelecter.Instance.GetUnlockIslandMasu();
 		return Teleport(masus[UnityEngine.Random.Range(0, masus.Count)]);
 	}

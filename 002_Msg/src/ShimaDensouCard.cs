@@ -9,6 +9,8 @@ public class ShimaDensouCard : CardBase
 {
 	public override IEnumerator CardAction()
 	{
+		if (DRAGameMaster.Instance.mapLoader.CurrentMapName != MapName.MainMap)
+			return Teleport(null);
 		var center = DRAGameMaster.Instance.mapLoader.GetIslandCenterPoint(int.Parse(Suffix));
 		var masu = MasuSelecter.Instance.GetIslandMasus((DraIkuseiEnums.MainIslands)int.Parse(Suffix)).OrderBy(x => Vector3.Distance(x.GetPosition(), center)).FirstOrDefault();
 		return Teleport(masu);
