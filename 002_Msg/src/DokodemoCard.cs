@@ -28,7 +28,7 @@ public class DokodemoCard : CardBase
 		{
 			var point = Input.GetMouseButtonUp(0) ? Input.mousePosition : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 			var hitPosition = gameMaster.CameraFollowAndAimTarget.position;
-			if (Physics.Raycast(gameMaster.mainCamera.ScreenPointToRay(point), out var hit, Mathf.Infinity, gameMaster.RaycastWorkableLayer))
+			if (Physics.Raycast(gameMaster.mainCamera.ScreenPointToRay(point), out var hit, Mathf.Infinity, Input.GetMouseButtonUp(0) ? gameMaster.hitWorkableLayer : gameMaster.RaycastWorkableLayer))
 				hitPosition = hit.point;
 			var masu = CharacterMoveDirectionHint.Instance.GetMoveableMasuList().OrderBy(x => Vector3.Distance(x.masu.GetPosition(), hitPosition)).First().masu;
 			gameMaster.SGPC.Enter_ButtonDownAction = null;
