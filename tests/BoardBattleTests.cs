@@ -34,7 +34,7 @@ public class BoardBattleTests : System.IDisposable
 
 	List<string> Settle(DRAGameMaster gm) => BoardRunTests.Settle(gm, exceptions_);
 
-	// From the start, the main map's battles: the zako square's two slimes (exp 20, coins 10, a turn), which deals the
+	// From the start, the main map's battles: the zako square (reached by the bag's どこでも and a tap on it) with its two slimes (exp 20, coins 10, a turn), which deals the
 	// rival to the kyouteki square; met there (the challenge rate's first meeting is sure), it gives its card and growth and
 	// its challenge letter (card 42; these screens closed by click), and stands on the challenge's event square; then the kyouteki battle. The boss square
 	// (island 1's monokemono) won finishes its mission, lifts island 2's fog and leaves a level square under the player. The letter card takes the player to the
@@ -52,7 +52,11 @@ public class BoardBattleTests : System.IDisposable
 			gm.Player.SetToMasuPosition(MasuSelecter.Instance.GetAllMasuList().First(m => m is T));
 			gm.Player.StartCoroutine(gm.Player.DoStopMove());
 		}
-		StopOn<BattleZakoMasu>();
+		BoardRunTests.WaitForInput(gm); // by click, the bag's どこでも and a tap on the zako square
+		ikusei.CardBag.AddCard(DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId(29).GetSimpleCard());
+		BoardRunTests.Run("click CardButton", "run 60", "click " + Top + "CardItemBackpackModal(Clone)/CardItemObj(Clone)", "run 10",
+			"click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton", "run 120", "click DraMainGame/DraMainGame(Clone)/mapLoader/MainMap/Island0/Masus/M07");
+		Assert.True(Loop.RunUntil(() => gm.Player.currentStopMasu is BattleZakoMasu, 600));
 		Settle(gm);
 		Assert.Equal((20, 10, 49), (ikusei.Property.BaseProperty.GetExp(), Coins(), gm.RemainTurn));
 		var rival = gm.mapLoader.GetNowActiveNpcList().Single(n => !(n.currentMasu is NoneMasu));

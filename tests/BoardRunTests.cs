@@ -249,7 +249,7 @@ public class BoardRunTests : System.IDisposable
 		Go(2, 2, -1);
 		Assert.Equal((8f, 47), (X(), gm.RemainTurn));
 		// by the pad's keys: the greeting's focus on the first row, the sword (100: refused), down to a card bought for 50, the sale
-		// tab (a shoulder) and the bag's card 0 sold for 10; the attack asked (the upper button), confirmed and won on the
+		// tab (a shoulder) and the bag's card 0 sold for 10; the attack asked and taken back by click, asked (the upper button), confirmed and won on the
 		// shopkeeper's die, a card robbed free; Escape (yes) leaves
 		void Key(string key, bool yes = false)
 		{
@@ -273,8 +273,11 @@ public class BoardRunTests : System.IDisposable
 		Key("Return", yes: true);
 		Assert.Equal(new[] { 5, 7 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 		Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+		const string shop = "click " + Top + "IkuseEquipmentShopModal(Clone)/";
+		Run("key Q", "run 60", shop + "AttackBtn", "run 60", shop + "AttackBtns/CancelBtn", "run 60"); // by click, the attack asked and taken back
+		Assert.Equal("やめておくんだね。", Object.FindObjectOfType<IkuseEquipmentShopModal>().MonokumaText.text);
 		Random.InitState(1); // the shopkeeper's die
-		Run("key Q", "run 60", "key V", "run 120", "key Return", "run 260", "key Return", "run 460", "key DownArrow", "run 60");
+		Run("key V", "run 120", "key Return", "run 260", "key Return", "run 460", "key DownArrow", "run 60");
 		Key("Return", yes: true);
 		Assert.Equal(new[] { 5, 7, 0 }, ikusei.CardBag.GetCardBag().Select(c => c.m_ID));
 		Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));

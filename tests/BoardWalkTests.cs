@@ -52,7 +52,8 @@ public class BoardWalkTests : System.IDisposable
 
 	// Throws over 15 on the main map follow the shipped routes (Data/StreamingAssets/PathData): the doubled die (6 x5) from the
 	// start stops on the entrance, to the cottage; there the bag's すすむ30 throws a 6 x5, round to its entrance and back; from
-	// that entrance another 6 x5 goes round the main map's ring to it again.
+	// that entrance another 6 x5 goes round the main map's ring to it again. There the bag's もくできち, たかとび and 島電送0 do nothing (the
+	// cottage's squares are on no island), and a throw's entrance button, by click, passes back to the main map's entrance.
 	[Fact]
 	public void LongThrowsStopOnTheEntrances()
 	{
@@ -77,6 +78,24 @@ public class BoardWalkTests : System.IDisposable
 		Roll(gm, 6, 0);
 		Loop.Run(300);
 		Assert.Equal(MapName.Cottage, gm.mapLoader.CurrentMapName);
+
+		var bag = MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag;
+		foreach (int id in new[] { 30, 15, 24 }) // もくできち, たかとび, 島電送0
+		{
+			bag.AddCard(DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId(id).GetSimpleCard());
+			WaitForInput(gm);
+			Run("click CardButton", "run 60", "click " + Top + "CardItemBackpackModal(Clone)/CardItemObj(Clone)", "run 10", "click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton");
+			Assert.True(Loop.RunUntil(() => Browser.ExistModal("YesNoDialogueModal"), 300));
+			Assert.Equal("何も起こりませんでした。", Object.FindObjectOfType<YesNoDialogueModal>().Square.Message.text);
+			Yes();
+		}
+		Assert.Empty(bag.GetCardBag());
+		WaitForInput(gm);
+		Run("click DiceButton", "wait " + Top + "ThrowDiceModal(Clone)/DiceButton 600", "run 20", "click " + Top + "ThrowDiceModal(Clone)/DiceButton", "run 120",
+			"click " + Top + "ThrowDiceModal(Clone)/PassingEntranceButtonController");
+		Yes();
+		Loop.Run(300);
+		Assert.Equal((MapName.MainMap, 13f), (gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.GetPosition().x));
 	}
 
 	// From the start, with the engine link and the pad (a later start whose selector has them on), along the shipped main map's row: the
