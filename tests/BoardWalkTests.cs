@@ -52,7 +52,7 @@ public class BoardWalkTests : System.IDisposable
 
 	// Throws over 15 on the main map follow the shipped routes (Data/StreamingAssets/PathData): the doubled die (6 x5) from the
 	// start stops on the entrance, to the cottage; there the bag's すすむ30 throws a 6 x5, round to its entrance and back; from
-	// that entrance another 6 x5 goes round the main map's ring to it again. There the bag's もくできち, たかとび and 島電送0 do nothing (the
+	// that entrance another 6 x5 goes round the main map's ring to it again. There the bag's もくできち, たかとび, 島電送0 and どこでも do nothing (the
 	// cottage's squares are on no island), and a throw's entrance button, by click, passes back to the main map's entrance.
 	[Fact]
 	public void LongThrowsStopOnTheEntrances()
@@ -80,7 +80,7 @@ public class BoardWalkTests : System.IDisposable
 		Assert.Equal(MapName.Cottage, gm.mapLoader.CurrentMapName);
 
 		var bag = MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag;
-		foreach (int id in new[] { 30, 15, 24 }) // もくできち, たかとび, 島電送0
+		foreach (int id in new[] { 30, 15, 24, 29 }) // もくできち, たかとび, 島電送0, どこでも
 		{
 			bag.AddCard(DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId(id).GetSimpleCard());
 			WaitForInput(gm);

@@ -11,6 +11,11 @@ public class DokodemoCard : CardBase
 	public override IEnumerator CardAction()
 	{
 		var gameMaster = DRAGameMaster.Instance;
+		if (gameMaster.mapLoader.CurrentMapName != MapName.MainMap)
+		{
+			yield return Teleport(null);
+			yield break;
+		}
 		yield return WaitBackpackClosed();
 		gameMaster.isOnDokodemoCard = true;
 		gameMaster.isCardEffectExecuted = false;
