@@ -1,4 +1,4 @@
-// Part of the Unity stand-in: the frame loop (Start, Update, coroutines, Invoke, LateUpdate, end of frame, destroys).
+// Part of the Unity stand-in: the frame loop (Start, FixedUpdate, Update, coroutines, Invoke, LateUpdate, end of frame, destroys).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,6 +34,7 @@ namespace UnityEngine.StandIn
 				mb.m_Started = true;
 				Messages.Call(mb, "Start");
 			}
+			Each(all, "FixedUpdate"); // one fixed step a frame
 			events?.Invoke();
 			Each(all, "Update");
 			foreach (MonoBehaviour mb in all.OfType<MonoBehaviour>())
