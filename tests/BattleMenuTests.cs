@@ -34,10 +34,10 @@ public class BattleMenuTests : IDisposable
 	}
 
 	// The host's start through the first-run options to the title (the first-start question clicked in its first frame, after its Start).
-	static void BootToTitle()
+	static void BootToTitle(string platform = "run 1")
 	{
 		Program.Start("InitializeScene");
-		foreach (string line in new[] { "run 120", "click StartButton" }) Program.Command(line); // the boot selector as it comes: the shipped sheet copies
+		foreach (string line in new[] { "run 120", platform, "click StartButton" }) Program.Command(line); // the boot selector as it comes (or its platform): the shipped sheet copies
 		Commands("wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 300000", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton",
 			"wait Browser(Clone)/PageRoot/DraFirstTimeOption(Clone) 3000", "run 60", "click Browser(Clone)/PageRoot/DraFirstTimeOption(Clone)/ApplyingBtn",
 			"wait Browser(Clone)/PageRoot/DraTitle(Clone) 60000", "run 300");
@@ -462,14 +462,20 @@ public class BattleMenuTests : IDisposable
 		Assert.True(TalentPlanGame.Instance.operationsCanvasGroup.interactable);
 	}
 
-	[Fact] // on the member select, the pad's focus on the trained character's card and its upper button open the character's waku effects
+	[Fact] // in touch mode (the selector's Platform:1), the battle menu and the member select open; there the waku effects button opens the first
+	// card's character's waku effects, the card tapped as the list opens is only shown and the decide button takes it into the party; the armour line's
+	// modal: a tapped row is picked, the equip button beside it puts it on, and again takes it off
 	public void WakuEffectsOpenFromTheMemberSelect()
 	{
-		BootToTitle();
+		BootToTitle("click Platform:1");
+		Assert.True(GameSetting.IsTouchMode);
+		var armour = new IkuseiEquipmentList.SimpleEquipment(DraIkuseiEnums.EquipmentType.Equipment_TYPE_ARMOR);
+		armour.Set(IkuseiEquipmenetDataManager.Instance.GetBattleEquipmentByLangungeKey("stonearmor"));
+		MonoSingleton<DRAUserData>.Instance.BattleData.AddEquipment(armour);
 		BattleMenu();
 		const string Select = "Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)", Waku = "Browser(Clone)/PageTop/IkuseiWakuwakuEffectModal(Clone)";
 		Commands($"click {Menu}/TeamButton", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120",
-			"click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ChangeMemberButton", $"wait {Select} 600", "run 120", "key V", $"wait {Waku} 300", "run 30");
+			"click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ChangeMemberButton", $"wait {Select} 600", "run 120", $"click {Select}/ShowWakuEffectBtn", $"wait {Waku} 300", "run 30");
 		Assert.Empty(exceptions_);
 		var waku = UnityEngine.Object.FindObjectOfType<IkuseiWakuwakuEffectModal>();
 		Assert.Equal("Ace", waku.CharacterName.text);
@@ -480,6 +486,17 @@ public class BattleMenuTests : IDisposable
 		Assert.False(Browser.ExistModal("DraGachaShowDrawnCardModal"));
 		Commands("key Escape", "run 60");
 		Assert.False(Browser.ExistModal("IkuseiWakuwakuEffectModal"));
-		Assert.True(Browser.ExistModal("DraBattlePartyMemberSelectModal"));
+		var data = MonoSingleton<DRAUserData>.Instance.BattleData;
+		Assert.Empty(data.GetLastSelectParty()); // the first card, tapped as the list opened, only shown
+		Commands($"click {Select}/DecideButton", "run 120");
+		Assert.Equal(new[] { 2 }, data.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
+		const string Equip = "Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)";
+		foreach (int worn in new[] { 3, -1 })
+		{
+			Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ArmorButton", $"wait {Equip} 600", "run 60", $"click {Equip}/EquipmentInfo(Clone)", "run 30",
+				$"click {Equip}/EquipmentMessageObj/EquipmentBtnText", "run 120");
+			Assert.Equal(worn, data.GetLastSelectParty()[0].EquipmentInfo.Armor.m_ID);
+		}
+		Assert.Empty(exceptions_);
 	}
 }
