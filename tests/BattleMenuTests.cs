@@ -326,8 +326,8 @@ public class BattleMenuTests : IDisposable
 		Commands($"click {Menu}/HelpButton", "wait Browser(Clone)/PageTop/HelpBattle(Clone) 600", "run 60", "click Browser(Clone)/PageTop/HelpBattle(Clone)/BackButton", "run 60", $"click {Menu}/PartyRightArrow", "run 10");
 		Assert.Equal((false, "PARTY2"), (Browser.ExistModal("HelpBattle"), menu.TeamPage.text));
 		Commands($"click {Menu}/PartyLeftArrow", "key Return", "run 60", "key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60", $"click {Menu}/PartyRightArrow", "run 10");
-		Assert.False(UnityEngine.Object.FindObjectOfType<DraBattleConfirmModal>().BattleStartBtn.interactable); // the empty second party
-		Commands($"click {Menu}/PartyLeftArrow", "run 10", "click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600");
+		Assert.False(UnityEngine.Object.FindObjectOfType<DraBattleConfirmModal>().BattleStartBtn.interactable); // the empty second party (the pad's focus on the cancel)
+		Commands($"click {Menu}/PartyLeftArrow", "run 60", "key RightArrow", "key Return", $"wait {Battle} 600"); // the pad's Right back to the start
 		Assert.Equal(new[] { false, false }, menu.PartyArrowCanvasGroup.Select(g => g.blocksRaycasts)); // quieted once the battle starts
 		UnityEngine.Random.InitState(1);
 		Assert.True(Loop.RunUntil(() => BattleSystem.Instance.IsAllowSelectCommandAction(), 1200));
