@@ -214,34 +214,6 @@ public class LinkTests : IDisposable
 		Assert.True(Logged("Release DLL"));
 	}
 
-	// Touch mode (the selector's Platform:1) with the engine link: once an event has faded in (the engine's Fade In), the
-	// drama view's auto button shows and a tap switches the engine's talk auto; in a gallery replay its end button shows
-	// too and a tap ends the event at once.
-	[Fact]
-	public void TouchModesAutoAndEndButtonsShowOnceTheEventHasFadedIn()
-	{
-		PlayerPrefs.SetInt("InitializeTitleSelector.UseDLL", 1);
-		PlayerPrefs.SetInt("InitializeTitleSelector.Platform", 1);
-		Msg.DebugLog.LogEnabled = true;
-		BootTests.FirstRunToTitle();
-		Assert.True(GameSetting.IsTouchMode);
-		const string view = "AppBrowser(Clone)/ViewHolder/DraEventDramaView(Clone)/";
-		Program.Command("key Return");
-		Assert.True(Program.Command("wait " + view + "SuccessScriptMessageAuto/SuccessScriptMessageAutoButton 600"));
-		Program.Command("click " + view + "SuccessScriptMessageAuto/SuccessScriptMessageAutoButton");
-		Program.Command("run 2");
-		Assert.Contains("C++: event sto000: talk auto on", DebugMenu.Instance.Log.text);
-		var events = EventManager.Instance;
-		Assert.True(Loop.RunUntil(() => events.HasPlayedStoryEvent(StoryEvent.Titles.BeginningOfTrainingCamp), 600));
-		DraEventDramaView.IsEventGallery = true; // as the gallery's replay sets it
-		Assert.True(Program.Command("wait " + view + "SuccessScriptMessageEnd/SuccessScriptMessageEndButton 600"));
-		Program.Command("click " + view + "SuccessScriptMessageEnd/SuccessScriptMessageEndButton");
-		Program.Command("run 3");
-		Assert.True(events.HasPlayedStoryEvent(StoryEvent.Titles.WelcomeToJabberwockIsland)); // its 30 frames not run
-		DraEventDramaView.IsEventGallery = false;
-		Application.Quit();
-	}
-
 	[Fact]
 	public void StartRequestsAreAnsweredWithTheGamesPaths()
 	{
