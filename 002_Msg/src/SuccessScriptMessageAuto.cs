@@ -78,7 +78,7 @@ public class SuccessScriptMessageAuto : MonoBehaviour, IInteractive<Msg.UpdateFr
     {
         virtualInputManager_ = SerializedMonoSingleton<GameManager>.Instance.VirtualInputManager;
         // Replaces any button assigned in the inspector with the first Button among the children.
-        SuccessScriptMessageAutoButton = GetComponentInChildren<Button>();
+        SuccessScriptMessageAutoButton = GetComponentInChildren<Button>(true);
         SuccessScriptMessageAutoButton.gameObject.SetActive(false);
         canvasGroup_ = GetComponent<CanvasGroup>();
         if (canvasGroup_)

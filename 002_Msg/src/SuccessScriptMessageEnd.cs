@@ -78,7 +78,7 @@ public class SuccessScriptMessageEnd : MonoBehaviour, IInteractive<Msg.UpdateFra
     {
         // Unlike the auto button, the button here is hidden after the CanvasGroup alpha has been
         // cleared.
-        SuccessScriptMessageEndButton = GetComponentInChildren<Button>();
+        SuccessScriptMessageEndButton = GetComponentInChildren<Button>(true);
         canvasGroup_ = GetComponent<CanvasGroup>();
         if (canvasGroup_)
         {
