@@ -69,10 +69,12 @@ public class BootTests : IDisposable
 			WinTutorialBattle();
 			Assert.True(EventManager.Instance.HasPlayedTutorialEvent(TutorialEvent.Titles.TrainMode));
 
-			// A later run, from the shipped copies again: the title's key opens the main menu.
-			MenuStart.Restart(tmp_, "click UseOfflineDataToggle");
+			// A later run, from the shipped copies again, with the engine link and the pad (the drama view hidden): the title's key
+			// opens the main menu.
+			MenuStart.Restart(tmp_, "click UseOfflineDataToggle", "click UseDLLToggle", "click UsePadToggle");
 			Assert.False(DataDownloader.UseOnlineUrl);
 			Assert.Empty(exceptions);
+			Application.Quit();
 		}
 		finally { Application.logMessageReceived -= log; }
 	}
