@@ -27,15 +27,22 @@ public class ShopTests : IDisposable
 	[Fact]
 	public void CardShopFinishesAnInterruptedPurchaseOnOpenAndGrantsNothingOnAFailure()
 	{
-		// The store took the payment for Ace's S card (sprite 4, id 2), then the game stopped before the commit.
-		MenuStart.ToMenu(data_);
+		// The store took the payment for Ace's S card (sprite 4, id 2), then the game stopped before the commit. In touch mode
+		// (a tap picks the machine, a second opens it).
+		MenuStart.ToMenu(data_, "click Platform:1");
 		Singleton<PurchaseManager>.Instance.BeginTransaction(new PurchaseManager.Transaction { Pattern = UnifiedPattern.One, Rewards = new[] { Card("4", RewardType.REWARD_CARD_S) } });
 		PlayerPrefs.SetString("ConsumableItems", "0");
-		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200",
-			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300");
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200", "click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1",
+			"run 30", "click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300");
 		Assert.Equal("", PlayerPrefs.GetString("ConsumableItems", "x"));
 		Assert.Contains(2, GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(RewardType.REWARD_CARD_S));
 		Assert.Single(Singleton<PurchaseManager>.Instance.LoadHistory());
+		// The history and the legal notice close by a tap on their OK buttons.
+		const string top = "Browser(Clone)/PageTop/";
+		Run("click " + top + "DraVendingMachineModal(Clone)/PurchaseInfoButtons/HistoryBtn", "wait DraVendingPurchaseHistoryModal(Clone) 300", "run 60",
+			"click " + top + "DraVendingPurchaseHistoryModal(Clone)/OkButton", "run 60", "click " + top + "DraVendingMachineModal(Clone)/PurchaseInfoButtons/TokuteiBtn",
+			"wait DraVendingPurchaseTokuteiModal(Clone) 300", "run 60", "click " + top + "DraVendingPurchaseTokuteiModal(Clone)/OkButton", "run 60");
+		Assert.False(Browser.ExistModal("DraVendingPurchaseHistoryModal") || Browser.ExistModal("DraVendingPurchaseTokuteiModal"));
 
 		// A store that fails (the debug menu's network error): the one-time notice, the store's error, then the connection
 		// error; nothing is granted.
@@ -108,7 +115,13 @@ public class ShopTests : IDisposable
 		Assert.Null(GameObject.Find(machine + "probabilityDialog/probabilityText"));
 		Run("click " + machine + "BackButton", "run 120", "wait DraVendingPage(Clone) 600", "run 300");
 		Assert.False(Browser.ExistModal("DraGachaMachineModal"));
-		Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/BackButton", "wait DraMenu(Clone) 600");
+		// The Monomi machine's loading screen closes; after it the menu still answers the options' key once they are applied.
+		Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/MMYButton:4", "wait DraGachaMachineModal(Clone) 600", "run 200", "click " + machine + "BackButton",
+			"run 120", "wait DraVendingPage(Clone) 600", "run 300");
+		Assert.False(Browser.ExistModal("DraVendingLoadingModal"));
+		Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/BackButton", "wait DraMenu(Clone) 600", "run 100", "click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton",
+			"wait DraOption(Clone) 600", "run 100", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "run 300", "key V", "run 60");
+		Assert.True(Browser.ExistModal("DraOption"));
 	}
 
 	// The Monokuma machine from the shop: a one or ten draw, answered Yes; the results' rewards, then back to the shop.
@@ -192,9 +205,12 @@ public class ShopTests : IDisposable
 		Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 120");
 		Assert.Null(GameObject.Find(left));
 
-		// The back button leaves the shop, which opens again with the owned cards shown as owned.
-		Run("click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/BackButton", "wait DraVendingPage(Clone) 600", "run 300",
-			"click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300",
+		// The back button goes back from the cards to the characters, then leaves the shop, which opens again with the owned
+		// cards shown as owned.
+		const string back = "click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/BackButton";
+		Run(back, "run 60", back, "wait DraVendingPage(Clone) 600", "run 300");
+		Assert.False(Browser.ExistModal("DraVendingMachineModal"));
+		Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/VendingButton:1", "wait DraVendingMachineModal(Clone) 600", "run 300",
 			"click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/Ace:4/Button", "run 60");
 		shop = DraVendingMachineModal.Instance.CharacterVendingMachine;
 		Assert.True(shop.TopThreeCard[0].IsUnlock);
