@@ -96,6 +96,7 @@ public class OptionsMenuGalleryTests : IDisposable
 		Run("key DownArrow", "run 30", "key DownArrow", "run 30", "key DownArrow", "run 30", "key Return", "run 120"); // the menu's pad: training, battle, shop, gallery
 		Assert.True(Browser.ExistPage("DraMenu"));
 		MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode = false;
+		Singleton<EventGallerySaveData>.Instance.AddAll(); // the debug row イベントギャラリー全解放: the season events' thumbnails too
 
 		// The pad starts on the first card; the arrows move along the row and Enter opens that character's events. Back,
 		// the same card has the focus; a click opens the first card's.
@@ -108,6 +109,11 @@ public class OptionsMenuGalleryTests : IDisposable
 		Assert.Equal(cards[3].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
 		Run("key Escape", "wait " + menu + " 600", "run 100", "click " + menu + "/cardPool(Clone)", "wait DraEventGalleryView(Clone) 600", "run 100");
 		Assert.Equal(cards[0].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
+		// Its rows: the friend event, then the three seasons'. The pad's Down and Return replay the second; a click on the third, then ViewButton, that one.
+		const string view = "Browser(Clone)/PageRoot/DraEventGalleryView(Clone)";
+		Run("key DownArrow", "run 30", "key Return", "run 100", "click " + view + "/dataObjectPool(Clone)[2]", "click " + view + "/ViewButton", "run 100");
+		Assert.Equal(new[] { true, true, false }, new[] { SeasonEvent.SubKinds.FirstSeason, SeasonEvent.SubKinds.SecondSeason, SeasonEvent.SubKinds.ThirdSeason }
+			.Select(s => EventManager.Instance.HasPlayedSeasonEvent(s, cards[0].SpriteId)));
 		Run("key Escape", "wait " + menu + " 600", "run 100", "click " + menu + "/BackButton", "wait DraMenu(Clone) 600"); // its back button
 	}
 
