@@ -464,7 +464,7 @@ public class BattleMenuTests : IDisposable
 
 	[Fact] // in touch mode (the selector's Platform:1), the battle menu and the member select open; there the waku effects button opens the first
 	// card's character's waku effects, the card tapped as the list opens is only shown and the decide button takes it into the party; the armour line's
-	// modal: a tapped row is picked, the equip button beside it puts it on, and again takes it off
+	// modal: its equip button is hidden till a row is tapped (picked), then beside it puts it on, and again takes it off
 	public void WakuEffectsOpenFromTheMemberSelect()
 	{
 		BootToTitle("click Platform:1");
@@ -493,7 +493,8 @@ public class BattleMenuTests : IDisposable
 		const string Equip = "Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone)";
 		foreach (int worn in new[] { 3, -1 })
 		{
-			Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ArmorButton", $"wait {Equip} 600", "run 60", $"click {Equip}/EquipmentInfo(Clone)", "run 30",
+			Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ArmorButton", $"wait {Equip} 600", "run 60", $"click {Equip}/EquipmentMessageObj/EquipmentBtnText", "run 30",
+				$"click {Equip}/EquipmentInfo(Clone)", "run 30",
 				$"click {Equip}/EquipmentMessageObj/EquipmentBtnText", "run 120");
 			Assert.Equal(worn, data.GetLastSelectParty()[0].EquipmentInfo.Armor.m_ID);
 		}

@@ -100,7 +100,14 @@ public class BootTests : IDisposable
 	[Fact]
 	public void TitleSelectorsWindowsPanelChoosesRegionResolutionAndTouchModeKeptForALaterStart()
 	{
+		// Asia (as it comes) offers no English: the first options page hides the voice-language row with its step.
+		Program.Start("InitializeScene");
+		Run("run 120", "click Platform:1", "click StartButton", "wait EmptyPage(Clone) 1000000", "run 60", "click FullScreenButton",
+			"wait DraFirstTimeOption(Clone) 2000", "run 60", "click VoiceLanguageNextBtn");
+		Assert.Equal("日本語", UnityEngine.Object.FindObjectOfType<DraFirstTimeOption>().MonokumaLanguageText.text);
+
 		// Global, 1680x720 and the Android platform: touch mode, and the first options page offers three languages by tap.
+		MenuStart.Reset(tmp_);
 		Program.Start("InitializeScene");
 		Run("run 120", "click Region:3", "click Resolution:1", "click Platform:1", "click StartButton");
 		Assert.True(GameSetting.IsTouchMode);
@@ -109,6 +116,8 @@ public class BootTests : IDisposable
 		Assert.Equal(new[] { LanguageKey.US, LanguageKey.JP, LanguageKey.ZH }, CommonTextManager.Instance.UseAbleLanguageList);
 		Run("run 60", "click Browser(Clone)/PageRoot/DraFirstTimeOption(Clone)/LanguageNextBtn");
 		Assert.Equal("繁體中文", GameObject.Find("Browser(Clone)/PageRoot/DraFirstTimeOption(Clone)/LanguageText").GetComponent<TMPro.TextMeshProUGUI>().text);
+		Run("click VoiceLanguageNextBtn"); // and English voice
+		Assert.Equal("English", UnityEngine.Object.FindObjectOfType<DraFirstTimeOption>().MonokumaLanguageText.text);
 
 		// a board turn by taps: the die, its throw (set to 2), the tap on the card shop square it reaches, the stop's yes
 		const string Top = "Browser(Clone)/PageTop/";

@@ -173,5 +173,13 @@ public class OptionsMenuGalleryTests : IDisposable
 		Assert.Null(GameObject.Find("Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton"));
 		Run("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 120");
 		Assert.Equal(volume, MonoSingleton<AudioSystem>.Instance.mainBGMVolume);
+
+		// In touch mode a tap on a row's light sets its level (the BGM's second, level 2), saved by the apply; Asia's hidden
+		// voice-language row leaves no step to tap.
+		MenuStart.Restart(data_, "click Platform:1");
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/OptionButton", "wait DraOption(Clone) 600", "run 100", "click Browser(Clone)/PageTop/DraOption(Clone)/BGMLvLight[1]",
+			"click VoiceLanguageNextBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "run 300");
+		Assert.True(MonoSingleton<DRAOptionDataManager>.Instance.GetFloat("mainBGMVolume") < volume);
+		Assert.Equal(AudioSystem.VoiceLangs.Jp, AudioSystem.VoiceLang);
 	}
 }
