@@ -53,7 +53,8 @@ public class BoardWalkTests : System.IDisposable
 	// Throws over 15 on the main map follow the shipped routes (Data/StreamingAssets/PathData): the doubled die (6 x5) from the
 	// start stops on the entrance, to the cottage; there the bag's すすむ30 throws a 6 x5, round to its entrance and back; from
 	// that entrance another 6 x5 goes round the main map's ring to it again. There the bag's もくできち, たかとび, 島電送0 and どこでも do nothing (the
-	// cottage's squares are on no island), and a throw's entrance button, by click, passes back to the main map's entrance.
+	// cottage's squares are on no island), and a throw's entrance button, by click, passes back to the main map's entrance, where 島電送0
+	// takes the player to island 0's middle square.
 	[Fact]
 	public void LongThrowsStopOnTheEntrances()
 	{
@@ -96,6 +97,10 @@ public class BoardWalkTests : System.IDisposable
 		Yes();
 		Loop.Run(300);
 		Assert.Equal((MapName.MainMap, 13f), (gm.mapLoader.CurrentMapName, gm.Player.currentStopMasu.GetPosition().x));
+		bag.AddCard(DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId(24).GetSimpleCard()); // 島電送0: island 0's middle square
+		WaitForInput(gm);
+		Run("click CardButton", "run 60", "click " + Top + "CardItemBackpackModal(Clone)/CardItemObj(Clone)", "run 10", "click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton");
+		Assert.True(Loop.RunUntil(() => gm.Player.currentStopMasu.GetPosition().x == 4f, 900));
 	}
 
 	// From the start, with the engine link and the pad (a later start whose selector has them on), along the shipped main map's row: the
