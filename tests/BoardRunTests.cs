@@ -410,15 +410,23 @@ public class BoardRunTests : System.IDisposable
 		Run("key Escape", "run 120", "key Return", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90", "key Return", "wait GameStartModal(Clone) 6000");
 		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance != null && DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit && !TalentPlanGame.Instance.onStartChecking, 3000));
 		gm = DRAGameMaster.Instance;
-		// by click: the die put back unthrown, then thrown; the map button's view; the location button's way back to the
-		// piece; a tapped square's move sped up
+		// by click: the die put back unthrown, then thrown; the view moved (held J) onto the equipment shop square shows the shop's
+		// guide, whose pad's Left (C) shows that shop to view (no sale tab), and moved away (held L) hides it; the map button's view;
+		// the location button's way back to the piece; a tapped square's move sped up
 		WaitForInput(gm);
 		const string dice = "click " + Top + "ThrowDiceModal(Clone)/";
 		Run("click DiceButton", "run 60", dice + "CancelDiceCanvasGroup/CancelButton", "run 60");
 		Assert.False(Browser.ExistModal("ThrowDiceModal"));
 		WaitForInput(gm);
 		gm.DebugDiceResult = 3;
-		Run("click DiceButton", "run 60", dice + "DiceButton", "run 200", dice + "ExploreMapButton");
+		Run("click DiceButton", "run 60", dice + "DiceButton", "run 200", "down J");
+		var guide = TalentPlanGame.Instance.ShopShortCutGuide;
+		Assert.True(Loop.RunUntil(() => guide.activeSelf, 1500));
+		Run("up J", "key C", "wait " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn 600", "run 60");
+		Assert.False(Object.FindObjectOfType<IkuseEquipmentShopModal>().Tabs[1].activeSelf);
+		Run("click " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn", "run 60", "down L", "run 100", "up L", "run 5");
+		Assert.False(Browser.ExistModal("IkuseEquipmentShopModal") || guide.activeSelf);
+		Run(dice + "ExploreMapButton");
 		Assert.True(gm.mainGameCameraStateMachine.IsOnAnyNormalView());
 		gm.CameraFollowAndAimTarget.position = new Vector3(30, 0, 0);
 		Run("click CurrentLocationButton", "run 120");

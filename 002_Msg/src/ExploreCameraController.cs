@@ -42,6 +42,20 @@ public class ExploreCameraController : MonoBehaviour
     public void DoUpdate()
     {
         this.transform.position = DRAGameMaster.Instance.CameraFollowAndAimTarget.position + this.GetTraceOffsetPosition();
+
+        // The shop shortcut shows while the main camera looks at an equipment shop square, and goes when it looks away.
+        Transform eye = DRAGameMaster.Instance.mainCamera.transform;
+        if (DRAGameMaster.Instance.mainGameCameraStateMachine.canShowShopTrigger
+            && Physics.Raycast(new Ray(eye.position, eye.forward), out RaycastHit hit, 300, LayerMask.GetMask("ShopMasuTrigger")))
+        {
+            ShopMasuTrigger.CurrentShowTrigger = hit.collider.GetComponent<ShopMasuTrigger>();
+            TalentPlanGame.Instance.ShowShopShorCut(ShopMasuTrigger.CurrentShowTrigger.island);
+        }
+        else if (ShopMasuTrigger.CurrentShowTrigger != null)
+        {
+            ShopMasuTrigger.CurrentShowTrigger = null;
+            TalentPlanGame.Instance.CloseShopShortCut();
+        }
     }
 
     private CinemachineTransposer transposer()

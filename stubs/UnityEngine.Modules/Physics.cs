@@ -1,6 +1,6 @@
 // Stand-in for Unity's 3D physics queries (the colliders, Physics.Raycast, RaycastHit, LayerMask): nothing is simulated. A raycast
 // tests the enabled box colliders of active objects in the layers asked for; capsule and mesh colliders are never hit. Layer names
-// are Unity's built-in ones only, as the project's layer table is not there.
+// are Unity's built-in ones and the project's one that a query names (21, the equipment shops' shortcut triggers).
 using System;
 
 namespace UnityEngine
@@ -72,7 +72,7 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
+		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, "ShopMasuTrigger" };
 
 		public int value { get; set; }
 
