@@ -16,7 +16,6 @@ using UnityEngine.StandIn;
 public static class Program
 {
 	static StandIn.ContentServer.LoopbackContentServer server_;
-	static GameObject pressed_;
 
 	static int Main(string[] args)
 	{
@@ -43,6 +42,7 @@ public static class Program
 		GameSetting.HostListUrl = server_.BaseUrl + "host_list_drs3.txt";
 		// The engine's data folder, which the machine's environment names where the game runs (the engine link asks for it).
 		if (Environment.GetEnvironmentVariable("V3OUT") == null) Environment.SetEnvironmentVariable("V3OUT", System.IO.Path.Combine(Application.dataPath, "V3OUT"));
+		InputState.PointAt(null); // the pointer is on no UI object till a press puts it on one
 		SceneManager.LoadScene(scene);
 	}
 
@@ -123,6 +123,7 @@ public static class Program
 		if (go.GetComponent<Collider>() != null && Camera.main != null)
 		{
 			Input.mousePosition = Camera.main.WorldToScreenPoint(go.transform.position);
+			InputState.PointAt(null);
 			InputState.Press(KeyCode.Mouse0);
 			return;
 		}
@@ -143,32 +144,22 @@ public static class Program
 		return words.Length == 2 && float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 	}
 
-	// The mouse's left button goes down on the object (or up, with a click where it went down) in the next frame.
+	// The pointer on the object and the mouse's left button down (or up, with a click where it went down) for a frame: the
+	// game's input module sends them, as it does a real pointer's, and keeps the pointer's data (what a long press reads).
 	static bool Pointer(string path, bool down)
 	{
 		GameObject go = Find(path);
 		if (go == null) { Console.WriteLine("[host] no active object " + path); return false; }
-		var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerId = -1, position = Input.mousePosition };
+		InputState.PointAt(go);
 		InputState.SetKey(KeyCode.Mouse0, down);
-		Loop.Step(() =>
-		{
-			if (down) ExecuteEvents.Execute(pressed_ = go, data, ExecuteEvents.pointerDownHandler);
-			else
-			{
-				ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
-				if (go == pressed_) ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler);
-				pressed_ = null;
-			}
-		});
+		Loop.Step();
 		return true;
 	}
 
-	// The pointer moves to the screen position (dragging what it pressed), then a frame runs.
+	// The pointer moves to the screen position (the input module drags what it pressed), then a frame runs.
 	static void Move(Vector2 to)
 	{
-		var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerId = -1, position = to, delta = to - (Vector2)Input.mousePosition };
 		Input.mousePosition = to;
-		if (pressed_ != null) ExecuteEvents.Execute(pressed_, data, ExecuteEvents.dragHandler);
 		Loop.Step();
 	}
 

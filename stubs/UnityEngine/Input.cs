@@ -84,7 +84,14 @@ namespace UnityEngine.StandIn
 		public static void SetButton(string name, bool down) { Input.s_Buttons[name] = down; }
 		public static void SetAxis(string name, float value) { Input.s_Axes[name] = value; }
 		public static void SetTouches(params Touch[] touches) { Input.s_Touches.Clear(); Input.s_Touches.AddRange(touches); }
-		public static void Clear() { Input.s_Keys.Clear(); Input.s_Buttons.Clear(); Input.s_Axes.Clear(); Input.s_Touches.Clear(); }
+		public static void Clear() { Input.s_Keys.Clear(); Input.s_Buttons.Clear(); Input.s_Axes.Clear(); Input.s_Touches.Clear(); PointsAtObject = false; }
+
+		/// <summary>Puts the pointer on the object (null: off the UI), as the host's press does: the event system's raycast then
+		/// hits that object alone, since the stand-in lays nothing out; until Clear, which goes back to the graphics under
+		/// Input.mousePosition.</summary>
+		public static void PointAt(GameObject target) { Pointed = target; PointsAtObject = true; }
+		public static GameObject Pointed { get; private set; }
+		public static bool PointsAtObject { get; private set; }
 
 		/// <summary>Holds the key down for one frame, then lets it go for one.</summary>
 		public static void Press(KeyCode key)

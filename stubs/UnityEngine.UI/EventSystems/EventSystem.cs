@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.EventSystems.EventSystem: the current selection, the input modules it ticks each frame, and raycasts
-// over the UI graphics (a screen point inside a graphic's rectangle hits it; later in the hierarchy is on top).
+// over the UI graphics (a screen point inside a graphic's rectangle hits it; later in the hierarchy is on top), or the object
+// the host points at (StandIn.InputState.PointAt).
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.UI;
@@ -71,6 +72,13 @@ namespace UnityEngine.EventSystems
 		{
 			raycastResults.Clear();
 			Vector2 point = eventData.position;
+			GameObject pointed = StandIn.InputState.Pointed;
+			if (StandIn.InputState.PointsAtObject)
+			{
+				if (pointed != null && pointed.activeInHierarchy && !pointed.GetComponentsInParent<CanvasGroup>().Any(cg => !cg.blocksRaycasts))
+					raycastResults.Add(new RaycastResult { gameObject = pointed, screenPosition = point, worldPosition = pointed.transform.position });
+				return;
+			}
 			var hits = new List<(Graphic graphic, int[] order)>();
 			foreach (Graphic g in Graphic.s_Active)
 			{
