@@ -43,6 +43,11 @@ public class ShopTests : IDisposable
 			"click " + top + "DraVendingPurchaseHistoryModal(Clone)/OkButton", "run 60", "click " + top + "DraVendingMachineModal(Clone)/PurchaseInfoButtons/TokuteiBtn",
 			"wait DraVendingPurchaseTokuteiModal(Clone) 300", "run 60", "click " + top + "DraVendingPurchaseTokuteiModal(Clone)/OkButton", "run 60");
 		Assert.False(Browser.ExistModal("DraVendingPurchaseHistoryModal") || Browser.ExistModal("DraVendingPurchaseTokuteiModal"));
+		// A press held over 2 s on a rarity card shows its card; released on the card shown, nothing is bought (a tap buys, below).
+		Run("press " + top + "DraVendingMachineModal(Clone)/CharacterVendingMachine/CharaCard_:1/BuyBtn", "run 130");
+		Assert.Equal("Hero", UnityEngine.Object.FindObjectOfType<DraGachaShowDrawnCardModal>().CardImage.NameText.text);
+		Run("release " + top + "DraGachaShowDrawnCardModal(Clone)", "run 60", "key Escape", "run 60");
+		Assert.False(Browser.ExistModal("DraGachaShowDrawnCardModal") || Browser.ExistModal("DraVendingPurchaseGotoEshopComfirmModal"));
 
 		// A store that fails (the debug menu's network error): the one-time notice, the store's error, then the connection
 		// error; nothing is granted.
