@@ -423,7 +423,7 @@ public class BattleMenuTests : IDisposable
 	}
 
 	[Fact] // from the start, on the board: the HUD's status button shows the run's character (the pad's upper button its simple options), its skill button the skill screen, where the shipped
-	// sports skill is raised two levels and the fragments of both levels are paid; the pad's cancel closes the skill screen, the status shows the skill
+	// sports skill is raised two levels (by the pad and by a tap) and the fragments of both levels are paid; the pad's cancel closes the skill screen, the status shows the skill
 	// at level 2, and its back button goes back to the board
 	public void CharacterScreensOpenFromTheBoardHud()
 	{
@@ -436,11 +436,9 @@ public class BattleMenuTests : IDisposable
 		Assert.Equal("10", status.SkillSprotsCount.text);
 		Commands("key V", "wait Browser(Clone)/PageTop/DraOption(Clone) 300", "run 100", "key Escape", "run 300"); // the simple options by the pad
 		Assert.False(Browser.ExistModal("DraOption"));
-		Commands($"click {Status}/goSkillButton", "wait Browser(Clone)/PageTop/CharacterSkillModal(Clone) 300", "run 2");
+		Commands($"click {Status}/goSkillButton", "wait Browser(Clone)/PageTop/CharacterSkillModal(Clone) 300", "run 30");
 		var modal = UnityEngine.Object.FindObjectOfType<CharacterSkillModal>();
-		var skill = modal.CurrentSkillList.Single(r => r.gameObject.activeInHierarchy);
-		skill.AddLevel();
-		skill.AddLevel();
+		Commands("key RightArrow", "run 10", "click Browser(Clone)/PageTop/CharacterSkillModal(Clone)/SkillPoolObject(Clone)/ArrowRight", "run 10"); // a level by the pad's focus on the row and its Right, one by a tap on its arrow
 		Assert.Equal(("5", "2"), (modal.RedFragmentText.text, modal.BlueFragmentText.text)); // 10 - (2 + 3), 4 - (1 + 1)
 		Commands("click Browser(Clone)/PageTop/CharacterSkillModal(Clone)/LearnSkillBtn");
 		for (int i = 0; i < 2; i++)
