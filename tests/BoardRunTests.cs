@@ -302,7 +302,9 @@ public class BoardRunTests : System.IDisposable
 		Assert.Equal("45", TalentPlanGame.Instance.RemainTurn.text); // each turn's day banner, at its end, wrote the counter
 		Run("key V", "run 120", "key UpArrow", "run 10", "key DownArrow", "run 10", "key DownArrow", "run 10", "key Return", "run 60");
 		Assert.True(Browser.ExistModal("CharacterSkillModal")); // the status's focus: the accessory slot, up to the armour, back, down to the skill button
-		Run("click " + Top + "CharacterSkillModal(Clone)/BackButton", "run 60", "click " + Top + "CharacterStatusModal(Clone)/SystemButton", "wait " + Top + "DraOption(Clone)/ApplyingBtn 300",
+		Run("click " + Top + "CharacterSkillModal(Clone)/BackButton", "run 60");
+		Assert.False(Browser.ExistModal("CharacterSkillModal"));
+		Run("click " + Top + "CharacterStatusModal(Clone)/SystemButton", "wait " + Top + "DraOption(Clone)/ApplyingBtn 300",
 			"run 60", "click " + Top + "DraOption(Clone)/ApplyingBtn", "run 120", "click " + Top + "CharacterStatusModal(Clone)/HelpButton", "wait " + Top + "HelpIkusei(Clone)/BackButton 300",
 			"run 60", "click " + Top + "HelpIkusei(Clone)/BackButton", "run 120", "key Escape", "run 120"); // by click the skill screen's back, the status's system (the options) and help
 		WaitForInput(gm);
@@ -384,7 +386,7 @@ public class BoardRunTests : System.IDisposable
 	}
 
 	// The start pages by the pad, with a saved run: the training menu's focus (on continue) goes up to the new run; the pick
-	// page's waku effects by click; the pick page's cancel (and its back button's click) goes back to the menu, the card
+	// page's Down moves the focus to the next character (its waku effects by click; Down and Return pick it); the pick page's cancel (and its back button's click) goes back to the menu, the card
 	// page's (both slots empty, or its back button) to the pick page; a double click on the start opens one confirm, whose
 	// cancel (or its cancel button) gives the focus back to the start; the run's turns count down.
 	[Fact]
@@ -396,20 +398,27 @@ public class BoardRunTests : System.IDisposable
 		Yes();
 		const string menu = "wait " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining 600", pick = Top + "SelectBaseCharacter(Clone)/";
 		string[] newRun = { "wait IkuseiButton 6000", "run 60", "key Return", menu, "run 60", "key UpArrow", "run 10", "key Return", "wait " + pick + "BackButton 600", "run 60" };
+		var cards = GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(DraVending.RewardType.REWARD_CARD_N);
+		GachaCardAndPresentManager.Instance.SetOwnedCardListByRarity(DraVending.RewardType.REWARD_CARD_N, cards.Append(2).ToList()); // Ace's card, below Hero's
 		Run(newRun);
-		Run("click " + pick + "ShowWakuEffectBtn", "wait " + Top + "IkuseiWakuwakuEffectModal(Clone)/CloseButton 300", "run 30", "click " + Top + "IkuseiWakuwakuEffectModal(Clone)/CloseButton", "run 60");
+		Run("key DownArrow", "run 10", "click " + pick + "ShowWakuEffectBtn", "wait " + Top + "IkuseiWakuwakuEffectModal(Clone)/CloseButton 300", "run 30");
+		Assert.Equal("Ace", Object.FindObjectOfType<IkuseiWakuwakuEffectModal>().CharacterName.text); // the pad's focus on the card below
+		Run("click " + Top + "IkuseiWakuwakuEffectModal(Clone)/CloseButton", "run 60");
 		Assert.False(Browser.ExistModal("IkuseiWakuwakuEffectModal")); // the waku effects, opened and closed by click
 		Run("key Escape");
 		Run(newRun);
 		Run("key Return", "wait StartTrainingBtn 600", "run 60", "key Escape", "wait " + pick + "BackButton 600", "run 60", "click " + pick + "BackButton");
 		Run(newRun);
 		Run("key Return", "wait StartTrainingBtn 600", "run 60", "click " + Top + "SelectBaseCard(Clone)/BackButton", "wait " + pick + "BackButton 600", "run 60",
-			"key Return", "wait StartTrainingBtn 600", "run 60", "click StartTrainingBtn", "click StartTrainingBtn", "run 90");
+			"key DownArrow", "run 10", "key Return", "wait StartTrainingBtn 600", "run 60", "click StartTrainingBtn", "click StartTrainingBtn", "run 90");
 		Assert.Single(Object.FindObjectsOfType<TalentDevelopConfirm>());
-		Run("click " + Top + "TalentDevelopConfirm(Clone)/CancelButton", "run 120", "click StartTrainingBtn", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90");
+		Run("click " + Top + "TalentDevelopConfirm(Clone)/CancelButton", "run 120");
+		Assert.False(Browser.ExistModal("TalentDevelopConfirm"));
+		Run("click StartTrainingBtn", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90");
 		Run("key Escape", "run 120", "key Return", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90", "key Return", "wait GameStartModal(Clone) 6000");
 		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance != null && DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit && !TalentPlanGame.Instance.onStartChecking, 3000));
 		gm = DRAGameMaster.Instance;
+		Assert.Equal(2, MonoSingleton<DRAUserData>.Instance.IkuseiData.CharacterInfo.m_ID); // Ace, picked by the pad's Down and Return
 		// by click: the die put back unthrown, then thrown; the map button's view; the location button's way back to the
 		// piece; a tapped square's move sped up
 		WaitForInput(gm);
