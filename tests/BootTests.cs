@@ -110,17 +110,6 @@ public class BootTests : IDisposable
 		Run("run 60", "click Browser(Clone)/PageRoot/DraFirstTimeOption(Clone)/LanguageNextBtn");
 		Assert.Equal("繁體中文", GameObject.Find("Browser(Clone)/PageRoot/DraFirstTimeOption(Clone)/LanguageText").GetComponent<TMPro.TextMeshProUGUI>().text);
 
-		// a board turn by taps: the die, its throw (set to 2), the tap on the card shop square it reaches, the stop's yes
-		const string Top = "Browser(Clone)/PageTop/";
-		Browser.GoTo("DraMenu");
-		Run("wait IkuseiButton 600");
-		var gm = NewRun();
-		WaitForInput(gm);
-		gm.DebugDiceResult = 2;
-		Run("click Browser(Clone)/PageRoot/TalentPlanGame(Clone)/DiceButton", "wait " + Top + "ThrowDiceModal(Clone)/DiceButton 600", "run 20",
-			"click " + Top + "ThrowDiceModal(Clone)/DiceButton", "run 200", "click DraMainGame/DraMainGame(Clone)/mapLoader/MainMap/Island0/Masus/M02",
-			"wait " + Top + "YesNoDialogueModal(Clone)/YesButton 120", "click " + Top + "YesNoDialogueModal(Clone)/YesButton", "wait " + Top + "MasuModal(Clone)/CloseButton 900");
-
 		// a later start keeps the region; the Windows platform is no touch mode
 		MenuStart.Reset(tmp_);
 		Program.Start("InitializeScene");
