@@ -416,9 +416,9 @@ public class BoardRunTests : System.IDisposable
 		Assert.False(Browser.ExistModal("TalentDevelopConfirm"));
 		Run("click StartTrainingBtn", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90");
 		Run("key Escape", "run 120", "key Return", "wait " + Top + "TalentDevelopConfirm(Clone)/SPSC/FirstSelect 600", "run 90", "key Return", "wait GameStartModal(Clone) 6000");
+		Assert.Equal(2, MonoSingleton<DRAUserData>.Instance.IkuseiData.CharacterInfo.m_ID); // Ace, picked by the pad's Down and Return
 		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance != null && DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit && !TalentPlanGame.Instance.onStartChecking, 3000));
 		gm = DRAGameMaster.Instance;
-		Assert.Equal(2, MonoSingleton<DRAUserData>.Instance.IkuseiData.CharacterInfo.m_ID); // Ace, picked by the pad's Down and Return
 		// by click: the die put back unthrown, then thrown; the map button's view; the location button's way back to the
 		// piece; a tapped square's move sped up
 		WaitForInput(gm);
