@@ -121,6 +121,14 @@ public class BootTests : IDisposable
 		Run("click VoiceLanguageNextBtn"); // and English voice
 		Assert.Equal("English", UnityEngine.Object.FindObjectOfType<DraFirstTimeOption>().MonokumaLanguageText.text);
 
+		// touch mode's board: the HUD's status button shows the run's character
+		Browser.GoTo("DraMenu");
+		Run("wait IkuseiButton 600");
+		WaitForInput(NewRun());
+		Run("click Browser(Clone)/PageRoot/TalentPlanGame(Clone)/StatusButton", "wait Browser(Clone)/PageTop/CharacterStatusModal(Clone) 300", "run 60");
+		var status = UnityEngine.Object.FindObjectOfType<CharacterStatusModal>();
+		Assert.Equal(("Hero", "レベル:1", "100"), (status.CharacterName.text, status.CharacterLv.text, status.CharacterHp.text));
+
 		// a later start keeps the region; the Windows platform is no touch mode
 		MenuStart.Reset(tmp_);
 		Program.Start("InitializeScene");
