@@ -1,7 +1,8 @@
 // The start: sets the Unity stand-in up, loads the first scene (or the one named on the command line), runs frames,
 // then takes commands from standard input: run N, wait PATH [N], key K, down K, up K, click PATH, press PATH, release PATH,
-// move X Y, axis NAME VALUE, button NAME 0|1, tree, quit. A step of a PATH may end with [n], the n-th (from 0) of the
-// active objects of that name side by side (pooled rows: .../Content/Row(Clone)[3]/Button); tree prints that index.
+// move X Y, axis NAME VALUE, button NAME 0|1, type PATH TEXT, tree, quit. A step of a PATH may end with [n], the n-th
+// (from 0) of the active objects of that name side by side (pooled rows: .../Content/Row(Clone)[3]/Button); tree prints
+// that index.
 // Tests run the same: Program.Start(scene), then Program.Command(line) for each command.
 using System;
 using System.Collections.Generic;
@@ -65,9 +66,10 @@ public static class Program
 			case "move" when Number(arg, 0, out float x) && Number(arg, 1, out float y): Move(new Vector2(x, y)); break;
 			case "axis" when Number(arg, 1, out float v): InputState.SetAxis(arg.Split(' ')[0], v); Loop.Step(); break;
 			case "button" when Number(arg, 1, out float b): InputState.SetButton(arg.Split(' ')[0], b != 0f); Loop.Step(); break;
+			case "type": return Type(arg);
 			case "tree": Transform[] roots = Roots().ToArray(); foreach (Transform r in roots) Print(r, 0, Index(roots, r)); break;
 			case "quit": Application.Quit(); break;
-			default: Console.WriteLine("[host] commands: run N | wait PATH [N] | key K | down K | up K | click PATH | press PATH | release PATH | move X Y | axis NAME VALUE | button NAME 0|1 | tree | quit"); break;
+			default: Console.WriteLine("[host] commands: run N | wait PATH [N] | key K | down K | up K | click PATH | press PATH | release PATH | move X Y | axis NAME VALUE | button NAME 0|1 | type PATH TEXT | tree | quit"); break;
 		}
 		return true;
 	}
@@ -161,6 +163,17 @@ public static class Program
 	{
 		Input.mousePosition = to;
 		Loop.Step();
+	}
+
+	// The text into the input field at the path (its first word) as the user types it, \n a new line, then a frame.
+	static bool Type(string arg)
+	{
+		string[] words = arg.Split(' ', 2);
+		TMPro.TMP_InputField field = Find(words[0])?.GetComponent<TMPro.TMP_InputField>();
+		if (field == null) { Console.WriteLine("[host] no active input field " + words[0]); return false; }
+		field.text = words.Length > 1 ? words[1].Replace("\\n", "\n") : "";
+		Loop.Step();
+		return true;
 	}
 
 	// The object's line and its active children's, an index after the name where active siblings share it.

@@ -164,6 +164,11 @@ public class DebugMenuTests : IDisposable
 		Click("SaveData");
 		Click("古い分散データをまとめて読み込む"); // the old files' recovery inits the coins again from the save
 		Assert.Equal(medals + 100, DRACoinManager.Instance.GetDataByEnum(CoinType.Monomi));
+		SimpleSaveTextFile.SaveFileBase("CoinData.dat", "Monomi:7\n"); // an old file in the save folder, its name typed
+		Assert.True(Program.Command("type DebugMenu(Clone)/RecoverData CoinData.dat"));
+		Program.Command("click ShowButton");
+		Click("古い分散データをまとめて読み込む");
+		Assert.Equal(7, DRACoinManager.Instance.GetDataByEnum(CoinType.Monomi));
 
 		SimpleSaveTextFile.StockTextInMemory("FirstTimeIkusei.dat", "1");
 		Program.Command("key F2"); // the wipes' shortcut
