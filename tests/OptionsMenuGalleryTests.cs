@@ -162,8 +162,8 @@ public class OptionsMenuGalleryTests : IDisposable
 		Assert.False(Browser.ExistModal("TalentPlanMenuModal"));
 		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton", "wait DraBattleMenu(Clone) 3000", "run 120", "key Escape", "run 30",
 			"key Escape", "wait Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton 600", "run 300", "key V", "wait DraOption(Clone) 600", "run 100");
-		// A new language asks for the restart in that language.
-		Run("click Browser(Clone)/PageTop/DraOption(Clone)/LanguageNextBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "wait YesNoDialogueModal(Clone) 300", "run 60");
+		// A new language (and the V1/2 voice) asks for the restart in that language.
+		Run("click Browser(Clone)/PageTop/DraOption(Clone)/monokumaVoiceBtnV12", "click Browser(Clone)/PageTop/DraOption(Clone)/LanguageNextBtn", "click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "wait YesNoDialogueModal(Clone) 300", "run 60");
 		Assert.Equal(texts["option_reboot"][LanguageKey.ZH], MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareMessage/Message").text);
 		Run("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 300");
 		float raised = MonoSingleton<AudioSystem>.Instance.mainBGMVolume;
@@ -179,6 +179,7 @@ public class OptionsMenuGalleryTests : IDisposable
 		Assert.Null(GameObject.Find("Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/FullScreenButton"));
 		Run("click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 120");
 		Assert.Equal(volume, MonoSingleton<AudioSystem>.Instance.mainBGMVolume);
+		Assert.Equal((int)AudioSystem.MonokumaVoiceTypes.Tarako, MonoSingleton<DRAOptionDataManager>.Instance.GetInt("MonokumaVoiceType")); // the V3 voice saved
 
 		// In touch mode a tap on a row's light sets its level (the BGM's second, level 2), saved by the apply; Asia's hidden
 		// voice-language row leaves no step to tap.

@@ -628,8 +628,8 @@ public class DraOption : Modal
                 // The full reset also restores voice language, the V3 voice type and the initial
                 // text language. Simple mode only reloads the values it shows.
                 AudioSystem.ResetDefaultVoiceLang();
-                V3MonokumaVoice(false);
                 SetPanelParameter();
+                V3MonokumaVoice(false);
                 // Set after SetPanelParameter, so the differing language triggers the restart
                 // prompt in ApplySettingProcess.
                 TextLanguage = CommonTextManager.Instance.GetInitializeLanguage();
