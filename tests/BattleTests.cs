@@ -37,7 +37,7 @@ public class BattleTests : IDisposable
 
 	void OnLog(string message, string stack, LogType type)
 	{
-		if (type == LogType.Exception) exceptions_.Add(message + "\n" + stack);
+		if (type == LogType.Exception || message.StartsWith("Not found Target Effect")) exceptions_.Add(message + "\n" + stack); // and an effect the battle asks for missing
 	}
 
 	static void Commands(params string[] lines)
