@@ -79,13 +79,13 @@ public class BoardRunTests : System.IDisposable
 		return NewRun();
 	}
 
-	// From the main menu: the training button's new run, up to the board's first turn input (cardPage, where given, starts it from the card page).
-	internal static DRAGameMaster NewRun(System.Action cardPage = null)
+	// From the main menu: the training button's new run (the pick page's chara-th character), up to the board's first turn input (cardPage, where given, starts it from the card page).
+	internal static DRAGameMaster NewRun(System.Action cardPage = null, int chara = 0)
 	{
 		Run("click IkuseiButton", "wait " + Top + "TalentPlanMenuModal(Clone)/defaultButton 600", "run 30",
 			"click " + Top + "TalentPlanMenuModal(Clone)/defaultButton",
 			"wait " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button 600", "run 30",
-			"click " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)/button",
+			"click " + Top + "SelectBaseCharacter(Clone)/CharacterButton(Clone)[" + chara + "]/button",
 			"wait StartTrainingBtn 600");
 		if (cardPage != null) cardPage();
 		else Run("click StartTrainingBtn",

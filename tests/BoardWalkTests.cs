@@ -103,7 +103,7 @@ public class BoardWalkTests : System.IDisposable
 		Assert.True(Loop.RunUntil(() => gm.Player.currentStopMasu.GetPosition().x == 4f, 900));
 	}
 
-	// From the start, with the engine link and the pad (a later start whose selector has them on), along the shipped main map's row: the
+	// From the start, C5's run with the engine link and the pad (a later start whose selector has them on), along the shipped main map's row: the
 	// level square (levels of the growth table), the event square (an individual event played through the drama view, its
 	// choice picked by the pad: its second choice's 5 vitality times the square's event magnification 2), the double ability square (its skill screen
 	// opened and closed, then red fragments: the special throw's 5 times the square's power 2), the friend square (the
@@ -115,7 +115,8 @@ public class BoardWalkTests : System.IDisposable
 	public void WalkStepsOnEachPlainSquareAndTheGalleryReplaysTheFriendEvent()
 	{
 		MenuStart.ToMenu(data_, "click UseDLLToggle", "click UsePadToggle");
-		var gm = NewRun();
+		GameDebugMenuListener.SetParticularCharaCard(DraVending.RewardType.REWARD_CARD_N, 5); // the debug menu's 特定Nカード入手: C5's card
+		var gm = NewRun(chara: 3); // C5, the pick page's fourth
 		Random.InitState(2);
 		var ikusei = MonoSingleton<DRAUserData>.Instance.IkuseiData;
 		var events = MonoSingleton<EventManager>.Instance;

@@ -99,14 +99,14 @@ public class OptionsMenuGalleryTests : IDisposable
 		Singleton<EventGallerySaveData>.Instance.AddAll(); // the debug row イベントギャラリー全解放: the season events' thumbnails too
 
 		// The pad starts on the first card; the arrows move along the row and Enter opens that character's events. Back,
-		// the same card has the focus; a click opens the first card's.
+		// the same card has the focus, Down the card below (the tenth, of the row of seven's third); a click opens the first card's.
 		const string menu = "Browser(Clone)/PageRoot/DraEventGalleryMenu(Clone)";
 		var cards = CharacterDataManager.Instance.GetCharacterListByTitle(DraIkuseiEnums.ProductTag.V1);
 		Run("key Return", "wait DraEventGalleryMenu(Clone) 600", "run 100",
 			"key RightArrow", "run 30", "key RightArrow", "run 30", "key Return", "wait DraEventGalleryView(Clone) 600", "run 100");
 		Assert.Equal(cards[2].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
-		Run("key Escape", "wait " + menu + " 600", "run 100", "key RightArrow", "run 30", "key Return", "wait DraEventGalleryView(Clone) 600", "run 100");
-		Assert.Equal(cards[3].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
+		Run("key Escape", "wait " + menu + " 600", "run 100", "key DownArrow", "run 30", "key Return", "wait DraEventGalleryView(Clone) 600", "run 100");
+		Assert.Equal(cards[9].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
 		Run("key Escape", "wait " + menu + " 600", "run 100", "click " + menu + "/cardPool(Clone)", "wait DraEventGalleryView(Clone) 600", "run 100");
 		Assert.Equal(cards[0].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
 		// Its rows: the friend event, then the three seasons'. The pad's Down and Return replay the second; a click on the third, then ViewButton, that one.
