@@ -420,17 +420,18 @@ public class BoardRunTests : System.IDisposable
 		Assert.True(Loop.RunUntil(() => DRAGameMaster.Instance != null && DRAGameMaster.Instance.isDoneFirstTalentPlanGameInit && !TalentPlanGame.Instance.onStartChecking, 3000));
 		gm = DRAGameMaster.Instance;
 		// by click: the die put back unthrown, then thrown; the view moved (held J) onto the equipment shop square shows the shop's
-		// guide, whose pad's Left (C) shows that shop to view (no sale tab), and moved away (held L) hides it; the map button's view;
-		// the location button's way back to the piece; a tapped square's move sped up
+		// guide (hidden at the board's start), whose pad's Left (C) shows that shop to view (no sale tab), and moved away (held L) hides
+		// it; the map button's view; the location button's way back to the piece; a tapped square's move sped up
 		WaitForInput(gm);
+		var guide = TalentPlanGame.Instance.ShopShortCutGuide;
+		Assert.False(guide.activeSelf);
 		const string dice = "click " + Top + "ThrowDiceModal(Clone)/";
 		Run("click DiceButton", "run 60", dice + "CancelDiceCanvasGroup/CancelButton", "run 60");
 		Assert.False(Browser.ExistModal("ThrowDiceModal"));
 		WaitForInput(gm);
 		gm.DebugDiceResult = 3;
 		Run("click DiceButton", "run 60", dice + "DiceButton", "run 200", "down J");
-		var guide = TalentPlanGame.Instance.ShopShortCutGuide;
-		Assert.True(Loop.RunUntil(() => guide.activeSelf, 1500));
+		Assert.True(Loop.RunUntil(() => guide.activeSelf, 300));
 		Run("up J", "key C", "wait " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn 600", "run 60");
 		Assert.False(Object.FindObjectOfType<IkuseEquipmentShopModal>().Tabs[1].activeSelf);
 		Run("click " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn", "run 60", "down L", "run 100", "up L", "run 5");
@@ -446,6 +447,30 @@ public class BoardRunTests : System.IDisposable
 		Assert.Equal(2f, Time.timeScale);
 		Settle(gm, exceptions_);
 		Assert.Equal(49, gm.RemainTurn);
+	}
+
+	// touch mode: a drag over the board (pressed on a square, held still before the release) moves the view onto the equipment
+	// shop square, whose guide's button shows that shop to view; a tap on a square the throw reaches still asks to stop there
+	[Fact]
+	public void TouchModesDragMovesTheViewAndATapStillTakesASquare()
+	{
+		Program.Start("InitializeScene");
+		Run("run 120", "click Platform:1", "click StartButton", "wait EmptyPage(Clone) 1000000", "run 60");
+		Browser.CloseModal("YesNoDialogueModal");
+		Browser.GoTo("DraMenu");
+		Run("wait IkuseiButton 600");
+		var gm = NewRun();
+		WaitForInput(gm);
+		gm.DebugDiceResult = 2;
+		const string m02 = "DraMainGame/DraMainGame(Clone)/mapLoader/MainMap/Island0/Masus/M02";
+		Run("click DiceButton", "run 60", "click " + Top + "ThrowDiceModal(Clone)/DiceButton", "run 200", "move 1000 360", "press " + m02);
+		System.Console.WriteLine("C64 before " + gm.CameraFollowAndAimTarget.position);
+		for (int x = 904; x > 400; x -= 96) Run("move " + x + " 360");
+		Run("run 1", "release " + m02, "run 30");
+		System.Console.WriteLine("C64 after " + gm.CameraFollowAndAimTarget.position);
+		Assert.True(TalentPlanGame.Instance.ShopShortCutGuide.activeSelf);
+		Run("click ShopGuideButton", "wait " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn 600", "run 60", "click " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn", "run 60", "click " + m02, "run 60");
+		Assert.True(Browser.ExistModal("YesNoDialogueModal"));
 	}
 
 	// a run saved right after a roll (two moves left) continues on its square with the dice reopened for those moves
