@@ -464,10 +464,8 @@ public class BoardRunTests : System.IDisposable
 		gm.DebugDiceResult = 2;
 		const string m02 = "DraMainGame/DraMainGame(Clone)/mapLoader/MainMap/Island0/Masus/M02";
 		Run("click DiceButton", "run 60", "click " + Top + "ThrowDiceModal(Clone)/DiceButton", "run 200", "move 1000 360", "press " + m02);
-		System.Console.WriteLine("C64 before " + gm.CameraFollowAndAimTarget.position);
 		for (int x = 904; x > 400; x -= 96) Run("move " + x + " 360");
 		Run("run 1", "release " + m02, "run 30");
-		System.Console.WriteLine("C64 after " + gm.CameraFollowAndAimTarget.position);
 		Assert.True(TalentPlanGame.Instance.ShopShortCutGuide.activeSelf);
 		Run("click ShopGuideButton", "wait " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn 600", "run 60", "click " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn", "run 60", "click " + m02, "run 60");
 		Assert.True(Browser.ExistModal("YesNoDialogueModal"));
