@@ -455,20 +455,20 @@ public class BattleMenuTests : IDisposable
 		Assert.Equal(new[] { (DraIkuseiEnums.SkillId)2 }, learned.Select(l => l.m_SkillID));
 		Assert.Equal(2, learned[0].GetSkillLevel());
 		Assert.Equal(("せいけん", "5"), (status.LearnedSkills[0].Name.text, status.SkillSprotsCount.text));
-		// a third skill group over the N card's two asks for a slot: its yes lists the groups, a row's pick and its yes replace that group (ベノム), and
-		// the learn asks for the other two (せいけん's third level and the row's fourth, ねついため)
-		foreach (var (type, amount) in new[] { (FragmentType.Red, 7), (FragmentType.Blue, 4) }) DRACoinManager.Instance.SetDataByEnum(type, amount); // the row's third level (5, 2), its fourth (0, 1), ベノム (2, 1)
+		// a third skill group over the N card's two asks for a slot: its yes lists the groups, a row's pick and its yes replace that group (ねついため, the second row), and
+		// the learn asks for the other two (せいけん's third level and ベノム, whose one level once locked the screen's redraw)
+		foreach (var (type, amount) in new[] { (FragmentType.Red, 7), (FragmentType.Blue, 4) }) DRACoinManager.Instance.SetDataByEnum(type, amount); // せいけん's third level (5, 2), ねついため (0, 1), ベノム (2, 1)
 		const string Skill = "Browser(Clone)/PageTop/CharacterSkillModal(Clone)", Replace = "Browser(Clone)/PageTop/ReplaceSkillModal(Clone)";
-		Commands($"click {Status}/goSkillButton", $"wait {Skill} 300", "run 30", $"click {Skill}/SkillPoolObject(Clone)/ArrowRight", "run 10", $"click {Skill}/SkillPoolObject(Clone)/ArrowRight",
+		Commands($"click {Status}/goSkillButton", $"wait {Skill} 300", "run 30", $"click {Skill}/SkillPoolObject(Clone)/ArrowRight", "run 10", $"click {Skill}/SkillPoolObject(Clone)[1]/ArrowRight",
 			"run 10", $"click {Skill}/AllTabs[1]", "run 30", $"click {Skill}/SkillPoolObject(Clone)/ArrowRight");
 		BoardRunTests.Yes();
-		Commands($"wait {Replace} 300", "run 60", $"click {Replace}/MainContainerCanvasGroup/SkillObj(Clone)[2]/button", "run 60",
+		Commands($"wait {Replace} 300", "run 60", $"click {Replace}/MainContainerCanvasGroup/SkillObj(Clone)[1]/button", "run 60",
 			$"click {Replace}/CheckDialogueContainer/CheckDialogueYesButton", "run 120", $"click {Skill}/LearnSkillBtn");
 		BoardRunTests.Yes();
 		BoardRunTests.Yes();
 		Commands("run 60", "key Escape", "run 120");
 		Assert.Empty(exceptions_);
-		Assert.Equal(new[] { 3, 71 }, MonoSingleton<DRAUserData>.Instance.IkuseiData.LearnedSkills.LeranedSkills.Select(l => (int)l.m_SkillID));
+		Assert.Equal(new[] { 3, 211 }, MonoSingleton<DRAUserData>.Instance.IkuseiData.LearnedSkills.LeranedSkills.Select(l => (int)l.m_SkillID));
 		Assert.False(Browser.ExistModal("CharacterSkillModal"));
 		Commands($"click {Status}/backButton", "run 120");
 		Assert.False(Browser.ExistModal("CharacterStatusModal"));
