@@ -388,7 +388,8 @@ public class BoardRunTests : System.IDisposable
 	// The start pages by the pad, with a saved run: the training menu's focus (on continue) goes up to the new run; the pick
 	// page's Down moves the focus to the next character (its waku effects by click; Down and Return pick it); the pick page's cancel (and its back button's click) goes back to the menu, the card
 	// page's (both slots empty, or its back button) to the pick page; a double click on the start opens one confirm, whose
-	// cancel (or its cancel button) gives the focus back to the start; the run's turns count down.
+	// cancel (or its cancel button) gives the focus back to the start; the run's turns count down, and its stop's rival move
+	// deals Hero, by its NPC row.
 	[Fact]
 	public void TheStartPagesGoBackAndOnByThePad()
 	{
@@ -440,11 +441,13 @@ public class BoardRunTests : System.IDisposable
 		gm.CameraFollowAndAimTarget.position = new Vector3(30, 0, 0);
 		Run("click CurrentLocationButton", "run 120");
 		Assert.Equal(gm.Player.GetPosition(), gm.CameraFollowAndAimTarget.position);
+		Random.InitState(22); // the stop's draws: Ace's inclination skill doubles the range to a square where a rival stands, and the pick is Hero
 		Run("click DraMainGame/DraMainGame(Clone)/mapLoader/MainMap/Island0/Masus/M03_NPCChallenge");
 		Yes();
 		Run(dice + "SpeedUpButton");
 		Assert.Equal(2f, Time.timeScale);
 		Settle(gm, exceptions_);
+		Assert.Equal(1, Assert.Single(gm.mapLoader.GetNowActiveNpcList()).npc.GetCharacterId());
 		Assert.Equal(49, gm.RemainTurn);
 	}
 
