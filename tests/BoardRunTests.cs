@@ -386,7 +386,7 @@ public class BoardRunTests : System.IDisposable
 	}
 
 	// The start pages by the pad, with a saved run: the training menu's focus (on continue) goes up to the new run; the pick
-	// page's Down moves the focus to the next character (its waku effects by click; Down and Return pick it); the pick page's cancel (and its back button's click) goes back to the menu, the card
+	// page's Down and Right move the focus to the next character's R card (its waku effects by click; Down, Right and Return pick it, its bust-up shown); the pick page's cancel (and its back button's click) goes back to the menu, the card
 	// page's (both slots empty, or its back button) to the pick page; a double click on the start opens one confirm, whose
 	// cancel (or its cancel button) gives the focus back to the start; the run's turns count down, and its stop's rival move
 	// deals Hero, by its NPC row.
@@ -399,10 +399,10 @@ public class BoardRunTests : System.IDisposable
 		Yes();
 		const string menu = "wait " + Top + "TalentPlanMenuModal(Clone)/ContinueTraining 600", pick = Top + "SelectBaseCharacter(Clone)/";
 		string[] newRun = { "wait IkuseiButton 6000", "run 60", "key Return", menu, "run 60", "key UpArrow", "run 10", "key Return", "wait " + pick + "BackButton 600", "run 60" };
-		var cards = GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(DraVending.RewardType.REWARD_CARD_N);
-		GachaCardAndPresentManager.Instance.SetOwnedCardListByRarity(DraVending.RewardType.REWARD_CARD_N, cards.Append(2).ToList()); // Ace's card, below Hero's
+		var cards = GachaCardAndPresentManager.Instance.GetOwnedCardListByRarity(DraVending.RewardType.REWARD_CARD_R);
+		GachaCardAndPresentManager.Instance.SetOwnedCardListByRarity(DraVending.RewardType.REWARD_CARD_R, cards.Append(2).ToList()); // Ace's R card, below Hero's N (its bust-up by its rarity's face)
 		Run(newRun);
-		Run("key DownArrow", "run 10", "click " + pick + "ShowWakuEffectBtn", "wait " + Top + "IkuseiWakuwakuEffectModal(Clone)/CloseButton 300", "run 30");
+		Run("key DownArrow", "run 10", "key RightArrow", "run 10", "click " + pick + "ShowWakuEffectBtn", "wait " + Top + "IkuseiWakuwakuEffectModal(Clone)/CloseButton 300", "run 30");
 		Assert.Equal("Ace", Object.FindObjectOfType<IkuseiWakuwakuEffectModal>().CharacterName.text); // the pad's focus on the card below
 		Run("click " + Top + "IkuseiWakuwakuEffectModal(Clone)/CloseButton", "run 60");
 		Assert.False(Browser.ExistModal("IkuseiWakuwakuEffectModal")); // the waku effects, opened and closed by click
@@ -411,7 +411,7 @@ public class BoardRunTests : System.IDisposable
 		Run("key Return", "wait StartTrainingBtn 600", "run 60", "key Escape", "wait " + pick + "BackButton 600", "run 60", "click " + pick + "BackButton");
 		Run(newRun);
 		Run("key Return", "wait StartTrainingBtn 600", "run 60", "click " + Top + "SelectBaseCard(Clone)/BackButton", "wait " + pick + "BackButton 600", "run 60",
-			"key DownArrow", "run 10", "key Return", "wait StartTrainingBtn 600", "run 60", "click StartTrainingBtn", "click StartTrainingBtn", "run 90");
+			"key DownArrow", "run 10", "key RightArrow", "run 10", "key Return", "wait StartTrainingBtn 600", "run 60", "click StartTrainingBtn", "click StartTrainingBtn", "run 90");
 		Assert.Single(Object.FindObjectsOfType<TalentDevelopConfirm>());
 		Run("click " + Top + "TalentDevelopConfirm(Clone)/CancelButton", "run 120");
 		Assert.False(Browser.ExistModal("TalentDevelopConfirm"));
