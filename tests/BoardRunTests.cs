@@ -403,7 +403,7 @@ public class BoardRunTests : System.IDisposable
 		GachaCardAndPresentManager.Instance.SetOwnedCardListByRarity(DraVending.RewardType.REWARD_CARD_R, cards.Append(2).ToList()); // Ace's R card, below Hero's N (its bust-up by its rarity's face)
 		Run(newRun);
 		Run("key DownArrow", "run 10", "key RightArrow", "run 10", "click " + pick + "ShowWakuEffectBtn", "wait " + Top + "IkuseiWakuwakuEffectModal(Clone)/CloseButton 300", "run 30");
-		Assert.Equal("Ace", Object.FindObjectOfType<IkuseiWakuwakuEffectModal>().CharacterName.text); // the pad's focus on the card below
+		Assert.Equal("Ace", Object.FindObjectOfType<IkuseiWakuwakuEffectModal>().CharacterName.text); // the pad's focus on the R card below
 		Run("click " + Top + "IkuseiWakuwakuEffectModal(Clone)/CloseButton", "run 60");
 		Assert.False(Browser.ExistModal("IkuseiWakuwakuEffectModal")); // the waku effects, opened and closed by click
 		Run("key Escape");
