@@ -17,7 +17,8 @@ public class CameraScroll : MonoBehaviour
     }
 
     // Touch mode: a drag pressed on no UI button moves the view by the drag (in screen heights) at GameCameraScrollSpeed,
-    // under the pad scroll's conditions, and its last step slides on, slowing, for GameCameraScrollDumpDuration after the release.
+    // in the explore view with no pop view (both read by AnyPopView) and the piece not moving, and its last step slides on,
+    // slowing, for GameCameraScrollDumpDuration after the release.
     public void Update()
     {
         var main = GameMainParameter.Instance;
