@@ -462,6 +462,10 @@ public class BattleMenuTests : IDisposable
 		Commands($"click {Status}/goSkillButton", $"wait {Skill} 300", "run 30", $"click {Skill}/SkillPoolObject(Clone)/ArrowRight", "run 10", $"click {Skill}/SkillPoolObject(Clone)[1]/ArrowRight",
 			"run 10", $"click {Skill}/AllTabs[1]", "run 30", $"click {Skill}/SkillPoolObject(Clone)/ArrowRight");
 		BoardRunTests.Yes();
+		Commands($"wait {Replace} 300", "run 60", $"click {Replace}/MainContainerCanvasGroup/BackButton", "run 120"); // the list's back: nothing replaced, still over the limit, and the arrow asks again
+		Assert.Equal((false, true, "2"), (Browser.ExistModal("ReplaceSkillModal"), UnityEngine.Object.FindObjectOfType<CharacterSkillModal>().OverLearned, string.Join(",", learned.Select(l => (int)l.m_SkillID))));
+		Commands($"click {Skill}/SkillPoolObject(Clone)/ArrowRight");
+		BoardRunTests.Yes();
 		Commands($"wait {Replace} 300", "run 60", $"click {Replace}/MainContainerCanvasGroup/SkillObj(Clone)[1]/button", "run 60",
 			$"click {Replace}/CheckDialogueContainer/CheckDialogueYesButton", "run 120", $"click {Skill}/LearnSkillBtn");
 		BoardRunTests.Yes();
