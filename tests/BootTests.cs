@@ -82,6 +82,12 @@ public class BootTests : IDisposable
 	[Fact]
 	public void TitleSelectorHoldsTheBootSavesItsTogglesAndAutostartsALaterRun()
 	{
+		// the pad's Enter on the focused start button passes it
+		Program.Start("InitializeScene");
+		Run("run 120", "key Return");
+		Assert.False(UnityEngine.Object.FindObjectOfType<InitializeTitleSelector>(true).Locked);
+		World.Reset();
+
 		Program.Start("InitializeScene");
 		Run("run 120");
 		var selector = UnityEngine.Object.FindObjectOfType<InitializeTitleSelector>();
