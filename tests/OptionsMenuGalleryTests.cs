@@ -107,6 +107,7 @@ public class OptionsMenuGalleryTests : IDisposable
 		Assert.Equal(cards[2].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
 		Run("key Escape", "wait " + menu + " 600", "run 100", "key DownArrow", "run 30", "key Return", "wait DraEventGalleryView(Clone) 600", "run 100");
 		Assert.Equal(cards[9].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
+		Assert.Equal(cards[9].Name + "とのひととき", MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageRoot/DraEventGalleryView(Clone)/dataObjectPool(Clone)/dataMessage").text); // its friend row named as the first four's
 		Run("key Escape", "wait " + menu + " 600", "run 100", "click " + menu + "/cardPool(Clone)", "wait DraEventGalleryView(Clone) 600", "run 100");
 		Assert.Equal(cards[0].SpriteId, EventGalleryManager.Instance.searchCharacterSpriteId);
 		// Its rows: the friend event, then the three seasons'. The pad's Down and Return replay the second; a click on the third, then ViewButton, that one.
