@@ -145,10 +145,10 @@ public class FilesAndDataTests : IDisposable
 		Directory.CreateDirectory(Path.Combine(srv, "sheets"));
 		File.WriteAllText(Path.Combine(srv, "sheets", "MAIN.csv"), main);
 		File.WriteAllText(Path.Combine(srv, "sheets", "MAIN.ELEM.csv"), table);
-		ElementDataManager load()
+		T load<T>(string link = "MAIN") where T : DataConvertBase<T>
 		{
-			var m = new UnityEngine.GameObject("ElementDataManager").AddComponent<ElementDataManager>();
-			m.DataLink = "MAIN";
+			var m = new UnityEngine.GameObject(typeof(T).Name).AddComponent<T>();
+			m.DataLink = link;
 			bool done = false;
 			RSG.PromiseEx.AsPromise(DataDownloader.DoInitializeDownload()).Done(() => done = true);
 			Until(() => done);
@@ -158,16 +158,36 @@ public class FilesAndDataTests : IDisposable
 		{
 			DataDownloader.url = server.SheetUrl;
 			UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector.UseOfflineDataToggle", 0);
-			var online = load();
+			var online = load<ElementDataManager>();
 			Assert.Equal("Iron", online.GetElementByID(1).element_Name);
 			Assert.Equal("GOLD", online.GetElementByID(2).name_Key);
 		}
 		SimpleSaveTextFile.SaveFileBase("Data/MAIN.dat", DraEncoder.Encrypt(main), SimpleDirRoot.StreamingAssetsPath);
 		SimpleSaveTextFile.SaveFileBase("Data/ELEM.dat", DraEncoder.Encrypt(table), SimpleDirRoot.StreamingAssetsPath);
 		UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector.UseOfflineDataToggle", 1);
-		var offline = load();
+		var offline = load<ElementDataManager>();
 		Assert.Equal(5, offline.GetElementByID(2).appear_Level);
 		Assert.Equal(2, offline.GetElementLists().Count);
+
+		// The shipped main sheets give each table its version: with the edited-only toggle a later online start fetches the
+		// table whose version was raised, and only it (the other table's kept copy stays, though its sheet changed too).
+		foreach (var f in Directory.GetFiles(Path.Combine("Data", "sheets"), "HelpCommonText*")) File.Copy(f, Path.Combine(srv, "sheets", Path.GetFileName(f)));
+		string sheet(string name) { return Path.Combine(srv, "sheets", "HelpCommonText" + name + ".csv"); }
+		string copy(string gid) { return SimpleSaveTextFile.ReadFileBase("Data/" + gid + ".dat", SimpleDirRoot.StreamingAssetsPath); }
+		UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector.UseOfflineDataToggle", 0);
+		UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector.AllowGoogleDataCatchToggle", 1);
+		UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector.UpdateEditedGoogleDataOnlyToggle", 1);
+		using (var server = new LoopbackContentServer(srv))
+		{
+			DataDownloader.url = server.SheetUrl;
+			load<HelpCommonTextManager>("HelpCommonText");
+			string kept = copy("66");
+			foreach (string gid in new[] { ".65", ".66" }) File.AppendAllText(sheet(gid), "\nedited,e,e,e");
+			File.WriteAllText(sheet(""), File.ReadAllText(sheet("")).Replace("Ikusei,65,0", "Ikusei,65,1"));
+			load<HelpCommonTextManager>("HelpCommonText");
+			Assert.Equal(DraEncoder.Encrypt(File.ReadAllText(sheet(".65"))), copy("65"));
+			Assert.Equal(kept, copy("66"));
+		}
 	}
 
 	[Fact]
