@@ -108,9 +108,9 @@ public class BoardWalkTests : System.IDisposable
 	// choice picked by the pad: its second choice's 5 vitality times the square's event magnification 2), the double ability square (its skill screen
 	// opened and closed, then red fragments: the special throw's 5 times the square's power 2), the friend square (the
 	// character's friend event played through the drama view: its sheet stats times 1.5, fragments times 2), the free card
-	// square (its roulette stopped by the pad's Enter: two cards of its table to the bag) and the ability square (blue fragments). The quit goes
-	// to the menu; the gallery's card of the run's character, chosen by the pad, lists the friend event as owned, and its view button replays
-	// it through the drama view.
+	// square (its roulette stopped by the pad's Enter: two cards of its table to the bag) and the ability square (blue fragments); a rest on the
+	// first season's last turn plays C5's season event, its choice by the pad. The quit goes to the menu; the gallery's card of the run's
+	// character, chosen by the pad, lists the friend and season events as owned, and its view button replays the friend's through the drama view.
 	[Fact]
 	public void WalkStepsOnEachPlainSquareAndTheGalleryReplaysTheFriendEvent()
 	{
@@ -178,6 +178,17 @@ public class BoardWalkTests : System.IDisposable
 		Assert.Equal(5, Fragments(FragmentType.Blue));
 
 		WaitForInput(gm);
+		gm.CostGameTurnSilent(gm.RemainTurn - 35); // the debug menu's 5ターンコスト: the rest's turn is 16, the first season's last
+		Run("click SleepButton");
+		Yes();
+		Assert.True(Loop.RunUntil(() => DraEventDramaView.IsRunEvent, 600));
+		Run("run 60", "key DownArrow", "run 5", "key Return");
+		CloseStatusChange();
+		Yes();
+		var season = events.GetSeasonEvent(SeasonEvent.SubKinds.FirstSeason, ikusei.CharacterInfo.SpriteId);
+		Assert.Contains($"イベント {season.Id} ({season.EngineId}) を再生しました", log.text);
+
+		WaitForInput(gm);
 		TalentPlanGame.Instance.SGPC.Option_Start_ButtonDownUpAction();
 		Yes();
 		const string view = "Browser(Clone)/PageRoot/DraEventGalleryView(Clone)";
@@ -186,6 +197,7 @@ public class BoardWalkTests : System.IDisposable
 		Run(Enumerable.Repeat("key RightArrow", card).Append("key Return").ToArray()); // the pad's arrows from the first card
 		Run("wait DraEventGalleryView(Clone) 600", "run 100", "click " + view + "/dataObjectPool(Clone)", "run 10");
 		Assert.Equal(friend.GetEventName(), MenuStart.Find<TMPro.TextMeshProUGUI>(view + "/dataObjectPool(Clone)/dataMessage").text);
+		Assert.Contains(season.GetEventName(), Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().Where(t => t.name == "dataMessage").Select(t => t.text)); // its rows: the season's too
 		Run("click " + view + "/ViewButton");
 		var gallery = Object.FindObjectOfType<DraEventGalleryView>();
 		Assert.True(gallery.isPlaying);
