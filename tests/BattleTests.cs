@@ -251,6 +251,12 @@ public class BattleTests : IDisposable
 		var c6 = Calc("Return_Int=Set_Mahohansya/0.3Return_Int=Set_NormalDamageDecrease", a, b);
 		Assert.True(c6.skillState.Mahohansya);
 		Assert.Equal(0.3f, c6.skillState.NormalDamageDecrease, 5);
+
+		// ねついため Lv3 (1.7) used by A on itself as a battle uses a skill: the state outlasts the turn-end checks up to A's next attack (one
+		// after each action of a party of four and three enemies, one at the turn's start), which hits 1.7 times as hard
+		a.Property.UseActiveSkill(SkillDataManager.Instance.GetSkillBySkillId((DraIkuseiEnums.SkillId)73).GetNamePack(), a.Property);
+		for (int i = 0; i < 8; i++) a.Property.DoTurnEndCheck(null, "A", a);
+		Assert.InRange(a.Property.NormalAttack(b.Property).CalculateResult.NormalDamage, (int)((90 - 20) * 1.7f), (int)((110 - 20) * 1.7f));
 	}
 
 	[Fact] // poison from the shipped status sheet bites at turn end and wears off; MP recovers
