@@ -459,8 +459,11 @@ public class BattleMenuTests : IDisposable
 		// the learn asks for the other two (せいけん's third level and ベノム, whose one level once locked the screen's redraw)
 		foreach (var (type, amount) in new[] { (FragmentType.Red, 7), (FragmentType.Blue, 4) }) DRACoinManager.Instance.SetDataByEnum(type, amount); // せいけん's third level (5, 2), ねついため (0, 1), ベノム (2, 1)
 		const string Skill = "Browser(Clone)/PageTop/CharacterSkillModal(Clone)", Replace = "Browser(Clone)/PageTop/ReplaceSkillModal(Clone)";
-		Commands($"click {Status}/goSkillButton", $"wait {Skill} 300", "run 30", $"click {Skill}/SkillPoolObject(Clone)/ArrowRight", "run 10", $"click {Skill}/SkillPoolObject(Clone)[1]/ArrowRight",
-			"run 10", $"click {Skill}/AllTabs[1]", "run 30", $"click {Skill}/SkillPoolObject(Clone)/ArrowRight");
+		Commands($"click {Status}/goSkillButton", $"wait {Skill} 300", "run 30", "key RightArrow", "run 10", "key DownArrow", "run 10", "key RightArrow", "run 10");
+		var rows = UnityEngine.Object.FindObjectOfType<CharacterSkillModal>().CurrentSkillButtonList; // by pad, せいけん's Right, then the second row (ねついため) by Down and its Right; せいけん's marks: one image a level, two learned and one picked
+		Assert.Equal((1, 1), (rows[0].PreviwLevelCount, rows[1].PreviwLevelCount));
+		Assert.Equal(new[] { true, true, true }, rows[0].LvProgressContenter.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<UnityEngine.UI.Image>() && !t.GetComponentInChildren<UiSkillListInfo>(true)));
+		Commands($"click {Skill}/AllTabs[1]", "run 30", $"click {Skill}/SkillPoolObject(Clone)/ArrowRight");
 		BoardRunTests.Yes();
 		Commands($"wait {Replace} 300", "run 60", $"click {Replace}/MainContainerCanvasGroup/SkillObj(Clone)[1]/button", "run 60",
 			$"click {Replace}/CheckDialogueContainer/CheckDialogueYesButton", "run 120", $"click {Skill}/LearnSkillBtn");
