@@ -453,7 +453,8 @@ public class BoardRunTests : System.IDisposable
 	}
 
 	// touch mode: a drag over the board (pressed on a square, held still before the release) moves the view onto the equipment
-	// shop square, whose guide's button shows that shop to view; a tap on a square the throw reaches still asks to stop there
+	// shop square, whose guide's button shows that shop to view; a tap on the location button just after a flick stops the
+	// slide on the piece; a tap on a square the throw reaches still asks to stop there; a drag on its screen leaves the view
 	[Fact]
 	public void TouchModesDragMovesTheViewAndATapStillTakesASquare()
 	{
@@ -470,8 +471,18 @@ public class BoardRunTests : System.IDisposable
 		for (int x = 904; x > 400; x -= 96) Run("move " + x + " 360");
 		Run("run 1", "release " + m02, "run 30");
 		Assert.True(TalentPlanGame.Instance.ShopShortCutGuide.activeSelf);
-		Run("click ShopGuideButton", "wait " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn 600", "run 60", "click " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn", "run 60", "click " + m02, "run 60");
+		Run("click ShopGuideButton", "wait " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn 600", "run 60", "click " + Top + "IkuseEquipmentShopModal(Clone)/BackBtn", "run 60", "move 1000 360", "press " + m02);
+		for (int x = 904; x > 400; x -= 96) Run("move " + x + " 360");
+		Run("release " + m02, "press CurrentLocationButton", "release CurrentLocationButton", "run 120");
+		Assert.Equal(gm.Player.GetPosition(), gm.CameraFollowAndAimTarget.position);
+		Run("click " + m02, "run 60");
 		Assert.True(Browser.ExistModal("YesNoDialogueModal"));
+		Yes();
+		Run("wait " + Top + "MasuModal(Clone)/CloseButton 600", "move 1000 360", "press " + Top + "MasuModal(Clone)");
+		var target = gm.CameraFollowAndAimTarget.position;
+		for (int x = 904; x > 400; x -= 96) Run("move " + x + " 360");
+		Run("release " + Top + "MasuModal(Clone)", "run 30");
+		Assert.Equal(target, gm.CameraFollowAndAimTarget.position);
 	}
 
 	// a run saved right after a roll (two moves left) continues on its square with the dice reopened for those moves

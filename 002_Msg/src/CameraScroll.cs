@@ -17,12 +17,17 @@ public class CameraScroll : MonoBehaviour
     }
 
     // Touch mode: a drag pressed on no UI button moves the view by the drag (in screen heights) at GameCameraScrollSpeed,
-    // in the explore view with no pop view (both read by AnyPopView) and the piece not moving, and its last step slides on,
-    // slowing, for GameCameraScrollDumpDuration after the release.
+    // in the explore view with no pop view (both read by AnyPopView), the board built and in no square's event (its
+    // Player's onMasuEvent) and the piece not moving, and its last step slides on, slowing, for GameCameraScrollDumpDuration
+    // after the release, until a new press.
     public void Update()
     {
         var main = GameMainParameter.Instance;
-        if (GameSetting.IsTouchMode && Input.GetMouseButton(0) && !Input.GetMouseButtonDown(0)
+        if (Input.GetMouseButtonDown(0))
+        {
+            this.slideEnd_ = 0f;
+        }
+        else if (GameSetting.IsTouchMode && Input.GetMouseButton(0)
             && ((CustomStandaloneInputModule)EventSystem.current.currentInputModule).GetPointData().pointerPress == null)
         {
             this.slide_ = (Input.mousePosition - this.lastPosition_) / Screen.height * main.GameCameraScrollSpeed;
@@ -30,7 +35,8 @@ public class CameraScroll : MonoBehaviour
         }
 
         this.lastPosition_ = Input.mousePosition;
-        if (Time.time < this.slideEnd_ && !DRAGameMaster.Instance.AnyPopView() && !DRAGameMaster.Instance.isCharacterMoveing)
+        if (Time.time < this.slideEnd_ && !DRAGameMaster.Instance.AnyPopView() && !DRAGameMaster.Instance.isCharacterMoveing
+            && DRAGameMaster.Instance.Player != null && !DRAGameMaster.Instance.Player.onMasuEvent)
         {
             this.Move(this.slide_ * (this.slideEnd_ - Time.time) / main.GameCameraScrollDumpDuration);
         }
