@@ -129,11 +129,26 @@ public class ShopTests : IDisposable
 		Assert.True(Browser.ExistModal("DraOption"));
 	}
 
-	// The Monokuma machine from the shop: a one or ten draw, answered Yes; the results' rewards, then back to the shop.
-	static System.Collections.Generic.List<Reward> Draw(string button)
+	// The gold machine with every S and U card owned (the debug menu's rows) gives its rare present, once and ten times.
+	[Fact]
+	public void GoldMachineGivesTheRarePresentOnceItsCardsAreOwned()
+	{
+		MenuStart.ToMenu(data_);
+		GameDebugMenuListener.SetParticularRarityUnlock(RewardType.REWARD_CARD_S);
+		GameDebugMenuListener.SetParticularRarityUnlock(RewardType.REWARD_CARD_U);
+		DRACoinManager.Instance.AddDataByEnum(CoinType.GoldMonokuma, 11);
+		Run("click Browser(Clone)/PageRoot/DraMenu(Clone)/ShopButton", "wait DraVendingPage(Clone) 3000", "run 200");
+		var drawn = Draw("oneTurnBtn", "GMMButton:3");
+		drawn.AddRange(Draw("tenTurnBtn", "GMMButton:3"));
+		Assert.Equal(11, drawn.Count(r => r.Rarity == RewardType.REWARD_PRESENT_RARITY && r.RewardID == 1));
+		Assert.Equal(11, GachaCardAndPresentManager.Instance.GetOwnedPresentCountByID(1));
+	}
+
+	// The Monokuma machine from the shop (or another): a one or ten draw, answered Yes; the results' rewards, then back to the shop.
+	static System.Collections.Generic.List<Reward> Draw(string button, string machine = "MMMButton:2")
 	{
 		const string modal = "Browser(Clone)/PageTop/";
-		Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/MMMButton:2", "wait DraGachaMachineModal(Clone) 600", "run 200",
+		Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/" + machine, "wait DraGachaMachineModal(Clone) 600", "run 200",
 			"click " + modal + "DraGachaMachineModal(Clone)/" + button, "wait DraGachaMachineConfirmationModal(Clone) 300", "run 60",
 			"click " + modal + "DraGachaMachineConfirmationModal(Clone)/YesBtn", "wait DraGachaMachineRewardResultsModal(Clone) 1200", "run 120");
 		var results = UnityEngine.Object.FindObjectOfType<DraGachaMachineRewardResultsModal>();
