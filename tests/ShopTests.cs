@@ -43,11 +43,14 @@ public class ShopTests : IDisposable
 			"click " + top + "DraVendingPurchaseHistoryModal(Clone)/OkButton", "run 60", "click " + top + "DraVendingMachineModal(Clone)/PurchaseInfoButtons/TokuteiBtn",
 			"wait DraVendingPurchaseTokuteiModal(Clone) 300", "run 60", "click " + top + "DraVendingPurchaseTokuteiModal(Clone)/OkButton", "run 60");
 		Assert.False(Browser.ExistModal("DraVendingPurchaseHistoryModal") || Browser.ExistModal("DraVendingPurchaseTokuteiModal"));
-		// A press held over 2 s on a rarity card shows its card; released on the card shown, nothing is bought (a tap buys, below).
-		Run("press " + top + "DraVendingMachineModal(Clone)/CharacterVendingMachine/CharaCard_:1/BuyBtn", "run 130");
-		Assert.Equal("Hero", UnityEngine.Object.FindObjectOfType<DraGachaShowDrawnCardModal>().CardImage.NameText.text);
-		Run("release " + top + "DraGachaShowDrawnCardModal(Clone)", "run 60", "key Escape", "run 60");
-		Assert.False(Browser.ExistModal("DraGachaShowDrawnCardModal") || Browser.ExistModal("DraVendingPurchaseGotoEshopComfirmModal"));
+		// A press held over 2 s on a rarity or frame card shows its card; released on the card shown, nothing is bought (a tap buys, below).
+		foreach (string card in new[] { "CharaCard_:1", "WakuCard_1:1" })
+		{
+			Run("press " + top + "DraVendingMachineModal(Clone)/CharacterVendingMachine/" + card + "/BuyBtn", "run 130");
+			Assert.Equal("Hero", UnityEngine.Object.FindObjectOfType<DraGachaShowDrawnCardModal>().CardImage.NameText.text);
+			Run("release " + top + "DraGachaShowDrawnCardModal(Clone)", "run 60", "key Escape", "run 60");
+			Assert.False(Browser.ExistModal("DraGachaShowDrawnCardModal") || Browser.ExistModal("DraVendingPurchaseGotoEshopComfirmModal"));
+		}
 
 		// A store that fails (the debug menu's network error): the one-time notice, the store's error, then the connection
 		// error; nothing is granted.
@@ -190,8 +193,8 @@ public class ShopTests : IDisposable
 		Run("key Escape", "run 60", info + "TokuteiBtn", "wait DraVendingPurchaseTokuteiModal(Clone) 300", "run 60", "key Escape", "run 60");
 		Assert.False(Browser.ExistModal("DraVendingPurchaseTokuteiModal"));
 
-		// The bulk buy's button: given up at the count's back button, then three cards, the first bundle, its three frame cards
-		// (the count still to pick shown), OK; the store asks once, and single mode leaves no hint.
+		// The bulk buy's button: given up at the count's back button, then three cards, the first bundle, three frame cards, the
+		// WR card last (the count still to pick shown), OK; the store asks once, and single mode leaves no hint.
 		const string frames = "Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/WakuCard_4:";
 		const string bulk = "click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/VendingMachineSystem/RemainBtn";
 		const string count = "Browser(Clone)/PageTop/DraVendingPurchaseCountSelectModal(Clone)/";
@@ -201,11 +204,11 @@ public class ShopTests : IDisposable
 		Run(bulk, "wait DraVendingPurchaseCountSelectModal(Clone) 300", "run 60", "click " + count + "BaseContainer/Option:1/Button", "run 100");
 		Assert.EndsWith("3枚選んでください。", GameObject.Find(left).GetComponent<TMPro.TextMeshProUGUI>().text);
 		Run(
-			"click " + frames + "1/BuyBtn", "run 60", "click " + frames + "2/BuyBtn", "run 60", "click " + frames + "3/BuyBtn",
+			"click " + frames + "1/BuyBtn", "run 60", "click " + frames + "2/BuyBtn", "run 60", "click " + frames + "9/BuyBtn",
 			"wait DraVendingPurchaseConfirmationModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/DraVendingPurchaseConfirmationModal(Clone)/OkBtn",
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 120",
 			"wait YesNoDialogueModal(Clone) 300", "run 60", "click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "wait DraVendingPurchaseResultModal(Clone) 300");
-		Assert.Equal(new[] { 1, 2, 3 }, GachaCardAndPresentManager.Instance.GetOwnedWakuCardById(chara).OrderBy(w => w));
+		Assert.Equal(new[] { 1, 2, 9 }, GachaCardAndPresentManager.Instance.GetOwnedWakuCardById(chara).OrderBy(w => w));
 		Assert.Equal(new[] { 0, 1, 1, 1 }, Singleton<PurchaseManager>.Instance.LoadHistory().Select(h => h.Item));
 		Run("click Browser(Clone)/PageTop/DraVendingPurchaseResultModal(Clone)/OkButton", "run 120");
 		Assert.Null(GameObject.Find(left));
@@ -219,7 +222,7 @@ public class ShopTests : IDisposable
 			"click Browser(Clone)/PageTop/DraVendingMachineModal(Clone)/CharacterVendingMachine/Ace:4/Button", "run 60");
 		shop = DraVendingMachineModal.Instance.CharacterVendingMachine;
 		Assert.True(shop.TopThreeCard[0].IsUnlock);
-		Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(1, 4).Select(i => shop.WakuCards[i].IsUnlock));
+		Assert.Equal(new[] { true, true, false, true }, new[] { 1, 2, 3, 9 }.Select(i => shop.WakuCards[i].IsUnlock));
 	}
 
 	// By keys only (the boot selector's pad toggle): the missions' coins, a draw on the Monokuma machine (the shop's focus),
