@@ -170,9 +170,10 @@ public class FilesAndDataTests : IDisposable
 		Assert.Equal(2, offline.GetElementLists().Count);
 
 		// The shipped main sheets give each table its version: with the edited-only toggle a later online start fetches the
-		// table whose version was raised, and only it (the other table's kept copy stays, though its sheet changed too).
-		foreach (var f in Directory.GetFiles(Path.Combine("Data", "sheets"), "HelpCommonText*")) File.Copy(f, Path.Combine(srv, "sheets", Path.GetFileName(f)));
-		string sheet(string name) { return Path.Combine(srv, "sheets", "HelpCommonText" + name + ".csv"); }
+		// table whose version was raised, and only it (the other table's kept copy stays, though its sheet changed too), also
+		// at a second raise, whose key (1) is the first raised table's version now.
+		foreach (var f in Directory.GetFiles(Path.Combine("Data", "sheets"), "CommonText*")) File.Copy(f, Path.Combine(srv, "sheets", Path.GetFileName(f)));
+		string sheet(string name) { return Path.Combine(srv, "sheets", "CommonText" + name + ".csv"); }
 		string copy(string gid) { return SimpleSaveTextFile.ReadFileBase("Data/" + gid + ".dat", SimpleDirRoot.StreamingAssetsPath); }
 		UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector.UseOfflineDataToggle", 0);
 		UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector.AllowGoogleDataCatchToggle", 1);
@@ -180,13 +181,16 @@ public class FilesAndDataTests : IDisposable
 		using (var server = new LoopbackContentServer(srv))
 		{
 			DataDownloader.url = server.SheetUrl;
-			load<HelpCommonTextManager>("HelpCommonText");
-			string kept = copy("66");
-			foreach (string gid in new[] { ".65", ".66" }) File.AppendAllText(sheet(gid), "\nedited,e,e,e");
-			File.WriteAllText(sheet(""), File.ReadAllText(sheet("")).Replace("Ikusei,65,0", "Ikusei,65,1"));
-			load<HelpCommonTextManager>("HelpCommonText");
-			Assert.Equal(DraEncoder.Encrypt(File.ReadAllText(sheet(".65"))), copy("65"));
-			Assert.Equal(kept, copy("66"));
+			load<CommonTextManager>("CommonText");
+			foreach (var (raised, other, row) in new[] { ("0", "1", "CharaName,0,"), ("1", "0", "CharaNameShort,1,") })
+			{
+				string kept = copy(other);
+				foreach (string gid in new[] { ".0", ".1" }) File.AppendAllText(sheet(gid), "\nedited,e,e,e");
+				File.WriteAllText(sheet(""), File.ReadAllText(sheet("")).Replace(row + "0", row + "1"));
+				load<CommonTextManager>("CommonText");
+				Assert.Equal(DraEncoder.Encrypt(File.ReadAllText(sheet("." + raised))), copy(raised));
+				Assert.Equal(kept, copy(other));
+			}
 		}
 	}
 

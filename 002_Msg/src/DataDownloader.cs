@@ -894,10 +894,9 @@ public class DataDownloader : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns, in source order, each line that contains one of the picked ids, with ",edited"
-    /// appended. Each id is removed once it has matched, so it tags at most one line. The match is
-    /// a substring test on the whole line, so an id that also appears inside another line can match
-    /// that line instead. pickData is emptied as a side effect.
+    /// Returns, in source order, each line whose key column (the second, as dataToDic reads it)
+    /// equals one of the picked ids, with ",edited" appended. Each id is removed once it has
+    /// matched, so it tags at most one line. pickData is emptied as a side effect.
     /// </summary>
     internal static string detachTableKey(string[] source, List<string> pickData)
     {
@@ -910,10 +909,11 @@ public class DataDownloader : MonoBehaviour
                 break;
 
             var findKey = "";
+            var r = fileData.Split(',');
 
             foreach (var id in pickData)
             {
-                if (fileData.Contains(id))
+                if (r.Length > 1 && r[1].Trim() == id)
                 {
                     findKey = id;
                     break;
