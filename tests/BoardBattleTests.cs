@@ -59,6 +59,11 @@ public class BoardBattleTests : System.IDisposable
 		Assert.True(Loop.RunUntil(() => gm.Player.currentStopMasu is BattleZakoMasu, 600));
 		Settle(gm);
 		Assert.Equal((20, 10, 49), (ikusei.Property.BaseProperty.GetExp(), Coins(), gm.RemainTurn));
+		ikusei.CardBag.AddCard(DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId(22).GetSimpleCard()); // おかねもち: the mission's 100 coins
+		BoardRunTests.WaitForInput(gm);
+		BoardRunTests.Run("click CardButton", "run 60", "click " + Top + "CardItemBackpackModal(Clone)/CardItemObj(Clone)", "run 10",
+			"click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton", "run 60");
+		Assert.Equal(110, Coins());
 		var rival = gm.mapLoader.GetNowActiveNpcList().Single(n => !(n.currentMasu is NoneMasu));
 		Assert.IsType<BattleKyoutekiMasu>(rival.currentMasu);
 
