@@ -298,7 +298,7 @@ public partial class GameDebugMenuListener
             SimpleSaveTextFile.StockTextInMemory("EndIkuseiChara.dat", playCharaData, SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte);
             // The character is saved before the party data is updated, so the update reads the new
             // save.
-            characterInfo.DoSave();
+            characterInfo.DoSave(false);
 
             MonoSingleton<DRAUserData>.Instance.BattleData.UpdatePartyMemberData();
             //再描画
@@ -378,7 +378,7 @@ public partial class GameDebugMenuListener
         {
             TalentPlanGame.Instance.UpdateAllUi();
         }
-        characterInfo.DoSave();
+        characterInfo.DoSave(false);
 
     }
 
@@ -492,7 +492,7 @@ public partial class GameDebugMenuListener
                 characterInfo.Property = new CharacterPropertyBase.CharacterSimplePropertyPack();
                 UnityEngine.Debug.Log(baseProperty.ToJSON());
                 characterInfo.Property.Set(baseProperty);
-                characterInfo.DoSave();
+                characterInfo.DoSave(false);
                 battlePartyPage.RefreshPartyPage();
             }
 
@@ -569,7 +569,7 @@ public partial class GameDebugMenuListener
                 // SKILL_ID_NONE, which is also the default argument, clears every learned skill.
                 characterInfo.LearnedSkills.LeranedSkills.Clear();
             }
-            characterInfo.DoSave();
+            characterInfo.DoSave(false);
 
             battlePartyPage.RefreshPartyPage();
         }
