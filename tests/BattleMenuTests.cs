@@ -482,6 +482,32 @@ public class BattleMenuTests : IDisposable
 		Assert.True(TalentPlanGame.Instance.operationsCanvasGroup.interactable);
 	}
 
+	[Fact] // the debug menu's battle rows on the party page: ねついため Lv3 is learned by the focused member and saved as its trained copy; the preset
+	// row lists the sheet's characters and Ace's two presets, and the first loads Ace N into the party at level 10 with its two skills
+	public void DebugRowsAdjustTheFocusedMember()
+	{
+		BootToTitle();
+		BattleMenu();
+		PartyPage();
+		GameDebugMenuListener.ScBattleData();
+		Commands("click ステータス調整（ステータス画面だけで操作できる）", "click スキル", "click ねついため", "click ねついためLv3");
+		Assert.Empty(exceptions_);
+		var saved = new DRAUserData.CharacterIkuseiData();
+		saved.SetIkuseiCharacter(2);
+		saved.DoLoadAll(false);
+		Assert.Contains(73, saved.LearnedSkills.LeranedSkills.Select(s => (int)s.m_SkillID));
+		GameDebugMenuListener.ScBattleData();
+		Commands("click 調整用データを読み込む");
+		Assert.Equal(new[] { "Ace", "Bolt" }, DebugMenuTests.Items());
+		Commands("click Ace");
+		Assert.Equal(new[] { "ID1 AceN Lv10", "ID2 AceR Lv20" }, DebugMenuTests.Items());
+		Commands("click ID1 AceN Lv10");
+		var member = Assert.Single(MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty());
+		Assert.Equal(10, member.Property.BaseProperty.GetLv());
+		Assert.Equal(new[] { 1, 71 }, member.LearnedSkills.LeranedSkills.Select(s => (int)s.m_SkillID));
+		Assert.Empty(exceptions_);
+	}
+
 	[Fact] // in touch mode (the selector's Platform:1), the battle menu and the member select open; there the waku effects button opens the first
 	// card's character's waku effects, the card tapped as the list opens is only shown and the decide button takes it into the party; the armour line's
 	// modal: its equip button is hidden till a row is tapped (picked), then beside it puts it on, and again takes it off

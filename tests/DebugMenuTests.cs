@@ -77,7 +77,7 @@ public class DebugMenuTests : IDisposable
 		throw new Exception("no menu item " + item);
 	}
 
-	static string[] Items()
+	internal static string[] Items()
 	{
 		var panel = DebugMenu.Instance.MenuPanel.transform;
 		return Enumerable.Range(0, panel.childCount).Select(i => panel.GetChild(i).gameObject).Where(g => g.activeSelf && g.name != "HideButton").Select(g => g.name).ToArray();
