@@ -48,6 +48,12 @@ public class RewardsHelpTests : IDisposable
 		// Each mission by its name.
 		string missions = UnityEngine.Object.FindObjectOfType<DraVellalixFollower>().MissionText.text;
 		Assert.All(VellalixManager.Instance.VellalixList, v => Assert.Contains(CommonTextManager.Instance.VellalixFollowerDic[v.NameKey][CommonTextManager.CurrentUseLanguage] + " ", missions));
+
+		// A battle's hit of 100 (the damage mission's one count) reaches it: the page reads its goal.
+		VellalixManager.Instance.AddVellalixProgress(11, 1, true);
+		Run("click Browser(Clone)/PageRoot/DraVellalixFollower(Clone)/BackButton", "wait DraMenu(Clone) 600", "run 60",
+			"click Browser(Clone)/PageRoot/DraMenu(Clone)/VellalixButton", "wait DraVellalixFollower(Clone) 600", "run 100");
+		Assert.StartsWith(CommonTextManager.Instance.VellalixFollowerDic["v11"][CommonTextManager.CurrentUseLanguage] + " 100/100\n", UnityEngine.Object.FindObjectOfType<DraVellalixFollower>().MissionText.text);
 	}
 
 	[Fact]

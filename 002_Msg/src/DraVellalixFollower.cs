@@ -41,9 +41,10 @@ public class DraVellalixFollower : Page
 
     private void ShowMissions()
     {
+        // A damage mission counts one hit of its goal's size (0 or 1): reached, it reads its goal.
         MissionText.text = string.Join("\n", VellalixManager.Instance.VellalixList.Select(v => string.Format("{0} {1}/{2}{3}",
             CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.VellalixFollower, v.NameKey),
-            v.NowProgress, v.GoalProgress, v.RewardBeenGetted ? " GET" : "")));
+            v.IsDamageVellalix ? v.NowProgress * v.GoalProgress : v.NowProgress, v.GoalProgress, v.RewardBeenGetted ? " GET" : "")));
     }
 
     public void BackToMenu()
