@@ -166,6 +166,14 @@ public class BattleMenuTests : IDisposable
 			Commands("run 60");
 			Assert.False(Browser.ExistModal("DraBattleEquipmentModal"));
 		}
+		var sword = new IkuseiEquipmentList.SimpleEquipment(DraIkuseiEnums.EquipmentType.Equipment_TYPE_WEAPON); // a second sword: the weapon line's modal by pad, its Down describes the focused row
+		sword.Set(IkuseiEquipmenetDataManager.Instance.GetBattleEquipmentByLangungeKey("stonesword"));
+		data.AddEquipment(sword);
+		Commands($"click {Page}/WeaponButton", "wait Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone) 600", "run 60", "key DownArrow", "run 10");
+		var equipment = UnityEngine.Object.FindObjectOfType<DraBattleEquipmentModal>();
+		Assert.Equal((true, "石を削った剣"), (equipment.PickedInfo?.EquipmentList == sword, equipment.Description.text));
+		Commands("key Escape", "run 60");
+		Assert.False(Browser.ExistModal("DraBattleEquipmentModal"));
 		foreach (string button in new[] { "BackButton", "RemoveBtnUiPlayable" }) // the member select for the member left: back leaves it, removal takes it out
 		{
 			Commands($"click {Page}/ChangeMemberButton", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120",
