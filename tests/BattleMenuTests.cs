@@ -417,6 +417,10 @@ public class BattleMenuTests : IDisposable
 		Assert.Null(GameObject.Find(Battle));
 		Assert.False(Browser.ExistModal("DraBattleConfirmModal"));
 		Assert.True(Loop.RunUntil(() => Focused()?.BtnID == "hierarchy_id 201" && !UnityEngine.Object.FindObjectOfType<DraBattleMenu>().SGPC.IsOnLockInput, 600)); // the new high score's flash over the match, back under the pad's focus
+		Commands("key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60"); // the match's ranking again: its row, no longer new, unmarked
+		Assert.False(UnityEngine.Object.FindObjectOfType<TougiTeamInfo>().NewRecordRemind.activeSelf);
+		Commands("key Escape", "run 60");
+		Assert.False(Browser.ExistModal("DraBattleConfirmModal"));
 		Assert.Empty(exceptions_);
 		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(200); // the tower's last floor, its win's next row the match
 		Commands("key Escape", "run 30", "key Escape", "wait Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton 600", "run 120", "click Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton", $"wait {Menu} 3000", "run 120",
