@@ -166,6 +166,14 @@ public class BattleMenuTests : IDisposable
 			Commands("run 60");
 			Assert.False(Browser.ExistModal("DraBattleEquipmentModal"));
 		}
+		var sword = new IkuseiEquipmentList.SimpleEquipment(DraIkuseiEnums.EquipmentType.Equipment_TYPE_WEAPON); // a second sword: the weapon line's modal by pad, its Down describes the focused row
+		sword.Set(IkuseiEquipmenetDataManager.Instance.GetBattleEquipmentByLangungeKey("stonesword"));
+		data.AddEquipment(sword);
+		Commands($"click {Page}/WeaponButton", "wait Browser(Clone)/PageTop/DraBattleEquipmentModal(Clone) 600", "run 60", "key DownArrow", "run 10");
+		var equipment = UnityEngine.Object.FindObjectOfType<DraBattleEquipmentModal>();
+		Assert.Equal((true, "石を削った剣"), (equipment.PickedInfo?.EquipmentList == sword, equipment.Description.text));
+		Commands("key Escape", "run 60");
+		Assert.False(Browser.ExistModal("DraBattleEquipmentModal"));
 		foreach (string button in new[] { "BackButton", "RemoveBtnUiPlayable" }) // the member select for the member left: back leaves it, removal takes it out
 		{
 			Commands($"click {Page}/ChangeMemberButton", "wait Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone) 600", "run 120",
@@ -409,6 +417,10 @@ public class BattleMenuTests : IDisposable
 		Assert.Null(GameObject.Find(Battle));
 		Assert.False(Browser.ExistModal("DraBattleConfirmModal"));
 		Assert.True(Loop.RunUntil(() => Focused()?.BtnID == "hierarchy_id 201" && !UnityEngine.Object.FindObjectOfType<DraBattleMenu>().SGPC.IsOnLockInput, 600)); // the new high score's flash over the match, back under the pad's focus
+		Commands("key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60"); // the match's ranking again: its row, no longer new, unmarked
+		Assert.False(UnityEngine.Object.FindObjectOfType<TougiTeamInfo>().NewRecordRemind.activeSelf);
+		Commands("key Escape", "run 60");
+		Assert.False(Browser.ExistModal("DraBattleConfirmModal"));
 		Assert.Empty(exceptions_);
 		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(200); // the tower's last floor, its win's next row the match
 		Commands("key Escape", "run 30", "key Escape", "wait Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton 600", "run 120", "click Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton", $"wait {Menu} 3000", "run 120",
