@@ -118,6 +118,28 @@ public class BoardSquareTests
 		Assert.True(Loop.RunUntil(done, 120)); // the answer's closing animation closes it
 	}
 
+	// touch mode: a tap on the random treasure roulette's touch stop button, StopButtonSp, stops it on its coins.
+	[Fact]
+	public void TouchStopButtonStopsTheRoulette()
+	{
+		GameSetting.UseDebugPlatform = true; // Android: touch mode
+		try
+		{
+			var gm = BoardTests.BoardMaster();
+			Selecter(gm, "r,RandomTreasure_1,m,false,Random,");
+			new GameObject("chest").AddComponent<TreasureChestDataManager>().DataProcess(
+				$"h\n0,J+50,d,{(int)DraIkuseiEnums.TreasureChestRewardType.JCoin},coin_50,s" + DataDownloader.DetachString + "h\n1,r,RandomTreasure_1,true,J+50");
+			var done = Act(Square(MasuType.RandomTreasure_1));
+			Loop.Run(40); // the opening's 30 frames, then the stop is allowed
+			Program.Command("click Browser(Clone)/PageTop/RandomTreasureChestPickModal(Clone)/StopButtonSp");
+			Loop.Run(120);
+			CloseDialog();
+			Assert.True(Loop.RunUntil(done, 120));
+			Assert.Equal(50, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+		}
+		finally { GameSetting.UseDebugPlatform = false; }
+	}
+
 	// The rule every kind rests on: each square kind of the table is laid as its "<Kind>Masu" with its behaviour; and the
 	// start (outside the bug world), road and none squares do nothing when stopped on.
 	[Fact]
