@@ -485,6 +485,29 @@ public class BoardRunTests : System.IDisposable
 		Assert.Equal(target, gm.CameraFollowAndAimTarget.position);
 	}
 
+	// the bag offers no use for きぼう (the trap guard takes it from the bag); the debug menu's trap chest 大型地雷 is turned
+	// aside by the held きぼう, which it uses up, and the next one takes 30% of the HP; the board goes on.
+	[Fact]
+	public void KibouIsKeptForTheDebugTrapChest()
+	{
+		var gm = StartRun();
+		WaitForInput(gm);
+		var data = MonoSingleton<DRAUserData>.Instance.IkuseiData;
+		data.CardBag.AddCard(DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId(12).GetSimpleCard());
+		Run("click CardButton", "wait " + Top + "CardItemBackpackModal(Clone) 600", "run 60", "key Return", "run 10");
+		Assert.False(Object.FindObjectOfType<CardItemBackpackModal>().DoUseCardButton.gameObject.activeInHierarchy);
+		Run("click " + Top + "CardItemBackpackModal(Clone)/FullScreenCloseButton", "run 120");
+		int hp = data.CurrentHp;
+		foreach (int left in new[] { hp, hp - data.MaxHp * 30 / 100 })
+		{
+			GameDebugMenuListener.ScIkuseiRandomTeasure();
+			Run("click 大型地雷");
+			Settle(gm, exceptions_);
+			Assert.Equal((left, false), (data.CurrentHp, data.CardBag.CheckCardInCardBag(12)));
+		}
+		WaitForInput(gm);
+	}
+
 	// a run saved right after a roll (two moves left) continues on its square with the dice reopened for those moves
 	// (the saved square was placed only when no moves were left, so the player stayed unplaced and the board never loaded).
 	[Fact]
