@@ -169,13 +169,15 @@ public partial class BattleSystemActionCommandResult : State
             var CurrentActionData = actionData.Dequeue();
             var enemiesAlive = state_.host_.battleModal.BattleEnemySlots.Where(e => e.IsAlive()).ToList();
 
-            // A dead party member's action is replaced by a death message and skipped. Dead
-            // enemies are not filtered by this check.
-            if (!CurrentActionData.CharacterSlot.IsAlive() && CurrentActionData.ActionMessage.turnSet == TurnSet.PLAYER)
+            // A dead actor's action is skipped; a dead party member's is replaced by a death message.
+            if (!CurrentActionData.CharacterSlot.IsAlive())
             {
-                var battleMsg = DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.Battle, "party_death");
-                battleMsg = battleMsg.Replace("${target}", $"{CurrentActionData.CharacterSlot.GetCharacterName()}");
-                state_.host_.battleModal.AddBattleMessage(battleMsg);
+                if (CurrentActionData.ActionMessage.turnSet == TurnSet.PLAYER)
+                {
+                    var battleMsg = DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.Battle, "party_death");
+                    battleMsg = battleMsg.Replace("${target}", $"{CurrentActionData.CharacterSlot.GetCharacterName()}");
+                    state_.host_.battleModal.AddBattleMessage(battleMsg);
+                }
                 continue;
             }
             #endregion
