@@ -11,6 +11,7 @@ using CPB = CharacterPropertyBase;
 public class BattleTests : IDisposable
 {
 	readonly List<string> exceptions_ = new List<string>();
+	readonly List<string> hits_ = new List<string>(); // each hit's target HP after it
 	readonly string data_ = Path.Combine(Path.GetTempPath(), "battle-tests-" + Guid.NewGuid());
 
 	public BattleTests()
@@ -38,6 +39,7 @@ public class BattleTests : IDisposable
 	void OnLog(string message, string stack, LogType type)
 	{
 		if (type == LogType.Exception || message.StartsWith("Not found Target Effect")) exceptions_.Add(message + "\n" + stack); // and an effect the battle asks for missing
+		else if (message.StartsWith("After CurrentHp:")) hits_.Add(message);
 	}
 
 	static void Commands(params string[] lines)
@@ -85,7 +87,7 @@ public class BattleTests : IDisposable
 	}
 
 	[Fact] // a board run's kyouteki square from the start: the inclination skill and attacks win over its wolf; its exp, coins and fragment,
-	// and the level the exp reaches by the growth table, shown on the status change; the run quit and continued keeps the fragment's
+	// and the level the exp reaches by the growth table, shown on the status change; the wolf, felled before its queued attack plays, hits no more; the run quit and continued keeps the fragment's
 	// equipment (the save keeps its id, the load reads the equipment list at that index)
 	public void BoardBattleGivesExpDropsAndLevel()
 	{
@@ -99,6 +101,7 @@ public class BattleTests : IDisposable
 		Assert.Empty(exceptions_);
 		Assert.False(battle.battleModal.BattleCharacterSlots[0].isCanUseInclinationSkill); // used once a battle
 		Assert.True(statusChange);
+		Assert.Equal("After CurrentHp:0", hits_.Last());
 		Assert.Equal(coins + 5, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
 		Assert.Equal(level + 1, user.Property.BaseProperty.GetLv()); // 100 exp: one level
 		Assert.Equal(0, user.Property.BaseProperty.GetExp());
