@@ -38,7 +38,7 @@ public class BoardBattleTests : System.IDisposable
 	// rival to the kyouteki square; met there (the challenge rate's first meeting is sure), it gives its card and growth and
 	// its challenge letter (card 42; these screens closed by click), and stands on the challenge's event square; then the kyouteki battle. The boss square
 	// (island 1's monokemono) won finishes its mission, lifts island 2's fog and leaves a level square under the player. The letter card takes the player to the
-	// challenge square: its battle against the rival won, the reward choice (level up, fragments, coins) gives 500 coins,
+	// challenge square: its battle against the rival (who attacks) won, the reward choice (level up, fragments, coins) gives 500 coins,
 	// the rival and the letter are gone, and the square's event follows.
 	[Fact]
 	public void BattleSquaresAndTheChallengeFromTheStart()
@@ -93,6 +93,8 @@ public class BoardBattleTests : System.IDisposable
 		BoardRunTests.Run("run 10", "click " + Top + "CardItemBackpackModal(Clone)/DoUseCardButton");
 		var rewards = Settle(gm);
 		Assert.Same(challenge, gm.Player.currentStopMasu);
+		var hp = BattleSystem.Instance.battleModal.BattleCharacterSlots[0].Property.GetBP();
+		Assert.True(hp.GetCurrentHp() < hp.GetHp(), $"{hp.GetCurrentHp()} of {hp.GetHp()}"); // the rival attacked
 		Assert.Equal(new[] { "レベルアップ", "かけら", "ジャバコイン" }, rewards);
 		Assert.Equal(coins + 500, Coins());
 		Assert.False(gm.Player.isGotChallengeCardState);
