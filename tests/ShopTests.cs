@@ -255,6 +255,7 @@ public class ShopTests : IDisposable
 		{
 			MenuStart.ToMenu(data_, "click UsePadToggle");
 			Assert.Equal(new[] { "オプション", "決定" }, SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text)); // the menu's pad guide: its upper and lower buttons' labels
+			UnityEngine.Random.InitState(1); // the coin machine's draws, none of them the card bought below
 			Run("key DownArrow", "run 10", "key DownArrow", "run 10", "key DownArrow", "run 10", "key DownArrow", "run 10", "key Return",
 				"wait TrophyAndCoinRewardModal(Clone) 600", "run 60", "key Return", "run 100", "key Escape", "wait DraMenu(Clone) 600", "run 100",
 				"key DownArrow", "run 10", "key DownArrow", "run 10", "key Return", "wait DraVendingPage(Clone) 3000", "run 200",
