@@ -38,6 +38,7 @@ public class BoardMoveTests : IDisposable
 	public void StepBackAndDeclinedStopRefundSteps()
 	{
 		GameSetting.CurrentPlatformCache = RuntimePlatform.WindowsPlayer;
+		GameSetting.UseDebugPlatform = false; // not an earlier test's touch mode, whose No goes back to the first square
 		var gm = WalkBoard();
 		var row = Row(gm, 7, 0f);
 		var player = Player(gm, row[3]);
