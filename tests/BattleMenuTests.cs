@@ -517,7 +517,10 @@ public class BattleMenuTests : IDisposable
 		var member = Assert.Single(MonoSingleton<DRAUserData>.Instance.BattleData.GetLastSelectParty());
 		Assert.Equal(10, member.Property.BaseProperty.GetLv());
 		Assert.Equal(new[] { 1, 71 }, member.LearnedSkills.LeranedSkills.Select(s => (int)s.m_SkillID));
+		GameDebugMenuListener.ScBattleData(); // レベル+30 thrice: Lv.10 to the max level, 100 (the growth table's last row)
+		Commands("click ステータス調整（ステータス画面だけで操作できる）", "click レベルアップ", "click レベル+30", "click ShowButton", "click レベル+30", "click ShowButton", "click レベル+30");
 		Assert.Empty(exceptions_);
+		Assert.Equal("Lv.100", UnityEngine.Object.FindObjectOfType<DraBattlePartyPage>().characterInfo.Lv.text);
 	}
 
 	[Fact] // in touch mode (the selector's Platform:1), the battle menu and the member select open; there the waku effects button opens the first
