@@ -366,7 +366,7 @@ public class BattleMenuTests : IDisposable
 	[Fact] // with floor 100, the second tab's last, reached and a party of two made by keys: the pad's cancel up to the tab row, its Right and Left along
 	// it and its Enter on the second tab; that floor's win on auto opens the third tab and the tougi tab, which the pad's Right reaches past the locked
 	// fourth and its Enter lists its match; the start opens its battle with its own enemy, fought on auto to the result, whose ranking keeps the damage dealt as the
-	// party's score and is closed by the pad's Down and Enter; the
+	// party's score and is closed by the pad's Down and Enter; the match again, of the same score, lists its row second, under the first; the
 	// tower's last floor, 200, won by the pad on auto (its result's OK once the missions' stars have shown) ends the tower with no floor above it
 	public void TougiRunsToItsScore()
 	{
@@ -422,6 +422,14 @@ public class BattleMenuTests : IDisposable
 		Commands("key Escape", "run 60");
 		Assert.False(Browser.ExistModal("DraBattleConfirmModal"));
 		Assert.Empty(exceptions_);
+		Commands("key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60", "click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600", "run 120");
+		UnityEngine.Random.InitState(5); // the match again, the same score: its row, ranked second, under the first
+		Assert.True(Loop.RunUntil(() => BattleSystem.Instance.IsAllowSelectCommandAction(), 1200));
+		Commands($"click {Battle}/ManualButton", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleResultOKBtn 12000", "run 200");
+		Assert.Equal(new[] { score, score }, MonoSingleton<DRAUserData>.Instance.BattleData.GetTougiRecord(201).Select(r => r.Score));
+		Assert.Equal(new[] { "1位", "2位" }, UnityEngine.Object.FindObjectOfType<DraBattleConfirmModal>().tougiConfirmInfo.GetComponentsInChildren<TougiTeamInfo>().Select(r => r.order.text));
+		Commands("key DownArrow", "run 10", "key Return", "run 120");
+		Assert.True(Loop.RunUntil(() => Focused()?.BtnID == "hierarchy_id 201" && !UnityEngine.Object.FindObjectOfType<DraBattleMenu>().SGPC.IsOnLockInput, 600));
 		MonoSingleton<DRAUserData>.Instance.BattleData.UpdateBattleHighestLevel(200); // the tower's last floor, its win's next row the match
 		Commands("key Escape", "run 30", "key Escape", "wait Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton 600", "run 120", "click Browser(Clone)/PageRoot/DraMenu(Clone)/BattleButton", $"wait {Menu} 3000", "run 120",
 			$"click {Menu}/Tab4", "run 60", "key Return", "run 60"); // the menu again: its tabs as far as the highest floor
