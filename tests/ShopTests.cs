@@ -254,7 +254,7 @@ public class ShopTests : IDisposable
 		try
 		{
 			MenuStart.ToMenu(data_, "click UsePadToggle");
-			Assert.Equal(new[] { "オプション", "決定" }, SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text)); // the menu's pad guide: its upper and lower buttons' labels
+			Assert.Equal(new[] { "オプション", "戻る" }, SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text)); // the menu's pad guide: its upper and lower buttons' labels (the lower one is Cancel, back to the title)
 			UnityEngine.Random.InitState(1); // the coin machine's draws, none of them the card bought below
 			Run("key DownArrow", "run 10", "key DownArrow", "run 10", "key DownArrow", "run 10", "key DownArrow", "run 10", "key Return",
 				"wait TrophyAndCoinRewardModal(Clone) 600", "run 60", "key Return", "run 100", "key Escape", "wait DraMenu(Clone) 600", "run 100",
