@@ -148,7 +148,9 @@ public class BoardWalkTests : System.IDisposable
 		Go(gm, 2);
 		Assert.Equal(5f, X());
 		Run("wait " + Top + "AbilityMasuEventModal(Clone)/CheckSkillBtn 600", "run 30", "click " + Top + "AbilityMasuEventModal(Clone)/CheckSkillBtn",
-			"wait " + Top + "CharacterSkillModal(Clone) 300", "run 30", "key Escape", "run 60");
+			"wait " + Top + "CharacterSkillModal(Clone) 300", "run 30");
+		Assert.Contains("習得", SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text)); // the skill screen's pad guide, as it opens
+		Run("key Escape", "run 60");
 		Assert.False(Browser.ExistModal("CharacterSkillModal"));
 		PickFragment(gm, "RedButton");
 		Assert.Equal(10, Fragments(FragmentType.Red));

@@ -114,6 +114,7 @@ public class Browser : MonoSingleton<Browser>
         browser.modals_.Add(new ModalEntry { Name = name, Modal = modal, Option = option });
         modal.OnStartWidget(option);
         modal.OnActivateWidget(option);
+        SimpleGuideController.Instance.ShowGudieByPageOrModalChange(name);
         CheckCurtain(name);
         return promise;
     }
@@ -296,6 +297,7 @@ public class Browser : MonoSingleton<Browser>
             if (listener.AfterLoadPage(opt) is IEnumerator step) yield return step;
         }
         page.OnActivatePage(opt);
+        SimpleGuideController.Instance.ShowGudieByPageOrModalChange(name);
         foreach (var listener in listeners)
         {
             if (listener.AfterActivate(opt) is IEnumerator step) yield return step;
