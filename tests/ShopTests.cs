@@ -264,6 +264,7 @@ public class ShopTests : IDisposable
 			Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Monokuma));
 			Run("key Escape", "wait DraVendingPage(Clone) 600", "run 300", "key LeftArrow", "run 10", "key Return", "wait DraVendingMachineModal(Clone) 600", "run 300",
 				"key Q", "run 30", "key E", "run 30", "key Return", "run 60");
+			Assert.Equal(new[] { "カードを見る" }, SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text)); // the cards' pad guide: the left button shows the focused card
 			var card = DraVendingMachineModal.Instance.CharacterVendingMachine.TopThreeCard[0];
 			int chara = CharacterDataManager.Instance.GetCharacterBySpriteId(card.uId).m_ID;
 			string lot = CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.GamePad, "lot_buying");

@@ -69,7 +69,7 @@ public class SimpleGuideController : MonoSingleton<SimpleGuideController>
 
     /// <summary>
     /// Shows the guide of the last page or modal named; one without guide data (or with no guide sheet
-    /// loaded at all) shows none.
+    /// loaded at all) shows none. A row set "hide" only labels its items: the page's code shows them.
     /// </summary>
     public void ShowGuide()
     {
@@ -92,7 +92,7 @@ public class SimpleGuideController : MonoSingleton<SimpleGuideController>
         foreach (var pair in data.Keys)
         {
             var guide = item(pair.Key);
-            guide.Container.SetActive(true);
+            guide.Container.SetActive(data.Setting != "hide");
             var label = guide.Container.GetComponentInChildren<TMP_Text>(true);
             if (label != null)
             {
