@@ -263,8 +263,18 @@ public class ShopTests : IDisposable
 				"key Return", "wait DraGachaMachineRewardResultsModal(Clone) 1200", "run 120");
 			Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Monokuma));
 			Run("key Escape", "wait DraVendingPage(Clone) 600", "run 300", "key LeftArrow", "run 10", "key Return", "wait DraVendingMachineModal(Clone) 600", "run 300",
-				"key Q", "run 30", "key E", "run 30", "key Return", "run 60");
-			Assert.Equal(new[] { "カードを見る" }, SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text)); // the cards' pad guide: the left button shows the focused card
+				"key Q", "run 30", "key E", "run 30");
+			Func<string[]> guide = () => SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text).ToArray();
+			Assert.Empty(guide()); // the characters' panel: the card shop's row is set to hide, so its left button stays hidden
+			Run("key Return", "run 60");
+			Assert.Equal(new[] { "カードを見る" }, guide()); // the cards' pad guide: the left button shows the focused card
+			for (int i = 0; i < 2; i++) // which shows the card with no guide over it, each time (a skip of a hide asked after the coin machine is spent)
+			{
+				Run("key C", "wait DraGachaShowDrawnCardModal(Clone) 300", "run 60");
+				Assert.Empty(guide());
+				Run("key Escape", "run 120");
+				Assert.False(Browser.ExistModal("DraGachaShowDrawnCardModal"));
+			}
 			var card = DraVendingMachineModal.Instance.CharacterVendingMachine.TopThreeCard[0];
 			int chara = CharacterDataManager.Instance.GetCharacterBySpriteId(card.uId).m_ID;
 			string lot = CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.GamePad, "lot_buying");

@@ -10,7 +10,8 @@ using UnityEngine.EventSystems;
 /// Opens pages and modals by name: the URL name is the prefab name and the class name, and its
 /// "?k=v&amp;..." query reaches the option's Get*Param getters. Pages go under PageRoot one at a
 /// time with a history; modals stack under PageTop, and each ShowModal promise resolves with the
-/// modal's ModalResult when it closes.
+/// modal's ModalResult when it closes. Opening a modal or leaving a page hides the pad guide
+/// beneath; a page or modal is named to the guide once it is active.
 /// </summary>
 [RequireComponent(typeof(Canvas))]
 public class Browser : MonoSingleton<Browser>
@@ -49,6 +50,7 @@ public class Browser : MonoSingleton<Browser>
     private bool isChanging_;
     private float uiCameraDepth_;
     private GameObject lastSelected_;
+    private int opened_;
 
     protected override void Awake()
     {
@@ -111,10 +113,12 @@ public class Browser : MonoSingleton<Browser>
             return promise;
         }
         modal.OnClose = promise;
+        SimpleGuideController.Instance.HideGuide();
         browser.modals_.Add(new ModalEntry { Name = name, Modal = modal, Option = option });
+        var opened = ++browser.opened_;
         modal.OnStartWidget(option);
         modal.OnActivateWidget(option);
-        SimpleGuideController.Instance.ShowGudieByPageOrModalChange(name);
+        browser.showGuide(name, opened);
         CheckCurtain(name);
         return promise;
     }
@@ -277,6 +281,7 @@ public class Browser : MonoSingleton<Browser>
         }
         page_ = null;
         pageName_ = null;
+        SimpleGuideController.Instance.HideGuide();
 
         foreach (var listener in listeners)
         {
@@ -296,8 +301,9 @@ public class Browser : MonoSingleton<Browser>
         {
             if (listener.AfterLoadPage(opt) is IEnumerator step) yield return step;
         }
+        var opened = opened_;
         page.OnActivatePage(opt);
-        SimpleGuideController.Instance.ShowGudieByPageOrModalChange(name);
+        showGuide(name, opened);
         foreach (var listener in listeners)
         {
             if (listener.AfterActivate(opt) is IEnumerator step) yield return step;
@@ -316,6 +322,18 @@ public class Browser : MonoSingleton<Browser>
 
         yield return page.OnFinishGoTo(opt);
         promise.Resolve();
+    }
+
+    /// <summary>
+    /// Names the page or modal just activated to the guide, unless its activation opened a modal
+    /// over it (such as a notice), whose own code shows the guide once it closes.
+    /// </summary>
+    private void showGuide(string name, int opened)
+    {
+        if (opened_ == opened)
+        {
+            SimpleGuideController.Instance.ShowGudieByPageOrModalChange(name);
+        }
     }
 
     private static IEnumerator wait(IPromise promise)
