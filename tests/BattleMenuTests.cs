@@ -529,11 +529,10 @@ public class BattleMenuTests : IDisposable
 		Commands("click ステータス調整（ステータス画面だけで操作できる）", "click レベルアップ", "click レベル+30", "click ShowButton", "click レベル+30", "click ShowButton", "click レベル+30");
 		Assert.Empty(exceptions_);
 		Assert.Equal("Lv.100", UnityEngine.Object.FindObjectOfType<DraBattlePartyPage>().characterInfo.Lv.text);
-		Func<string[]> guide = () => SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text).ToArray();
 		Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ItemButton", "wait Browser(Clone)/PageTop/YesNoDialogueModal(Clone) 600", "run 60"); // the empty item list's notice, opened as it activates: no pad guide over it
-		Assert.Empty(guide());
+		Assert.Empty(MenuStart.Guide());
 		Commands("key Return", "run 60");
-		Assert.Equal(new[] { "並び替え" }, guide()); // the item list's, once it is closed
+		Assert.Equal(new[] { "並び替え" }, MenuStart.Guide()); // the item list's, once it is closed
 	}
 
 	[Fact] // in touch mode (the selector's Platform:1), the battle menu and the member select open; there the waku effects button opens the first

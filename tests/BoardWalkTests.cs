@@ -149,7 +149,7 @@ public class BoardWalkTests : System.IDisposable
 		Assert.Equal(5f, X());
 		Run("wait " + Top + "AbilityMasuEventModal(Clone)/CheckSkillBtn 600", "run 30", "click " + Top + "AbilityMasuEventModal(Clone)/CheckSkillBtn",
 			"wait " + Top + "CharacterSkillModal(Clone) 300", "run 30");
-		Assert.Contains("習得", SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text)); // the skill screen's pad guide, as it opens
+		Assert.Contains("習得", MenuStart.Guide()); // the skill screen's pad guide, as it opens
 		Run("key Escape", "run 60");
 		Assert.False(Browser.ExistModal("CharacterSkillModal"));
 		PickFragment(gm, "RedButton");

@@ -75,6 +75,9 @@ static class MenuStart
 	}
 
 	public static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
+	// The labels of the pad guide's shown items.
+	public static string[] Guide() => SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text).ToArray();
 }
 
 public class OptionsMenuGalleryTests : IDisposable
@@ -148,12 +151,11 @@ public class OptionsMenuGalleryTests : IDisposable
 		// the pad's upper button opens the options again.
 		var texts = CommonTextManager.Instance.OutGameAllDic;
 		GameDebugMenuListener.UnlockCharacterWithAmount(10);
-		Func<string[]> guide = () => SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text).ToArray();
 		Run("key Escape", "wait DraTitle(Clone) 3000", "run 200", "key Space", "wait DraMenu(Clone) 3000", "run 100"); // the menu from the title opens the fragments' notice as it activates
 		Assert.Equal(CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.IkuseiAll, "msg_kakera_event"), MenuStart.Find<TMPro.TextMeshProUGUI>("Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/SquareMessage/Message").text);
-		Assert.Empty(guide()); // no pad guide over it, and the menu's once it is closed
+		Assert.Empty(MenuStart.Guide()); // no pad guide over it, and the menu's once it is closed
 		Run("key Return", "run 120");
-		Assert.Equal(new[] { "オプション", "戻る" }, guide());
+		Assert.Equal(new[] { "オプション", "戻る" }, MenuStart.Guide());
 		const string training = "Browser(Clone)/PageTop/TalentPlanMenuModal(Clone)", battle = "Browser(Clone)/PageTop/BattleModal(Clone)";
 		Run("key Space", "wait HelpCredit(Clone) 600", "run 100", "key Escape", "run 300", "key Return", "wait TalentPlanMenuModal(Clone) 600", "run 60", "key DownArrow", "run 30");
 		Assert.Equal("replayStoryButton", UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name);

@@ -254,7 +254,7 @@ public class ShopTests : IDisposable
 		try
 		{
 			MenuStart.ToMenu(data_, "click UsePadToggle");
-			Assert.Equal(new[] { "オプション", "戻る" }, SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text)); // the menu's pad guide: its upper and lower buttons' labels (the lower one is Cancel, back to the title)
+			Assert.Equal(new[] { "オプション", "戻る" }, MenuStart.Guide()); // the menu's pad guide: its upper and lower buttons' labels (the lower one is Cancel, back to the title)
 			UnityEngine.Random.InitState(1); // the coin machine's draws, none of them the card bought below
 			Run("key DownArrow", "run 10", "key DownArrow", "run 10", "key DownArrow", "run 10", "key DownArrow", "run 10", "key Return",
 				"wait TrophyAndCoinRewardModal(Clone) 600", "run 60", "key Return", "run 100", "key Escape", "wait DraMenu(Clone) 600", "run 100",
@@ -264,14 +264,13 @@ public class ShopTests : IDisposable
 			Assert.Equal(10, DRACoinManager.Instance.GetDataByEnum(CoinType.Monokuma));
 			Run("key Escape", "wait DraVendingPage(Clone) 600", "run 300", "key LeftArrow", "run 10", "key Return", "wait DraVendingMachineModal(Clone) 600", "run 300",
 				"key Q", "run 30", "key E", "run 30");
-			Func<string[]> guide = () => SimpleGuideController.Instance.GetComponentsInChildren<TMPro.TMP_Text>().Select(t => t.text).ToArray();
-			Assert.Empty(guide()); // the characters' panel: the card shop's row is set to hide, so its left button stays hidden
+			Assert.Empty(MenuStart.Guide()); // the characters' panel: the card shop's row is set to hide, so its left button stays hidden
 			Run("key Return", "run 60");
-			Assert.Equal(new[] { "カードを見る" }, guide()); // the cards' pad guide: the left button shows the focused card
+			Assert.Equal(new[] { "カードを見る" }, MenuStart.Guide()); // the cards' pad guide: the left button shows the focused card
 			for (int i = 0; i < 2; i++) // which shows the card with no guide over it, each time (a skip of a hide asked after the coin machine is spent)
 			{
 				Run("key C", "wait DraGachaShowDrawnCardModal(Clone) 300", "run 60");
-				Assert.Empty(guide());
+				Assert.Empty(MenuStart.Guide());
 				Run("key Escape", "run 120");
 				Assert.False(Browser.ExistModal("DraGachaShowDrawnCardModal"));
 			}
