@@ -120,6 +120,7 @@ namespace Cfs {
 				})
 				.Catch(ex => {
 					UnityEngine.Debug.LogException(ex);
+					throw ex;
 				});
 		}
 
