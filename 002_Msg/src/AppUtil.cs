@@ -278,7 +278,7 @@ public static class AppUtil
 		var textureSize = new Vector2(texture.width, texture.height);
 
 		// スプライトにしてしまう
-		var sprite = Sprite.Create(texture, new Rect(Vector2.zero, textureSize), textureSize / 2f);
+		var sprite = Sprite.Create(texture, new Rect(Vector2.zero, textureSize), new Vector2(0.5f, 0.5f));
 
 		return sprite;
 	}
