@@ -68,6 +68,9 @@ public class AudioSystem : MonoSingleton<AudioSystem>
 
     public Dictionary<string, AudioClip> tmpAsssetBundleAudioClipCache = new Dictionary<string, AudioClip>();
 
+    // 各BGMソースに最後に要求されたクリップ名
+    static Dictionary<AudioSource, string> latestBgmRequest = new Dictionary<AudioSource, string>();
+
     //初期設定の音声レベルを記録する
     float defaultBgmVolume;
     float defaultAroundBgmVolume;
@@ -303,6 +306,7 @@ public class AudioSystem : MonoSingleton<AudioSystem>
         {
             return;
         }
+        latestBgmRequest[MonoSingleton<AudioSystem>.Instance.Bgm] = name;
 
         // The clip is reloaded only when the name changed. The loaders rename the clip to the
         // requested name, so this comparison keeps working for later calls.
@@ -381,6 +385,7 @@ public class AudioSystem : MonoSingleton<AudioSystem>
         {
             return;
         }
+        latestBgmRequest[MonoSingleton<AudioSystem>.Instance.aroundBgm] = name;
 
         if (MonoSingleton<AudioSystem>.Instance.aroundBgm.clip == null || !MonoSingleton<AudioSystem>.Instance.aroundBgm.clip.name.Equals(name))
         {
@@ -579,6 +584,7 @@ public class AudioSystem : MonoSingleton<AudioSystem>
 
         DebugMenu.PutTMPLog("Load asset bundle name : " + assetBundleName);
         IsLoadingBgmAssetBound = true;
+        latestBgmRequest[audioSource] = name;
 
         ResourceCache.LoadBundle(assetBundleName)
         .Then(ab => {
@@ -586,7 +592,8 @@ public class AudioSystem : MonoSingleton<AudioSystem>
             DebugMenu.PutTMPLog(assetBundleName + " loaded");
 
             AudioClip ac = ab.LoadAsset<AudioClip>(name);
-            if (ac != null)
+            string latestName;
+            if (ac != null && (!latestBgmRequest.TryGetValue(audioSource, out latestName) || latestName == name))
             {
                 ac.name = name;
                 audioSource.clip = ac;
@@ -884,14 +891,14 @@ public class AudioSystem : MonoSingleton<AudioSystem>
     }
 
     /// <summary>
-    /// Only the first matching source stops. With this pool that is the only one, because DoSe
+    /// Only the first playing source with the name stops. With this pool that is the only one, because DoSe
     /// never puts the same playing clip on two sources.
     /// </summary>
     public static void StopSe(string name)
     {
         foreach (var s in MonoSingleton<AudioSystem>.Instance.GameSe)
         {
-            if (s.clip != null && s.clip.name.Equals(name))
+            if (s.clip != null && s.isPlaying && s.clip.name.Equals(name))
             {
                 s.Stop();
                 return;
