@@ -21,6 +21,11 @@ public class AudioType : MonoBehaviour {
 	protected RcObject<AudioClip>[] clips_;
 
 	private ResourceCache.Resource resource_;
+
+	/// <summary>
+	/// Counts load requests; a pending load callback is ignored once this moves on.
+	/// </summary>
+	private int loadSeq_;
 	
 	protected string            filePath_;
 	public string FilePath {
@@ -177,6 +182,7 @@ public class AudioType : MonoBehaviour {
 	/// </summary>
 	protected virtual void Stop()
 	{
+		loadSeq_++;
 		source_.Stop();
 
 		isPlayed_ = false;
@@ -307,9 +313,13 @@ public class AudioType : MonoBehaviour {
 		
 		// Only exceptions thrown synchronously are caught; failures inside the Done callback are
 		// not handled here.
+		int seq = ++loadSeq_;
 		try {
 			AudioClip clip = null;
 			ResourceCache.LoadBundle(bundleName_).Done(bundle => {
+				if(seq != loadSeq_) {
+					return;
+				}
 				resource_ = bundle;
 				bundle.IncRef();
 				var asset = bundle.LoadAllAssets();
