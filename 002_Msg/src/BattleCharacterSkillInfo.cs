@@ -35,6 +35,7 @@ public class BattleCharacterSkillInfo : MonoBehaviour
         SkillDescription = data.m_skillDescription;
 
         ShowSkillDescriptionAction = newAction;
+        DetialBtn.onClick.RemoveAllListeners();
         DetialBtn.onClick.AddListener(() =>
         {
             ShowSkillDescriptionAction();
