@@ -1675,6 +1675,7 @@ public class BattleModal : Modal
                 }
                 Debug.Log("Load Battle Effect Texture => " + data.TextureName);
                 MonoSingleton<EffectSpawnManager>.Instance.LoadTempEffectTextureFromAbFile(promise, data.TextureName).AsPromise();
+                useEffects.Add(promise);
                 if (data.SubParticleIdList.Count > 0)
                 {
                     foreach (var subId in data.SubParticleIdList)
