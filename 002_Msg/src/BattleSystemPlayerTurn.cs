@@ -67,7 +67,7 @@ public class BattleSystemPlayerTurn : State
             {
                 SkipTurn = true;
 
-                if (!slot.Property.SkipAction && slot.Property.ForceRandomAction)
+                if (slot.Property.GetBP().GetCurrentHp() != 0 && !slot.Property.SkipAction && slot.Property.ForceRandomAction)
                 {
                     SkipTurn = false;
                     state_.host_.CharacterRandomActionQueue.Enqueue(new BattleSystem.ActionData()
