@@ -535,11 +535,13 @@ public class BattleSystemShowResult : State
                     var isOnBugWorld = MonoSingleton<DRAUserData>.Instance.bugWorldData.FinalBUGWorldMode;
 
                     bool getItem = true;
+                    bool gotAnyItem = false;
                     foreach (var item in GotItemList)
                     {
+                        getItem = true;
                         GotItemName += DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.IkuseiEquip, equitmentList[item].languageKey) + "、";
                         // A drop whose key contains "jingi" is granted only once; if one is
-                        // already owned, getItem stays false for all later drops in this list too.
+                        // already owned, getItem is false for that drop only.
                         if (equitmentList[item].languageKey.Contains("jingi"))
                         {
                             if (MonoSingleton<DRAUserData>.Instance.IkuseiData.EquipmentInfo.Jinki.Where(x => x.m_ID == equitmentList[item].m_ID).Count() > 0)
@@ -608,11 +610,12 @@ public class BattleSystemShowResult : State
 
                         if(getItem)
                         {
+                            gotAnyItem = true;
                             MonoSingleton<DRAUserData>.Instance.IkuseiData.EquipmentInfo.SetEquipment(equitmentList[item].GetSimpleEquipment());
                             MonoSingleton<DRAUserData>.Instance.IkuseiData.VellalixRecorder.AddGetTypeVellalixRecode(103, equitmentList[item].GetSimpleEquipment().m_ID);
                         }
                     }
-                    if (getItem)
+                    if (gotAnyItem)
                     {
                         param.AutoCloseTime = 2f;
                         onWait = true;
