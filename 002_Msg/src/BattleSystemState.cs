@@ -712,7 +712,7 @@ public partial class BattleSystemActionCommandResult : State
                                             ShowEffectByTargetGroupAndIndex(state_,
                                                                       DataConvertBase<SkillDataManager>.Instance.GetEffectNameById(animationId),
                                                                       TargetGroup.ENEMY,
-                                                                      tc.Key + 1);
+                                                                      tc.Key);
                                     }
                                 }
                             }
