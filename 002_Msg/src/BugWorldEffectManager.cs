@@ -100,10 +100,13 @@ public class BugWorldEffectManager : MonoBehaviour
                     lastAnimationStatePlayDuration = 0;
                 }
                 animator.Play(animationName, 0, 0);
-                // Zero means take the duration from the clip info; this reads the clip count of
-                // layer 0, so with one clip playing the close time becomes 1 second.
+                // Zero means take the duration from the clip info of layer 0.
                 if (autoCloseTime == 0)
-                    autoCloseTime = animator.GetCurrentAnimatorClipInfo(0).Length;
+                {
+                    AnimatorClipInfo[] clipInfo = animator.GetCurrentAnimatorClipInfo(0);
+                    if (clipInfo.Length > 0)
+                        autoCloseTime = clipInfo[0].clip.length;
+                }
             }
             // With no positive close time no "Once" timer is set, and CheckIsNeedReplay never ends
             // this one-shot.
@@ -116,10 +119,11 @@ public class BugWorldEffectManager : MonoBehaviour
                 return;
             TargetComponent.enabled = startComponentActiveState;
             TargetComponent.gameObject.SetActive(startObjectActiveState);
-            // Unlike Stop and Pause, this does not check for null, so Play needs an Animator.
-            animator.enabled = true;
+            // Like Stop and Pause, this checks for null, so the Animator is optional.
+            if (animator != null)
+                animator.enabled = true;
             ChecklastPlayOnceState();
-            if (forcePlayZeroStateWhenPlayStart)
+            if (forcePlayZeroStateWhenPlayStart && animator != null)
                 animator.Play(-1,0,0);
             SetTimer();
         }
@@ -193,6 +197,8 @@ public class BugWorldEffectManager : MonoBehaviour
         {
             if (error)
                 return;
+            if (isPaused)
+                TargetComponent.enabled = lastComponentActiveState;
             isPaused = false;
             if (animator != null)
                 animator.enabled = true;

@@ -37,7 +37,7 @@ namespace UnityEngine
 		public float normalizedTime { get { return m_Length > 0f ? m_Time / m_Length : m_Time > 0f ? 1f : 0f; } }
 	}
 
-	public struct AnimatorClipInfo { }
+	public struct AnimatorClipInfo { public AnimationClip clip; }
 
 	public class Animator : Behaviour
 	{
