@@ -17,6 +17,8 @@ public class CameraCaptureManager : RenderManager< CameraCaptureManager, Msg.Scr
 
         // try capture camera 3D
         CameraPostEffect cameraPostEffect3D = SerializedMonoSingleton<CameraManager>.Instance.Camera3D[0].GetComponent<CameraPostEffect>();
+        CameraPostEffect cameraPostEffect2D = SerializedMonoSingleton<CameraManager>.Instance.Camera2D.GetComponent<CameraPostEffect>();
+        int pendingCaptures = (cameraPostEffect3D ? 1 : 0) + (cameraPostEffect2D ? 1 : 0);
 		if( cameraPostEffect3D )
 		{
 			// The 3D capture is taken after transparent geometry, and the 2D one after everything.
@@ -25,13 +27,12 @@ public class CameraCaptureManager : RenderManager< CameraCaptureManager, Msg.Scr
 			cameraPostEffect3D.TakeCapture( beforeForward, AllowGrabbingTexture, ( texture ) =>
 				{
 					this.CaptureTex3D = texture;
-					CaptureDone( mes.CaptureType );
+					if( --pendingCaptures == 0 ) CaptureDone( mes.CaptureType );
 				}
 			);
 		}
 
         // try capture camera 2D
-        CameraPostEffect cameraPostEffect2D = SerializedMonoSingleton<CameraManager>.Instance.Camera2D.GetComponent<CameraPostEffect>();
         if (cameraPostEffect2D)
         {
             CameraEvent beforeForward = CameraEvent.AfterEverything;
@@ -39,7 +40,7 @@ public class CameraCaptureManager : RenderManager< CameraCaptureManager, Msg.Scr
             cameraPostEffect2D.TakeCapture(beforeForward, AllowGrabbingTexture, (texture) =>
             {
                 this.CaptureTex2D = texture;
-                CaptureDone(mes.CaptureType);
+                if (--pendingCaptures == 0) CaptureDone(mes.CaptureType);
             }
             );
         }
