@@ -61,6 +61,10 @@ public class CameraEditorModal : Modal
 	{
 		Instance = this;
 		// Each time the modal opens it goes back to the custom slot, so changes are saved again.
+		if (currentCamType != 4 && ExpFramingTransposer != null && Expcomposer != null)
+		{
+			replaceValueFromTargetCamera(4);
+		}
 		currentCamType = 4;
 		CheckCinmachine();
 	}
