@@ -80,7 +80,7 @@ public class CameraPostEffect : MonoBehaviour
 	}
 
 	/// <summary>
-	/// With fewer than two list entries, only the component's own material_ is applied. Otherwise
+	/// With no list entries, only the component's own material_ is applied. Otherwise
 	/// entries run in order, alternating between captureTex and src, and the last entry writes to
 	/// dest. Three entries go src to capture, capture to src, src to dest, so src is overwritten on
 	/// odd steps.
@@ -88,7 +88,7 @@ public class CameraPostEffect : MonoBehaviour
 	void OnRenderImage(RenderTexture src, RenderTexture dest)
 	{
 		SetMaterial();
-		if (PostEffectMaterialList.Count < 2)
+		if (PostEffectMaterialList.Count < 1)
 		{
 			Graphics.Blit(src, dest, material_);
 		}
