@@ -676,12 +676,12 @@ public class CharacterDataManager : DataConvertBase<CharacterDataManager>
                 List<int> party = new List<int>();
                 for (int index = 1; index < 5; index++)
                 {
-                    // TryParse sets itemData to 0 when parsing fails, so a blank or non-numeric
-                    // party cell adds member 0 instead of being skipped.
+                    // TryParse sets itemData to 0 when parsing fails, so its result is checked
+                    // and a blank or non-numeric party cell is skipped.
                     int itemData = -1;
-                    int.TryParse(itemArray[index], out itemData);
+                    bool parsed = int.TryParse(itemArray[index], out itemData);
 
-                    if (itemData > -1)
+                    if (parsed && itemData > -1)
                     {
                         party.Add(itemData);
                     }
