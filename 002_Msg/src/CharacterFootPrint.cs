@@ -52,18 +52,21 @@ public class CharacterFootPrint : MonoBehaviour
         // is the back.
         var cloneObjRenderer = cloneObj.GetComponent<MeshRenderer>();
 
-        FrontMaterial.SetTexture("_MainTex", cloneObjRenderer.materials[0].GetTexture("_MainTex"));
-        BackMaterial.SetTexture("_MainTex", cloneObjRenderer.materials[1].GetTexture("_MainTex"));
+        var frontMaterial = new Material(FrontMaterial);
+        var backMaterial = new Material(BackMaterial);
 
-        FrontMaterial.SetTextureScale("_MainTex", cloneObjRenderer.materials[0].GetTextureScale("_MainTex"));
-        BackMaterial.SetTextureScale("_MainTex", cloneObjRenderer.materials[1].GetTextureScale("_MainTex"));
+        frontMaterial.SetTexture("_MainTex", cloneObjRenderer.materials[0].GetTexture("_MainTex"));
+        backMaterial.SetTexture("_MainTex", cloneObjRenderer.materials[1].GetTexture("_MainTex"));
+
+        frontMaterial.SetTextureScale("_MainTex", cloneObjRenderer.materials[0].GetTextureScale("_MainTex"));
+        backMaterial.SetTextureScale("_MainTex", cloneObjRenderer.materials[1].GetTextureScale("_MainTex"));
 
         // Both sides take the first idle frame's texture offset.
         var newOffset = player.AnimationManager.GetIdleFirst();
-        FrontMaterial.SetTextureOffset("_MainTex", newOffset);
-        BackMaterial.SetTextureOffset("_MainTex", newOffset);
+        frontMaterial.SetTextureOffset("_MainTex", newOffset);
+        backMaterial.SetTextureOffset("_MainTex", newOffset);
 
-        cloneObjRenderer.materials = new Material[] { FrontMaterial, BackMaterial };
+        cloneObjRenderer.materials = new Material[] { frontMaterial, backMaterial };
 
         footprints.Push(cloneObj);
         footprintMasus.Push(masu);
