@@ -107,7 +107,9 @@ public class CharacterGrothTable
         public void LoadData(string data)
         {
             SaveCharacterPack saveData = JsonUtility.FromJson<SaveCharacterPack>(data);
-            Set(DataConvertBase<CharacterDataManager>.Instance.GetCharacterById(saveData.m_ID));
+            CharacterList source = DataConvertBase<CharacterDataManager>.Instance.GetCharacterById(saveData.m_ID);
+            Set(source);
+            BustupFacePositions = source.BustupFacePositions;
             SetCardRare(saveData.m_cardRarity);
         }
 
