@@ -1355,7 +1355,7 @@ public class CharacterMoveDirectionHint : MonoBehaviour
                         }
 
                         dirList.Remove(dir);
-                        dir = dirList[0];
+                        if (dirList.Count > 0) dir = dirList[0];
                     }
 
                     break;
@@ -1371,7 +1371,7 @@ public class CharacterMoveDirectionHint : MonoBehaviour
                         }
 
                         dirList.Remove(dir);
-                        dir = dirList[0];
+                        if (dirList.Count > 0) dir = dirList[0];
                     }
 
                     break;
@@ -1387,7 +1387,7 @@ public class CharacterMoveDirectionHint : MonoBehaviour
                         }
 
                         dirList.Remove(dir);
-                        dir = dirList[0];
+                        if (dirList.Count > 0) dir = dirList[0];
                     }
 
                     break;
@@ -1403,7 +1403,7 @@ public class CharacterMoveDirectionHint : MonoBehaviour
                         }
 
                         dirList.Remove(dir);
-                        dir = dirList[0];
+                        if (dirList.Count > 0) dir = dirList[0];
                     }
 
                     break;
