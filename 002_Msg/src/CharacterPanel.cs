@@ -149,7 +149,7 @@ public class CharacterPanel : MonoBehaviour
     public void SetType(Sprite typeMiniIcon, Sprite typeNrareBackground, string typeText)
     {
         this.CardTypeName.text = typeText;
-        this.CardTypeIcon.sprite = typeNrareBackground;
+        this.CardTypeIcon.sprite = typeMiniIcon;
     }
 
     /// <summary>
