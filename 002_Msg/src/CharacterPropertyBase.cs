@@ -2310,9 +2310,8 @@ public partial class CharacterPropertyBase : MonoBehaviour
                     //****状態異常専用
                     //攻撃側の知能IN
                     int hostint = host_Property.GetBP().GetInt();
-                    // The caster's INT adjustment is read from the target's active effects, not
-                    // from the caster's.
-                    CharacterBaseProperty hostStatusinfo = target_Property.GetCurrentSkillEffect_Status();
+                    // The caster's INT adjustment is read from the caster's own active effects.
+                    CharacterBaseProperty hostStatusinfo = host_Property.GetCurrentSkillEffect_Status();
                     hostint = Mathf.Max(hostint + hostStatusinfo.GetInt(), 0);
 
                     //****威勢効果は対象に含まない
