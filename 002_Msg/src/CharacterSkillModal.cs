@@ -908,6 +908,7 @@ public class CharacterSkillModal : Modal
             {
                 SGPC.UnlockGamePadInput(.15f);
                 ShowGuide();
+                isNeedWaiting = false;
                 ContainerCanvasGroup.blocksRaycasts = true;
             });
         AudioSystem.PlaySe("V3_SE_000", false);
@@ -922,6 +923,7 @@ public class CharacterSkillModal : Modal
         // tweens.
         skillDescriptionSequence.Pause();
         skillDescriptionSequence.Kill();
+        skillDescriptionSequence = DOTween.Sequence();
         SkillDescriptionText.color = Color.clear;
 
         skillDescriptionSequence.Append(DOTween.To(() => SkillDescriptionText.color
