@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
+using UnityEngine.Events;
 using TMPro;
 
 /// <summary>
@@ -95,6 +96,8 @@ public class CharacterStatusModal : Modal
 	public SimpleGamePadCatcher SGPC;
 
 	public Button lastSelectButton;
+
+	private Dictionary<Button, UnityAction> slotListeners_ = new Dictionary<Button, UnityAction>();
 
 	public DRAUserData.CharacterIkuseiData CurrentData;
 	public DRAUserData.CharacterIkuseiData oldData;
@@ -370,7 +373,7 @@ public class CharacterStatusModal : Modal
 					// The index is copied so each listener keeps its own slot rather than the
 					// final loop value.
 					int skillIndex = i;
-					currentBtn.onClick.AddListener(() =>
+					setSlotListener(currentBtn, () =>
 					{
 						lastSelectButton = currentBtn;
 						ShowItemInfo(
@@ -416,7 +419,7 @@ public class CharacterStatusModal : Modal
 				WeaponSlot.text = CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.IkuseiEquip, data.EquipmentInfo.Weapon.languageKey);
 				if (weaponBtn != null)
 				{
-					weaponBtn.onClick.AddListener(() =>
+					setSlotListener(weaponBtn, () =>
 					{
 						lastSelectButton = weaponBtn;
 						ShowItemInfo(LanguageDataGroup.IkuseiEquip, data.EquipmentInfo.Weapon.languageKey, equipmentIcons[0]);
@@ -430,7 +433,7 @@ public class CharacterStatusModal : Modal
 			else
 			{
 				WeaponSlot.text = CommonTextManager.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.Status, "no_equip");
-				weaponBtn.onClick.AddListener(() =>
+				setSlotListener(weaponBtn, () =>
 				{
 					AudioSystem.Common_ErrorSe();
 				});
@@ -457,7 +460,7 @@ public class CharacterStatusModal : Modal
 
 				if (armBtn != null)
 				{
-					armBtn.onClick.AddListener(() =>
+					setSlotListener(armBtn, () =>
 					{
 						lastSelectButton = armBtn;
 						ShowItemInfo(LanguageDataGroup.IkuseiEquip, data.EquipmentInfo.Armor.languageKey, equipmentIcons[1]);
@@ -474,7 +477,7 @@ public class CharacterStatusModal : Modal
 				Button armBtn = ArmSlot.transform.parent.GetComponent<Button>();
 				if(armBtn != null)
 				{
-					armBtn.onClick.AddListener(() =>
+					setSlotListener(armBtn, () =>
 					{
 						AudioSystem.Common_ErrorSe();
 					});
@@ -503,7 +506,7 @@ public class CharacterStatusModal : Modal
 						currentStatusImage.sprite = sp;
 
 					}
-					button.onClick.AddListener(() =>
+					setSlotListener(button, () =>
 					{
 						lastSelectButton = button;
 						ShowItemInfo(LanguageDataGroup.IkuseiPresent, languageKey, sp);
@@ -513,7 +516,7 @@ public class CharacterStatusModal : Modal
 				{
 
 					Button button = AccessorySlots[i].GetComponent<Button>();
-					button.onClick.AddListener(() =>
+					setSlotListener(button, () =>
 					{
 						AudioSystem.Common_ErrorSe();
 					});
@@ -541,7 +544,7 @@ public class CharacterStatusModal : Modal
 					languageKey = data.EquipmentInfo.Jinki[i].languageKey;
 					itemSprite = currentStatusImage.sprite;
 				}
-				button.onClick.AddListener(() =>
+				setSlotListener(button, () =>
 				{
 					lastSelectButton = button;
 					ShowItemInfo(LanguageDataGroup.IkuseiEquip, languageKey, itemSprite);
@@ -655,11 +658,23 @@ public class CharacterStatusModal : Modal
 		}
 		currentFocusingButton_ = target;
 	}
+	/// <summary>
+	/// Puts listener on a slot button in place of the one this modal put there before, so
+	/// refreshing the slots does not stack listeners.
+	/// </summary>
+	private void setSlotListener(Button btn, UnityAction listener)
+	{
+		if (slotListeners_.TryGetValue(btn, out UnityAction previousListener))
+			btn.onClick.RemoveListener(previousListener);
+		slotListeners_[btn] = listener;
+		btn.onClick.AddListener(listener);
+	}
+
 	private void SetTouchModeBtnClickSE(Button btn)
 	{
 		if (GameSetting.IsTouchMode)
 		{
-			btn.onClick.AddListener(() =>
+			setSlotListener(btn, () =>
 			{
 				AudioSystem.Common_SelectSe();
 			});
@@ -1014,9 +1029,9 @@ public class CharacterStatusModal : Modal
 		}
 
 		//ガイド非表示とページロック
-		SimpleGuideController.Instance.HideGuide();
 		if (SimpleGuideController.Instance)
 		{
+			SimpleGuideController.Instance.HideGuide();
 			SimpleGuideController.Instance.LockTargetPageOrModal(nameof(CharacterStatusModal));
 		}
 
