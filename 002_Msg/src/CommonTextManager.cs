@@ -420,9 +420,8 @@ public class CommonTextManager : DataConvertBase<CommonTextManager>
     public void SaveInitializeLanguageSetting(LanguageKey InitializeLanguage)
     {
         languageSaveData.SetInitializeLanguage(InitializeLanguage);
-        // This saves the language in use before the switch; CurrentUseLanguage is set to the new
-        // value only after the save.
-        languageSaveData.SetCurrentUseLanguage(CurrentUseLanguage);
+        // The new language is saved as both the initial and the current language.
+        languageSaveData.SetCurrentUseLanguage(InitializeLanguage);
         SimpleSaveTextFile.StockTextInMemory(SaveDataName, languageSaveData.ToJson(), SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte);
         CurrentUseLanguage = InitializeLanguage;
     }
