@@ -88,6 +88,10 @@ public class CreditCommonTextManager : DataConvertBase<CreditCommonTextManager> 
         // Row 0 is the header row.
         for (int i = 1; i < rowDatas.Length; i++)
         {
+            if (string.IsNullOrWhiteSpace(rowDatas[i]))
+            {
+                continue;
+            }
             string[] elements = rowDatas[i].Split(',');
 
             string key = elements[0];
@@ -103,7 +107,7 @@ public class CreditCommonTextManager : DataConvertBase<CreditCommonTextManager> 
                 {
                     // The cells were split on raw commas, so a literal comma travels as "<comma>"
                     // and is restored here.
-                    tempList.Add(new KeyValuePair<int, string>(index, elements[a].Trim('"').Replace("<comma>", ",")));
+                    tempList.Add(new KeyValuePair<int, string>(index, a < elements.Length ? elements[a].Trim('"').Replace("<comma>", ",") : ""));
                     index++;
                 }
                 var value = fixListKeyPairString(tempList);
