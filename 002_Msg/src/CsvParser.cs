@@ -12,6 +12,8 @@ public class CsvParser
     /// </summary>
     public void Parse(string src) {
         Rows.Clear();
+        if (src.Length == 0)
+            return;
         int n = 0;
         do {
             var cols = new List<string>();
