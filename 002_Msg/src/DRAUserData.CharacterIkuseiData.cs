@@ -799,7 +799,7 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
                 var loadValue = SimpleSaveTextFile.ReadTextFromMemory("EndIkuseiChara.dat",
                     SimpleDirRoot.PersistentDataPath,
                     SimpleFileActionTypes.Byte);
-                if (loadValue.Contains(savedFileName) == false)
+                if (loadValue.Split('|').ToList().Contains(savedFileName) == false)
                 {
                     return false;
                 }
