@@ -269,9 +269,12 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
         modal.NewFragmentInfo.Green =
             DRACoinManager.Instance.GetDataByEnum(FragmentType.Green) + eventProperty.FragmentGreen;
 
-        // This HP change happens even when doSave is false, so a preview-only call still changes
-        // the base HP.
-        MonoSingleton<DRAUserData>.Instance.IkuseiData.Property.BaseProperty.AddCurrentHp(eventProperty.Property.eHp);
+        // This HP change happens only when doSave is true, so a preview-only call leaves the base
+        // HP as it is.
+        if (doSave)
+        {
+            MonoSingleton<DRAUserData>.Instance.IkuseiData.Property.BaseProperty.AddCurrentHp(eventProperty.Property.eHp);
+        }
 
         yield return Browser.ShowModal("CharacterStatusChangeModal", new ModalOption() { Param = modal });
 
