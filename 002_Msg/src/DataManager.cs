@@ -102,9 +102,12 @@ public class DataManager : DataConvertBase<DataManager>
                     }
 
                     // Every remaining line needs at least three cells (key, type, value); a
-                    // shorter line, such as a trailing empty line, throws IndexOutOfRangeException
-                    // on parameters[1] or parameters[2].
+                    // shorter line, such as a trailing empty line, is skipped.
                     var parameters = item.Split(',');
+                    if (parameters.Length < 3)
+                    {
+                        continue;
+                    }
 
                     // 增加參數(足夠參數)
                     if (!data_parameter.ContainsKey(parameters[0]))
