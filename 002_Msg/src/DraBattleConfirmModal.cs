@@ -295,12 +295,12 @@ public class DraBattleConfirmModal : Modal
     private void SetCoinIcon(int hierarchy_id = -1)
     {
         var battlename = DataConvertBase<MissionDataManager>.Instance.GetBattleNameList(hierarchy_id);
-        // Hides the coin display when there is no battle entry; execution continues to the switch
-        // afterwards.
+        // Hides the coin display and returns when there is no battle entry.
         if (battlename == null)
         {
             CoinIcon.gameObject.SetActive(false);
             CoinCount.gameObject.SetActive(false);
+            return;
         }
         // Icon index depends on coin type: Monokuma 2, GoldMonokuma 1, Monomi 0; other types fall
         // back to 0. CoinTypeIcon needs at least three sprites.
