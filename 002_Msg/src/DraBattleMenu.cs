@@ -838,6 +838,8 @@ public class DraBattleMenu : Modal
                     SGPC.BindDefaultButtonAndAutoSelect(Tabs[activeTabID - 1], 0f, true);
                 }
 
+                LastSelectTab = Tabs[activeTabID - 1];
+                LastSelectTabId = activeTabID;
                 LoadTabInfo(activeTabID);
             }
             else
