@@ -228,7 +228,7 @@ public class DraBattlePartyMemberSelectInfo : MonoBehaviour
     public void SetType(Sprite typeMiniIcon, Sprite typeNrareBackground, string typeText)
     {
         CardTypeName.text = typeText;
-        CardTypeIcon.sprite = typeNrareBackground;
+        CardTypeIcon.sprite = typeMiniIcon;
     }
 
     public void SetChar(int rare, Sprite type, Sprite icon, bool isMember, int characterId)
