@@ -505,8 +505,11 @@ public class DraCharacterSkill
         public void ReplaceAll(List<SkillNamePack> newSkillList)
         {
             // Clearing first empties the old list object, so anyone still holding that list also
-            // sees it empty.
-            LeranedSkills.Clear();
+            // sees it empty. The same list passed back in is kept as it is.
+            if (!ReferenceEquals(LeranedSkills, newSkillList))
+            {
+                LeranedSkills.Clear();
+            }
             // The caller's list is stored by reference, so later changes to it by the caller also
             // change the learned skills.
             LeranedSkills = newSkillList;
