@@ -328,6 +328,7 @@ public class DraEventGalleryView : Page
         int buffCharacterCount = characterData.Count;
         switch (buffCharacterCount)
         {
+            case 0:
             case 1:
                 break;
 
