@@ -66,6 +66,10 @@ public class DraGuideDataManager : DataConvertBase<DraGuideDataManager> {
         for (var i = 2; i < rowArray.Length; i++)
         {
             var elementArray = rowArray[i].Split(',');
+            if (elementArray.Length < 2)
+            {
+                continue;
+            }
             var key = elementArray[0];
             var list = new List<KeyValuePair<string, string>>();
             GuideSettingDataDic.Add(key, elementArray[1]);
