@@ -537,7 +537,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
 
 
                                                     string currentStopMasu_BridgeId = currentStopMasu.gameObject.name;
-                                                    string lastMasu_BridgeId = ThrowDiceModal.Instance.dPadLastMasu.name;
+                                                    string lastMasu_BridgeId = ThrowDiceModal.Instance.dPadLastMasu != null ? ThrowDiceModal.Instance.dPadLastMasu.name : "";
                                                     FormatMasuName(ref currentStopMasu_BridgeId);
                                                     FormatMasuName(ref lastMasu_BridgeId);
 
@@ -561,7 +561,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
                                                     else
                                                         DRAGameMaster.Instance.canMoveAmount = 1;
 
-                                                    Debug.Log($"Back To Last Masu:{ThrowDiceModal.Instance.dPadLastMasu.name} Count:{ThrowDiceModal.Instance.dPadMoveMasuStack.Count}");
+                                                    Debug.Log($"Back To Last Masu:{(ThrowDiceModal.Instance.dPadLastMasu != null ? ThrowDiceModal.Instance.dPadLastMasu.name : "")} Count:{ThrowDiceModal.Instance.dPadMoveMasuStack.Count}");
 
                                                     SimpleGuideController.Instance.ShowGudieByPageOrModalChange("ThrowDiceModal");
                                                     if (TalentPlanGame.Instance != null)
@@ -1879,7 +1879,8 @@ public class DraPlayer : Block<DraPlayerBehavior>
 
         turnMoveLogList = new Stack<moveLog>();
 
-        ThrowDiceModal.Instance.UpdateMoveAmount(DRAGameMaster.Instance.canMoveAmount);
+        if (ThrowDiceModal.Instance)
+            ThrowDiceModal.Instance.UpdateMoveAmount(DRAGameMaster.Instance.canMoveAmount);
 
         moveDirectionHint.ReCalcuateNextMoveableMasu();
 
@@ -1902,9 +1903,9 @@ public class DraPlayer : Block<DraPlayerBehavior>
             ThrowDiceModal.Instance.dPadMovedMasuLog = new List<CharacterMoveDirectionHint.moveableMasuInfo>();
             ThrowDiceModal.Instance.dPadMoveMasuStack = new Stack<CharacterMoveDirectionHint.moveableMasuInfo>();
             ThrowDiceModal.Instance.dPadLastMasu = null;
+            ThrowDiceModal.Instance.SetSelectingMasuEvent();
         }
 
-        ThrowDiceModal.Instance.SetSelectingMasuEvent();
         moveDirectionHint.EnableShowDirections(true);
 
         AutoMovePath = new List<CharacterMoveDirectionHint.moveableMasuInfo>();
@@ -1914,7 +1915,7 @@ public class DraPlayer : Block<DraPlayerBehavior>
 
         // On maps other than Map01, returning to an entrance tile offers the button for passing
         // through it.
-        if (currentStopMasu.masuType.ToString().Contains("Entrance") && DRAGameMaster.Instance.mapLoader.CurrentMapName != MapName.MainMap)
+        if (currentStopMasu.masuType.ToString().Contains("Entrance") && DRAGameMaster.Instance.mapLoader.CurrentMapName != MapName.MainMap && ThrowDiceModal.Instance)
         {
             ThrowDiceModal.Instance.PassingEntranceButtonController.ShowButton();
         }
