@@ -263,7 +263,7 @@ public class DraTitle : Page
 				yield return DraEventDramaView.WaitForReady();
 			}
 			
-			// GoTo does not end this coroutine; the steps below still run.
+			// GoTo does not end this coroutine, so it closes the loading modal and stops here.
 			if (target == "DraMainGame") {
 				isOnChange = false;
 				PageOption option = new PageOption
@@ -272,6 +272,11 @@ public class DraTitle : Page
 					ClearHistory = true
 				};
 				Browser.GoTo("TalentPlanGame", option);
+				if (LoadingModal.Instance != null)
+				{
+					LoadingModal.Instance.DoClose();
+				}
+				yield break;
             }
         }
 		else
