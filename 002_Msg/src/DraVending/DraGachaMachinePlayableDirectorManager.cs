@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.Playables;
 using System.Linq;
+using System.Globalization;
 using Cinemachine;
 
 namespace DraVending
@@ -371,17 +372,18 @@ namespace DraVending
             prList.ForEach(x => sum += x);
 
             // If the weights add up to less than 100, the shortfall replaces the first zero entry.
-            // This changes the caller's list in place, and IndexOf returns -1 when there is no
-            // zero.
+            // This changes the caller's list in place, and the list is left as it is when there is
+            // no zero or the sum is approximately 100.
             var n = 100 - sum;
-            if (n > 0)
+            var zeroIndex = prList.IndexOf(0);
+            if (n > 0 && !Mathf.Approximately(sum, 100) && zeroIndex >= 0)
             {
-                prList[prList.IndexOf(0)] = n;
+                prList[zeroIndex] = n;
             }
 
-            // The weights are scaled to integers using the decimal places of the smallest weight.
+            // The weights are scaled to integers using the decimal places of the smallest positive weight.
             // With a minimum of 0.25, the multiplier is 10^2 = 100, so 0.25 becomes 25.
-            float multiple = Mathf.Pow(10, GetMultiple(prList.Min()));
+            float multiple = Mathf.Pow(10, GetMultiple(prList.Where(x => x > 0).DefaultIfEmpty(0).Min()));
             List<int> jList = prList.Select(x => (int)(x * multiple)).ToList();
 
             int bonus = 0;
@@ -408,12 +410,12 @@ namespace DraVending
             if (min <= 0)
                 return 1;
 
-            // The count is taken from float.ToString, so it depends on the current culture's
-            // decimal separator and on the float's printed form.
-            if (!min.ToString().Contains("."))
+            // The count is taken from float.ToString with the invariant culture, so it depends on
+            // the float's printed form.
+            if (!min.ToString(CultureInfo.InvariantCulture).Contains("."))
                 return 1;
             else
-                return min.ToString().Substring(min.ToString().IndexOf(".")).Length - 1;
+                return min.ToString(CultureInfo.InvariantCulture).Substring(min.ToString(CultureInfo.InvariantCulture).IndexOf(".")).Length - 1;
         }
 
         /// <summary>
