@@ -297,7 +297,10 @@ namespace DraVending
       for (int i = 0; i < time; i++)
       {
         // 演出枠カードを残りない場合にプレゼントに格下げ
-        if (RewardRemainPools[rewardType].Count <= 0)
+        bool isEmpty = rewardType == RewardType.REWARD_WAKU_CARD
+          ? this.WakuCardRemainPool.Values.All(x => x.Count == 0)
+          : RewardRemainPools[rewardType].Count <= 0;
+        if (isEmpty)
         {
           // Once downgraded, every later draw in the same call stays a normal present.
           rewardType = RewardType.REWARD_PRESENT;
@@ -321,24 +324,24 @@ namespace DraVending
       });
 
       // NOTE in WakuCardRemainPool
+      Dictionary<int, List<int>> newWakuCardRemainPool = this.WakuCardRemainPool.ToDictionary(x => x.Key, x => x.Value.ToList());
       foreach (var wrCardId in RewardRemainPools[RewardType.REWARD_WAKU_CARD_RARITY])
       {
-        // Unlike DrowCard, this writes the current frames straight into the live pool, so later
-        // draws in this session see them as remaining.
-        if (this.WakuCardRemainPool.ContainsKey(wrCardId) == false)
+        // Like DrowCard, this writes the current frames into a copy used only for saving.
+        if (newWakuCardRemainPool.ContainsKey(wrCardId) == false)
         {
-          this.WakuCardRemainPool[wrCardId] = new List<int>();
+          newWakuCardRemainPool[wrCardId] = new List<int>();
         }
 
         // キャラクターの基本情報からスプライトIDを取得し、spriteid, indexを変換
         int spriteId = int.Parse(DataConvertBase<CharacterDataManager>.Instance.GetCharacterById(wrCardId).SpriteId);
         int index = int.Parse(GachaCardAndPresentManager.Instance.WrCardIndexDic[spriteId]);
 
-        this.WakuCardRemainPool[wrCardId].Add(index);
+        newWakuCardRemainPool[wrCardId].Add(index);
       }
 
       // ガチャ引き終わったあとにデータベースが保存しているリスト情報を更新
-      this.WakuCardRemainPool.ToList().ForEach(x =>
+      newWakuCardRemainPool.ToList().ForEach(x =>
       {
         GachaCardAndPresentManager.Instance.SetOwnedWakuCardById(x.Key, GachaCardAndPresentManager.Instance.Convert(RewardType.REWARD_WAKU_CARD, x.Value));
       });
@@ -359,7 +362,7 @@ namespace DraVending
       var RewardProbabilityDic = this.GachaProbabilityDic[gacha];
 
       // 最小の確率値より整数化するための乗数を取得
-      var mul = Mathf.Pow(10, this.GetMultiple(RewardProbabilityDic.Min()));
+      var mul = Mathf.Pow(10, this.GetMultiple(RewardProbabilityDic.Where(x => x > 0).DefaultIfEmpty(0).Min()));
 
       // 10 ^ 乗数をかけて整数化
       var counterList = RewardProbabilityDic.Select(x => (int)(x * mul)).ToList();
@@ -575,15 +578,17 @@ namespace DraVending
 
     private int GetMultiple(float min)
     {
-      // Returns 1, giving a multiplier of 10, when any weight is zero.
+      // Returns 1, giving a multiplier of 10, when the given minimum is zero.
       if (min == 0)
       {
         return 1;
       }
       CultureInfo ci = CultureInfo.CreateSpecificCulture("en-US");
       // Counts digits after the decimal point using en-US formatting, e.g. 0.125 gives 3; a
-      // whole-number minimum has no point, so IndexOf gives -1 and Substring throws.
-      return min.ToString(ci).Substring(min.ToString(ci).IndexOf(".")).Length - 1;
+      // whole-number minimum has no point and gives 0.
+      string text = min.ToString(ci);
+      int point = text.IndexOf(".");
+      return point < 0 ? 0 : text.Length - point - 1;
     }
   }
 
