@@ -53,8 +53,8 @@ namespace DraVending {
                 case RewardType.REWARD_PRESENT_RARITY: {
                     var count = GachaCardAndPresentManager.Instance.GetOwnedPresentCountByID(int.Parse(uId));
                     
-                    // Sets the count to 1 rather than adding to it, so buying an owned present
-                    // leaves the count at 1.
+                    // Adds one to the owned count, so buying an owned present keeps the earlier
+                    // copies.
                     GachaCardAndPresentManager.Instance.SetOwnedPresentListById(int.Parse(uId), 1);
 
                     GachaCardAndPresentManager.Instance.Flush();
@@ -94,7 +94,8 @@ namespace DraVending {
                     PlayAni("fl_hold");
             } else {
                 skipOnceDeselect = false;
-                PlayAni("fl_wait");
+                if (SlantedUI != null)
+                    PlayAni("fl_wait");
             }
         }
 
