@@ -600,7 +600,7 @@ public class EventManager : MonoSingleton<EventManager> {
         // five fields, for example "10,5,3,1,0".
         string saveData = "";
         foreach (var item in happenProbabilities) {
-            saveData += string.Format("{0},", item.Value);
+            saveData += string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},", item.Value);
         }
         // The trailing "1"/"0" field is what makes the string five fields long.
         // SetHappenProbabilitiesSavedata rejects anything else.
