@@ -370,8 +370,9 @@ public class EventMasu : Masu
             // onto the new base.
             int nowEx = MonoSingleton<DRAUserData>.Instance.IkuseiData.Property.BaseProperty.GetExp();
 
-            // onWait is already false from the battle. The wait at the end of this block therefore
-            // does not hold for this modal to close, because nothing sets onWait back to true.
+            // onWait is set back to true here, so the wait at the end of this block holds until
+            // this modal closes.
+            onWait = true;
             Browser.ShowModal("CharacterStatusChangeModal", new ModalOption { Param = ModalParam }).Then(res =>
             {
                 onWait = false;
