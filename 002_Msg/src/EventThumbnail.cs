@@ -16,10 +16,15 @@ public class EventThumbnail
         eventThumbnailData.Clear();
         eventThumbnailData = new Dictionary<string, EventThumbnail>();
 
-        // Every row is grouped by its first column. A blank line, including one left by a trailing
-        // newline, becomes key "", and a row with no comma makes Split(',')[1] in Add throw.
+        // Every row is grouped by its first column. Blank lines, including one left by a trailing
+        // newline, are skipped; a row with no comma makes Split(',')[1] in Add throw.
         foreach (var row in table.Split('\n'))
         {
+            if (string.IsNullOrWhiteSpace(row))
+            {
+                continue;
+            }
+
             var scriptId = row.Split(',')[0];
 
             // Later rows with the same script id add to the first thumbnail, so several ADV_CHAR
