@@ -21,8 +21,8 @@ namespace Game
 		public static UnionFileSystem FileSystem = null;
 
 		/// <summary>
-		/// One 1 MiB (1048576-byte) buffer is shared by every load. Each file gets a single Read
-		/// into it, so at most buf_.Length bytes of a file are parsed.
+		/// One buffer, 1 MiB (1048576 bytes) at first, is shared by every load. Each file is read
+		/// into it until the stream ends, and the buffer grows when a file does not fit.
 		/// </summary>
 		private static byte[] buf_ = new byte[1024 * 1024];
 
@@ -433,10 +433,18 @@ namespace Game
 					{	// フィルタにかかったので読み込まない
 						continue;
 					}
-					int readBytes;
+					int readBytes = 0;
 					using (var stream = FileSystem.OpenRead(f))
 					{
-						readBytes = stream.Read(buf_, 0, buf_.Length);
+						int n;
+						while ((n = stream.Read(buf_, readBytes, buf_.Length - readBytes)) > 0)
+						{
+							readBytes += n;
+							if (readBytes == buf_.Length)
+							{
+								Array.Resize(ref buf_, buf_.Length * 2);
+							}
+						}
 					}
 
 					// readBytes bounds the parse, so stale bytes from an earlier, larger file in
