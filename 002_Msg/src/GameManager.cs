@@ -408,9 +408,9 @@ public class GameManager : SerializedMonoSingleton<GameManager> {
 
 		// Get Virtual Input
 		inputData.PadData = (int)VirtualInputManager.GameUpdatePad(keyUserInput);
-		// The virtual pad overwrites left X but is subtracted from left Y, matching the negated
+		// The virtual pad is added to left X but is subtracted from left Y, matching the negated
 		// sign above.
-		inputData.PadLeftAxisX = VirtualInputManager.PadLeftAxisX;
+		inputData.PadLeftAxisX += VirtualInputManager.PadLeftAxisX;
 		inputData.PadLeftAxisY -= VirtualInputManager.PadLeftAxisY;
 
 		var mouseInput = keyUserInputForPadStateEffect;
