@@ -986,8 +986,14 @@ public class IkuseEquipmentShopModal : Modal
     {
         ItemDescriptionText.text = "";
         DRACoinManager.Instance.AddDataByEnum(CoinType.Ikusei, price);
-        // Removes by bag position, using inListId from the sell list built in ReloadList.
-        MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.RemoveCard(MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.CardBag[PickedObj.inListId]);
+        // Maps inListId back to the bag through the same sellable filter that ReloadList uses.
+        List<DraIkuseiEnums.CardType> unSellAbleList = new List<DraIkuseiEnums.CardType>
+        {
+            DraIkuseiEnums.CardType.IKUSEI_CARD_UNUSEABLE,
+            DraIkuseiEnums.CardType.IKUSEI_CARD_UNUSEABLE_UNSELLABLE_CANTHROW
+        };
+        IkuseiCardList.SimpleCard soldCard = MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.CardBag.Where((IkuseiCardList.SimpleCard item) => !unSellAbleList.Contains(item.CardType) && !unSellAbleList.Contains(DataConvertBase<IkuseiCardDataManager>.Instance.GetCardListByCardId(item.m_ID).CardType)).ElementAt(PickedObj.inListId);
+        MonoSingleton<DRAUserData>.Instance.IkuseiData.CardBag.RemoveCard(soldCard);
         SetMonokumaText(ShopEvent.Sold);
     }
 
@@ -1225,7 +1231,7 @@ public class IkuseEquipmentShopModal : Modal
             IkuseEquipmentInfo component2 = equipInfo.LoadOrCreate().GetComponent<IkuseEquipmentInfo>();
             component2.isCard = true;
             // Indexes into the filtered cardList, which is not the player's CardBag. SoldItem
-            // reads CardBag with this same index.
+            // maps this index back to CardBag through the same filter.
             component2.inListId = cardList.IndexOf(item4);
             component2.EquipName.text = DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.IkuseiCard, item4.m_ItemName);
             component2.ItemDescription = DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.IkuseiCard, item4.m_ItemDescription);
