@@ -57,7 +57,7 @@ public class IkuseiPresent
             // When every chosen present has the same effect, values are combined: additive effects
             // sum, boosts multiply. For example, two EventPropertyBoost presents of 1.5 and 2 give
             // EventBoost 3, while two Str_Up of 2 and 3 add 5.
-            if (PresentList.FindAll(x => x.EffectMethod == PresentList[0].EffectMethod).Count == PresentList.Count)
+            if (PresentList.Count > 0 && PresentList.FindAll(x => x.EffectMethod == PresentList[0].EffectMethod).Count == PresentList.Count)
             {
                 var method = PresentList[0].EffectMethod;
                 float sum = 0;
