@@ -47,6 +47,7 @@ public class InitializeServerSelector : MonoBehaviour, ScrollListBehaviour.IScro
 					throw new System.Exception("cant get hostlist_drs3.txt " + www.error);
 				}
 
+				hostList_.Clear();
 				hostList_.Add(new Item { Name = Game.Marker.D("(デフォルト)").Text, CfsTag = "" });
 				// Each non-blank line must hold at least "name,tag"; a line without a comma throws
 				// on nn[1].
