@@ -491,6 +491,8 @@ public class InitializeScene : MonoBehaviour {
 		int updateInterval = fileCount / total;
 		var sw = new System.Diagnostics.Stopwatch();
 		int writeCounter = 0;
+		var writeTasks = new List<Task>();
+		var failedFiles = new System.Collections.Concurrent.ConcurrentBag<string>();
 		sw.Start();
 		foreach (var kv in UnwriteFiles)
 		{
@@ -524,7 +526,7 @@ public class InitializeScene : MonoBehaviour {
 				yield return null;
 			}
 
-			Task.Run(() =>
+			writeTasks.Add(Task.Run(() =>
 			{
 				Interlocked.Increment(ref writeCounter);
 				try
@@ -535,9 +537,10 @@ public class InitializeScene : MonoBehaviour {
 				{
 					Debug.Log("Write All Byte Fail :" + e.Message);
 					Debug.LogException(e);
+					failedFiles.Add(kv.Value);
 				}
 				Interlocked.Decrement(ref writeCounter);
-			});
+			}));
 
 			if (++cnt % updateInterval == 0)
 			{
@@ -546,12 +549,25 @@ public class InitializeScene : MonoBehaviour {
 			}
 		}
 
+		while (writeTasks.Any(t => !t.IsCompleted))
+		{
+			yield return null;
+		}
+
 		sw.Stop();
 		Debug.Log($"DataSetup: {sw.ElapsedMilliseconds / 1000f}s");
 
+		foreach (var failed in failedFiles)
+		{
+			hashList.Remove(failed);
+		}
+
 		// hash一覧の情報を記録する
 		File.WriteAllLines(hashListPath, hashList.Select(kv => ZString.Format("{0}:{1}", kv.Key, kv.Value)));
-		File.WriteAllBytes(versionFilePath, rfs.ReadAllBytes("drv3_data/version"));
+		if (failedFiles.IsEmpty)
+		{
+			File.WriteAllBytes(versionFilePath, rfs.ReadAllBytes("drv3_data/version"));
+		}
 	}
 
 	// urlスキームで指定されたURLがもしあれば、そこから始める
