@@ -40,9 +40,9 @@ public class ModelInfo : MonoBehaviour
     public void SetupLinkObject(GameObject obj, Msg.ModelList.Types.ModelInfo mdr)
     {
         LinkObject = obj;
-		this.LinkObjOriginPos.x = obj.transform.localPosition.x - transform.localPosition.x;
-		this.LinkObjOriginPos.y = obj.transform.localPosition.y - transform.localPosition.y;
-		this.LinkObjOriginPos.z = obj.transform.localPosition.z - transform.localPosition.z;
+		this.LinkObjOriginPos.x = obj.transform.localPosition.x - transform.localPosition.x * 100;
+		this.LinkObjOriginPos.y = obj.transform.localPosition.y - transform.localPosition.y * 100;
+		this.LinkObjOriginPos.z = obj.transform.localPosition.z - transform.localPosition.z * 100;
 
 		ModelType = mdr.Type;
         ModelNo = mdr.ModelNo;
