@@ -535,39 +535,55 @@ public class ModelManager : RenderManager<ModelManager, ModelList>
 
     public GmoUnloadResult GmoUnload(GmoUnload mes)
     {
-        // The number must exist or FindModel throws. Every material cache is destroyed, so focus
-        // mode rebuilds its materials from scratch.
+        // The number must exist or FindModel throws. The cached materials of renderers that still
+        // exist are kept; those of gone renderers are destroyed.
         UnityEngine.Object.Destroy(FindModel(mes.No, true).gameObject);
         modelList_.Remove(mes.No);
 
-        foreach(var mat in materialCache1.Values)
+        var liveRendererIds = new HashSet<int>();
+        foreach (var cached in cacheModel_.Values)
         {
-            UnityEngine.Object.Destroy(mat);
+            if (cached == null)
+                continue;
+            foreach (var r in cached.GetComponentsInChildren<MeshRenderer>(true))
+                liveRendererIds.Add(r.GetInstanceID());
         }
-        materialCache1.Clear();
-        foreach (var mat in materialCache2.Values)
+        foreach(var key in materialCache1.Keys.ToList())
         {
-            UnityEngine.Object.Destroy(mat);
+            if (liveRendererIds.Contains(key))
+                continue;
+            UnityEngine.Object.Destroy(materialCache1[key]);
+            materialCache1.Remove(key);
         }
-        materialCache2.Clear();
-        foreach (var mats in materialCache1s.Values)
+        foreach (var key in materialCache2.Keys.ToList())
         {
-            foreach (var mat in mats)
+            if (liveRendererIds.Contains(key))
+                continue;
+            UnityEngine.Object.Destroy(materialCache2[key]);
+            materialCache2.Remove(key);
+        }
+        foreach (var key in materialCache1s.Keys.ToList())
+        {
+            if (liveRendererIds.Contains(key))
+                continue;
+            foreach (var mat in materialCache1s[key])
             {
                 UnityEngine.Object.Destroy(mat);
             }
+            materialCache1s.Remove(key);
         }
-        materialCache1s.Clear();
-        foreach (var mats in materialCache2s.Values)
+        foreach (var key in materialCache2s.Keys.ToList())
         {
-            foreach (var mat in mats)
+            if (liveRendererIds.Contains(key))
+                continue;
+            foreach (var mat in materialCache2s[key])
             {
                 UnityEngine.Object.Destroy(mat);
             }
+            materialCache2s.Remove(key);
         }
-        materialCache2s.Clear();
 
-        return new GmoUnloadResult { Error = true };
+        return new GmoUnloadResult();
     }
 
     public GmoAnimeEndGetResult GmoAnimeEndGet(int modelNo, int srcNo)
