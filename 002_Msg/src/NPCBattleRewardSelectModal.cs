@@ -139,7 +139,7 @@ public class NPCBattleRewardSelectModal : Modal
         // sets the leftover exp to 100.
         while (nowExp >= needExp)
         {
-            if (nowLv + doLv > maxLevel)
+            if (nowLv + doLv >= maxLevel)
             {
                 nowExp = 100;
                 break;
