@@ -169,11 +169,10 @@ public class PackDownloadHelper
     /// </summary>
     private void validateVersionMark()
     {
-        if (File.Exists(versionMarkPath_))
         {
             var savedVersion = 0;
             int version;
-            if (int.TryParse(File.ReadAllText(versionMarkPath_), out version))
+            if (File.Exists(versionMarkPath_) && int.TryParse(File.ReadAllText(versionMarkPath_), out version))
             {
                 savedVersion = version;
             }
