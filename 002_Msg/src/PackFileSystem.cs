@@ -160,7 +160,8 @@ public class PackFileSystem : Game.IFileSystem
         // Memory-backed entries are copied to a fresh buffer, so callers never share Data.
         if (Type == DataType.Memory)
         {
-            return new MemoryStream(ReadAllBytes(path));
+            var bytes = ReadAllBytes(path);
+            return bytes != null ? new MemoryStream(bytes) : null;
         }
 
         FileInfo info;
