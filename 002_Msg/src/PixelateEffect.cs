@@ -72,6 +72,7 @@ public class PixelateEffect : MonoBehaviour
 		playCurveAnimation = true;
 		enableRender = true;
 		curveStartPlayTime = Time.time;
+		base.enabled = true;
 	}
 
 	public void Update()
