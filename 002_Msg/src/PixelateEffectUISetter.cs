@@ -30,9 +30,9 @@ public class PixelateEffectUISetter : UiShaderValueSetterBase
 		}
 		int screenWidth = Screen.width;
 		int screenHeight = Screen.height;
-		// The texture is static and shared by all instances; it keeps the screen size of the first
-		// capture and later captures overwrite it.
-		if (lastCaptureData == null)
+		// The texture is static and shared by all instances; it is recreated when the screen grows
+		// beyond its size, otherwise later captures overwrite it.
+		if (lastCaptureData == null || lastCaptureData.width < screenWidth || lastCaptureData.height < screenHeight)
 		{
 			lastCaptureData = new Texture2D(screenWidth, screenHeight, TextureFormat.RGB24, mipChain: false);
 		}
