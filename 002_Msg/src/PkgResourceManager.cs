@@ -556,7 +556,7 @@ public class PkgResourceManager : SerializedMonoSingleton<PkgResourceManager>
                 var oldAi = addressTable_[ai.Address];
                 if (oldAi.Kind == AddressKind.File) {
                     Debug.LogError("Address already registerd, old=" + oldAi);
-                } else if (oldAi.ParentPack.Address != ai.ParentPack.Address || oldAi.PackIndex != ai.PackIndex) {
+                } else if (ai.Kind == AddressKind.File || oldAi.ParentPack.Address != ai.ParentPack.Address || oldAi.PackIndex != ai.PackIndex) {
                     Debug.LogError(string.Format("Address already registerd, new={0} old={1}", ai, oldAi));
                 }
                 removeAddressInfo(addressTable_[ai.Address], decref: false);
