@@ -68,6 +68,11 @@ public class Popup : MonoBehaviour, ScreenLocker.IModalEventHandler
     /// </summary>
     private GameObject backupSelectedObject_;
 
+    /// <summary>
+    /// このポップアップで戻るボタンが押されたかどうか
+    /// </summary>
+    private bool backKeyPushed_ = false;
+
     public class Option
     {
         /// <summary>
@@ -339,8 +344,8 @@ public class Popup : MonoBehaviour, ScreenLocker.IModalEventHandler
         {
             return;
         }
-        // The close itself happens in Update, through the shared flag.
-        SafeForceClose = true;
+        // The close itself happens in Update, through this popup's own flag.
+        backKeyPushed_ = true;
     }
 
     public void OnButtonClick(GameObject target)
@@ -356,6 +361,12 @@ public class Popup : MonoBehaviour, ScreenLocker.IModalEventHandler
 
     void Update()
     {
+        if(backKeyPushed_)
+        {
+            backKeyPushed_ = false;
+            ScreenLocker.Unmodal(this.gameObject);
+            return;
+        }
         if(SafeForceClose)
         {
             // Cleared before Unmodal, so one request closes one popup, not every popup still open.
