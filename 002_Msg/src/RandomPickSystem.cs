@@ -105,7 +105,7 @@ public class RandomPickSystem : MonoBehaviour
         //前一次反白的編號索引。
         pickedIndexs.Clear();
         // 設定等待多少影格
-        var waitCount = (int)(RandomPickInterval * Application.targetFrameRate);
+        var waitCount = Mathf.Max(1, (int)(RandomPickInterval * Application.targetFrameRate));
 
         // Checked once per step, so a stop takes effect at the end of the current step.
         while (!isStopPick)
