@@ -19,9 +19,12 @@ public class RandomRangeSpawner : MonoBehaviour
     // Start is called before the first frame update
     public void Start()
     {
-        // Disabling stops Update, but DoSpawn below still runs once and reads SpawnArea.
+        // Disabling stops Update, and DoSpawn below is skipped because it reads SpawnArea.
         if (!SpawnArea)
+        {
             enabled = false;
+            return;
+        }
         DoSpawn();
     }
 
