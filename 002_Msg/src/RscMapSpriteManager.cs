@@ -113,6 +113,7 @@ public class RscMapSpriteManager : RenderManager<RscMapSpriteManager, Msg.RscMap
                         }
                         else
                         { 
+                            Destroy(spriteInfo.MeshFilter.sharedMesh);
                             Destroy(spriteInfo.GameObject);
                         }
                     }
@@ -146,6 +147,7 @@ public class RscMapSpriteManager : RenderManager<RscMapSpriteManager, Msg.RscMap
 
         foreach (var cache in m_spriteCache)
         {
+            Destroy(cache.Value.MeshFilter.sharedMesh);
             Destroy(cache.Value.GameObject);
         }
 
@@ -164,6 +166,7 @@ public class RscMapSpriteManager : RenderManager<RscMapSpriteManager, Msg.RscMap
 
         foreach (var pool in m_mapSpriteInfoPool)
         {
+            Destroy(pool.MeshFilter.sharedMesh);
             Destroy(pool.GameObject);
         }
 
@@ -351,6 +354,10 @@ public class RscMapSpriteManager : RenderManager<RscMapSpriteManager, Msg.RscMap
     {
         var materialInfo = new MaterialInfo();
         var shader = ShaderManager.Instance.GetShader(sprite);
+        if (shader == null)
+        {
+            shader = ShaderManager.Instance.GetGeneralShader();
+        }
         materialInfo.Material = new Material(shader);
         materialInfo.Material.SetTexture("_samp", texture);
         materialInfo.Material.SetColor("_sp_color", ConvertColor(sprite.ColorAdd));
