@@ -59,5 +59,9 @@ public class SceneTransition : MonoBehaviour
             material.SetFloat("_Step", Step);
             Graphics.Blit(src, dest, material);
         }
+        else
+        {
+            Graphics.Blit(src, dest);
+        }
     }
 }
