@@ -1,19 +1,19 @@
 using RSG;
 
 /// <summary>
-/// Lock is taken at once; unlock runs only when the promise resolves.
+/// Lock is taken at once; unlock runs when the promise settles, resolved or rejected.
 /// </summary>
 public static class ScreenLockerPromiseExtension
 {
     public static IPromise WithScreenLock(this IPromise promise)
     {
         ScreenLocker.Lock();
-        return promise.Then(() => ScreenLocker.Unlock());
+        return promise.Finally(() => ScreenLocker.Unlock());
     }
 
     public static IPromise<T> WithScreenLock<T>(this IPromise<T> promise)
     {
         ScreenLocker.Lock();
-        return promise.Then(x => { ScreenLocker.Unlock(); return x; });
+        return promise.Finally(() => ScreenLocker.Unlock());
     }
 }
