@@ -61,9 +61,9 @@ public class SimpleListItemSelecter : MonoBehaviour
             // fxH is the scroll limit, content height minus viewport height. When the content is
             // not taller, the viewport height is used instead.
             var fxH = Container.rect.height > Viewport.rect.height ? Container.rect.height - Viewport.rect.height : Viewport.rect.height;
-            // Example: viewport 400, offset 0.5, item y -500, height 80 gives |200 - 500 + 80| =
-            // 220, then clamped to fxH.
-            float y = Mathf.Min(Mathf.Abs(Viewport.rect.height * AutoAncherYOffset + Self.rectTransform().anchoredPosition.y + Self.rectTransform().rect.height), fxH);
+            // Example: viewport 400, offset 0.5, item y -500, height 80 gives |200 - 500 - 80| =
+            // 380, then clamped to fxH.
+            float y = Mathf.Min(Mathf.Abs(Viewport.rect.height * AutoAncherYOffset + Self.rectTransform().anchoredPosition.y - Self.rectTransform().rect.height), fxH);
             Container.DOLocalMoveY(y, 0.3f);
         }
         else
@@ -82,7 +82,7 @@ public class SimpleListItemSelecter : MonoBehaviour
             return;
 
         var fxH = Container.rect.height > Viewport.rect.height ? Container.rect.height - Viewport.rect.height : Viewport.rect.height;
-        float y = Mathf.Min(Mathf.Abs(Viewport.rect.height * AutoAncherYOffset + Self.rectTransform().anchoredPosition.y + Self.rectTransform().rect.height), fxH);
+        float y = Mathf.Min(Mathf.Abs(Viewport.rect.height * AutoAncherYOffset + Self.rectTransform().anchoredPosition.y - Self.rectTransform().rect.height), fxH);
 
         if (Mathf.Abs(Self.anchoredPosition.y) > Viewport.rect.height * AutoAncherYOffset)
         {
