@@ -186,6 +186,9 @@ public static void ReadSaveData()
         { SIMPLE_SAVEFILE_ENCRYPT_STATE = true;
           dirtySaveData = true;
         }
+        else
+        { DecryptRawData();
+        }
       }
       else
       { if( SIMPLE_SAVEFILE_ENCRYPT_STATE )
