@@ -377,12 +377,12 @@ public class SimpleScrollController : MonoBehaviour
 
             if (isCheckDpadVelocity && isCheckLeftStickVelocity == false)
             {
-                UpdateLeftStick(HidControllerBase<HidController>.PadNameEnum.R);
+                UpdateLeftStick(HidControllerBase<HidController>.PadNameEnum.LPad);
             }
 
             if (isCheckLeftStickVelocity && isCheckDpadVelocity == false)
             {
-                UpdateLeftStick(UseLeftStick == false ? HidControllerBase<HidController>.PadNameEnum.L : HidControllerBase<HidController>.PadNameEnum.LPad);
+                UpdateLeftStick(UseLeftStick == false ? HidControllerBase<HidController>.PadNameEnum.L : HidControllerBase<HidController>.PadNameEnum.R);
             }
             if (scrollY != 0)
             {
