@@ -281,6 +281,11 @@ public class Sprite3dManager : RenderManager<Sprite3dManager, Msg.Sprite3dList>
 			else
 			{
 				shader = SerializedMonoSingleton<ShaderManager>.Instance.GetShader(sprite3dInfo);
+				if (shader == null)
+				{
+					generalShaderNo = 3;
+					shader = SerializedMonoSingleton<ShaderManager>.Instance.GetGeneralShader(generalShaderNo);
+				}
 			}
 			// A new material is made only when the shader name changes; the old one is replaced
 			// without being destroyed here.
