@@ -229,7 +229,7 @@ public class SpriteManager : RenderManager<SpriteManager, SpriteList>
 				continue;
 			}
 
-			if (spr.SrdPath.Contains("t_concentrate") || spr.SrdPath.Contains ("t_untrue")) {
+			if (spr.SrdPath.Contains("t_concentrate") || spr.SrdPath.Contains ("t_untrue") || spr.SrdPath.Contains("t_scrum_tex_pl")) {
 				ct = true;
 			}
 
@@ -275,7 +275,13 @@ public class SpriteManager : RenderManager<SpriteManager, SpriteList>
 				BitConverter.GetBytes(spr.Vcolor[2]).CopyTo(param, 14 * 4);
 				BitConverter.GetBytes(spr.Vcolor[3]).CopyTo(param, 15 * 4);
 			}
-			var updatehash = StringLib.GenHashLiteBytes(param);
+			// Every position float follows the fixed slots, so any vertex or UV change alters updatehash.
+			byte[] hashParam = new byte[param.Length + spr.Pos.Count * sizeof(float)];
+			param.CopyTo(hashParam, 0);
+			for (int pi = 0; pi < spr.Pos.Count; ++pi) {
+				BitConverter.GetBytes(spr.Pos[pi]).CopyTo(hashParam, param.Length + pi * sizeof(float));
+			}
+			var updatehash = StringLib.GenHashLiteBytes(hashParam);
 
 			SpriteInfo s = null;
 
@@ -1010,6 +1016,7 @@ public class SpriteManager : RenderManager<SpriteManager, SpriteList>
 			foreach (var s in this.trashSpriteList_)
 			{
 				this.cacheSprite_.Remove(s);
+				UnityEngine.Object.Destroy(s.MeshFilter.sharedMesh);
 				UnityEngine.Object.Destroy(s.gameObject);
 			}
 
