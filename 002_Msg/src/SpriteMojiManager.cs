@@ -36,15 +36,15 @@ public class SpriteMojiManager : RenderManager<SpriteMojiManager, Msg.SpriteMoji
 	}
 
 	/// <summary>
-	/// Returns one shared material per font asset name and format string, creating it on the first
-	/// request. The format is "size,emphasis,outlineColour"; an unparsable colour falls back to
+	/// Returns one shared material per font asset name, format string and error flag, creating it on
+	/// the first request. The format is "size,emphasis,outlineColour"; an unparsable colour falls back to
 	/// white.
 	/// </summary>
 	Material GetCacheMaterial(FontManager.FontData fontData, string format, bool fontErrorFlag)
 	{
-		// The error flag is not part of the key. A material first built for an errored glyph stays
-		// red for later clean glyphs of the same font and format, and the reverse also holds.
-		var hash = StringLib.GenHashLite($"{fontData.fontAsset.name}-{format}").Hash;
+		// The error flag is part of the key, so errored and clean glyphs of the same font and
+		// format get separate materials.
+		var hash = StringLib.GenHashLite($"{fontData.fontAsset.name}-{format}-{fontErrorFlag}").Hash;
 
 		if (cacheMaterials__.ContainsKey(hash))
 		{
@@ -224,6 +224,7 @@ public class SpriteMojiManager : RenderManager<SpriteMojiManager, Msg.SpriteMoji
 				//---
 				var glyphRect = fontChara.glyph.glyphRect;
 				var mesh = meshRenderer.GetComponent<MeshFilter>().mesh;
+				mesh.Clear();
 
 				var texSrc = fontData.fontAsset.atlasTexture;
 				float texX = (float)glyphRect.x / (float)texSrc.width;
