@@ -275,6 +275,7 @@ public class SpriteTextManager : RenderManager<SpriteTextManager, Msg.SpriteText
                         obj.transform.position = Vector3.zero;
                         if (!info.MeshRenderer.material.name.Contains(fontData.fontAsset.material.name))
                         {
+                            Destroy(info.MeshRenderer.material);
                             info.MeshRenderer.material = Instantiate(fontData.fontAsset.material);
                             info.MeshRenderer.material.mainTexture = fontData.fontAsset.atlasTexture;
                         }
@@ -572,6 +573,7 @@ public class SpriteTextManager : RenderManager<SpriteTextManager, Msg.SpriteText
                         obj.transform.position = Vector3.zero;
                         if (!info.MeshRenderer.material.name.Contains(fontData.fontAsset.material.name))
                         {
+                            Destroy(info.MeshRenderer.material);
                             info.MeshRenderer.material = Instantiate(fontData.fontAsset.material);
                             info.MeshRenderer.material.mainTexture = fontData.fontAsset.atlasTexture;
                         }
