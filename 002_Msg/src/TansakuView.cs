@@ -257,8 +257,12 @@ public class TansakuView : BaseGameView<Msg.Tansaku.Types.Mode>
                 }
                 else {
                     // Without ModelInfo the number is read from the name after the first ':'; a
-                    // name with no such number makes int.Parse throw.
-                    GameManager.Instance.SelectNo = int.Parse(str.Substring(str.IndexOf(":") + 1)) + 100;
+                    // name with no such number selects nothing.
+                    int nameNo;
+                    if (int.TryParse(str.Substring(str.IndexOf(":") + 1), out nameNo))
+                    {
+                        GameManager.Instance.SelectNo = nameNo + 100;
+                    }
                 }
 
                 return;
