@@ -941,9 +941,8 @@ public class ThrowDiceModal : Modal
         result *= power;
         ModalResult = result;
 
-        // The die preset receives the multiplied value here, unlike in ThrowDice, which shows the
-        // raw face.
-        DiceController.PresetDiceResultPoint((int)ModalResult);
+        // The die preset receives the raw face here, as in ThrowDice.
+        DiceController.PresetDiceResultPoint(diceResult);
         DiceController.SetAnimationTriggerName("Throw");
         DiceController.animator.SetBool("ResetPos", true);
 
