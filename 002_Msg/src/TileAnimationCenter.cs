@@ -102,6 +102,13 @@ public class TileAnimationCenter : MonoBehaviour
         {
             for (int i = 0; i < shareIndexAnimationList.Count; i++)
             {
+                if (shareIndexAnimationList[i] == null)
+                {
+                    shareIndexAnimationList.RemoveAt(i);
+                    i--;
+                    continue;
+                }
+
                 var nowId = shareIndexAnimationList[i].spriteKey;
 
                 // The first tile with a key to advance resets that key's timer. Others with the
