@@ -26,11 +26,11 @@ public class TouchAreaHandler : MonoBehaviour
     {
         get
         {
-            if (this.Taped)
+            if (this.released)
             {
-                // Checked on the release frame, but TouchArea zeroes DragDelta on pointer up, so
-                // this depends on Update running before that reset.
-                return TouchArea.DragDelta.magnitude >= TouchArea.FlickThresholdLength;
+                // Checked on the release frame against the drag length recorded while pressed,
+                // since TouchArea zeroes DragDelta on pointer up.
+                return this.lastDragLength >= TouchArea.FlickThresholdLength;
             }
 
             return false;
@@ -84,21 +84,35 @@ public class TouchAreaHandler : MonoBehaviour
     /// </summary>
     private bool hasLongTapped;
 
+    /// <summary>
+    /// 離した瞬間か
+    /// </summary>
+    private bool released;
+
+    /// <summary>
+    /// 押している間の最後のドラッグ量
+    /// </summary>
+    private float lastDragLength;
+
     private void Awake()
     {
-        // The ?? operator skips Unity's overloaded null check, so a destroyed assigned reference
-        // is not replaced.
-        TouchArea = TouchArea ?? GetComponent<TouchArea>();
+        // Unity's overloaded null check also replaces an unassigned or destroyed reference.
+        if (TouchArea == null)
+        {
+            TouchArea = GetComponent<TouchArea>();
+        }
     }
 
     private void Update()
     {
         Taped = false;
+        released = false;
 
         if (TouchArea.Pushing == false && this.pushing_ == true)
         {
             // Any non-zero drag or a long hold during the press blocks the tap on release.
             this.Taped = this.dragging == false && hasLongTapped == false;
+            this.released = true;
 
             this.dragging = false;
             hasLongTapped = false;
@@ -110,6 +124,8 @@ public class TouchAreaHandler : MonoBehaviour
 
         if (pushing_)
         {
+            lastDragLength = TouchArea.DragDelta.magnitude;
+
             if (TouchArea.DragDelta.magnitude != 0)
             {
                 dragging = true;
