@@ -266,7 +266,7 @@ public class TouchAreaOld : MonoBehaviour, IPointerDownHandler, IEventSystemHand
         }
 
         TouchCount--;
-        if (e.button == PointerEventData.InputButton.Left || !MultiTapEnabled)
+        if (isLeftClickOrFirstTouch(e) || !MultiTapEnabled)
         {
             Pushed = false;
             EndPosition = AppUtil.ScreenToLocalPosition(e.position, gameObject);
