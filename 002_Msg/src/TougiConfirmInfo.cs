@@ -18,6 +18,7 @@ public class TougiConfirmInfo : MonoBehaviour
 	public void SetTeamRecordData(List<TougiRecordData> data)
 	{
 		infoObj.DestroyAll();
+		infoList.Clear();
 		var order = 1;
 		foreach (var item in data)
 		{
@@ -108,6 +109,7 @@ public class TougiConfirmInfo : MonoBehaviour
 				continue;
 			}
 
+			info.membersImg[i].enabled = true;
 			string resource = DataConvertBase<CharacterDataManager>.Instance.GetCharacterById(data.TeamMemberId[i]).SpriteId.PadLeft(3, '0');
 			info.membersImg[i].texture = (Texture)DataConvertBase<CharacterDataManager>.Instance.GetDotTextureById(resource);
 
