@@ -130,10 +130,14 @@ public class TreasureChestDataManager : DataConvertBase<TreasureChestDataManager
 
 		string[] dataString = data.Split('\n');
 
-		// Unlike the reward list, this loop has no empty-row check, so a blank trailing line makes
-		// int.Parse throw.
+		// Blank rows, including a blank trailing line, are skipped.
 		for (int i = 1; i < dataString.Length; i++)
 		{
+			if (string.IsNullOrWhiteSpace(dataString[i]))
+			{
+				continue;
+			}
+
 			string[] contents = dataString[i].Split(',');
 
 			int id = int.Parse(contents[0]);
