@@ -55,7 +55,7 @@ public class TreasureMasu : Masu
             for(var i=0; i< getCards.Count;i+=2)
             {
                 var cardname = DataConvertBase<CommonTextManager>.Instance.GetLanguageDataByGroupAndKey(LanguageDataGroup.IkuseiCard, getCards[i].m_ItemName);
-                var key = i >= 2 ? "${card" + i.ToString() + "}" : "${card" + (i+1).ToString() + "}";
+                var key = "${card" + (i / 2 + 1).ToString() + "}";
                 var replace = $"{cardname}\n{cardname}";
                 str = str.Replace(key, replace);
             }
