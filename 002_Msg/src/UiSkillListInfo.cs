@@ -307,13 +307,13 @@ public class UiSkillListInfo : MonoBehaviour
     {
         CurrentCost = new fragmentCost();
         PreviwLevelCount = 0;
-        SetStartLv(0);
+        SetStartLv(CurrentLevel);
 
         if (skillUiManager.PreviewSkillList.Contains(this))
         {
             skillUiManager.PreviewSkillList.Remove(this);
         }
-        // currentData is now level 0 after SetStartLv(0), so the group id still matches the
+        // currentData is now the learned level after SetStartLv, so the group id still matches the
         // previewed entries.
         foreach (CharacterSkillBase item in skillUiManager.PreviewLeranList)
         {
@@ -326,7 +326,7 @@ public class UiSkillListInfo : MonoBehaviour
         skillUiManager.PreviewLeranList.RemoveAll(item => item.GroupId == currentData.GroupId);
 
         skillUiManager.CheckLearnBtnEnable();
-        ResetProcess();
+        UpdateLv();
     }
 
     public void DownLevel()
