@@ -36,6 +36,7 @@ public class UnicomMemory : UnicomBase
   List<Google.ProtocolBuffers.Message> writeMessageList_ = new List<Google.ProtocolBuffers.Message>();
   ConcurrentQueue<List<Google.ProtocolBuffers.Message>> unityToNative_ = new ConcurrentQueue<List<Google.ProtocolBuffers.Message>>(1);
 
+  static Dangan3Win.Delegates.UnicomSendCallback sendCallback_ = null;
   static IntPtr sendCallbackPointer_ = IntPtr.Zero;
   static IntPtr spriteMemBlockPtr = IntPtr.Zero;
 
@@ -63,9 +64,10 @@ public class UnicomMemory : UnicomBase
   {
     try
     {
-      // The delegate pointer is static so the callback stays reachable for as long as native code
+      // The delegate and its pointer are static so the callback stays reachable for as long as native code
       // may call it.
-      sendCallbackPointer_ = Marshal.GetFunctionPointerForDelegate(new Dangan3Win.Delegates.UnicomSendCallback(UnicomSendCallback));
+      sendCallback_ = new Dangan3Win.Delegates.UnicomSendCallback(UnicomSendCallback);
+      sendCallbackPointer_ = Marshal.GetFunctionPointerForDelegate(sendCallback_);
 
       // This call keeps running for the engine's whole life; the finally block below runs only
       // once it returns.
