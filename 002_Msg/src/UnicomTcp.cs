@@ -90,8 +90,8 @@ public class UnicomTcp : UnicomBase
         ++receiveCount_;
 
         int typeSize = br.ReadInt32();
-        int readed = br.Read(buf, 0, typeSize);
-        string type = System.Text.Encoding.UTF8.GetString(buf, 0, typeSize);
+        int readed = 0;
+        string type = System.Text.Encoding.UTF8.GetString(br.ReadBytes(typeSize));
 
         int deserializedSize = br.ReadInt32();
         if (deserializedSize > 0)
@@ -101,7 +101,12 @@ public class UnicomTcp : UnicomBase
           // Read is repeated because one socket read may return fewer bytes than asked.
           do
           {
-            readed = readed + br.Read(buf, deserializedReadSize, deserializedSize - deserializedReadSize);
+            int n = br.Read(buf, deserializedReadSize, deserializedSize - deserializedReadSize);
+            if (n <= 0)
+            {
+              throw new EndOfStreamException();
+            }
+            readed = readed + n;
             deserializedReadSize = readed;
           } while (readed < deserializedSize);
         }
