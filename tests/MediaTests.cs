@@ -92,5 +92,15 @@ public class MediaTests : IDisposable
 		Assert.Equal("Prepare,Stop", Seq(35));
 		Assert.Equal("Playing,Stop", Seq(43));
 		Assert.Equal(Path.Combine(Application.streamingAssetsPath, "intro.mp4"), video.VideoPlayer.GetComponent<UnityEngine.Video.VideoPlayer>().url);
+		// A BGM replaced or stopped while its bundle still loads neither plays nor keeps its bundle held.
+		foreach (var bundle in new[] { "bgm_002", "bgm_003" })
+			File.WriteAllBytes(Path.Combine(Application.streamingAssetsPath, ResourceCache.PlatformDir(), "all/sound/bgm/" + bundle + ".ab"), new byte[0]);
+		list = new MediaList();
+		list.Media.AddRange(new[] { Media(1, Cmd.MediaItemCommandPlay, "bgm_003"), Media(1, Cmd.MediaItemCommandPlay, "bgm_002"), Media(1, Cmd.MediaItemCommandStop) });
+		engine_.Send(list);
+		replies = engine_.Frame(new UpdateFrame { IsRpg = true });
+		for (int i = 0; i < 4; i++) replies.AddRange(engine_.Frame(new UpdateFrame { IsRpg = true }));
+		Assert.DoesNotContain(replies.OfType<MediaStatusList>(), s => s.Channel == 1 && s.Status == MediaStatusList.Types.MediaItemStatus.MediaItemStatusPlaying);
+		Assert.Equal(0, ResourceCache.Instance.LoadedResources["all/sound/bgm/bgm_003"].RefCount);
 	}
 }
