@@ -525,13 +525,14 @@ namespace DraVending {
             });
             float num = 100 - sum;
             // The blank weight, if any, is filled so the whole list totals 100; e.g. {0, 30, 5}
-            // becomes {65, 30, 5}. IndexOf returns -1 when no entry is 0, which throws here, so a
-            // section with several clips needs one zero-weight entry.
-            prList[prList.IndexOf(0)] = num;
-            // Weights are scaled to integers by the decimal places of the smallest one, so
+            // becomes {65, 30, 5}. The list is left as it is when no entry is 0 or the sum is
+            // approximately 100.
+            int zeroIndex = prList.IndexOf(0);
+            if (zeroIndex >= 0 && !Mathf.Approximately(sum, 100)) prList[zeroIndex] = num;
+            // Weights are scaled to integers by the decimal places of the smallest positive one, so
             // fractional weights keep their ratio; e.g. a minimum of 0.5 gives a multiple of 10
             // and {65, 30, 5} becomes {650, 300, 50}.
-            float multiple = Mathf.Pow(10, GetMultiple(prList.Min()));
+            float multiple = Mathf.Pow(10, GetMultiple(prList.Where(x => x > 0).DefaultIfEmpty(0).Min()));
             List<int> intPr = prList.Select(x => (int)(x * multiple)).ToList();
             int bonus = 0;
             // Running totals, e.g. {650, 950, 1000}. The lambda adds into bonus while ToList runs,
@@ -554,10 +555,11 @@ namespace DraVending {
         private int GetMultiple(float min) {
             // Zero or negative minimums give a multiple of 1, i.e. a scale of 10.
             if (min <= 0) return 1;
-            if (!min.ToString().Contains(".")) return 1;
-            // Counts the digits after the decimal point of the float's string form; e.g. 0.25
-            // gives 2 and so a scale of 100.
-            return min.ToString().Substring(min.ToString().IndexOf(".")).Length - 1;
+            var text = min.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            if (!text.Contains(".")) return 1;
+            // Counts the digits after the decimal point of the float's invariant string form; e.g.
+            // 0.25 gives 2 and so a scale of 100.
+            return text.Substring(text.IndexOf(".")).Length - 1;
         }
         #endregion
 
