@@ -145,6 +145,11 @@ public class ShopTests : IDisposable
 		drawn.AddRange(Draw("tenTurnBtn", "GMMButton:3"));
 		Assert.Equal(11, drawn.Count(r => r.Rarity == RewardType.REWARD_PRESENT_RARITY && r.RewardID == 1));
 		Assert.Equal(11, GachaCardAndPresentManager.Instance.GetOwnedPresentCountByID(1));
+		// The SC rows' frame-card draw (Wカード_1回) on the open machine draws and shows its result.
+		Run("click Browser(Clone)/PageRoot/DraVendingPage(Clone)/GMMButton:3", "wait DraGachaMachineModal(Clone) 600", "run 200");
+		UnityEngine.Object.FindObjectOfType<DraGachaMachineModal>().DebugDrowParticularCard(RewardType.REWARD_WAKU_CARD, 1);
+		Run("wait DraGachaMachineRewardResultsModal(Clone) 1200", "run 120");
+		Assert.Single(UnityEngine.Object.FindObjectOfType<DraGachaMachineRewardResultsModal>().RewardBaseList, r => r.gameObject.activeSelf);
 	}
 
 	// The Monokuma machine from the shop (or another): a one or ten draw, answered Yes; the results' rewards, then back to the shop.
