@@ -497,6 +497,21 @@ public class BattleMenuTests : IDisposable
 		Assert.Empty(exceptions_);
 		Assert.Equal(new[] { 3, 211 }, MonoSingleton<DRAUserData>.Instance.IkuseiData.LearnedSkills.LeranedSkills.Select(l => (int)l.m_SkillID));
 		Assert.False(Browser.ExistModal("CharacterSkillModal"));
+		// over the limit again (ねついため's level, the list's back), the arrow of learned せいけん asks for a slot, and its no keeps せいけん's learned three levels
+		Commands($"click {Status}/goSkillButton", $"wait {Skill} 300", "run 30", $"click {Skill}/SkillPoolObject(Clone)[1]/ArrowRight");
+		BoardRunTests.Yes();
+		Commands($"wait {Replace} 300", "run 60", $"click {Replace}/MainContainerCanvasGroup/BackButton", "run 120", $"click {Skill}/SkillPoolObject(Clone)/ArrowRight");
+		Assert.True(Loop.RunUntil(() => Browser.ExistModal("YesNoDialogueModal"), 600));
+		Commands("run 2");
+		UnityEngine.Object.FindObjectOfType<YesNoDialogueModal>().Square.NoButton.onClick.Invoke();
+		Commands("run 60");
+		rows = UnityEngine.Object.FindObjectOfType<CharacterSkillModal>().CurrentSkillButtonList;
+		Assert.Equal((3, 0, 3), (rows[0].CurrentLevel, rows[0].PreviwLevelCount, rows[0].Process.Count));
+		Commands("key Escape");
+		BoardRunTests.Yes();
+		Commands("run 120");
+		Assert.Empty(exceptions_);
+		Assert.False(Browser.ExistModal("CharacterSkillModal"));
 		Commands($"click {Status}/backButton", "run 120");
 		Assert.False(Browser.ExistModal("CharacterStatusModal"));
 		Assert.True(TalentPlanGame.Instance.operationsCanvasGroup.interactable);
