@@ -603,6 +603,7 @@ public class TextManager : RenderManager<TextManager, Msg.TextList>
                         //!< マテリアルが別のフォントのものなら作り直す
                         if (!textInfo.MeshRenderer.material.name.Contains(fontData.fontAsset.material.name))
                         {
+                            GameObject.Destroy(textInfo.MeshRenderer.material);
                             textInfo.MeshRenderer.material = GameObject.Instantiate(fontData.fontAsset.material);
                             textInfo.MeshRenderer.material.mainTexture = fontData.fontAsset.atlasTexture;
                         }
