@@ -46,7 +46,8 @@ public class ShopAndGrowthTests : System.IDisposable
 			$"h\n1,Sword,d,0,0,30,0,0,0,0,0,{(int)DraIkuseiEnums.EquipmentType.Equipment_TYPE_WEAPON},1,,,,,,1,100,,,sword,se" + DataDownloader.DetachString + "h\nh");
 		// card sheet: id, name, desc, effect, type, 6 islands, price, 4 get methods
 		Object.Instantiate(Placeholders.Prefab("IkuseiCardDataManager")).GetComponent<IkuseiCardDataManager>().DataProcess(
-			$"h\n{(int)DraIkuseiEnums.Card.IKUSEI_CARD_HpRecover},Heal,d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,");
+			$"h\n{(int)DraIkuseiEnums.Card.IKUSEI_CARD_Kibou},Hope,d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_UNUSEABLE},,,,,,,-,,,," +
+			$"\n{(int)DraIkuseiEnums.Card.IKUSEI_CARD_HpRecover},Heal,d,e,{(int)DraIkuseiEnums.CardType.IKUSEI_CARD_USEABLE},,,,,,,50,,,,");
 		Object.Instantiate(Placeholders.Prefab("CharacterDataManager")).GetComponent<CharacterDataManager>();
 		new GameObject("guide").AddComponent<DraGuideDataManager>();
 		DRACoinManager.Instance.SetDataByEnum(CoinType.Ikusei, 300);
@@ -62,6 +63,22 @@ public class ShopAndGrowthTests : System.IDisposable
 		Answer(true);
 		Assert.Equal(200, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
 		Assert.Equal(1, ikusei.EquipmentInfo.Weapon.m_ID);
+
+		// the sale tab lists only the sellable cards: selling its first row (Heal, behind an unsellable Hope in the
+		// bag) takes Heal, not Hope, for a fifth of its price
+		var cards = DataConvertBase<IkuseiCardDataManager>.Instance;
+		ikusei.CardBag.AddCard(cards.GetCardListByCardId((int)DraIkuseiEnums.Card.IKUSEI_CARD_Kibou).GetSimpleCard());
+		ikusei.CardBag.AddCard(cards.GetCardListByCardId((int)DraIkuseiEnums.Card.IKUSEI_CARD_HpRecover).GetSimpleCard());
+		Loop.Run(30);
+		shop.ClickTab(1);
+		Loop.Run(2);
+		rows = Object.FindObjectsOfType<IkuseEquipmentInfo>().Where(r => r.gameObject.activeInHierarchy).ToList();
+		Assert.Equal(new[] { "10" }, rows.Select(r => r.Price.text));
+		shop.ClickListObj(rows[0]);
+		shop.OnBuyBtnClick();
+		Answer(true);
+		Assert.Equal(210, DRACoinManager.Instance.GetDataByEnum(CoinType.Ikusei));
+		Assert.Equal(new[] { (int)DraIkuseiEnums.Card.IKUSEI_CARD_Kibou }, ikusei.CardBag.CardBag.Select(c => c.m_ID));
 	}
 
 	// a level square's 200 exp lifts a level-1 character two levels, to the strength growth table's level-3 row.
