@@ -22,15 +22,14 @@ public class EnemyAIList : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Turns past the number of keys wrap around; the table is assumed keyed 1..N, and null
-		/// comes back when the turn has no entry or an empty list.
+		/// Turns from the number of keys on wrap around; the table is keyed 0..N-1 (the sheet's
+		/// rows, as the turn counter counts from 0), and null comes back for an empty list.
 		/// </summary>
 		public AICommandInfo PickAction(int turnCount)
 		{
 			int num = turnCount;
-			// With 3 keys, turn 5 maps to 5 - 1 * 3 = 2; turn 6 maps to 0, which is not a key, so
-			// an exact multiple of N yields null.
-			if (num > TurnAIActionDictionary.Keys.Count)
+			// With 3 keys, turn 5 maps to 5 - 1 * 3 = 2 and turn 3 to 0, so every turn has a key.
+			if (num >= TurnAIActionDictionary.Keys.Count)
 			{
 				num = turnCount - Mathf.FloorToInt(num / TurnAIActionDictionary.Keys.Count) * TurnAIActionDictionary.Keys.Count;
 			}
