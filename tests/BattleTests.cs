@@ -260,6 +260,10 @@ public class BattleTests : IDisposable
 		a.Property.UseActiveSkill(SkillDataManager.Instance.GetSkillBySkillId((DraIkuseiEnums.SkillId)73).GetNamePack(), a.Property);
 		for (int i = 0; i < 8; i++) a.Property.DoTurnEndCheck(null, "A", a);
 		Assert.InRange(a.Property.NormalAttack(b.Property).CalculateResult.NormalDamage, (int)((90 - 20) * 1.7f), (int)((110 - 20) * 1.7f));
+
+		// the shipped enemy AI sheets by the enemy's turn counter from 0: enemy 2002's rows t0 (Seiken), t1 (attack) over again, the one-row AttackOnly's attack every turn
+		Assert.Equal(new int?[] { 1, -1, 1, -1, 1 }, Enumerable.Range(0, 5).Select(t => EnemyAIDataManager.Instance.HasAIActionState(2002).PickAction(t)?.SkillId));
+		Assert.Equal(new int?[] { -1, -1, -1, -1 }, Enumerable.Range(0, 4).Select(t => EnemyAIDataManager.Instance.HasAIActionState(1).PickAction(t)?.SkillId));
 	}
 
 	[Fact] // poison from the shipped status sheet bites at turn end and wears off; MP recovers
