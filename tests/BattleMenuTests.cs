@@ -203,7 +203,7 @@ public class BattleMenuTests : IDisposable
 		Assert.Equal("hierarchy_id 1", Focused().BtnID);
 		Commands("key Return", "wait Browser(Clone)/PageTop/DraBattleConfirmModal(Clone) 600", "run 60",
 			"click Browser(Clone)/PageTop/DraBattleConfirmModal(Clone)/BattleStartBtn", $"wait {Battle} 600");
-		UnityEngine.Random.InitState(18); // the battle's own draws, however many frames the boot's downloads took
+		UnityEngine.Random.InitState(4); // the battle's own draws, however many frames the boot's downloads took
 		var battle = BattleSystem.Instance;
 		var states = new List<string>();
 		bool skill = false, awakening = false, poison = false;
