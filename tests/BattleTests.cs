@@ -186,14 +186,14 @@ public class BattleTests : IDisposable
 		var b = Slot("B", TurnSet.PLAYER, Stats(300, 80, 40, 30, 40, 50, 120));
 
 		// normal hit: STR 100 vs VIT 40 -> 90..110 minus 20
-		var r1 = a.Property.NormalAttack(b.Property);
-		int d1 = r1.CalculateResult.NormalDamage;
-		Assert.True(r1.AttackResult && !r1.isCriticalDamage && d1 >= 70 && d1 <= 90, $"hit {d1}");
-		Assert.Equal(300 - d1, b.Property.GetBP().GetCurrentHp());
+		var hit = a.Property.NormalAttack(b.Property);
+		int damage = hit.CalculateResult.NormalDamage;
+		Assert.True(hit.AttackResult && !hit.isCriticalDamage && damage >= 70 && damage <= 90, $"hit {damage}");
+		Assert.Equal(300 - damage, b.Property.GetBP().GetCurrentHp());
 
 		// critical: a target with 0 luck always takes one; STR x 0.9..1.1 x 1.8, defence ignored
-		var r2 = b.Property.NormalAttack(a.Property);
-		Assert.True(r2.isCriticalDamage && r2.CalculateResult.CriticalDamage >= 129 && r2.CalculateResult.CriticalDamage <= 159, $"critical {r2.CalculateResult.CriticalDamage}");
+		var critical = b.Property.NormalAttack(a.Property);
+		Assert.True(critical.isCriticalDamage && critical.CalculateResult.CriticalDamage >= 129 && critical.CalculateResult.CriticalDamage <= 159, $"critical {critical.CalculateResult.CriticalDamage}");
 
 		// miss: hit rate 100 + 0 - 400/2 -> 1%
 		var c = Slot("C", TurnSet.PLAYER, Stats(300, 100, 40, 10, 10, 0, 120));
@@ -209,8 +209,8 @@ public class BattleTests : IDisposable
 		var dict = (Dictionary<int, EnemyTable.EnemyList>)typeof(EnemyDataManager).GetField("enemyDictionary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(enemies);
 		dict[5] = enemy;
 		var e = Slot("E", TurnSet.ENEMY, Stats(900, 50, 40, 10, 10, 0, 120), 5);
-		var r3 = a.Property.NormalAttack(e.Property);
-		Assert.True(r3.AttackResult && r3.CalculateResult.skillState.IsWeakAttack && r3.CalculateResult.NormalDamage >= 140 && r3.CalculateResult.NormalDamage <= 180, $"weak {r3.CalculateResult.NormalDamage}");
+		var weak = a.Property.NormalAttack(e.Property);
+		Assert.True(weak.AttackResult && weak.CalculateResult.skillState.IsWeakAttack && weak.CalculateResult.NormalDamage >= 140 && weak.CalculateResult.NormalDamage <= 180, $"weak {weak.CalculateResult.NormalDamage}");
 	}
 
 	[Fact] // CheckMethod reads the operation strings of the game parameters and of the shipped skill and status sheets
@@ -222,38 +222,38 @@ public class BattleTests : IDisposable
 		var b = Slot("B", TurnSet.PLAYER, Stats(300, 80, 40, 30, 40, 50, 120));
 
 		// Sports inclination: power, Vit up by half, 4 turns
-		var c1 = Calc(GameMainParameter.Instance.InclinationSkill_Sports, a, b);
-		Assert.Equal(1.5f, c1.skillState.StrPower);
-		Assert.Equal(20, c1.skillState.property_for_Calculate.GetVit());
-		Assert.Equal(4, c1.skillState.EffectTime);
+		var sports = Calc(GameMainParameter.Instance.InclinationSkill_Sports, a, b);
+		Assert.Equal(1.5f, sports.skillState.StrPower);
+		Assert.Equal(20, sports.skillState.property_for_Calculate.GetVit());
+		Assert.Equal(4, sports.skillState.EffectTime);
 
 		// Intelligence inclination: (STR 100 x 0.9..1.1 - VIT/2) x 2
-		var c2 = Calc(GameMainParameter.Instance.InclinationSkill_Intelligence, a, b);
-		Assert.InRange(c2.NormalDamage, (90 - 20) * 2, (110 - 20) * 2);
+		var intelligence = Calc(GameMainParameter.Instance.InclinationSkill_Intelligence, a, b);
+		Assert.InRange(intelligence.NormalDamage, (90 - 20) * 2, (110 - 20) * 2);
 
 		// Variety inclination: 30% of max HP healed
 		b.Property.GetBP().m_currentHp = 100;
-		var c3 = Calc(GameMainParameter.Instance.InclinationSkill_Variety, a, b);
-		Assert.True(c3.HpRecover == 90 && c3.hasHpHeal);
+		var variety = Calc(GameMainParameter.Instance.InclinationSkill_Variety, a, b);
+		Assert.True(variety.HpRecover == 90 && variety.hasHpHeal);
 		Assert.Equal(190, b.Property.GetBP().GetCurrentHp());
 
 		// the Venom skill's status from the status sheet: poison level 1 takes 10% of current HP for 3 turns
-		var c4 = new CPB.SkillCalculate(SkillDataManager.Instance.GetSkillBySkillId((DraIkuseiEnums.SkillId)211).GetNamePack());
-		c4.ActiveSkill(b.Property, a.Property);
-		Assert.Equal(DraIkuseiEnums.StatusEffectKind.STATUS_EFFECT_KIND_ID_POISON, c4.skillState.statusEffectKind);
-		Assert.Equal(-19, c4.skillState.property_for_Calculate.GetCurrentHp());
-		Assert.Equal(3, c4.skillState.EffectTime);
+		var venom = new CPB.SkillCalculate(SkillDataManager.Instance.GetSkillBySkillId((DraIkuseiEnums.SkillId)211).GetNamePack());
+		venom.ActiveSkill(b.Property, a.Property);
+		Assert.Equal(DraIkuseiEnums.StatusEffectKind.STATUS_EFFECT_KIND_ID_POISON, venom.skillState.statusEffectKind);
+		Assert.Equal(-19, venom.skillState.property_for_Calculate.GetCurrentHp());
+		Assert.Equal(3, venom.skillState.EffectTime);
 
 		// the Seiken skill's operation with <value1> (1.5): skill damage at 1.5x
-		var c5 = new CPB.SkillCalculate(SkillDataManager.Instance.GetSkillBySkillId((DraIkuseiEnums.SkillId)1).GetNamePack());
-		c5.ActiveSkill(b.Property, a.Property);
-		Assert.Equal("1.5Return_Int=Set_NormalDamage", c5.Operation);
-		Assert.InRange(c5.NormalDamage, (int)((90 - 20) * 1.5f), (int)((110 - 20) * 1.5f) + 1);
+		var seiken = new CPB.SkillCalculate(SkillDataManager.Instance.GetSkillBySkillId((DraIkuseiEnums.SkillId)1).GetNamePack());
+		seiken.ActiveSkill(b.Property, a.Property);
+		Assert.Equal("1.5Return_Int=Set_NormalDamage", seiken.Operation);
+		Assert.InRange(seiken.NormalDamage, (int)((90 - 20) * 1.5f), (int)((110 - 20) * 1.5f) + 1);
 
 		// SkillState fields by name
-		var c6 = Calc("Return_Int=Set_Mahohansya/0.3Return_Int=Set_NormalDamageDecrease", a, b);
-		Assert.True(c6.skillState.Mahohansya);
-		Assert.Equal(0.3f, c6.skillState.NormalDamageDecrease, 5);
+		var reflect = Calc("Return_Int=Set_Mahohansya/0.3Return_Int=Set_NormalDamageDecrease", a, b);
+		Assert.True(reflect.skillState.Mahohansya);
+		Assert.Equal(0.3f, reflect.skillState.NormalDamageDecrease, 5);
 
 		// ねついため Lv3 (1.7) used by A on itself as a battle uses a skill: the state outlasts the turn-end checks up to A's next attack (one
 		// after each action of a party of four and three enemies, one at the turn's start), which hits 1.7 times as hard

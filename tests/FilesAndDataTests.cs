@@ -82,12 +82,12 @@ public class FilesAndDataTests : IDisposable
 	[Fact]
 	public void BucketParsesFiltersAndMerges()
 	{
-		var b1 = new Cfs.Bucket(IndexLine("a.txt", "A") + IndexLine("b.txt", "BB") + IndexLine("skip.txt", "S"), n => n != "skip.txt");
-		Assert.Equal(new[] { "a.txt", "b.txt" }, b1.Files.Keys.OrderBy(k => k));
-		Assert.Equal(Hex(Md5(Encoding.UTF8.GetBytes("A"))), b1.Files["a.txt"].Hash.ToString());
-		b1.Merge(new Cfs.Bucket(IndexLine("b.txt", "CCC") + IndexLine("c.txt", "C", 1)));
-		Assert.Equal(3, b1.Files["b.txt"].Size);
-		Assert.Equal(Cfs.ContentAttr.Compressed, b1.Files["c.txt"].Attr);
+		var bucket = new Cfs.Bucket(IndexLine("a.txt", "A") + IndexLine("b.txt", "BB") + IndexLine("skip.txt", "S"), n => n != "skip.txt");
+		Assert.Equal(new[] { "a.txt", "b.txt" }, bucket.Files.Keys.OrderBy(k => k));
+		Assert.Equal(Hex(Md5(Encoding.UTF8.GetBytes("A"))), bucket.Files["a.txt"].Hash.ToString());
+		bucket.Merge(new Cfs.Bucket(IndexLine("b.txt", "CCC") + IndexLine("c.txt", "C", 1)));
+		Assert.Equal(3, bucket.Files["b.txt"].Size);
+		Assert.Equal(Cfs.ContentAttr.Compressed, bucket.Files["c.txt"].Attr);
 	}
 
 	/// <summary>

@@ -175,8 +175,8 @@ public class DRACoinManager : MonoBehaviour
     public void AddDataByEnum<T>(T key, int amount, int max = -1)
     {
         var keyName = Enum.ToObject(typeof(T), key).ToString();
-        var vv = Mathf.Max(coinDictionary[keyName] + amount, 0);
-        coinDictionary[keyName] = max < 0 ? vv : Mathf.Min(vv, max);
+        var count = Mathf.Max(coinDictionary[keyName] + amount, 0);
+        coinDictionary[keyName] = max < 0 ? count : Mathf.Min(count, max);
         setSaveData();
     }
 
