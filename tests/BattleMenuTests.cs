@@ -472,7 +472,7 @@ public class BattleMenuTests : IDisposable
 		Assert.False(Browser.ExistModal("CharacterSkillModal"));
 		Assert.Equal((5, 2), (DRACoinManager.Instance.GetDataByEnum(FragmentType.Red), DRACoinManager.Instance.GetDataByEnum(FragmentType.Blue)));
 		var learned = MonoSingleton<DRAUserData>.Instance.IkuseiData.LearnedSkills.LeranedSkills;
-		Assert.Equal(new[] { (DraIkuseiEnums.SkillId)2 }, learned.Select(l => l.m_SkillID));
+		Assert.Equal(new[] { DraIkuseiEnums.SkillId.SKILL_ID_SEIKENDUKI_LV2 }, learned.Select(l => l.m_SkillID));
 		Assert.Equal(2, learned[0].GetSkillLevel());
 		Assert.Equal(("せいけん", "5"), (status.LearnedSkills[0].Name.text, status.SkillSprotsCount.text));
 		// a third skill group over the N card's two asks for a slot: its yes lists the groups, a row's pick and its yes replace that group (ねついため, the second row), and

@@ -238,14 +238,14 @@ public class BattleTests : IDisposable
 		Assert.Equal(190, b.Property.GetBP().GetCurrentHp());
 
 		// the Venom skill's status from the status sheet: poison level 1 takes 10% of current HP for 3 turns
-		var venom = new CPB.SkillCalculate(SkillDataManager.Instance.GetSkillBySkillId((DraIkuseiEnums.SkillId)211).GetNamePack());
+		var venom = new CPB.SkillCalculate(SkillDataManager.Instance.GetSkillBySkillId(DraIkuseiEnums.SkillId.SKILL_ID_KYOSEIMOUDOKU_LV1).GetNamePack());
 		venom.ActiveSkill(b.Property, a.Property);
 		Assert.Equal(DraIkuseiEnums.StatusEffectKind.STATUS_EFFECT_KIND_ID_POISON, venom.skillState.statusEffectKind);
 		Assert.Equal(-19, venom.skillState.property_for_Calculate.GetCurrentHp());
 		Assert.Equal(3, venom.skillState.EffectTime);
 
 		// the Seiken skill's operation with <value1> (1.5): skill damage at 1.5x
-		var seiken = new CPB.SkillCalculate(SkillDataManager.Instance.GetSkillBySkillId((DraIkuseiEnums.SkillId)1).GetNamePack());
+		var seiken = new CPB.SkillCalculate(SkillDataManager.Instance.GetSkillBySkillId(DraIkuseiEnums.SkillId.SKILL_ID_SEIKENDUKI_LV1).GetNamePack());
 		seiken.ActiveSkill(b.Property, a.Property);
 		Assert.Equal("1.5Return_Int=Set_NormalDamage", seiken.Operation);
 		Assert.InRange(seiken.NormalDamage, (int)((90 - 20) * 1.5f), (int)((110 - 20) * 1.5f) + 1);
@@ -257,7 +257,7 @@ public class BattleTests : IDisposable
 
 		// ねついため Lv3 (1.7) used by A on itself as a battle uses a skill: the state outlasts the turn-end checks up to A's next attack (one
 		// after each action of a party of four and three enemies, one at the turn's start), which hits 1.7 times as hard
-		a.Property.UseActiveSkill(SkillDataManager.Instance.GetSkillBySkillId((DraIkuseiEnums.SkillId)73).GetNamePack(), a.Property);
+		a.Property.UseActiveSkill(SkillDataManager.Instance.GetSkillBySkillId(DraIkuseiEnums.SkillId.SKILL_ID_NETSUITAME_LV3).GetNamePack(), a.Property);
 		for (int i = 0; i < 8; i++) a.Property.DoTurnEndCheck(null, "A", a);
 		Assert.InRange(a.Property.NormalAttack(b.Property).CalculateResult.NormalDamage, (int)((90 - 20) * 1.7f), (int)((110 - 20) * 1.7f));
 

@@ -233,7 +233,7 @@ public class DebugMenuTests : IDisposable
 		var shaders = ShaderManager.Instance;
 		var spr = new Msg.SpriteList.Types.SpriteInfo { SrdPath = "ui/br_window.srd", FilePath = "tex" };
 		spr.Shader.PixelShaderName = "sp_glow.pcg";
-		spr.Shader.FlashPixelShaderType = (Msg.FlashPixelShaderType)1;
+		spr.Shader.FlashPixelShaderType = Msg.FlashPixelShaderType.PixelShaderTypeTexture;
 		Assert.Equal("DRS/sp_glow", shaders.GetShader(spr).name);
 		spr.Shader.ExShaderParam = 1;
 		Assert.Equal("DRS/sp_glow_alpha", shaders.GetShader(spr).name);
