@@ -412,10 +412,11 @@ namespace DraVending
 
             // The count is taken from float.ToString with the invariant culture, so it depends on
             // the float's printed form.
-            if (!min.ToString(CultureInfo.InvariantCulture).Contains("."))
+            var text = min.ToString(CultureInfo.InvariantCulture);
+            if (!text.Contains("."))
                 return 1;
             else
-                return min.ToString(CultureInfo.InvariantCulture).Substring(min.ToString(CultureInfo.InvariantCulture).IndexOf(".")).Length - 1;
+                return text.Substring(text.IndexOf(".")).Length - 1;
         }
 
         /// <summary>
