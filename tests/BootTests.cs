@@ -156,8 +156,7 @@ public class BootTests : IDisposable
 		Run("click CloseButton");
 		Assert.False(UnityEngine.Object.FindObjectOfType<InitializeServerSelector>(true).gameObject.activeSelf);
 		Run("click ServerButton"); // opened again: the same three rows once the list is read
-		var blocker = MonoSingleton<ScreenLocker>.Instance.Blocker;
-		for (int frame = 0; frame < 60000 && blocker.activeSelf; frame++) Program.Command("run 1");
+		Assert.True(Loop.RunUntil(() => !MonoSingleton<ScreenLocker>.Instance.Blocker.activeSelf, 60000));
 		Assert.Equal(3, UnityEngine.Object.FindObjectOfType<InitializeServerSelector>().ScrollList.Items.Count);
 	}
 }
