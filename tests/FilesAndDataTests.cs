@@ -346,4 +346,60 @@ public class FilesAndDataTests : IDisposable
 		}
 		finally { CommonTextManager.CurrentUseLanguage = LanguageKey.JP; }
 	}
+
+	/// <summary>A manager on DataConvertBase's own load, as DataManager: each table fetched by its own key (not a tab of the main sheet).</summary>
+	class WholeSheetData : DataConvertBase<WholeSheetData> { public override void DataProcess(string data) { } }
+
+	[Fact]
+	public void AFailedSheetRequestLeavesTheKeptCopiesAsTheyWere()
+	{
+		const string main = "name,key,version\r\nElement,ELEM,1", table = "id,name,lv,key\r\nint,string,int,string\r\n1,Iron,3,IRON";
+		string srv = Path.Combine(tmp_, "srv");
+		Directory.CreateDirectory(Path.Combine(srv, "sheets"));
+		File.WriteAllText(Path.Combine(srv, "sheets", "MAIN.csv"), main);
+		File.WriteAllText(Path.Combine(srv, "sheets", "MAIN.ELEM.csv"), table);
+		File.WriteAllText(Path.Combine(srv, "sheets", "ELEM.csv"), table);
+		ElementDataManager load()
+		{
+			var m = new UnityEngine.GameObject("ElementDataManager").AddComponent<ElementDataManager>();
+			m.DataLink = "MAIN";
+			new UnityEngine.GameObject("WholeSheetData").AddComponent<WholeSheetData>().DataLink = "MAIN";
+			bool done = false;
+			RSG.PromiseEx.AsPromise(DataDownloader.DoInitializeDownload()).Done(() => done = true);
+			Until(() => done);
+			return m;
+		}
+		string kept(string key) { return SimpleSaveTextFile.ReadFileBase("Data/" + key + ".dat") + "|" + SimpleSaveTextFile.ReadFileBase("Data/" + key + ".dat", SimpleDirRoot.StreamingAssetsPath); }
+		void toggle(string name, int on) { UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector." + name + "Toggle", on); }
+		toggle("UseOfflineData", 0);
+		toggle("AllowGoogleDataCatch", 1);
+		using (var server = new LoopbackContentServer(srv))
+		{
+			DataDownloader.url = server.SheetUrl;
+			Assert.Equal("Iron", load().GetElementByID(1).element_Name);
+		}
+		// the server is gone: each request now fails to connect
+		string keptMain = kept("MAIN"), keptTable = kept("ELEM");
+		foreach (string mode in new[] { "ForceUpdateGoogleData", "UpdateEditedGoogleDataOnly" })
+		{
+			toggle(mode, 1);
+			load();
+			toggle(mode, 0);
+			Assert.Equal(keptMain, kept("MAIN"));
+			Assert.Equal(keptTable, kept("ELEM"));
+		}
+		// a table whose kept copy is missing is not kept empty, so the next start with the server fetches it; so is a main
+		// sheet whose marker is missing
+		File.Delete(Path.Combine(UnityEngine.Application.persistentDataPath, "Data", "ELEM.dat"));
+		load();
+		Assert.False(SimpleSaveTextFile.CheckFileExistBase("Data/ELEM.dat"));
+		UnityEngine.PlayerPrefs.DeleteKey("MAIN");
+		using (var server = new LoopbackContentServer(srv))
+		{
+			DataDownloader.url = server.SheetUrl;
+			Assert.Equal("Iron", load().GetElementByID(1).element_Name);
+		}
+		Assert.Equal(keptMain, kept("MAIN"));
+		Assert.Equal(keptTable, kept("ELEM"));
+	}
 }

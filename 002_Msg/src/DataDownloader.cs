@@ -143,7 +143,7 @@ public class DataDownloader : MonoBehaviour
         using (var webRequest = UnityWebRequest.Get(downloadUrl))
         {
             // When cached data is allowed and no refresh is requested, the request is not sent
-            // here. It is sent below only if the cache file is missing.
+            // here. It is sent below only if the cache file or its marker is missing.
             if (!UseSaveData || ForceUpdateGoogleData || UpdateEditedDataOnly)
                 yield return webRequest.SendWebRequest();
             else
@@ -170,21 +170,25 @@ public class DataDownloader : MonoBehaviour
                         || !PlayerPrefs.HasKey(uKey) //或是版本號不存在
                         || ForceUpdateGoogleData)
                     {
-                        if (skipFirstDownload && !SimpleSaveTextFile.CheckFileExistBase(savePath, SimpleDirRoot.PersistentDataPath))
+                        if (skipFirstDownload)
                             yield return webRequest.SendWebRequest();
 
                         mainDownloadData = webRequest.downloadHandler.text;
-                        var newData = mainDownloadData;
-                        if (SimpleSaveTextFile.SIMPLE_SAVEFILE_VERSION >= 2)
-                            newData = DraEncoder.Encrypt(newData);
-                        SimpleSaveTextFile.SaveFileBase(savePath, newData, SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte);
+                        // A failed request's text is not kept, so the copies stay as they were.
+                        if (webRequest.result != UnityWebRequest.Result.ConnectionError)
+                        {
+                            var newData = mainDownloadData;
+                            if (SimpleSaveTextFile.SIMPLE_SAVEFILE_VERSION >= 2)
+                                newData = DraEncoder.Encrypt(newData);
+                            SimpleSaveTextFile.SaveFileBase(savePath, newData, SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte);
 
-                        // Also writes the copy under StreamingAssets, so offline mode reads the
-                        // same file later.
-                        if (LockOnlineGoogle)
-                            SimpleSaveTextFile.SaveFileBase(Path.Combine(baseRoot, uKey + ".dat"), newData, SimpleDirRoot.StreamingAssetsPath, SimpleFileActionTypes.Byte);
+                            // Also writes the copy under StreamingAssets, so offline mode reads the
+                            // same file later.
+                            if (LockOnlineGoogle)
+                                SimpleSaveTextFile.SaveFileBase(Path.Combine(baseRoot, uKey + ".dat"), newData, SimpleDirRoot.StreamingAssetsPath, SimpleFileActionTypes.Byte);
 
-                        PlayerPrefs.SetInt(uKey, 1);
+                            PlayerPrefs.SetInt(uKey, 1);
+                        }
                     }
                     else
                     {
@@ -201,7 +205,8 @@ public class DataDownloader : MonoBehaviour
                             if (SimpleSaveTextFile.SIMPLE_SAVEFILE_VERSION >= 2)
                                 tmp2 = DraEncoder.Encrypt(tmp2);
 
-                            SimpleSaveTextFile.SaveFileBase(savePath, tmp2, SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte);
+                            if (webRequest.result != UnityWebRequest.Result.ConnectionError)
+                                SimpleSaveTextFile.SaveFileBase(savePath, tmp2, SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte);
 
                             mainDownloadData = checkEditedDataAndReturn(oldData, tmp);
 
@@ -253,7 +258,7 @@ public class DataDownloader : MonoBehaviour
                     // Each Idle pass starts one table. tableData moves the state to DownloadEnd,
                     // and the downloaders set Error on a connection failure. Both advance the
                     // pointer, so a failed table is passed over rather than retried.
-                    while (isOnDownloading)
+                    while (isOnDownloading && tableIds.Count > 0)
                     {
                         if (tableDownloadState == TableDownloadState.Idle)
                         {
@@ -297,7 +302,7 @@ public class DataDownloader : MonoBehaviour
                 }
                 else
                 {
-                    while (isOnDownloading)
+                    while (isOnDownloading && tableIds.Count > 0)
                     {
                         if (tableDownloadState == TableDownloadState.Idle)
                         {
@@ -466,7 +471,7 @@ public class DataDownloader : MonoBehaviour
 
         if (useSubTable)
         {
-            while (isOnDownloading)
+            while (isOnDownloading && tableIds.Count > 0)
             {
                 if (tableDownloadState == TableDownloadState.Idle)
                 {
@@ -509,7 +514,7 @@ public class DataDownloader : MonoBehaviour
         }
         else
         {
-            while (isOnDownloading)
+            while (isOnDownloading && tableIds.Count > 0)
             {
                 if (tableDownloadState == TableDownloadState.Idle)
                 {
@@ -651,18 +656,21 @@ public class DataDownloader : MonoBehaviour
                     }
                 }
 
-                // The downloaded text is then cached and its marker set, even when the request
-                // failed (an empty text then).
-                var newSaveData = downloadData;
-                if (SimpleSaveTextFile.SIMPLE_SAVEFILE_VERSION >= 2)
-                    newSaveData = DraEncoder.Encrypt(newSaveData);
+                // The downloaded text is then cached and its marker set, unless the request
+                // failed (the Error state), which leaves the kept copy as it was.
+                if (tableDownloadState != TableDownloadState.Error)
+                {
+                    var newSaveData = downloadData;
+                    if (SimpleSaveTextFile.SIMPLE_SAVEFILE_VERSION >= 2)
+                        newSaveData = DraEncoder.Encrypt(newSaveData);
 
-                SimpleSaveTextFile.SaveFileBase(savePath, newSaveData, SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte);
+                    SimpleSaveTextFile.SaveFileBase(savePath, newSaveData, SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte);
 
-                if (LockOnlineGoogle)
-                    SimpleSaveTextFile.SaveFileBase(Path.Combine(baseRoot, uKey + ".dat"), newSaveData, SimpleDirRoot.StreamingAssetsPath, SimpleFileActionTypes.Byte);
+                    if (LockOnlineGoogle)
+                        SimpleSaveTextFile.SaveFileBase(Path.Combine(baseRoot, uKey + ".dat"), newSaveData, SimpleDirRoot.StreamingAssetsPath, SimpleFileActionTypes.Byte);
 
-                PlayerPrefs.SetInt(uKey, 1);
+                    PlayerPrefs.SetInt(uKey, 1);
+                }
             }
             else
             {
@@ -743,16 +751,19 @@ public class DataDownloader : MonoBehaviour
                     }
                 }
 
-                var newSaveData = downloadData;
-                if (SimpleSaveTextFile.SIMPLE_SAVEFILE_VERSION >= 2)
-                    newSaveData = DraEncoder.Encrypt(newSaveData);
+                if (tableDownloadState != TableDownloadState.Error)
+                {
+                    var newSaveData = downloadData;
+                    if (SimpleSaveTextFile.SIMPLE_SAVEFILE_VERSION >= 2)
+                        newSaveData = DraEncoder.Encrypt(newSaveData);
 
-                SimpleSaveTextFile.SaveFileBase(savePath, newSaveData, SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte);
+                    SimpleSaveTextFile.SaveFileBase(savePath, newSaveData, SimpleDirRoot.PersistentDataPath, SimpleFileActionTypes.Byte);
 
-                if (LockOnlineGoogle)
-                    SimpleSaveTextFile.SaveFileBase(Path.Combine(baseRoot, uKey + ".dat"), newSaveData, SimpleDirRoot.StreamingAssetsPath, SimpleFileActionTypes.Byte);
+                    if (LockOnlineGoogle)
+                        SimpleSaveTextFile.SaveFileBase(Path.Combine(baseRoot, uKey + ".dat"), newSaveData, SimpleDirRoot.StreamingAssetsPath, SimpleFileActionTypes.Byte);
 
-                PlayerPrefs.SetInt(uKey, 1);
+                    PlayerPrefs.SetInt(uKey, 1);
+                }
             }
             else
             {
