@@ -53,7 +53,7 @@ public class RendererTests : IDisposable
 		var text = new TextList.Types.TextInfo { FontNo = 0, Scolor = -1 };
 		text.Codes.AddRange(new int[] { 'A', 'B', 'A' });  // B is missing from the font: skipped
 		text.Pos.AddRange(new float[] { 0, 0, 40, 40, 40, 0, 80, 40, 80, 0, 120, 40 });
-		text.Vcolor.AddRange(new[] { -1, -1, -1, -1, -1 });
+		text.Vcolor.AddRange(new[] { -1, -1, -1, -1, -1, -1 });  // two a character, as the engine sends
 		var list = new TextList();
 		list.Texts.Add(text);
 		Frames(list);
@@ -80,5 +80,22 @@ public class RendererTests : IDisposable
 		Frames(off);
 		Assert.True(material == null);
 		Assert.DoesNotContain("_FILL_COLOR", effect.GetPostEffectMaterial(7).shaderKeywords);
+	}
+
+	[Fact]
+	public void GlyphAfterOneTheFontLacksTakesItsOwnTwoColours()
+	{
+		var places = new GameObject("TextPlaces");
+		FontManager.Instance.DummyTextMeshPro.font.characterLookupTable['A'] = new TMPro.TMP_Character { glyph = new UnityEngine.TextCore.Glyph() };
+		SceneObject<TextManager>(m => m.ObjectPlaces = places);
+		var text = new TextList.Types.TextInfo { FontNo = 0, Scolor = -1 };
+		text.Codes.AddRange(new int[] { 'B', 'A' });  // B is missing from the font
+		text.Pos.AddRange(new float[] { 0, 0, 40, 40, 40, 0, 80, 40 });
+		text.Vcolor.AddRange(new[] { 0x101010FF, 0x202020FF, 0x303030FF, 0x404040FF });
+		var list = new TextList();
+		list.Texts.Add(text);
+		Frames(list);
+		Color grey(int c) => new Color(c / 255f, c / 255f, c / 255f, 1f);
+		Assert.Equal(new[] { grey(0x30), grey(0x30), grey(0x40), grey(0x40) }, Assert.Single(places.GetComponentsInChildren<TextInfo>()).MeshFilter.mesh.colors);
 	}
 }

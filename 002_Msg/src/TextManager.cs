@@ -505,8 +505,8 @@ public class TextManager : RenderManager<TextManager, Msg.TextList>
 
                 // Code 10 (the value of WRD_CLT_TYPE_MAX) and tag characters advance neither
                 // vertexNo nor vertexColorNo. A glyph that draws uses four position values and two
-                // colour entries. A glyph the font lacks skips four positions but only one colour
-                // entry.
+                // colour entries, and a glyph the font lacks skips the same four positions and two
+                // colour entries.
                 for (int codeCount = 0; codeCount < txt.Codes.Count; ++codeCount)
                 {
                     //改行は飛ばす
@@ -539,10 +539,10 @@ public class TextManager : RenderManager<TextManager, Msg.TextList>
                     if (!FontManager.Instance.GetFontCharacter(FontManager.FontGroup.Text, txt.FontNo, (uint)txt.Codes[codeCount], out fontData, out tempChar, out isErrorFont))
                     {
                         // A missing glyph gets no pooled object and no renderCount, but its
-                        // position slot is still skipped so later glyphs line up with their
-                        // vertices.
+                        // position and colour slots are still skipped so later glyphs line up
+                        // with their vertices and colours.
                         vertexNo += 4;
-                        vertexColorNo++;
+                        vertexColorNo += 2;
                         continue;
                     }
 
