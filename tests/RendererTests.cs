@@ -98,4 +98,22 @@ public class RendererTests : IDisposable
 		Color grey(int c) => new Color(c / 255f, c / 255f, c / 255f, 1f);
 		Assert.Equal(new[] { grey(0x30), grey(0x30), grey(0x40), grey(0x40) }, Assert.Single(places.GetComponentsInChildren<TextInfo>()).MeshFilter.mesh.colors);
 	}
+
+	[Fact]
+	public void ThreeVertexSpriteDrawsItsTriangleAndTheFrameGoesOn()
+	{
+		var places = new GameObject("SpritePlaces");
+		SceneObject<SpriteManager>(m => m.ObjectPlaces = places);
+		var list = new SpriteList();
+		foreach (int count in new[] { 12, 16 })
+		{
+			var spr = new SpriteList.Types.SpriteInfo { SrdPath = "ui/tri" + count + ".srd", FilePath = "tex", Hash = count };
+			spr.Pos.AddRange(new float[] { 0, 0, 0, 0, 0, 40, 0, 1, 40, 0, 1, 0, 40, 40, 1, 1 }.Take(count));
+			spr.Shader.Scissor2d.AddRange(new float[] { 0, 0, 1, 1 });  // no scissor
+			list.Sprites.Add(spr);
+		}
+		Frames(list);
+		var triangles = places.GetComponentsInChildren<SpriteInfo>().Select(s => s.MeshFilter.mesh.triangles).OrderBy(t => t.Length).ToArray();
+		Assert.Equal(new[] { new[] { 0, 1, 2 }, new[] { 3, 0, 1, 3, 2, 0 } }, triangles);
+	}
 }

@@ -792,8 +792,10 @@ public class SpriteManager : RenderManager<SpriteManager, SpriteList>
 					//		|/ |
 					//		1--3
 					int vcount = spr.Pos.Count == 1 * 4 * 4 ? 4 : 3;		// とりあえず簡易対応で
-					Vector3[] vert = new Vector3[vcount];
-					Vector2[] uv = new Vector2[vcount];
+					// Always four corners: a three-vertex sprite leaves the fourth at zero, and draws
+					// only its triangle 0-1-2 below.
+					Vector3[] vert = new Vector3[4];
+					Vector2[] uv = new Vector2[4];
 
 					for ( int i = 0; i < vcount; ++i)
 					{
@@ -808,8 +810,6 @@ public class SpriteManager : RenderManager<SpriteManager, SpriteList>
 					var mesh = s.MeshFilter.mesh;
 					mesh.name = "";
 
-					// The vert3 comparison below, and the four-vertex loops and mesh arrays, index
-					// vert[3], so a three-vertex sprite throws IndexOutOfRange here.
 					if ( s.vert0.x != vert[0].x || s.vert1.x != vert[1].x || s.vert2.x != vert[2].x || s.vert3.x != vert[3].x ||
 						 s.vert0.y != vert[0].y || s.vert1.y != vert[1].y || s.vert2.y != vert[2].y || s.vert3.y != vert[3].y )
 					{
@@ -899,7 +899,7 @@ public class SpriteManager : RenderManager<SpriteManager, SpriteList>
 							// Without per-vertex colours, ColorMul (0xRRGGBBAA) tints all vertices
 							// the same.
 							var col = new Color32( (byte)((spr.ColorMul >> 24) & 0xff), (byte)((spr.ColorMul >> 16) & 0xff), (byte)((spr.ColorMul >> 8) & 0xff), (byte)((spr.ColorMul) & 0xff));
-							Color[] f = new Color[vcount];
+							Color[] f = new Color[4];
 							for ( int i = 0; i < vcount; ++i)
 							{
 								f[i] = col;
@@ -925,8 +925,9 @@ public class SpriteManager : RenderManager<SpriteManager, SpriteList>
 						}
 					}
 
-					// Two triangles, 3-0-1 and 3-2-0, cover the 0-2 / 1-3 quad laid out above.
-					mesh.triangles = new [] { 3, 0, 1, 3, 2, 0 };
+					// Two triangles, 3-0-1 and 3-2-0, cover the 0-2 / 1-3 quad laid out above; a
+					// three-vertex sprite draws its one triangle, 0-1-2.
+					mesh.triangles = vcount == 4 ? new [] { 3, 0, 1, 3, 2, 0 } : new [] { 0, 1, 2 };
 
 					s.MeshRenderer.sortingOrder = CalcSortingOrder(spr);
 
