@@ -116,4 +116,20 @@ public class RendererTests : IDisposable
 		var triangles = places.GetComponentsInChildren<SpriteInfo>().Select(s => s.MeshFilter.mesh.triangles).OrderBy(t => t.Length).ToArray();
 		Assert.Equal(new[] { new[] { 0, 1, 2 }, new[] { 3, 0, 1, 3, 2, 0 } }, triangles);
 	}
+
+	class Glow : MonoBehaviour { }
+
+	[Fact]
+	public void RepeatingEffectThatLeavesTheListWhenStoppedKeepsPlayingPastItsRepeats()
+	{
+		var manager = new GameObject("BugWorld").AddComponent<BugWorldEffectManager>();
+		var effect = new BugWorldEffectManager.Effects { TargetComponent = new GameObject("Glow").AddComponent<Glow>(), autoRepeatTime = 1f,
+			startObjectActiveState = true, startComponentActiveState = true, autoRemoveFromPlayListWhenStop = true };
+		effect.Init();
+		manager.allEffects.Add(effect);
+		manager.PlayEffect("Glow");
+		for (int i = 0; i < 150; i++) engine_.Frame(new UpdateFrame { IsRpg = true });  // 2.5 s: past two repeats
+		Assert.True(manager.CheckIsPlaying("Glow"));
+		Assert.True(effect.TargetComponent.gameObject.activeSelf);
+	}
 }

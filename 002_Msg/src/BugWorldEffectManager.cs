@@ -389,9 +389,10 @@ public class BugWorldEffectManager : MonoBehaviour
             List<string> needStop = new List<string>();
             foreach (Effects item in playingList)
             {
-                // Effects that do not remove themselves stay in the list and keep repeating on
-                // their timers.
-                if (item.CheckIsNeedReplay() && item.autoRemoveFromPlayListWhenStop)
+                // Only a one-shot that has ended (CheckIsNeedReplay stopped it, clearing
+                // isPlayOnce) is removed; a repeat replays and stays in the list on its timer.
+                bool wasPlayOnce = item.isPlayOnce;
+                if (item.CheckIsNeedReplay() && item.autoRemoveFromPlayListWhenStop && wasPlayOnce && !item.isPlayOnce)
                     needStop.Add(item.TargetComponent.GetType().Name);
             }
             if(needStop.Count > 0)
