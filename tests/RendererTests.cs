@@ -132,4 +132,16 @@ public class RendererTests : IDisposable
 		Assert.True(manager.CheckIsPlaying("Glow"));
 		Assert.True(effect.TargetComponent.gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void OneGroupsNormalOutFadesItsTopContainerOut()
+	{
+		var top = new GameObject("Top").AddComponent<UIPlayable>();
+		var spsc = new GameObject("SPSC").AddComponent<SimplePlatformSubUiController>();
+		spsc.topLevelCatch.Add("Main", new SimplePlatformSubUiController.TopLevelUiPlayableContainer { GroupKeyName = "Main", Container = top });
+		bool called = false;
+		spsc.TopLevelDoNormalOut("Main", () => called = true);
+		Assert.Equal("fl_out", top.currentState.name);
+		Assert.True(called);
+	}
 }

@@ -574,10 +574,10 @@ public class SimplePlatformSubUiController : SimplePlatformObjectController {
             return;
 
         if (topLevelCatch.ContainsKey(groupKeyName)) {
-            // The top container only fades out when needWaitChild is true. Otherwise the method
-            // just invokes the callback.
+            // As in AllTopLevelDoNormalOut, the top container always fades out, and its children
+            // too when needWaitChild is true.
+            topLevelCatch[groupKeyName].Container.Play("fl_out");
             if (needWaitChild) {
-                topLevelCatch[groupKeyName].Container.Play("fl_out");
                 LowLevelDoAllChildNoramlOut(groupKeyName);
             }
 
