@@ -315,4 +315,15 @@ public class ShopTests : IDisposable
 		}
 		finally { Application.logMessageReceived -= log; }
 	}
+
+	[Fact]
+	public void GachaTimelineInsertsASectionIntoTheClipsItPlays()
+	{
+		var timeline = new GameObject("Timeline").AddComponent<DraGachaMachineTimelineManager>();
+		DraGachaMachineTimelineManager.Section section(string name) => new DraGachaMachineTimelineManager.Section { Name = name, Clips = new() { new DraGachaMachineTimelineManager.Clip() } };
+		timeline.InsertSectionToResult = new() { new DraGachaMachineTimelineManager.InsertSection { InsertName = "Open", Section = section("Surprise") } };
+		var clips = new System.Collections.Generic.List<DraGachaMachineTimelineManager.ResultClip>();
+		timeline.SetupEachTimelineClips(new() { section("Drop"), section("Open") }, ref clips, RewardType.REWARD_CARD_S, 1);
+		Assert.Equal(new[] { "Drop", "Surprise", "Open" }, clips.Select(c => c.Name));
+	}
 }

@@ -373,6 +373,10 @@ namespace DraVending {
                     SetReplaceSection(ref AllSections, x);
                 });
             }
+            // Inserts change the section list before the clip list is built from it.
+            if (InsertSectionToResult.Count > 0) {
+                InsertSectionToResult.ForEach(x => SetInsertSection(ref AllSections, x));
+            }
             foreach (Section section in AllSections) {
                 int loopTime = 1;
                 if (section.IsLoop) loopTime = section.LoopTime;
@@ -404,11 +408,6 @@ namespace DraVending {
                         if (run != 0) IsSpecialHappen = true;
                     }
                 }
-            }
-            // Inserts only change the local section list after clips were already added to
-            // finalClipList, so they do not alter this run's result.
-            if (InsertSectionToResult.Count > 0) {
-                InsertSectionToResult.ForEach(x => SetInsertSection(ref AllSections, x));
             }
         }
 
