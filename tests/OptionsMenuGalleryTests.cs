@@ -198,4 +198,16 @@ public class OptionsMenuGalleryTests : IDisposable
 		Assert.True(MonoSingleton<DRAOptionDataManager>.Instance.GetFloat("mainBGMVolume") < volume);
 		Assert.Equal(AudioSystem.VoiceLangs.Jp, AudioSystem.VoiceLang);
 	}
+
+	// Off touch mode (the stand-in's Windows player) the restart prompt's Yes shows the restart notice, rather than leaving
+	// the options locked and open with nothing shown.
+	[Fact]
+	public void TheRestartPromptsYesShowsTheRestartNoticeOffTouchMode()
+	{
+		MenuStart.ToMenu(data_);
+		Run("key V", "wait DraOption(Clone) 600", "run 100", "click Browser(Clone)/PageTop/DraOption(Clone)/LanguageNextBtn",
+			"click Browser(Clone)/PageTop/DraOption(Clone)/ApplyingBtn", "wait YesNoDialogueModal(Clone) 300", "run 60",
+			"click Browser(Clone)/PageTop/YesNoDialogueModal(Clone)/YesButton", "run 300");
+		Assert.True(Browser.ExistModal("DraRestartModal"));
+	}
 }

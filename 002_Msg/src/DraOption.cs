@@ -715,8 +715,8 @@ public class DraOption : Modal
             yield return new WaitUntil(() => !Browser.ExistModal("YesNoDialogueModal"));
             if (doApply)
             {
-                // The new language is committed and saved before the quit. restartGame only quits
-                // in touch mode; otherwise the wait below holds until DraRestartModal is gone.
+                // The new language is committed and saved before the restart. restartGame quits in
+                // touch mode; otherwise it shows DraRestartModal, and the wait below holds while it stays.
                 CommonTextManager.CurrentUseLanguage = TextLanguage;
                 CommonTextManager.Instance.CheckCurrentUsedLanguage();
                 CommonTextManager.Instance.ResetSearchLog();
@@ -791,6 +791,11 @@ public class DraOption : Modal
         if (GameSetting.IsTouchMode)
         {
             Application.Quit();
+        }
+        else
+        {
+            // The restart notice stays until the player starts the game again.
+            Browser.ShowModal("DraRestartModal");
         }
     }
 
