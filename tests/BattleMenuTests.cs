@@ -588,4 +588,26 @@ public class BattleMenuTests : IDisposable
 		}
 		Assert.Empty(exceptions_);
 	}
+
+	[Fact] // in touch mode the member select's tapped card, then a tap on the tab it is on, is still taken by the decide button; a tap on
+	// another tab (empty: every character is the first tab's) drops the pick, the first card tapped as the list opened, and the panel
+	// shows the slot's member again
+	public void TheMemberSelectKeepsItsPickOverATapOnItsTab()
+	{
+		BootToTitle("click Platform:1");
+		BattleMenu();
+		FinishedBoardRun(4);
+		const string Select = "Browser(Clone)/PageTop/DraBattlePartyMemberSelectModal(Clone)";
+		var data = MonoSingleton<DRAUserData>.Instance.BattleData;
+		Commands($"click {Menu}/TeamButton", "wait Browser(Clone)/PageTop/DraBattlePartyPage(Clone) 600", "run 120");
+		foreach (string picks in new[] { "CharacterButton(Clone)[1]/Rare0Button|TabButtons[0]", "TabButtons[1]" })
+		{
+			Commands("click Browser(Clone)/PageTop/DraBattlePartyPage(Clone)/ChangeMemberButton", $"wait {Select} 600", "run 120");
+			foreach (string tap in picks.Split('|')) Commands($"click {Select}/{tap}", "run 30");
+			Assert.Equal("Bolt", MenuStart.Find<TMPro.TextMeshProUGUI>(Select + "/Name").text);
+			Commands($"click {Select}/DecideButton", "run 120");
+			Assert.Equal(new[] { 4 }, data.GetLastSelectParty().Select(c => c.CharacterInfo.m_ID));
+		}
+		Assert.Empty(exceptions_);
+	}
 }

@@ -342,12 +342,15 @@ public class DraBattlePartyMemberSelectModal : Modal
     /// <param name="id"></param>
     public void RenderCharacterList(int id)
     {
-        SwitchGoalCharacter = null;
         // 如果 Tab 一樣 而且已讀好資料
         if (TabButtons[id] == lastSelectTab_ && TypeRareBackgrounds != null)
         {
             return;
         }
+        // A new tab drops the pending swap, and the panel shows the slot's member again until a
+        // card of the new tab is picked.
+        SwitchGoalCharacter = null;
+        SetUpOriMemberMessage();
 
         if (!IsInitializing)
         {
