@@ -610,4 +610,15 @@ public class BattleMenuTests : IDisposable
 		}
 		Assert.Empty(exceptions_);
 	}
+
+	[Fact] // the battle data's wipe (the debug menu's バトルデータ全消去) empties a party held only in memory and the tougi records, so neither is saved again
+	public void WipeEmptiesThePartiesAndTougiRecords()
+	{
+		var data = new DRAUserData.CharacterBattleData();
+		data.SetParty(DraIkuseiEnums.PartyIndex.PARTY_01, new List<DRAUserData.CharacterIkuseiData> { new DRAUserData.CharacterIkuseiData() });
+		data.SetNewTougiData(new TougiRecordData { HierarchyId = 201, TeamMemberId = new List<int> { 1 }, BattleValue = 10, Score = 5 });
+		data.ClearAllData();
+		Assert.Empty(data.GetParty(DraIkuseiEnums.PartyIndex.PARTY_01));
+		Assert.Empty(data.GetTougiRecord(201));
+	}
 }

@@ -1027,6 +1027,7 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
 
         public void LoadTougiData()
         {
+            TougiRecord.Clear();
             var loadValue = SimpleSaveTextFile.ReadTextFromMemory(
                 Path.Combine("UserDataFile", "tougiRecord.data"),
                 SimpleDirRoot.PersistentDataPath,
@@ -1051,9 +1052,7 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
                 int hierarchyId = int.Parse(split[0]);
                 List<TougiRecordData> dataSets = new List<TougiRecordData>();
                 TougiRecordData newData;
-                // Index 0 is the hierarchy ID and each later piece is one record. The dictionary
-                // is not cleared first, so a reload keeps hierarchies that are no longer in the
-                // file.
+                // Index 0 is the hierarchy ID and each later piece is one record.
                 for (int dataIndex = 1; dataIndex < split.Length; dataIndex++)
                 {
                     var splitItem = split[dataIndex].Split(';');
@@ -1181,6 +1180,13 @@ public partial class DRAUserData : MonoSingleton<DRAUserData>
             {
                 SimpleSaveTextFile.DeleteStockText(Path.Combine("UserDataFile", name),
                     SimpleDirRoot.PersistentDataPath);
+            }
+
+            // The party loader keeps the parties in memory when there is no file (a party made
+            // but not saved yet), so the slots are emptied here.
+            for (int i = 0; i < 5; i++)
+            {
+                ClearParty((DraIkuseiEnums.PartyIndex)i);
             }
 
             LoadAllData();
