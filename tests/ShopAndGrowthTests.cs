@@ -110,4 +110,15 @@ public class ShopAndGrowthTests : System.IDisposable
 		Assert.Equal(new[] { 3, 160, 32, 14 }, new[] { bp.GetLv(), bp.GetHp(), bp.GetStr(), bp.GetVit() });
 		Assert.Equal(0, bp.GetExp());
 	}
+
+	// learning keeps one level per skill group, a new level in the old one's place, and each skill of no group (-1) beside the others
+	[Fact]
+	public void LearningKeepsOneLevelPerGroupAndEachUngroupedSkill()
+	{
+		DraCharacterSkill.SkillNamePack Skill(int id, int group) => new DraCharacterSkill.CharacterSkillBase { m_SkillID = (DraIkuseiEnums.SkillId)id, GroupId = group }.GetNamePack();
+		var learned = new DraCharacterSkill.CharacterSkillPack();
+		learned.SetNewLeranedSkills(new System.Collections.Generic.List<DraCharacterSkill.SkillNamePack> { Skill(1, 1), Skill(211, -1) });
+		learned.SetNewLeranedSkills(new System.Collections.Generic.List<DraCharacterSkill.SkillNamePack> { Skill(2, 1), Skill(221, -1), Skill(211, -1) });
+		Assert.Equal(new[] { 2, 211, 221 }, learned.LeranedSkills.Select(s => (int)s.m_SkillID));
+	}
 }

@@ -464,13 +464,14 @@ public class DraCharacterSkill
         {
             // Skills are matched by GroupId, so learning a different level of the same group
             // replaces the old entry in place and keeps list order. New groups are appended at the
-            // end.
+            // end. A skill of no group (GroupId -1) matches only the same skill.
             for (int i = 0; i < newSkillList.Count; i++)
             {
                 bool flag = false;
                 for (int j = 0; j < LeranedSkills.Count; j++)
                 {
-                    if (newSkillList[i].GetGroupId() == LeranedSkills[j].GetGroupId())
+                    if (newSkillList[i].GetGroupId() == LeranedSkills[j].GetGroupId()
+                        && (newSkillList[i].GetGroupId() != -1 || newSkillList[i].m_SkillID == LeranedSkills[j].m_SkillID))
                     {
                         flag = true;
                         LeranedSkills[j] = newSkillList[i];
@@ -482,8 +483,6 @@ public class DraCharacterSkill
 
                 if (!flag)
                 {
-                    // Skills with GroupId -1 all share the same group, so each one replaces the
-                    // previous -1 entry instead of being added next to it.
                     LeranedSkills.Add(newSkillList[i]);
                 }
             }
