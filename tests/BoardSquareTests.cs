@@ -161,4 +161,12 @@ public class BoardSquareTests
 		}
 		Assert.Equal(0, Browser.Instance.PageTop.transform.childCount);
 	}
+
+	// the table's allow-NPC column is kept in the lookup the board reads a square kind from
+	[Fact]
+	public void LookupKeepsWhetherASquareAllowsNpcs()
+	{
+		var selecter = Selecter(BoardTests.BoardMaster(), "n,None,m,true,none,0", "e,Entrance_1,m,false,entrance,0");
+		Assert.Equal((true, false), (selecter.CheckMasuType(MasuType.None).AllowSetNpc, selecter.CheckMasuType(MasuType.Entrance_1).AllowSetNpc));
+	}
 }

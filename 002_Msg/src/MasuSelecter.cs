@@ -46,6 +46,7 @@ public class MasuSelecter : MonoBehaviour
                 MasuName = this.MasuName,
                 Value = this.Value,
                 ClassType = this.ClassType != null ? this.ClassType : null,
+                AllowSetNpc = this.AllowSetNpc,
             };
 
         }
