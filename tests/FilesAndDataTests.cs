@@ -402,4 +402,44 @@ public class FilesAndDataTests : IDisposable
 		Assert.Equal(keptMain, kept("MAIN"));
 		Assert.Equal(keptTable, kept("ELEM"));
 	}
+
+	// Three packs needing one bundle, two opened in one message and the third once it is loaded: each open is answered,
+	// and the others' closes leave the bundle, with its cached texture, to the first, whose close releases it.
+	[Fact]
+	public void BundleSharedByPacksIsReleasedByTheLastClose()
+	{
+		string root = Path.Combine(tmp_, "files");
+		foreach (string dir in new[] { "map", "static", Path.Combine(ResourceCache.PlatformDir(), "chara") }) Directory.CreateDirectory(Path.Combine(root, dir));
+		File.WriteAllText(Path.Combine(root, "map", "fbx_list.txt"), "");
+		File.WriteAllText(Path.Combine(root, "map", "spc_dependency.txt"), "model/a=chara/tex01\nmodel/b=chara/tex01\nmodel/c=chara/tex01\n");
+		File.WriteAllText(Path.Combine(root, "map", "nest_spc_dependency.txt"), "");
+		File.WriteAllText(Path.Combine(root, "static", "spc_ignore.txt"), "");
+		File.WriteAllText(Path.Combine(root, ResourceCache.PlatformDir(), "chara", "tex01.ab"), "bundle");
+		RogueFileSystem.Init(new IFileSystem[] { new DirectFileSystem(root) });
+		ResourceCache.EnableLoadDirect = false;
+		var pkg = PkgResourceManager.Instance;
+		pkg.SetSpcDependencies();
+		pkg.SetSpcIgnore();
+		pkg.SetFbxList();
+		var engine = RecordingUnicom.Wire();
+		void access(Msg.FileAccessList.Types.FileAccessMode mode, params string[] paths)
+		{
+			var list = new Msg.FileAccessList();
+			foreach (var p in paths)
+				list.FileAccesses.Add(new Msg.FileAccessList.Types.FileAccessInfo { FilePath = p, FileAccessMode = mode });
+			list.Process();
+		}
+		int replies() { return engine.Sent.OfType<Msg.FileAccessList.Types.FileAccessInfo>().Count(); }
+		access(Msg.FileAccessList.Types.FileAccessMode.FileAccessOpen, "model/a.spc", "model/b.spc");
+		Until(() => replies() == 2);
+		access(Msg.FileAccessList.Types.FileAccessMode.FileAccessOpen, "model/c.spc");
+		Until(() => replies() == 3);
+
+		access(Msg.FileAccessList.Types.FileAccessMode.FileAccessClose, "model/c.spc", "model/b.spc");
+		Assert.NotNull(pkg.GetTexture("model/a.spc", "tex01"));
+		Assert.Equal(1, ResourceCache.Instance.LoadedResources["chara/tex01"].RefCount);
+		access(Msg.FileAccessList.Types.FileAccessMode.FileAccessClose, "model/a.spc");
+		Assert.Null(pkg.GetTexture("model/a.spc", "tex01"));
+		Assert.Equal(0, ResourceCache.Instance.LoadedResources["chara/tex01"].RefCount);
+	}
 }

@@ -33,6 +33,9 @@ public class PkgResourceManager : SerializedMonoSingleton<PkgResourceManager>
     [SerializeField]
     private Dictionary<string, ResourceCache.Resource> cacheData_ = new Dictionary<string, ResourceCache.Resource>();
 
+    // How many open spc files use each bundle in cacheData_.
+    private Dictionary<string, int> cacheDataUsers_ = new Dictionary<string, int>();
+
     [SerializeField]
     private Dictionary<string, UnityEngine.Object> cacheObjects_ = new Dictionary<string, UnityEngine.Object>();
 
@@ -317,18 +320,28 @@ public class PkgResourceManager : SerializedMonoSingleton<PkgResourceManager>
         if (cacheData_.ContainsKey(abPath))
         {
             Debug.LogWarning($"cacheData_ unrelese or duplication key. key:`{abPath}`");
+            cacheDataUsers_[abPath]++;
             return Promise.Resolved();
         }
 
         // A bundle already held in cacheData_ is never loaded or ref-counted twice; a second open
-        // of the same bundle resolves at once without touching the caches.
+        // of the same bundle resolves at once, counted as one more user, without touching the
+        // caches.
         return ResourceCache.LoadBundle(abPath).Then(
             (ResourceCache.Resource res) => {
+                // A second open that came while the bundle was loading counts as one more user.
+                if (cacheData_.ContainsKey(abPath))
+                {
+                    cacheDataUsers_[abPath]++;
+                    return Promise.Resolved();
+                }
+
                 // This reference is released only by doCloseFile, so every bundle added here must
                 // later be closed or it stays loaded.
                 res.IncRef();
 
                 cacheData_.Add(abPath, res);
+                cacheDataUsers_[abPath] = 1;
 
                 if (fbxList_.Contains(abPath))
                 {
@@ -427,6 +440,8 @@ public class PkgResourceManager : SerializedMonoSingleton<PkgResourceManager>
         // Cache names are dropped before the bundle reference, so no entry is left pointing at an
         // unloaded bundle.
         if (!cacheObjectNames_.ContainsKey(abPath)) return;
+        // A bundle that another open spc still uses stays, with its cache names.
+        if (--cacheDataUsers_[abPath] > 0) return;
 
         foreach (var obj in cacheObjectNames_[abPath])
         {
