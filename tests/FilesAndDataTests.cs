@@ -137,6 +137,17 @@ public class FilesAndDataTests : IDisposable
 		Assert.Contains(G.DebugMenuInfos, r => r.Action == "ScGameDataClear");
 	}
 
+	/// <summary>A manager of the sheet <paramref name="link"/>, loaded by the boot's download as the managers made before it.</summary>
+	static T LoadSheets<T>(string link = "MAIN") where T : DataConvertBase<T>
+	{
+		var m = new UnityEngine.GameObject(typeof(T).Name).AddComponent<T>();
+		m.DataLink = link;
+		bool done = false;
+		RSG.PromiseEx.AsPromise(DataDownloader.DoInitializeDownload()).Done(() => done = true);
+		Until(() => done);
+		return m;
+	}
+
 	[Fact]
 	public void SheetTableIsDownloadedOnlineAndReadOffline()
 	{
@@ -145,27 +156,18 @@ public class FilesAndDataTests : IDisposable
 		Directory.CreateDirectory(Path.Combine(srv, "sheets"));
 		File.WriteAllText(Path.Combine(srv, "sheets", "MAIN.csv"), main);
 		File.WriteAllText(Path.Combine(srv, "sheets", "MAIN.ELEM.csv"), table);
-		T load<T>(string link = "MAIN") where T : DataConvertBase<T>
-		{
-			var m = new UnityEngine.GameObject(typeof(T).Name).AddComponent<T>();
-			m.DataLink = link;
-			bool done = false;
-			RSG.PromiseEx.AsPromise(DataDownloader.DoInitializeDownload()).Done(() => done = true);
-			Until(() => done);
-			return m;
-		}
 		using (var server = new LoopbackContentServer(srv))
 		{
 			DataDownloader.url = server.SheetUrl;
 			UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector.UseOfflineDataToggle", 0);
-			var online = load<ElementDataManager>();
+			var online = LoadSheets<ElementDataManager>();
 			Assert.Equal("Iron", online.GetElementByID(1).element_Name);
 			Assert.Equal("GOLD", online.GetElementByID(2).name_Key);
 		}
 		SimpleSaveTextFile.SaveFileBase("Data/MAIN.dat", DraEncoder.Encrypt(main), SimpleDirRoot.StreamingAssetsPath);
 		SimpleSaveTextFile.SaveFileBase("Data/ELEM.dat", DraEncoder.Encrypt(table), SimpleDirRoot.StreamingAssetsPath);
 		UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector.UseOfflineDataToggle", 1);
-		var offline = load<ElementDataManager>();
+		var offline = LoadSheets<ElementDataManager>();
 		Assert.Equal(5, offline.GetElementByID(2).appear_Level);
 		Assert.Equal(2, offline.GetElementLists().Count);
 
@@ -181,13 +183,13 @@ public class FilesAndDataTests : IDisposable
 		using (var server = new LoopbackContentServer(srv))
 		{
 			DataDownloader.url = server.SheetUrl;
-			load<CommonTextManager>("CommonText");
+			LoadSheets<CommonTextManager>("CommonText");
 			foreach (var (raised, other, row) in new[] { ("0", "1", "CharaName,0,"), ("1", "0", "CharaNameShort,1,") })
 			{
 				string kept = copy(other);
 				foreach (string gid in new[] { ".0", ".1" }) File.AppendAllText(sheet(gid), "\nedited,e,e,e");
 				File.WriteAllText(sheet(""), File.ReadAllText(sheet("")).Replace(row + "0", row + "1"));
-				load<CommonTextManager>("CommonText");
+				LoadSheets<CommonTextManager>("CommonText");
 				Assert.Equal(DraEncoder.Encrypt(File.ReadAllText(sheet("." + raised))), copy(raised));
 				Assert.Equal(kept, copy(other));
 			}
@@ -244,41 +246,49 @@ public class FilesAndDataTests : IDisposable
 		Assert.Contains("\"42\"", SimpleSaveTextFile.ReadTextFromMemory(Path.Combine("outgame", "character", user.IkuseiData.GetSaveFileName() + ".dat")));
 	}
 
-	[Fact]
-	public void FileAccessListOpensBundlesAndRepliesThenCloses()
+	/// <summary>The downloaded files' lists (fbx, spc dependencies) and one bundle under chara/, read by the pack manager.</summary>
+	PkgResourceManager PackFiles(string fbxList, string dependencies, string bundle)
 	{
 		string root = Path.Combine(tmp_, "files");
 		Directory.CreateDirectory(Path.Combine(root, "map"));
 		Directory.CreateDirectory(Path.Combine(root, "static"));
 		Directory.CreateDirectory(Path.Combine(root, ResourceCache.PlatformDir(), "chara"));
-		File.WriteAllText(Path.Combine(root, "map", "fbx_list.txt"), "chara/model01\n");
-		File.WriteAllText(Path.Combine(root, "map", "spc_dependency.txt"), "model/chara01=chara/model01\n");
+		File.WriteAllText(Path.Combine(root, "map", "fbx_list.txt"), fbxList);
+		File.WriteAllText(Path.Combine(root, "map", "spc_dependency.txt"), dependencies);
 		File.WriteAllText(Path.Combine(root, "map", "nest_spc_dependency.txt"), "");
 		File.WriteAllText(Path.Combine(root, "static", "spc_ignore.txt"), "");
-		File.WriteAllText(Path.Combine(root, ResourceCache.PlatformDir(), "chara", "model01.ab"), "bundle");
+		File.WriteAllText(Path.Combine(root, ResourceCache.PlatformDir(), "chara", bundle + ".ab"), "bundle");
 		RogueFileSystem.Init(new IFileSystem[] { new DirectFileSystem(root) });
 		ResourceCache.EnableLoadDirect = false; // bundles come from the downloaded files, as with the server data
 		var pkg = PkgResourceManager.Instance;
 		pkg.SetSpcDependencies();
 		pkg.SetSpcIgnore();
 		pkg.SetFbxList();
+		return pkg;
+	}
+
+	static void Access(Msg.FileAccessList.Types.FileAccessMode mode, params string[] paths)
+	{
+		var list = new Msg.FileAccessList();
+		foreach (var p in paths)
+			list.FileAccesses.Add(new Msg.FileAccessList.Types.FileAccessInfo { FilePath = p, FileAccessMode = mode });
+		list.Process();
+	}
+
+	[Fact]
+	public void FileAccessListOpensBundlesAndRepliesThenCloses()
+	{
+		var pkg = PackFiles("chara/model01\n", "model/chara01=chara/model01\n", "model01");
 		var engine = RecordingUnicom.Wire();
-		Msg.FileAccessList access(Msg.FileAccessList.Types.FileAccessMode mode, params string[] paths)
-		{
-			var list = new Msg.FileAccessList();
-			foreach (var p in paths)
-				list.FileAccesses.Add(new Msg.FileAccessList.Types.FileAccessInfo { FilePath = p, FileAccessMode = mode });
-			return list;
-		}
 		IEnumerable<string> replies() { return engine.Sent.OfType<Msg.FileAccessList.Types.FileAccessInfo>().Select(i => i.FilePath); }
 
-		access(Msg.FileAccessList.Types.FileAccessMode.FileAccessOpen, "model/chara01.spc", "script/a.txt").Process();
+		Access(Msg.FileAccessList.Types.FileAccessMode.FileAccessOpen, "model/chara01.spc", "script/a.txt");
 		Assert.Equal(new[] { "script/a.txt" }, replies()); // not a pack: answered at once
 		Until(() => replies().Contains("model/chara01.spc"));
 		Assert.NotNull(pkg.GetModel("chara01.spc"));
 		Assert.Equal(1, ResourceCache.Instance.LoadedResources["chara/model01"].RefCount);
 
-		access(Msg.FileAccessList.Types.FileAccessMode.FileAccessClose, "model/chara01.spc").Process();
+		Access(Msg.FileAccessList.Types.FileAccessMode.FileAccessClose, "model/chara01.spc");
 		Assert.Null(pkg.GetModel("chara01.spc"));
 		ResourceCache.ReleaseAll(-1);
 		Assert.False(ResourceCache.Instance.LoadedResources.ContainsKey("chara/model01"));
@@ -361,13 +371,8 @@ public class FilesAndDataTests : IDisposable
 		File.WriteAllText(Path.Combine(srv, "sheets", "ELEM.csv"), table);
 		ElementDataManager load()
 		{
-			var m = new UnityEngine.GameObject("ElementDataManager").AddComponent<ElementDataManager>();
-			m.DataLink = "MAIN";
 			new UnityEngine.GameObject("WholeSheetData").AddComponent<WholeSheetData>().DataLink = "MAIN";
-			bool done = false;
-			RSG.PromiseEx.AsPromise(DataDownloader.DoInitializeDownload()).Done(() => done = true);
-			Until(() => done);
-			return m;
+			return LoadSheets<ElementDataManager>();
 		}
 		string kept(string key) { return SimpleSaveTextFile.ReadFileBase("Data/" + key + ".dat") + "|" + SimpleSaveTextFile.ReadFileBase("Data/" + key + ".dat", SimpleDirRoot.StreamingAssetsPath); }
 		void toggle(string name, int on) { UnityEngine.PlayerPrefs.SetInt("InitializeTitleSelector." + name + "Toggle", on); }
@@ -408,37 +413,18 @@ public class FilesAndDataTests : IDisposable
 	[Fact]
 	public void BundleSharedByPacksIsReleasedByTheLastClose()
 	{
-		string root = Path.Combine(tmp_, "files");
-		foreach (string dir in new[] { "map", "static", Path.Combine(ResourceCache.PlatformDir(), "chara") }) Directory.CreateDirectory(Path.Combine(root, dir));
-		File.WriteAllText(Path.Combine(root, "map", "fbx_list.txt"), "");
-		File.WriteAllText(Path.Combine(root, "map", "spc_dependency.txt"), "model/a=chara/tex01\nmodel/b=chara/tex01\nmodel/c=chara/tex01\n");
-		File.WriteAllText(Path.Combine(root, "map", "nest_spc_dependency.txt"), "");
-		File.WriteAllText(Path.Combine(root, "static", "spc_ignore.txt"), "");
-		File.WriteAllText(Path.Combine(root, ResourceCache.PlatformDir(), "chara", "tex01.ab"), "bundle");
-		RogueFileSystem.Init(new IFileSystem[] { new DirectFileSystem(root) });
-		ResourceCache.EnableLoadDirect = false;
-		var pkg = PkgResourceManager.Instance;
-		pkg.SetSpcDependencies();
-		pkg.SetSpcIgnore();
-		pkg.SetFbxList();
+		var pkg = PackFiles("", "model/a=chara/tex01\nmodel/b=chara/tex01\nmodel/c=chara/tex01\n", "tex01");
 		var engine = RecordingUnicom.Wire();
-		void access(Msg.FileAccessList.Types.FileAccessMode mode, params string[] paths)
-		{
-			var list = new Msg.FileAccessList();
-			foreach (var p in paths)
-				list.FileAccesses.Add(new Msg.FileAccessList.Types.FileAccessInfo { FilePath = p, FileAccessMode = mode });
-			list.Process();
-		}
 		int replies() { return engine.Sent.OfType<Msg.FileAccessList.Types.FileAccessInfo>().Count(); }
-		access(Msg.FileAccessList.Types.FileAccessMode.FileAccessOpen, "model/a.spc", "model/b.spc");
+		Access(Msg.FileAccessList.Types.FileAccessMode.FileAccessOpen, "model/a.spc", "model/b.spc");
 		Until(() => replies() == 2);
-		access(Msg.FileAccessList.Types.FileAccessMode.FileAccessOpen, "model/c.spc");
+		Access(Msg.FileAccessList.Types.FileAccessMode.FileAccessOpen, "model/c.spc");
 		Until(() => replies() == 3);
 
-		access(Msg.FileAccessList.Types.FileAccessMode.FileAccessClose, "model/c.spc", "model/b.spc");
+		Access(Msg.FileAccessList.Types.FileAccessMode.FileAccessClose, "model/c.spc", "model/b.spc");
 		Assert.NotNull(pkg.GetTexture("model/a.spc", "tex01"));
 		Assert.Equal(1, ResourceCache.Instance.LoadedResources["chara/tex01"].RefCount);
-		access(Msg.FileAccessList.Types.FileAccessMode.FileAccessClose, "model/a.spc");
+		Access(Msg.FileAccessList.Types.FileAccessMode.FileAccessClose, "model/a.spc");
 		Assert.Null(pkg.GetTexture("model/a.spc", "tex01"));
 		Assert.Equal(0, ResourceCache.Instance.LoadedResources["chara/tex01"].RefCount);
 	}
